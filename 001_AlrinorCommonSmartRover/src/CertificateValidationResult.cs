@@ -1,0 +1,10 @@
+namespace Alrinor.Common.SmartRover
+{
+    public enum CertificateValidationResult
+    {
+        Valid,
+        ChainInvalid,
+        RootOrParentInvalid,
+        NotWhiteListed
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Drawing;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using MvvmCross.Platform.Converters;
+
+namespace ALRINOR.Renvirio.Framework
+{
+    /// <summary>
+    /// Value converter to convert between <see cref="bool"/> and <see cref="Android.Graphics.Color"/>.
+    /// </summary>
+    /// <remarks>
+    /// Returns a light gray when the <see cref="bool"/> value is true, otherwise white.
+    /// </remarks>
+    public sealed class BoolToNotificationBackgroundColorValueConverter : MvxValueConverter<bool, Android.Graphics.Color>
+    {
+        /// <summary>
+        /// Converts a <see cref="bool"/> to an <see cref="Android.Graphics.Color"/>.
+        /// </summary>
+        /// <param name="value">The <see cref="bool"/> value.</param>
+        /// <param name="targetType">Type to convert to.</param>
+        /// <param name="parameter">Not used.</param>
+        /// <param name="culture">Culture to use for conversion.</param>
+        /// <returns>The background color for the <see cref="bool"/> value.</returns>
+        protected override Android.Graphics.Color Convert(bool value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            if (value == false)
+            {
+                return Android.Graphics.Color.White;
+            }
+            else
+            {
+                return Android.Graphics.Color.Argb(255,228,228,228);
+            }
+
+
+        }
+
+
+
+    }
+}

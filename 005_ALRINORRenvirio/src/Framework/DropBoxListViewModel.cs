@@ -1,0 +1,60 @@
+using System.IO;
+
+
+using MvvmCross.Core.ViewModels;
+
+using ALRINOR.Renvirio.AppCore;
+
+namespace ALRINOR.Renvirio.Framework
+{
+    class DropBoxListViewModel : DataListViewModelBase
+    {
+        IMvxBundle m_bundleParameter;
+
+        public DropBoxListViewModel()
+            : base(NotificationManager.GetInstance())
+        {
+            m_strRootDir = "/";
+            CurrentDir = m_strRootDir;
+            m_rootDownloadDir = "/sdcard/Download/Dropbox/";
+            if (!Directory.Exists(m_rootDownloadDir))
+            {
+                Directory.CreateDirectory(m_rootDownloadDir);
+            }
+            m_fileTransferClient = ALRINOR.Renvirio.CloudStorage.DropBox.DropBoxStorageClient.Instance;
+        }
+
+        #region Overrides
+
+        /// <summary>
+        /// Returns the appropriate title for the current listview based on current view context.(current directory name).
+        /// </summary>
+        /// <param name="currentDir">Current directory context</param>
+        protected override string GetTitle(string currentDir)
+        {
+            return "Dropbox";
+        }
+
+        protected override void LoadDataItems()
+        {
+            new System.Threading.Tasks.Task(() => {
+                base.LoadDataItems();
+            }).Start();
+        }
+
+        /// <summary>
+        /// Used to refresh dropbox list and current directory. Triggers authentication flow if user is not logged in.
+        /// </summary>
+        public override void Refresh()
+        {
+            AppUtilities.AuthenticateCloudService(
+                this,
+                ALRINOR.Renvirio.CloudStorage.DropBox.DropBoxStorageClient.Instance,
+                GetType(),
+                m_bundleParameter);
+            base.Refresh();
+        }
+
+        #endregion
+    }
+}

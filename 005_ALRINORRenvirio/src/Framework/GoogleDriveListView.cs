@@ -1,0 +1,19 @@
+using Android.App;
+using Android.OS;
+using ALRINOR.Renvirio.AppCore;
+using MvvmCross;
+
+namespace ALRINOR.Renvirio.Framework
+{
+    [Activity(Icon = "@drawable/add_data")]
+    public class GoogleDriveListView : DataListViewBase
+    {
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            Title = "Google Drive";
+        }
+
+        protected override string SelectFolderText => Strings.GoogleDriveFolderChooseText;
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Xml.XPath;
+using System.Reflection;
+
+namespace ALRINOR.Renvirio.Framework
+{
+	internal class ToolFactory
+	{
+		public static ITool ParseXML( XPathNavigator nav )
+		{
+			XPathExpression xpathExprAttr = XPathExpression.Compile( "/tool/assembly" );
+			XPathNodeIterator nodeItr = nav.Select( xpathExprAttr );
+			nodeItr.MoveNext();
+			String strAssemblyFile = nodeItr.Current.Value;
+
+			xpathExprAttr = XPathExpression.Compile( "/tool/namespace" );
+			nodeItr = nav.Select( xpathExprAttr );
+			nodeItr.MoveNext();
+			String strAssemblyNamespace = nodeItr.Current.Value;
+
+			xpathExprAttr = XPathExpression.Compile( "/tool/classname" );
+			nodeItr = nav.Select( xpathExprAttr );
+			nodeItr.MoveNext();
+			String strClassName = nodeItr.Current.Value;
+
+			Type t = Assembly.Load( strAssemblyFile ).GetType( strClassName );
+			ITool tool = (ITool)Activator.CreateInstance( t );
+			return tool;
+		}
+	}
+}

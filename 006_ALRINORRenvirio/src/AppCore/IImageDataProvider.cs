@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio.AppCore
+{
+    public interface IImageDataProvider
+    {
+        object GetImageData(string name);
+    }
+}

@@ -1,0 +1,22 @@
+using System.Runtime.InteropServices;
+using ALRINOR.SystemUtilities.PCL.SecureStore;
+
+namespace ALRINOR.Renvirio.Framework
+{
+	/// <summary>
+	/// IApplication interface of Renvirio Field GIS
+	/// </summary>
+	[ComVisible(false)]
+    public interface IApplication
+    {
+        IGNSSAntennaFile GetAntennaFile();
+
+        ISystemSettings SystemSettings { get; }
+
+        ProductType Product { get; }
+
+        bool FileExists(string path);
+
+        bool IsNetworkAvailable();
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.InteropServices;
+
+namespace ALRINOR.Renvirio.Framework
+{
+	[ComVisible(false)]
+    public interface IApplicationEvents
+    {
+        event ApplicationEvents.OnShutdownEventHandler OnShutdown;
+        event ApplicationEvents.OnInitializedEventHandler OnInitialized;
+    }
+}

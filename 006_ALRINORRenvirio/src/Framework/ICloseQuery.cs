@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio.Framework
+{
+    internal interface ICloseQuery
+    {
+        bool CanCloseOnOk();
+    }
+}

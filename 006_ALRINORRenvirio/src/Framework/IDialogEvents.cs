@@ -1,0 +1,8 @@
+namespace ALRINOR.Renvirio.Framework
+{
+
+	public interface IDialogEvents
+	{
+		event DialogEvents.OnClosedEventHandler OnClosed;
+	}
+}

@@ -1,0 +1,8 @@
+namespace ALRINOR.Renvirio.Framework
+{
+    public interface IMultiSelectionViewModelEvents
+    {
+        event MultiSelectionViewModelEvents.OnSelectionStartedEventHandler OnSelectionStarted;
+        event MultiSelectionViewModelEvents.OnSelectionChangedEventHandler OnSelectionChanged;
+    }
+}

@@ -1,0 +1,6 @@
+namespace ALRINOR.Renvirio.Framework {
+    public interface INotificationMessageEvents
+    {
+        event NotificationMessageEvents.OnNotificationClicked NotificationClicked;
+    }
+}

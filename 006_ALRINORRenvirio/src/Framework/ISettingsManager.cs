@@ -1,0 +1,18 @@
+using ALRINOR.SystemUtilities.PCL.SecureStore;
+
+namespace ALRINOR.Renvirio.Framework
+{
+    public interface ISettingsManager
+    {
+        IPropertySet ActiveUserSettings
+        {
+            get;
+        }
+
+        IPropertySet Create(string strName);
+
+        IPropertySet GetPropertySetByName(string strName);
+
+        bool IsDefaultSettings(IPropertySet settings);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace ALRINOR.Renvirio.Framework
+{
+    public interface ISmartPositionService
+    {
+        Task<SmartPosConnectionError> Connect();
+    }
+}

@@ -1,0 +1,9 @@
+namespace ALRINOR.Renvirio.Framework {
+    public interface ISpinnerItem
+    {
+        string Text
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio.Framework
+{
+    public interface ISystemSettings : IPropertySet
+    {
+        void Save();
+    }
+}

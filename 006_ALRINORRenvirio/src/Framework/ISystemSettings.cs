@@ -1,0 +1,12 @@
+using ALRINOR.SystemUtilities.PCL.SecureStore;
+
+namespace ALRINOR.Renvirio.Framework
+{
+    public interface ISystemSettings
+    {
+        ISettingsManager UserSettings
+        {
+            get;
+        }
+    }
+}

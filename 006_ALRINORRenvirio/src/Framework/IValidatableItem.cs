@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio.Framework
+{
+    public interface IValidatableItem
+    {
+        bool IsValid { get; set; }
+    }
+}

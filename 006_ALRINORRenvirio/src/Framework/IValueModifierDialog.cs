@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio.Framework
+{
+    public interface IValueModifierDialog : IDialogViewModel
+    {
+        object Value { get; set; }
+    }
+}

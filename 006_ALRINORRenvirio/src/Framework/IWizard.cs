@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace ALRINOR.Renvirio.Framework
+{
+    public enum PageNavigationType
+    {
+        Previous,
+        Next,
+        Cancel
+    }
+
+    public interface IWizard
+    {
+        int Count { get; }
+        string Title { get; set; }
+        List<IWizardPage> Pages { get; }
+
+        object[] Parameters { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ALRINOR.Renvirio.Survey
+{
+    public enum OccupationType
+    {
+        Always,
+        AccuracyWorseThan,
+        NoRealTimeCorrectionsAvailable
+    }
+}

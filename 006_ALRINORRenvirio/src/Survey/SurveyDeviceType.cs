@@ -1,0 +1,9 @@
+namespace ALRINOR.Renvirio.Survey
+{
+    public enum SurveyDeviceType
+    {
+        Unknown,
+        CableLocator,
+        Rangefinder
+    };
+}

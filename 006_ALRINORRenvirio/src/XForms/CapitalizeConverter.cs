@@ -1,0 +1,19 @@
+namespace ALRINOR.Renvirio.XForms
+{
+  using System;
+  using System.Globalization;
+  using Xamarin.Forms;
+
+    public class CapitalizeConverter : IValueConverter
+    {
+      public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+      {
+          return value?.ToString().ToUpper();
+      }
+
+      public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+      {
+        throw new NotImplementedException();
+      }
+    }
+}

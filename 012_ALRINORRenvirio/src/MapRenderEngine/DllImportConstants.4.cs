@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio.MapRenderEngine
+{
+    public static class DllImportConstants
+    {
+        public const string dllFileName = "RenderEngine";
+    }
+}

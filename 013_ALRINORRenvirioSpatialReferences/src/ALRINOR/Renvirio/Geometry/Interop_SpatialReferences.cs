@@ -1,0 +1,197 @@
+using System;
+
+using System.Runtime.InteropServices;
+
+using System.Security;
+
+
+
+using ALRINOR.Renvirio.Geometry;
+
+using ALRINOR.Renvirio.SpatialReferences;
+
+
+
+namespace ALRINOR.Renvirio.Geometry
+{
+    public static class DllImportConstants {
+        public const string dllFileName = "Geometry";
+    }
+}
+
+#region IHelmertTransformation2D
+
+namespace ALRINOR.Renvirio.Geometry {
+
+
+
+    [Guid("1185C5BD-B932-4352-B0E0-68E557905993")]
+
+    public class IHelmertTransformation2D :  ComObject<IHelmertTransformation2D>{
+
+
+
+        [DllImport("Geometry", EntryPoint="IHelmertTransformation2D_SetParameters")]
+
+        private static extern int IHelmertTransformation2D_SetParameters(IntPtr ipI,
+
+            [In, MarshalAs(UnmanagedType.R8)] double dX0,
+
+            [In, MarshalAs(UnmanagedType.R8)] double dY0,
+
+            [In, MarshalAs(UnmanagedType.R8)] double dRotationAngle,
+
+            [In, MarshalAs(UnmanagedType.R8)] double dScale);
+
+
+
+        [DllImport("Geometry", EntryPoint="IHelmertTransformation2D_GetParameters")]
+
+        private static extern int IHelmertTransformation2D_GetParameters(IntPtr ipI,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dX0,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dY0,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dRotationAngle,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dScale);
+
+
+
+        [DllImport("Geometry", EntryPoint="IHelmertTransformation2D_DefineFromControlPoints")]
+
+        private static extern int IHelmertTransformation2D_DefineFromControlPoints(IntPtr ipI,
+
+            IntPtr saFromXYZ,
+
+            IntPtr saToXYZ,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dStdDevX,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dStdDevY,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dStdDevZ);
+
+
+
+        public void DefineFromControlPoints(double[] arrFromXYZ,
+
+            double[] arrToXYZ,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dStdDevX,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dStdDevY,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dStdDevZ) {
+
+            int num = 0;
+
+            IntPtr ptr = IntPtr.Zero;
+
+            IntPtr ptr2 = IntPtr.Zero;
+
+            try {
+
+                ptr = SafeArray.Marshal<double>(ref arrFromXYZ);
+
+                ptr2 = SafeArray.Marshal<double>(ref arrToXYZ);
+
+                num = IHelmertTransformation2D_DefineFromControlPoints(this.m_ip, ptr, ptr2, out dStdDevX, out dStdDevY, out dStdDevZ);
+
+            }
+
+            finally {
+
+                if (ptr != IntPtr.Zero) {
+
+                    SafeArray.Free(ptr);
+
+                }
+
+                if (ptr2 != IntPtr.Zero) {
+
+                    SafeArray.Free(ptr2);
+
+                }
+
+            }
+
+            if (num < 0) {
+
+                throw new COMException("Method call failed", num);
+
+            }
+
+        }
+
+
+
+        public void SetParameters(
+
+            [In, MarshalAs(UnmanagedType.R8)] double dX0, 
+
+            [In, MarshalAs(UnmanagedType.R8)] double dY0, 
+
+            [In, MarshalAs(UnmanagedType.R8)] double dRotationAngle, 
+
+            [In, MarshalAs(UnmanagedType.R8)] double dScale)
+        {
+
+            int num = IHelmertTransformation2D_SetParameters(this.m_ip, dX0, dY0, dRotationAngle, dScale);
+
+            if (num < 0) {
+
+                throw new COMException("Failed to call method.", num);
+
+            }
+
+        }
+
+
+
+        public void GetParameters(
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dX0,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dY0,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dRotationAngle,
+
+            [Out, MarshalAs(UnmanagedType.R8)]out double dScale) {
+
+            int num = IHelmertTransformation2D_GetParameters(this.m_ip, out dX0, out dY0, out dRotationAngle, out dScale);
+
+            if (num < 0) {
+
+                throw new COMException("Failed to call method.", num);
+
+            }
+
+        }
+
+
+
+        public static explicit operator ALRINOR.Renvirio.Geometry.IHelmertTransformation2D(ALRINOR.Renvirio.SpatialReferences.ITransformation i) {
+
+            if ((object)i != null) {
+
+                return i.QueryInterface<ALRINOR.Renvirio.Geometry.IHelmertTransformation2D>();
+
+            }
+
+            return null;
+
+        }
+
+
+
+    }
+
+
+
+}
+
+
+
+#endregion

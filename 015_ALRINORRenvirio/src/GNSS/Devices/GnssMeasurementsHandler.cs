@@ -1,0 +1,15 @@
+using Android.Content;
+using Android.Content.PM;
+using Android.Locations;
+using Android.OS;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using ALRINOR.Renvirio.GNSS;
+
+using ALRINOR.Renvirio.GNSS.Utilities;
+
+namespace ALRINOR.Renvirio.GNSS.Devices
+{
+}

@@ -1,0 +1,8 @@
+namespace ALRINOR.Renvirio.SurveyDevices {
+    public partial class Resource {
+        public partial class Styleable {
+            private Styleable() {
+            }
+        }
+    }
+}

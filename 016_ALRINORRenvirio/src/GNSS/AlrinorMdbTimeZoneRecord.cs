@@ -1,0 +1,48 @@
+using System;
+namespace ALRINOR.Renvirio.GNSS
+{
+    public class AlrinorMdbTimeZoneRecord : AlrinorMdbRecord
+    {
+        public short        m_nTimeZone;
+        public byte         m_byTimeZoneFlg;
+        public sbyte        m_byLeapSeconds;
+        public GNSSTime     ObsTime;
+
+        public override MdbRecordType Type
+        {
+            get
+            {
+                return MdbRecordType.TimeZone;
+            }
+        }
+
+        public override void Save(System.IO.Stream stm)
+        {
+            base.Save(stm);
+            Write((byte)0);
+            Write((byte)m_byTimeZoneFlg);
+            Write((short)m_nTimeZone);
+            Write((sbyte)m_byLeapSeconds);
+            FinalizeRecord();
+        }
+
+        public override void Load(System.IO.Stream stm)
+        {
+            base.Load(stm);
+            ReadByte();
+            m_byTimeZoneFlg = ReadByte();
+            m_nTimeZone = ReadInt16();
+            m_byLeapSeconds = ReadSByte();
+
+            if (!VerifyChecksum())
+                throw new Exception("checksum mismatch");
+        }
+
+        public AlrinorMdbTimeZoneRecord()
+        {
+            m_byTimeZoneFlg = 1;
+            TimeSpan spn = GNSSTime.LEAP_SECONDS;
+            m_byLeapSeconds = (sbyte)spn.TotalSeconds;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio.GNSS.Devices
+{
+    public interface IGNSSDataLoggingSystemEvents
+    {
+        event GNSSDataLoggingSystemEvents.OnNewBinaryMessageEventHandler OnNewBinaryMessage;
+    }
+}

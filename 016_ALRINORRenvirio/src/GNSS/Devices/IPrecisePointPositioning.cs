@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ALRINOR.Renvirio.GNSS.Devices
+{
+    [ComVisible(true)]
+    [Guid("1A9FAB00-9FEF-4F52-8ECB-40F0F0D8384E")]
+    public enum PrecisePointPositioningType
+    {
+        Unknown = 0,
+        TerraStarC = 1,
+        TerraStarL = 2
+    }
+
+    /// <summary>
+    /// Description of interface IPrecisePointPositioning
+    /// </summary>
+    [ComVisible(true)]
+    [Guid("0A24C3C2-CD29-42D0-8B6E-3B9E83DC7959")]
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    public interface IPrecisePointPositioning
+    {
+        /// <summary>
+        /// Description for property ExpiryDate in IPrecisePointPositioning
+        /// </summary>
+        DateTime ExpiryDate { get; }
+        
+        PrecisePointPositioningType Type { get; }
+
+        bool IsSupported();
+
+        /// <summary>
+        /// Description for method IsSubscriptionValid in IPrecisePointPositioning
+        /// </summary>
+        bool IsSubscriptionValid();
+    }
+}

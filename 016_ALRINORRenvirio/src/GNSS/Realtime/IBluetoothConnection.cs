@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio.GNSS.Realtime
+{
+    public interface IBluetoothConnection
+    {
+        string Name { get; }
+    }
+}

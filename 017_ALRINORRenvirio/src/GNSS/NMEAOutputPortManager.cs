@@ -1,0 +1,17 @@
+using ALRINOR.Renvirio.Ports;
+using ALRINOR.Renvirio.GNSS.NMEA;
+using ALRINOR.SystemUtilities;
+using ALRINOR.Renvirio.GNSS;
+using ALRINOR.Renvirio.Utilities;
+
+namespace ALRINOR.Renvirio.GNSS
+{
+    internal class NMEAOutputPortManager
+    {
+        public NMEAOutputPortManager(string str) { }
+
+        public void Load() { }
+
+        public INMEALoggingPort QueryPort(string str) { return null; }
+    }
+}

@@ -1,0 +1,18 @@
+/*
+ * Event data for a hosted network connection event, carrying the IClient involved, which can also
+ * be replaced after construction.
+ */
+using ALRINOR.Renvirio.Net;
+
+namespace ALRINOR.Renvirio
+{
+    public class HostedNetworkConnectionEventArgs : HostedNetworkEventArgs
+    {
+        public IClient Client { get; set; }
+
+        public HostedNetworkConnectionEventArgs(IClient client)
+        {
+            Client = client;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Platform.Plugins;
+
+namespace ALRINOR.Renvirio.SurveyEngines.Bootstrap
+{
+  public class DownloadCachePluginBootstrap : MvxPluginBootstrapAction<MvvmCross.Plugins.DownloadCache.PluginLoader>
+  {
+    public DownloadCachePluginBootstrap()
+    {
+    }
+  }
+}

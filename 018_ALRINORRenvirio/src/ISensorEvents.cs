@@ -1,0 +1,8 @@
+namespace ALRINOR.Renvirio
+{
+  public interface ISensorEvents
+  {
+    event SensorEvents.ValueChangedEventHandler OnValueChanged;
+    event SensorEvents.AccuracyChangedEventHandler OnAccuracyChanged;
+  }
+}

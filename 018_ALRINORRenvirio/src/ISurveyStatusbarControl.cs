@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio
+{
+  internal interface ISurveyStatusbarControl
+  {
+    ISurveyDevice Device { get; set; }
+  }
+}

@@ -1,0 +1,8 @@
+namespace ALRINOR.Renvirio
+{
+  public interface ISystemLocationService
+  {
+    bool IsLocationEnabled();
+    void EnableLocation();
+  }
+}

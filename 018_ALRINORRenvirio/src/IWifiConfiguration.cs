@@ -1,0 +1,9 @@
+using System;
+
+namespace ALRINOR.Renvirio
+{
+  interface IWifiConfiguration
+  {
+    String SSID { get; set; }
+  }
+}

@@ -1,0 +1,57 @@
+using System.Runtime.InteropServices;
+
+namespace ALRINOR.Renvirio
+{
+  [GuidAttribute("9D78229B-A8F1-44D6-BEA8-0C6CBD98420C")]
+  [ComVisible(true)]
+  public enum SurveyEngineSettingIDs
+  {
+    RenvirioBaseID = 1000,
+    RenvirioFieldBaseID = 5000,
+    RenvirioConnectBaseID = 10000,
+    GNSSSurveyEngineBaseID = 15000,
+    DistoSurveyEngineBaseID = 20000
+  }
+
+  enum PrivateRenvirioSettingIDs
+  {
+    ApplicationType = 100000,
+  }
+
+  enum PrivateSurveyEngineSettingIDs
+  {
+    RenvirioBaseID = 100000,
+    RenvirioFieldBaseID = 105000,
+    RenvirioConnectBaseID = 110000,
+    GNSSSurveyEngineBaseID = 115000,
+  }
+
+  public enum SensorAccuracy
+  {
+    Unknown = -2,
+    NotInitialized = -1,
+    Unreliable = 0,
+    AccuracyLow = 1,
+    AccuracyMedium = 2,
+    AccuracyHigh = 3
+  }
+
+  enum AlrinorTransformationTypes
+  {
+    BursaWolf = 0,
+    MolodenskyBadekas = 1,
+  }
+
+  enum PageNavigationType
+  {
+    Back = 0,
+    Next = 1,
+    Cancel = 2,
+  }
+
+  enum PageOpenMode
+  {
+    Edit = 0,
+    New = 1,
+  }
+}

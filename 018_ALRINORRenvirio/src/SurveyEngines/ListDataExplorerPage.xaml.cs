@@ -1,0 +1,128 @@
+using ALRINOR.Renvirio.AppCore.PCL.XForms.Pages.Views;
+using ALRINOR.Renvirio.AppCore.XForms;
+using System.CodeDom.Compiler;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ALRINOR.Renvirio.SurveyEngines
+{
+    [XamlFilePath("XForms\\Pages\\ListDataExplorerPage.xaml")]
+    public class ListDataExplorerPage : ContentPageWithToolbar
+    {
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private ContentPageWithToolbar page;
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private global::Xamarin.Forms.ListView itemsList;
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private global::Xamarin.Forms.ActivityIndicator activityIndicator;
+
+        ListDataExplorerViewModel ViewModel
+        {
+            get { return m_Inpc as ListDataExplorerViewModel; }
+        }
+        public ListDataExplorerPage()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            if (Xamarin.Forms.DependencyService.Get<ISystemInfo>().IsSmartNetRover())
+                return;
+
+            var viewModel = (ListDataExplorerViewModel)BindingContext;
+            if (viewModel.ShouldShowToolbarItems)
+            {
+                ShowItems(new string[] { "Add", "Clear", "Delete", "Done" });
+                if (viewModel.Manager.ShouldShowDoneToolbarItem)
+                {
+                    ShowItems(new string[] { "Add", "Done" });
+                }
+            }
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            m_Inpc = (ListDataExplorerViewModel)BindingContext;
+
+            PrepareViewToolbarItems();
+
+            if (Xamarin.Forms.DependencyService.Get<ISystemInfo>().IsSmartNetRover())
+                return;
+
+            var viewModel = (ListDataExplorerViewModel)BindingContext;
+            if (viewModel.ShouldShowToolbarItems)
+            {
+                ShowItems(new string[] { "Add", "Clear", "Delete", "Done" });
+                if (viewModel.Manager.ShouldShowDoneToolbarItem)
+                {
+                    ShowItems(new string[] { "Add", "Done" });
+                }
+            }
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            if (ViewModel.BackButtonPressed())
+                return base.OnBackButtonPressed();
+
+            return true;
+        }
+
+        protected override void ViewModelPropertyChanged(string name)
+        {
+            if (Xamarin.Forms.DependencyService.Get<ISystemInfo>().IsSmartNetRover())
+                return;
+
+            if (name == "SelectionStarted")
+            {
+                if (ViewModel.SelectionStarted)
+                {
+                    if (ViewModel.Manager.ShouldShowDoneToolbarItem)
+                    {
+                        ShowItems(new string[] { "Clear", "Delete", "Done" });
+                    }
+                    else
+                    {
+                        ShowItems(new string[] { "Clear", "Delete" });
+                    }
+                }
+                else
+                {
+                    ShowItems(new string[] { "Add" });
+
+                    if (ViewModel.Manager.ShouldShowDoneToolbarItem)
+                    {
+                        ShowItems(new string[] { "Add", "Done" });
+                    }
+                }
+            }
+            else if (name == "ShouldShowToolbarItems")
+            {
+                if (!ViewModel.Manager.ShouldShowToolbarItems)
+                {
+                    ShowItems(new string[] { });
+                }
+                else
+                {
+                    ShowItems(new string[] { "Add" });
+                    if (ViewModel.Manager.ShouldShowDoneToolbarItem)
+                    {
+                        ShowItems(new string[] { "Add", "Done" });
+                    }
+                }
+            }
+        }
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private void InitializeComponent()
+        {
+            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(ListDataExplorerPage));
+            page = global::Xamarin.Forms.NameScopeExtensions.FindByName<ContentPageWithToolbar>(this, "page");
+            itemsList = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.ListView>(this, "itemsList");
+            activityIndicator = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.ActivityIndicator>(this, "activityIndicator");
+        }
+    }
+}

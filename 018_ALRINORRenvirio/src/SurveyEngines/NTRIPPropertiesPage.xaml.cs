@@ -1,0 +1,61 @@
+using ALRINOR.Renvirio.AppCore;
+using ALRINOR.Renvirio.AppCore.PCL.XForms.Pages.Views;
+using ALRINOR.Renvirio.AppCore.XForms;
+using MvvmCross.Platform;
+using System.CodeDom.Compiler;
+using Xamarin.Forms.Xaml;
+
+namespace ALRINOR.Renvirio.SurveyEngines
+{
+    [XamlFilePath("XForms\\Pages\\NTRIPPropertiesPage.xaml")]
+    public class NTRIPPropertiesPage : ContentPageWithToolbar
+    {
+        private NTRIPPropertiesViewModel ViewModel
+        {
+            get { return m_Inpc as NTRIPPropertiesViewModel; }
+        }
+        public NTRIPPropertiesPage()
+        {
+            InitializeComponent();
+            BindingContext = new NTRIPPropertiesViewModel();
+            PrepareViewToolbarItems();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            ShowItems(new string[] { "Add" });
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+
+            if (NTRIPPropertiesViewModel.m_mvxSubToken != null)
+            {
+                Mvx.Resolve<MvvmCross.Plugins.Messenger.IMvxMessenger>().Unsubscribe<MvxNotificationMessage>(NTRIPPropertiesViewModel.m_mvxSubToken);
+            }
+        }
+
+        protected override void ViewModelPropertyChanged(string name)
+        {
+            if (name == "SelectionStarted")
+            {
+                if (ViewModel.SelectionStarted)
+                {
+                    ShowItems(new string[] { "Clear", "Delete" });
+                }
+                else
+                {
+                    ShowItems(new string[] { "Add" });
+                }
+            }
+        }
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private void InitializeComponent()
+        {
+            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(NTRIPPropertiesPage));
+        }
+    }
+}

@@ -1,0 +1,17 @@
+/*
+ * Shows SBAS profile properties through a view model created once after the markup loads.
+ */
+using ALRINOR.Renvirio.DataAccess;
+using Xamarin.Forms;
+
+namespace ALRINOR.Renvirio.SurveyEngines
+{
+    public partial class SBASProfilePropertiesPage : ContentPage
+	{
+		public SBASProfilePropertiesPage ()
+		{
+			InitializeComponent ();
+            BindingContext = new SBASProfilePropertiesViewModel();
+        }
+    }
+}

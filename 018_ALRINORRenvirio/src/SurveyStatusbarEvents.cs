@@ -1,0 +1,7 @@
+namespace ALRINOR.Renvirio
+{
+	public abstract class SurveyStatusbarEvents
+	{
+		public delegate void OnStatusbarClosedEventHandler();
+	}
+}

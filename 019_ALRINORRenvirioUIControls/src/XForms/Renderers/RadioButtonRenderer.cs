@@ -1,0 +1,86 @@
+using System;
+using System.ComponentModel;
+using Android.Content;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using AndroidRadioButton = Android.Widget.RadioButton;
+using ALRINOR.Renvirio.XForms;
+using System.Diagnostics;
+using subj = System.Diagnostics.Trace;
+using System.Diagnostics.CodeAnalysis;
+
+namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
+{
+    [SuppressMessage("Microsoft.Maintainability","CA1502:AvoidExcessiveComplexity")]
+    public class RadioButtonRenderer : ViewRenderer<RadioButton, AndroidRadioButton>
+    {
+        static AndroidRadioButton s_LastChecked;
+
+        public RadioButtonRenderer(Context context) : base(context)
+        {
+        }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<RadioButton> e)
+        {
+            base.OnElementChanged(e);
+
+            if (e.OldElement != null)
+            {
+                e.OldElement.PropertyChanged -= ElementOnPropertyChanged;
+            }
+
+            if (Control == null)
+            {
+                var radButton = new AndroidRadioButton(Context);
+                radButton.CheckedChange += radButton_CheckedChange;
+                SetNativeControl(radButton);
+            }
+
+            Control.Text = e.NewElement.Text;
+            Control.Checked = e.NewElement.Checked;
+
+            Element.PropertyChanged += ElementOnPropertyChanged;
+        }
+
+        private void radButton_CheckedChange(object sender, Android.Widget.CompoundButton.CheckedChangeEventArgs e)
+        {
+            Element.Checked = e.IsChecked;
+
+            if (e.IsChecked && s_LastChecked != null)
+            {
+                try
+                {
+                    s_LastChecked.Checked = false;
+                }
+                catch(Exception ex)
+                {
+                    subj.WriteLine(ex);
+                }
+            }
+            if (e.IsChecked)
+            {
+                s_LastChecked = Control;
+            }
+        }
+
+        private void ElementOnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            try
+            {
+                switch (e.PropertyName)
+                {
+                    case nameof(Element.Checked):
+                        Control.Checked = Element.Checked;
+                        break;
+                    case nameof(Element.Text):
+                        Control.Text = Element.Text;
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                subj.WriteLine(ex);
+            }
+        }
+    }
+}

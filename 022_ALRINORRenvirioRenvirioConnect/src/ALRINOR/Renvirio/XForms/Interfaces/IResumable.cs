@@ -1,0 +1,8 @@
+namespace ALRINOR.Renvirio.XForms.Interfaces
+{
+    public interface IResumable
+    {
+        void OnPause();
+        void OnResume();
+    }
+}

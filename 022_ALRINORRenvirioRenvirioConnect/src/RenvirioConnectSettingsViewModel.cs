@@ -1,0 +1,97 @@
+using System;
+using Xamarin.Forms;
+using System.Collections.Generic;
+using MvvmCross.Core.ViewModels;
+using ALRINOR.Renvirio.AppCore;
+using ALRINOR.Renvirio.SurveyEngines;
+using Strings = ALRINOR.Renvirio.SurveyEngines.Strings;
+using log4net;
+using Plugin.FilePicker;
+using my = ALRINOR.SystemUtilities;
+
+namespace ALRINOR.Renvirio.RenvirioConnect
+{
+	/// <summary>
+	/// RenvirioConnectSettingsViewModel
+	/// </summary>
+	public class RenvirioConnectSettingsViewModel : RenvirioSettingsViewModel
+	{
+		private my.ISettingsManagementService m_settingsManagerService = DependencyService.Get<my.ISettingsManagementService> ();
+
+		/// <summary>
+		/// Initializes a new instance of the
+		/// <see cref="ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectSettingsViewModel"/> class.
+		/// </summary>
+		public RenvirioConnectSettingsViewModel ()
+		{
+			#region Parameters
+
+			ISystemInfo info = DependencyService.Get<ISystemInfo> ();
+
+			string item_3 = typeof (UnitSettingsItemViewModel).AssemblyQualifiedName ?? "";  
+
+			if ((null != info) && info.IsAlrinorDevice ())
+				item_3 = item_3 + ";" + typeof (ZCLicenseItemViewModel).AssemblyQualifiedName; 
+
+			Dictionary<string, string> param = new Dictionary<string, string> ();
+			param.Add ("Categories", Strings.SettingCatSensor + ";" + Strings.SettingCatPosition + ";" + Strings.SettingCatSystem);
+			param.Add (Strings.SettingCatSensor, typeof (AntennaSettingsItemViewModel).AssemblyQualifiedName + ";" +
+				typeof (NMEASettingsItemViewModel).AssemblyQualifiedName + ";" + typeof (RTKSettingsItemViewModel).AssemblyQualifiedName);
+			param.Add (Strings.SettingCatPosition, typeof (LimitsSettingsItemViewModel).AssemblyQualifiedName ?? "");
+			param.Add (Strings.SettingCatSystem, item_3);
+
+			MvxBundle bundle = new MvxBundle (param);
+
+			#endregion
+
+			base.Title = Strings.MenuSettings;                      
+			base.InitFromBundle (bundle);
+		}
+
+		#region properties
+
+		public Command ExportSettingsCommand
+		{            
+			get 
+			{
+				return new Command (() => 
+				{
+					try 
+					{                        
+						if (m_settingsManagerService != null)
+						{                            
+							m_settingsManagerService.ExportSettingsFolder();
+						}
+					} 
+					catch (Exception) 
+					{
+						
+					}
+				});
+			}
+		}
+
+		public Command ImportSettingsCommand
+		{
+			get 
+			{
+				return new Command (() => 
+				{
+					try 
+					{  
+                        if (m_settingsManagerService != null)
+                        {
+                            m_settingsManagerService.ImportSettingsFolder();
+                        }                        
+					} 
+					catch (Exception) 
+					{
+
+					}
+				});
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,14 @@
+#pragma warning disable 1591
+
+namespace ALRINOR.Renvirio.RenvirioConnect
+{
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.1.0.5")]
+	public partial class Resource
+	{
+		static Resource()
+		{
+			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+		}
+	}
+}
+#pragma warning restore 1591
