@@ -1,0 +1,24 @@
+using System;
+using ALRINOR.Renvirio.GNSS;
+using Xunit;
+
+namespace RenvirioConnect.Tests
+{
+    public class GNSSTimeTests
+    {
+        [Fact]
+        public void WeekAndMillisecondsConvertToDateAndBack()
+        {
+            var t = new GNSSTime(2000, 3600000);
+            t.ConvertTo(out DateTime gps);
+            Assert.InRange((gps - new DateTime(2018, 5, 6, 1, 0, 0)).Duration(), TimeSpan.Zero, TimeSpan.FromMilliseconds(1));
+            t.ConvertTo(GNSSTime.Type.UTCTime, out DateTime utc);
+            Assert.Equal(gps - GNSSTime.LEAP_SECONDS, utc);
+
+            var back = new GNSSTime();
+            back.ConvertFrom(gps);
+            Assert.Equal(2000, back.unGPSweek);
+            Assert.Equal(3600000u, back.ulGPSMilliSeconds);
+        }
+    }
+}
