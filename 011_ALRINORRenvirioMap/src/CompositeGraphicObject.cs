@@ -12,25 +12,25 @@ namespace ALRINOR.Renvirio.Map
     {
         #region IGraphicObjectContainer
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_get_NumObjects")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_get_NumObjects")]
         static extern int IGraphicObjectContainer_get_NumObjects(IntPtr ipI, out int nNumObjects);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_GetObject")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_GetObject")]
         static extern int IGraphicObjectContainer_GetObject(IntPtr ipI, int lIndex, out IntPtr ipObject);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_GetObjectById")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_GetObjectById")]
         static extern int IGraphicObjectContainer_GetObjectById(IntPtr ipI, long lId, out IntPtr ipObject);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_AddObject")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_AddObject")]
         static extern int IGraphicObjectContainer_AddObject(IntPtr ipI, IntPtr ipObject);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_InsertObject")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_InsertObject")]
         static extern int IGraphicObjectContainer_InsertObject(IntPtr ipI, int lIndex, IntPtr ipObject);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_MoveObject")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_MoveObject")]
         static extern int IGraphicObjectContainer_MoveObject(IntPtr ipI, IntPtr ipObject, int lTgtIndex);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_RemoveObject")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_RemoveObject")]
         static extern int IGraphicObjectContainer_RemoveObject(IntPtr ipI, IntPtr ipObject);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_RemoveObjectById")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_RemoveObjectById")]
         static extern int IGraphicObjectContainer_RemoveObjectById(IntPtr ipI, long nId);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_RemoveObjectAtIndex")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_RemoveObjectAtIndex")]
         static extern int IGraphicObjectContainer_RemoveObjectAtIndex(IntPtr ipI, int nIndex);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_RemoveAllObjects")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectContainer_RemoveAllObjects")]
         static extern int IGraphicObjectContainer_RemoveAllObjects(IntPtr ipI);
         #endregion
         #region Methods
@@ -141,9 +141,9 @@ namespace ALRINOR.Renvirio.Map
     public class IGraphicObjectCursor : ComObject<IGraphicObjectCursor>
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectCursor_Reset")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectCursor_Reset")]
         static extern int IGraphicObjectCursor_Reset(IntPtr ipI);
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "IGraphicObjectCursor_NextObject")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "IGraphicObjectCursor_NextObject")]
         static extern int IGraphicObjectCursor_NextObject(IntPtr ipI,out IntPtr ipObj);
         #endregion
         #region Methods

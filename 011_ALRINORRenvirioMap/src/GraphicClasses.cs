@@ -8,7 +8,7 @@ namespace ALRINOR.Renvirio.Map
     public class RgbColorClass : IRgbColor
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "RgbColorClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "RgbColorClass_CreateInstance")]
         static extern int RgbColorClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region Methods
@@ -21,7 +21,7 @@ namespace ALRINOR.Renvirio.Map
     public class SimplePointSymbolClass : ISimplePointSymbol
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "SimplePointSymbolClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "SimplePointSymbolClass_CreateInstance")]
         static extern int SimplePointSymbolClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region ImplInterfaces
@@ -34,7 +34,7 @@ namespace ALRINOR.Renvirio.Map
     public class SimpleLineSymbolClass : ISimpleLineSymbol
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "SimpleLineSymbolClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "SimpleLineSymbolClass_CreateInstance")]
         static extern int SimpleLineSymbolClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region ImplInterfaces
@@ -46,7 +46,7 @@ namespace ALRINOR.Renvirio.Map
     public class SimpleFillSymbolClass : ISimpleFillSymbol
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "SimpleFillSymbolClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "SimpleFillSymbolClass_CreateInstance")]
         static extern int SimpleFillSymbolClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region Methods
@@ -58,7 +58,7 @@ namespace ALRINOR.Renvirio.Map
     public class TextSymbolClass : ITextSymbol
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "TextSymbolClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "TextSymbolClass_CreateInstance")]
         static extern int TextSymbolClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region Methods
@@ -71,7 +71,7 @@ namespace ALRINOR.Renvirio.Map
     public class ImagePointSymbolClass : IImageSymbol
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "ImagePointSymbolClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "ImagePointSymbolClass_CreateInstance")]
         static extern int ImagePointSymbolClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region Methods
@@ -84,7 +84,7 @@ namespace ALRINOR.Renvirio.Map
     public class MonochromeImageSymbolClass : IMonochromeImageSymbol
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "MonochromeImageSymbolClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "MonochromeImageSymbolClass_CreateInstance")]
         static extern int MonochromeImageSymbolClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region Methods
@@ -97,7 +97,7 @@ namespace ALRINOR.Renvirio.Map
     public class GraphicSymbolClass : IGraphicSymbol
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "GraphicSymbolClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "GraphicSymbolClass_CreateInstance")]
         static extern int GraphicSymbolClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region Methods
@@ -110,7 +110,7 @@ namespace ALRINOR.Renvirio.Map
     public class SimpleGraphicObjectClass : ISimpleGraphicObject
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "SimpleGraphicObjectClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "SimpleGraphicObjectClass_CreateInstance")]
         static extern int SimpleGraphicObjectClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region Methods
@@ -123,7 +123,7 @@ namespace ALRINOR.Renvirio.Map
     public class CompositeGraphicObjectClass : ICompositeGraphicObject
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "CompositeGraphicObjectClass_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "CompositeGraphicObjectClass_CreateInstance")]
         static extern int CompositeGraphicObjectClass_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region Methods
@@ -136,7 +136,7 @@ namespace ALRINOR.Renvirio.Map
     public class SimpleTextObjectClass : ISimpleTextObject
     {
         #region Import
-        [DllImport(DllImportConstants.dllFileName, EntryPoint = "SimpleTextObjectClasss_CreateInstance")]
+        [DllImport(MapGraphicsDllImportConstants.dllFileName, EntryPoint = "SimpleTextObjectClasss_CreateInstance")]
         static extern int SimpleTextObjectClasss_CreateInstance(out IntPtr ipInterface);
         #endregion
         #region Methods

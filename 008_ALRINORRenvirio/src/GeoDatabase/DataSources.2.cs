@@ -2,8 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 
 using ALRINOR.Renvirio;
-using ALRINOR.COM;
-using ALRINOR.COM.ComAutomation;
 
 
 namespace  ALRINOR.Renvirio.GeoDatabase

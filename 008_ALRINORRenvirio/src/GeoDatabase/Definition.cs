@@ -1,5 +1,4 @@
 using System;
-using ALRINOR.Renvirio.MapGraphics;
 using ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.SpatialReferences;
 

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 
 using ALRINOR.Renvirio;
 using ALRINOR.Renvirio.Geometry;
-using ALRINOR.Renvirio.MapGraphics;
 using ALRINOR.Renvirio.SpatialReferences;
 
 using ALRINOR.Renvirio.GeoDatabase;

@@ -135,12 +135,12 @@ namespace ALRINOR.Renvirio.MapRenderEngine
         }
         public ISpatialReference SpatialReference
         {
-            set { SetProperty (IMapComposite_putref_SpatialReference, value == null ? IntPtr.Zero : value.m_ip); }                
+            set { SetProperty<ISpatialReference> (IMapComposite_putref_SpatialReference, value == null ? IntPtr.Zero : value.m_ip); }                
             get { return GetProperty<ISpatialReference>(IMapComposite_get_SpatialReference); }
         }
         public IDatumTransformation DatumTransformation
         {
-            set { SetProperty (IMapComposite_putref_DatumTransformation, value == null ? IntPtr.Zero : value.m_ip); }
+            set { SetProperty<IDatumTransformation> (IMapComposite_putref_DatumTransformation, value == null ? IntPtr.Zero : value.m_ip); }
             get { return GetProperty<IDatumTransformation>(IMapComposite_get_DatumTransformation); }            
         }
         public Int32 NumLayers

@@ -1,12 +1,7 @@
 using System.Runtime.InteropServices;
 using ALRINOR.Renvirio.Geometry;
-using ALRINOR.Renvirio.Geometry.Controls;
-using ALRINOR.Renvirio.Geometry.Interfaces;
-using ALRINOR.Renvirio.MapGraphics;
-using ALRINOR.Renvirio.MapGraphics.Tools;
 using ALRINOR.Renvirio.SpatialReferences;
 using ALRINOR.Renvirio.DataSources;
-using ALRINOR.Renvirio.DataSources.Internals;
 
 namespace ALRINOR.Renvirio.MapRenderEngine
 {

@@ -1,7 +1,0 @@
-namespace ALRINOR.Renvirio.MapRenderEngine
-{
-    public static class DllImportConstants
-    {
-        public const string dllFileName = "RenderEngine";
-    }
-}
