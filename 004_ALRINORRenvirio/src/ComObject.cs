@@ -75,7 +75,8 @@ namespace ALRINOR.Renvirio
         // when the passed in interface is released)
         // Thereforse the destructor _must release the number of references
         // for a given interface!
-        for (int ii = m_item.m_nRefCount; ii > 0; ii--) {
+        // A wrapper whose creation failed was never registered and holds no reference.
+        for (int ii = (m_item == null) ? 0 : m_item.m_nRefCount; ii > 0; ii--) {
           // Each pass undoes one reference counted in m_item.m_nRefCount. GetInstance raises that
           // count each time it hands out this cached wrapper again, so a wrapper handed out three
           // times is released three times here.

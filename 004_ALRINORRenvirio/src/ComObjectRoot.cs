@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace ALRINOR.Renvirio
 {
-    public partial class ComObjectRoot
+    public abstract partial class ComObjectRoot
     {
         //*-----------------------------------------------------------*
         // method: DllImport
@@ -37,5 +37,8 @@ namespace ALRINOR.Renvirio
         protected InterfaceItem m_item;
 
         public IntPtr m_ip = IntPtr.Zero;
+
+        public abstract I QueryInterface<I>() where I : class;
+        public abstract bool TryCast<I>() where I : class;
     }
 }

@@ -22,8 +22,8 @@ namespace ALRINOR.Renvirio
             ulong size, end;
             uint written;
 
-            memstrm.Seek(0,(uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out end);
-            memstrm.Seek(0, (uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out size);
+            memstrm.Seek(0,(int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out end);
+            memstrm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out size);
 
             byte[] arr = new byte[end];
             memstrm.Read(arr, (uint)end, out written);
@@ -42,7 +42,7 @@ namespace ALRINOR.Renvirio
             {
                 Exception exception = null;
                 ulong posBeforeObj;
-                stm.Seek(0, (uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out posBeforeObj);
+                stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out posBeforeObj);
                 ulong dummy1, dummy2;
                 stm.Write(BitConverter.GetBytes((ulong)0), sizeof(ulong), out written);
                 try
@@ -53,11 +53,11 @@ namespace ALRINOR.Renvirio
                 {
                     exception = exc;
                 }
-                stm.Seek(0, (uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out dummy1);
+                stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out dummy1);
                 ulong size = dummy1 - posBeforeObj - 8;
-                stm.Seek((long)posBeforeObj, (uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy2);
+                stm.Seek((long)posBeforeObj, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy2);
                 stm.Write(BitConverter.GetBytes(size), sizeof(ulong), out written);
-                stm.Seek((long)dummy1, (uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy2);
+                stm.Seek((long)dummy1, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy2);
                 if (exception != null)
                     throw new Exception("Failed to save object", exception);
             }
@@ -79,10 +79,10 @@ namespace ALRINOR.Renvirio
             uint written;
             memstrm.Write(arr, (uint)size, out written);
             ulong end;
-            memstrm.Seek(0,(uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out end);
+            memstrm.Seek(0,(int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out end);
 
             LoadObject((IStream)memstrm, strAssembly, out obj);
-            memstrm.Seek(0, (uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out end);
+            memstrm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out end);
             stm.Seek((long)end, SeekOrigin.Current);
         }
 
@@ -93,7 +93,7 @@ namespace ALRINOR.Renvirio
             stm.Read(m_arr8, sizeof(ulong), out read);
             ulong size, dummy;
             ulong len = BitConverter.ToUInt64(m_arr8, 0);
-            stm.Seek(0, (uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out size);
+            stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out size);
 
             stm.Read(m_arr16, sizeof(ulong) * 2, out read);
             if (!NULL_OBJECT.SequenceEqual(m_arr16))
@@ -108,10 +108,10 @@ namespace ALRINOR.Renvirio
                     exception = exc;
                     obj = null;
                 }
-                stm.Seek(0, (uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out dummy);
+                stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out dummy);
                 ulong endPosition = size + len;
                 if (endPosition != dummy)
-                    stm.Seek((long)endPosition, (uint)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy);
+                    stm.Seek((long)endPosition, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy);
                 if (exception != null)
                     throw new Exception("Failed to load object", exception);
             }

@@ -38,4 +38,17 @@ namespace ALRINOR.Renvirio
     public int grfStateBits;
     public int reserved;
   };
+
+  /// <summary>
+  /// OLE stream flags (the STREAM_SEEK origins that IStream.Seek takes)
+  /// </summary>
+  public static class STATSTG_FLAGS
+  {
+    public enum STREAM_SEEK : int
+    {
+      STREAM_SEEK_SET = 0,
+      STREAM_SEEK_CUR = 1,
+      STREAM_SEEK_END = 2
+    }
+  }
 }

@@ -1,7 +1,6 @@
 namespace ALRINOR.Renvirio.SpatialReferences {
   using System;
   using System.Runtime.InteropServices;
-  using ALRINOR.Renvirio.COM;
 
   /// <summary>INTERFACE:ISpatialReferenceFactory</summary>
   [Guid("A998A4D1-3AD9-481C-9BEC-EC9BEE9F1C17")]

@@ -16,7 +16,7 @@ namespace ALRINOR.Renvirio.SurveyComputations
 
 		public ALRINOR.Renvirio.Geometry.IPoint Point
 		{
-			set { SetProperty(ITarget_putref_Point, value==null? IntPtr.Zero: value.m_ip); }
+			set { SetProperty<ALRINOR.Renvirio.Geometry.IPoint>(ITarget_putref_Point, value==null? IntPtr.Zero: value.m_ip); }
 			get { return GetProperty<ALRINOR.Renvirio.Geometry.IPoint>(ITarget_get_Point); }
 		}
 	}
@@ -119,7 +119,7 @@ namespace ALRINOR.Renvirio.SurveyComputations
 
 		public ITarget Target
 		{
-			set { SetProperty(IMeasurement_putref_Target, value==null? IntPtr.Zero: value.m_ip); }
+			set { SetProperty<ITarget>(IMeasurement_putref_Target, value==null? IntPtr.Zero: value.m_ip); }
 			get { return GetProperty<ITarget>(IMeasurement_get_Target); }
 		}
 
@@ -279,7 +279,7 @@ namespace ALRINOR.Renvirio.SurveyComputations
 
 		public ALRINOR.Renvirio.Geometry.IPoint Point
 		{
-			set { SetProperty(ITPSSetup_putref_Point, value==null? IntPtr.Zero: value.m_ip); }
+			set { SetProperty<ALRINOR.Renvirio.Geometry.IPoint>(ITPSSetup_putref_Point, value==null? IntPtr.Zero: value.m_ip); }
 			get { return GetProperty<ALRINOR.Renvirio.Geometry.IPoint>(ITPSSetup_get_Point); }
 		}
 

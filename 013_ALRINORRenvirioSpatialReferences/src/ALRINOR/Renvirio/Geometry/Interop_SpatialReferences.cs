@@ -93,9 +93,9 @@ namespace ALRINOR.Renvirio.Geometry {
 
             try {
 
-                ptr = SafeArray.Marshal<double>(ref arrFromXYZ);
+                ptr = SafeArray.Marshal(ref arrFromXYZ);
 
-                ptr2 = SafeArray.Marshal<double>(ref arrToXYZ);
+                ptr2 = SafeArray.Marshal(ref arrToXYZ);
 
                 num = IHelmertTransformation2D_DefineFromControlPoints(this.m_ip, ptr, ptr2, out dStdDevX, out dStdDevY, out dStdDevZ);
 
