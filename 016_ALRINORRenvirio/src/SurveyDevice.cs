@@ -28,7 +28,13 @@ namespace ALRINOR.Renvirio
         /// <summary>
         /// Level device.
         /// </summary>
-        Level = 0x0004
+        Level = 0x0004,
+
+        // Names used by callers (aliases share the value they stand for).
+        Gnss = GNSS,
+        SmartAntenna = GNSS | 0x0010,
+        Device = GNSS | 0x0020,
+        DISTO = 0x0008
     };
 
     /// <summary>
@@ -45,6 +51,11 @@ namespace ALRINOR.Renvirio
         /// Option GLONASS for SmartAntenna.
         /// </summary>
         GlonassForSmartAntenna = 1,
+
+        // Names used by callers (aliases share the value they stand for).
+        OptionNone = None,
+        Glonass = GlonassForSmartAntenna,
+        FullAccess = 0x7FFFFFFF
     }
 
     /// <summary>

@@ -57,6 +57,9 @@ namespace ALRINOR.Renvirio.Devices
     {
         DialUp = 0,
         AccessPointName = 1,
-        Active = 2
+        Active = 2,
+
+        // Names used by callers (aliases share the value they stand for).
+        Wifi = 3
     }
 }

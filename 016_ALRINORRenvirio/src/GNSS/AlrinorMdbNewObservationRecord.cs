@@ -30,7 +30,13 @@ namespace ALRINOR.Renvirio.GNSS
                 CodeLocked      = 1,
                 PhaseLocked     = 2,
                 DopplerOn       = 4,
-                LossOfLock      = 8
+                LossOfLock      = 8,
+
+                // Names used by callers (aliases share the value they stand for).
+                isCodeLocked = CodeLocked,
+                isPhaseLocked = PhaseLocked,
+                hasCycleSlip = LossOfLock,
+                isParityKnown = 16
             }
 
             public Flags            eFlags;

@@ -16,7 +16,10 @@ namespace ALRINOR.Renvirio.GNSS
         {
             All,
             Rover,
-            Reference
+            Reference,
+
+            // Names used by callers (aliases share the value they stand for).
+            GBA_Rover_GBAG1 = Rover
         }
 
         private string m_strAntennaFilename;

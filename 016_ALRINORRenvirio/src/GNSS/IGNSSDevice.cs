@@ -53,7 +53,50 @@ namespace ALRINOR.Renvirio.GNSS
       GS07 = 161,
       ICG30 = 168,
       FLX100 = 175,
-      SirfStarIV = 1000
+      SirfStarIV = 1000,
+
+      // Names used by callers (aliases share the value they stand for).
+      UNKNOWN = Unknown,
+      NONE = Unknown,
+      None = Unknown,
+      none = Unknown,
+      GG02Plus = GG02plus,
+      ANTENNA_LGS_GG02PLUS = GG02plus,
+      ANTENNA_LGS_GG03 = GG03,
+      Internal = GG03,
+      ANTENNA_LGS_GG04 = GG04,
+      GexAntenna = GG04,
+      ANTENNA_LGS_GS07PLUS = GS07,
+      GexAntenna_a = GS07,
+      ANTENNA_LGS_GS18 = GS18,
+      ANTENNA_LGS_ICG30 = ICG30,
+      iCG30 = ICG30,
+      GS05_06 = GS0506,
+      Renvirio20New = Renvirio20,
+      Renvirio20_AntennaP = Renvirio20,
+      Internal_Default = Renvirio20,
+      EMRBAT_INT_ANTENNA = FLX100,
+      LEIAS10 = AS10,
+      Internal_Antenna = 1001,
+      Renvirio20_AntennaL = 1002,
+      Renvirio20_AntennaRenvirioAuxAntenna = 1003,
+      GattiKleinAnt = 1004,
+      BulletAntenna = 1005,
+      ExternalAsImbedded = 1006,
+      SphericalPhoneAntenna = 1007,
+      UHFAlrinor = 1008,
+      ALRINOR_GG05 = 1009,
+      LEICAAT120 = 1010,
+      LEIANTADAPT = 1011,
+      LEIANTADAPTNO = 1012,
+      LEIANTGPZ1 = 1013,
+      LEIANTGPZ1NOPHASEOFFSET = 1014,
+      LEIAR10 = 1015,
+      LEIAR20 = 1016,
+      LEIAR25 = 1017,
+      LEIAR30 = 1018,
+      LEIAX1200 = 1019,
+      LEIUNSPEC = 1020
    }
 
    /// <summary>
@@ -83,7 +126,16 @@ namespace ALRINOR.Renvirio.GNSS
       /// <summary>
       /// Antenna based on the L5 frequency.
       /// </summary>
-      L5 = 4
+      L5 = 4,
+
+      // Names used by callers (aliases share the value they stand for).
+      SingleFrequency = L1,
+      DualFrequency = L1 | L2,
+      MultiFrequency = L1 | L2 | L5,
+      L1Offsets = L1,
+      L2Offsets = L2,
+      CHOKE_RING = 8,
+      Mast = 16
    }
 
    /// <summary>
@@ -113,7 +165,13 @@ namespace ALRINOR.Renvirio.GNSS
       /// <summary>
       /// Antenna is being used handheld (SmartStation).
       /// </summary>
-      Handheld = 3
+      Handheld = 3,
+
+      // Names used by callers (aliases share the value they stand for).
+      None = Unknown,
+      Undefined = Unknown,
+      Rover = Pole,
+      HandHeld = Handheld
    }
 
    /// <summary>
@@ -162,7 +220,44 @@ namespace ALRINOR.Renvirio.GNSS
       /// <summary>
       /// SiRFstarIV receiver.
       /// </summary>
-      SirfStarIV = 1000
+      SirfStarIV = 1000,
+
+      // Names used by callers (aliases share the value they stand for).
+      GG02 = GG02plus,
+      GNSSSensorGG02 = GG02plus,
+      GNSSSensorGG03 = GG03,
+      GNSSSensorGG04 = GG04,
+      GNSSSensorGS07 = GS07,
+      GNSSSensorICG30 = ICG30,
+      Intelligent_CG30 = ICG30,
+      CS25GNSS = CS25,
+      INTEGRATED_GPS = 1001,
+      SBAS = 1002,
+      iCGPS = 1003,
+      SmartAntenna = 1004,
+      SmartAntennaTx12 = 1005,
+      SmartAntennaAs01 = 1006,
+      SmartAntennaAs02 = 1007,
+      MX9xx = 1008,
+      Vexxis_GPS = 1009,
+      Orion_GSF = 1010,
+      GS16IALTI = 1011,
+      GS16IBASE = 1012,
+      GS16IRAND = 1013,
+      GNET1 = 1014,
+      GGD1 = 1015,
+      GGX1 = 1016,
+      VENUS8 = 1017,
+      FLARE = 1018,
+      egpsBT = 1019,
+      RS10_MANUAL = 1020,
+      GNSSRTKRoverHighPrecision = 1021,
+      GNSSRTKRoverHighPrecisionSingleFrequency = 1022,
+      GR10 = 1023,
+      GNSSDevice_SENSOR_VIVAGS10 = 1024,
+      GaiaValStar = 1025,
+      Renvirio50 = 1026,
+      TPSCS20 = 1027
    }
 
    /// <summary>
@@ -192,7 +287,13 @@ namespace ALRINOR.Renvirio.GNSS
       /// <summary>
       /// Novatel message.
       /// </summary>
-      Novatel = 3
+      Novatel = 3,
+
+      // Names used by callers (aliases share the value they stand for).
+      UBlox = uBlox,
+      BINARY = Novatel,
+      NMEA = 4,
+      SERIAL_NMEA = 5
    }
 
    /// <summary>
@@ -248,7 +349,29 @@ namespace ALRINOR.Renvirio.GNSS
       /// Post-processed position calculated by code and phase 
       /// observation and using float phase ambiguities.
       /// </summary>
-      PostProcessedPhaseFloat = 7
+      PostProcessedPhaseFloat = 7,
+
+      // Names used by callers (aliases share the value they stand for).
+      NONE = Unknown,
+      None = Unknown,
+      NoPosition = Unknown,
+      SolutionTypeNone = Unknown,
+      Invalid = Unknown,
+      Undetermined = Unknown,
+      Autonomous = 8,
+      AUTONOMOUS = Autonomous,
+      SINGLE = Autonomous,
+      DGPS = RealTimeCode,
+      Code = RealTimeCode,
+      FIXED = RealTimePhaseFixed,
+      Fixed = RealTimePhaseFixed,
+      FixedRTK = RealTimePhaseFixed,
+      RTK = RealTimePhaseFixed,
+      FLOAT = RealTimePhaseFloat,
+      Float = RealTimePhaseFloat,
+      FloatRTK = RealTimePhaseFloat,
+      TBC = RealTimePhaseFloat,
+      Any = 9
    }
 
    public enum GNSSSystem
@@ -260,7 +383,24 @@ namespace ALRINOR.Renvirio.GNSS
       Glonass = 0x0003,
       Galileo = 0x0004,
       BeiDou = 0x0005,
-      QZSS = 0x0006
+      QZSS = 0x0006,
+
+      // Names used by callers (aliases share the value they stand for).
+      None = Unknown,
+      SystemUndefined = Unknown,
+      UNKNOWN = Unknown,
+      Sbas = SBAS,
+      GLONASS = Glonass,
+      GALILEO = Galileo,
+      BEIDOU = BeiDou,
+      Beidou = BeiDou,
+      COMPASS = BeiDou,
+      Japan = QZSS,
+      Multi = All,
+      Irnss = 0x0008,
+      IRNSS_NAVIC = Irnss,
+      GPSANDGLONASS = 0x0009,
+      COUNT_VIS_SAT = 0x000A
    }
    [
      Guid("89269AE9-3F00-4DE9-AA5A-3046ACA47B17"),
@@ -274,7 +414,31 @@ namespace ALRINOR.Renvirio.GNSS
       Glonass = 0x0002,
       Galileo = 0x0004,
       BeiDou = 0x0008,
-      QZSS = 0x0010
+      QZSS = 0x0010,
+
+      // Names used by callers (aliases share the value they stand for).
+      none = Unknown,
+      Gps = GPS,
+      GNSSSystemFlag_GPS = GPS,
+      GLONASS = Glonass,
+      GlONASS = Glonass,
+      GNSSSystemFlag_GLONASS = Glonass,
+      GALILEO = Galileo,
+      GNSSSystemFlag_GALILEO = Galileo,
+      BEIDOU = BeiDou,
+      Beidou = BeiDou,
+      BDS = BeiDou,
+      GNSSSystemFlag_BeiDou = BeiDou,
+      GNSSSystemFlag_Japan = QZSS,
+      SBAS = 0x0020,
+      Sbas = SBAS,
+      LBAND = 0x0040,
+      GPS_GLONASS = GPS | Glonass,
+      GPS_GLONASS_GALILEO = GPS | Glonass | Galileo,
+      GPS_GLONASS_BEIDOU = GPS | Glonass | BeiDou,
+      GPS_LBAND = GPS | LBAND,
+      GPS_GLONASS_LBAND = GPS | Glonass | LBAND,
+      GPS_GLONASS_BEIDOU_LBAND = GPS | Glonass | BeiDou | LBAND
    }
 
    /// <summary>
@@ -453,7 +617,10 @@ namespace ALRINOR.Renvirio.GNSS
       /// <summary>
       /// Spherical harmonics.
       /// </summary>
-      SphericalHarmonics = 2
+      SphericalHarmonics = 2,
+
+      // Names used by callers (aliases share the value they stand for).
+      AzimuthElevationDependentPCV = AzimuthElevationDependent
    }
 
    /// <summary>

@@ -61,6 +61,37 @@ namespace ALRINOR.Renvirio.GNSS
         BDSEphemeris        =  148,
 
         QZSSEphemeris       = 154,
+
+        // Names used by callers (aliases share the value they stand for).
+        NONE = Unknown,
+        ANY = 0xFF,
+        HEADER = Header,
+        JOB = Job,
+        SYSTEM = System,
+        ANTENNA_TYPE = AntennaType,
+        MOVING_ANTENNA_HEIGHT = MovingAntennaHeight,
+        DATE_TIME_POS = DateTimePos,
+        INITIALIZATION = Initialization,
+        POINT = Point,
+        GPS_EPHEMERIS = GPSEphemeris,
+        SATELLITE_SETTINGS = SatelliteSettings,
+        NEW_OBSERVATION = ObservationNew,
+        OBSERVATION = Observation,
+        GPS_ALMANAC = GPSAlmanac,
+        IONOSPHERE_UTC = IonosphereUTC,
+        PAGE25_5 = Page25_5,
+        PAGE25_4 = Page25_4,
+        TIME_ZONE = TimeZone,
+        CANCELLED_POINT = CanceledPoint,
+        OBS_LOG_RATE = ObsLogRate,
+        SURVEY = Survey,
+        INTERVAL = Interval,
+        GLONASS_ALMANAC = GlonassAlmanac,
+        GLONASS_EPH = GlonassEphemeris,
+        GLONASS_CLOCK_INFO = GlonassClockInfo,
+        GALILEO_EPH = GalileoEphemeris,
+        BEIDOU_EPH = BDSEphemeris,
+        QZSS_EPH = QZSSEphemeris
     }
 
     public struct IntervalFlag
@@ -78,19 +109,28 @@ namespace ALRINOR.Renvirio.GNSS
     {
         PCode           =  0x01,
 
-        CACode          =  0x02
+        CACode          =  0x02,
+
+        // Names used by callers (aliases share the value they stand for).
+        InhibitsL2PCode = 0x04
     };
 
     public enum P2DataFlag
     {
-        NavCommandOff    = 0x01
+        NavCommandOff    = 0x01,
+
+        // Names used by callers (aliases share the value they stand for).
+        DataNotAvailable = 0x02
     }
 
     public enum SVConfiguration
     {
         SatelliteBlock1 = 0,
 
-        SatelliteBlock2 = 1
+        SatelliteBlock2 = 1,
+
+        // Names used by callers (aliases share the value they stand for).
+        HighAccuracy = 2
     };
 
     public enum SatelliteHealthType
@@ -121,13 +161,46 @@ namespace ALRINOR.Renvirio.GNSS
         FiftyPerSecond    = 0x08,
 
         HundertPerSecond  = 0x09,
+
+        // Names used by callers (aliases share the value they stand for).
+        OneHertz = OnePerSecond,
+        Rate1Hz = OnePerSecond,
+        OutputDataRate1Hz = OnePerSecond,
+        Hz1_DR = OnePerSecond,
+        Hz5_DR = FivePerSecond,
+        OutputDataRate5Hz = FivePerSecond,
+        OutputDataRate_v5Hz = FivePerSecond,
+        Hz10_DR = TenPerSecond,
+        OutputDataRate10Hz = TenPerSecond,
+        OutputDataRate_v10Hz = TenPerSecond,
+        OutputDataRate_v20Hz = TwentyPerSecond,
+        OutputDataRate0dot2Hz = EveryFiveSeconds,
+        OutputDataRate0dot1Hz = EveryTenSeconds,
+        Hz5_IR = EveryFiveSeconds,
+        Hz10_IR = EveryTenSeconds,
+        Hz20_IR = -1,
+        Hz50_IR = -2,
+        Hz100_IR = -3,
+        OutputDataRate0dot05Hz = Hz20_IR,
+        OutputDataRate0dot02Hz = Hz50_IR,
+        OutputDataRate0dot01Hz = Hz100_IR,
+        hertz5 = Hz5_IR,
+        hertz10 = Hz10_IR,
+        hertz20 = Hz20_IR,
+        hertz50 = Hz50_IR,
+        hertz100 = Hz100_IR,
+        Hz2_DR = 0x0A,
+        OutputDataRate2Hz = Hz2_DR
     }
 
     public enum IonosphereSource
     {
         Invalid,
         Updating,
-        Valid
+        Valid,
+
+        // Names used by callers (aliases share the value they stand for).
+        Broadcast = Valid
     };
 
     public enum SurveyRecordState

@@ -9,6 +9,15 @@ namespace ALRINOR.Renvirio.Measuring
     {
         Manually = 0x0001,
         Remotely = 0x0002,
-        Automatically = 0x0004
+        Automatically = 0x0004,
+
+        // Names used by callers (aliases share the value they stand for).
+        Manual = Manually,
+        External = Remotely,
+        Supported = Manually | Remotely | Automatically,
+        OneShot = 0x0008,
+        SingleMeasurement = OneShot,
+        MeasureOnly = 0x0010,
+        Unlimited = 0x0020
     };
 }

@@ -19,5 +19,24 @@ namespace ALRINOR.Renvirio.Measuring
         Pressure = 8,
         Temperature = 9,
         Humidity = 10,
+
+        // Names used by callers (aliases share the value they stand for).
+        None = Unknown,
+        Angle = HorizontalAngle,
+        Direction = Azimuth,
+        Distance = SlopeDistance,
+        Distance1D = HorizontalDistance,
+        AirPressure = Pressure,
+        Height = 11,
+        Depth = 12,
+        Inclination = 13,
+        Length = 14,
+        DeltaHeightToMeasurement = 15,
+        DeltaHeightToDevice = 16,
+        MetaValue = 17,
+        Name = 18,
+        Float = 19,
+        Generic = 20,
+        GeneralMeasurement = Generic
     };
 }

@@ -14,6 +14,25 @@ namespace ALRINOR.Renvirio.Measuring
         Meters,
         Inches,
         Feet,
-        FeetInches
+        FeetInches,
+
+        // Names used by callers (aliases share the value they stand for).
+        None = Unknown,
+        NotApplicable = Unknown,
+        Meter = Meters,
+        Metre = Meters,
+        Centimeter = Centimeters,
+        centimeter = Centimeters,
+        Cm = Centimeters,
+        Inch = Inches,
+        inch = Inches,
+        Foot = Feet,
+        FootInch = FeetInches,
+        FootInches = FeetInches,
+        Millimeter = 6,
+        MetreFloat = 7,
+        FractionFeet = 8,
+        Degree = 9,
+        Radian = 10
     };
 }

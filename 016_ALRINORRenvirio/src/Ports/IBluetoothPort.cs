@@ -15,7 +15,22 @@ namespace ALRINOR.Renvirio.Ports
         /// <summary>
         /// Outgoing connection on client side.
         /// </summary>
-        Outgoing
+        Outgoing,
+
+        // Names used by callers (aliases share the value they stand for).
+        SECURE = Incoming,
+        INSECURE = Outgoing,
+        Insecure = INSECURE,
+        Secure = 2,
+        SPP = 3,
+        SerialPortProfile = SPP,
+        Standard = 4,
+        RfcommListening = 5,
+        Uninitiated = 6,
+        Alrinor = 7,
+        Manual = 8,
+        AppInitiated = 9,
+        SensorInitiated = 10
     }
 
     public interface IBluetoothPort

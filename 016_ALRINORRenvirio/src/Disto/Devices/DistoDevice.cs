@@ -8,7 +8,14 @@ namespace ALRINOR.Renvirio.Disto.Devices
       Success = 0,
       Timeout = 1,
       NoProtocolResponse = 2,
-      Unknown = 3
+      Unknown = 3,
+
+      // Names used by callers (aliases share the value they stand for).
+      OK = Success,
+      NetworkPingTimeout = Timeout,
+      DistoNotRespond = NoProtocolResponse,
+      NoResponse = NoProtocolResponse,
+      UnknownError = Unknown
    };
 
    /// <summary>

@@ -62,6 +62,10 @@ namespace ALRINOR.Renvirio.Disto.Devices
         /// <summary>
         /// The measurement module tilt plane is unstable and the tolerable error had been exceeded.
         /// </summary>
-        TiltPlaneIsUnstable = 0x06
+        TiltPlaneIsUnstable = 0x06,
+
+        // Names used by callers (aliases share the value they stand for).
+        FirstSensor = 0x07,
+        BothSensors = 0x08
     };
 }

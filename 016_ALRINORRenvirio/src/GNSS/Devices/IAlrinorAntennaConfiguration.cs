@@ -17,7 +17,18 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         /// <summary>
         /// ALRINOR_ANTENNA_GPS_GLONASS
         /// </summary>
-        GPSAndGlonass = 101
+        GPSAndGlonass = 101,
+
+        // Names used by callers (aliases share the value they stand for).
+        AlrinorAntennaConfigTypeUnknown = Unknown,
+        UNSPECIFIED = Unknown,
+        AT501 = 1,
+        AS10 = 2,
+        AS10H = 3,
+        GS05 = 4,
+        GS06 = 5,
+        GS14 = 6,
+        GS10_GS14 = 7
     }
 
     [ComVisible(true)]

@@ -17,7 +17,13 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         /// <summary>
         /// CUT_OFF_MAX
         /// </summary>
-        High   = 2
+        High   = 2,
+
+        // Names used by callers (aliases share the value they stand for).
+        clear = Low,
+        partial = Medium,
+        Moderate = Medium,
+        severe = High
     }
 
     public enum GNSSChannelConfig
@@ -57,7 +63,18 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         /// <summary>
         /// Max Config: GPS=16
         /// </summary>
-        GPS16      = 7
+        GPS16      = 7,
+
+        // Names used by callers (aliases share the value they stand for).
+        UNKNOWN = Unknown,
+        GPS13 = GPS13_SBAS1,
+        GPS10G4 = GPS10_Glonass4,
+        GPS8G6 = GPS8_Glonass6,
+        GPS10G3_CP = GPS10_Glonass3_SBAS1,
+        GPS16_G14 = GPS16_Glonass14_SBAS4,
+        PRIMARY_L12 = 8,
+        PRIMARY_L1L25 = 9,
+        PRIMARY_GPS_L12_GLO_L1L25 = 10
     }
 
     public interface IGNSSDeviceConfiguration

@@ -11,7 +11,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
         Rover     = 1,
 
-        Reference = 2
+        Reference = 2,
+
+        // Names used by callers (aliases share the value they stand for).
+        ReferenceStation = Reference,
+        Base = Reference
     }
 
     public interface IGNSSRealtimeConfiguration

@@ -9,7 +9,17 @@ namespace ALRINOR.Renvirio.GNSS.Devices
     {
         Unknown = 0,
         TerraStarC = 1,
-        TerraStarL = 2
+        TerraStarL = 2,
+
+        // Names used by callers (aliases share the value they stand for).
+        none = Unknown,
+        TerraStar_C = TerraStarC,
+        TerraStar_L = TerraStarL,
+        TerraStar_X = 3,
+        _1H = 4,
+        _3H = 5,
+        eFastConvergence = 6,
+        eSlowConvergence = 7
     }
 
     /// <summary>

@@ -31,6 +31,26 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
         LLQ = 10,          /**< GPS Quality in RD/NAP Message */
 
         LLK = 11,          /**< Latitude longitude .. */
+
+        // Names used by callers (aliases share the value they stand for).
+        NMEA_MSG_TYPE_GGA = GGA,
+        NMEA_MSG_TYPE_GLL = GLL,
+        NMEA_MSG_TYPE_GSA = GSA,
+        NMEA_MSG_TYPE_GSV = GSV,
+        NMEA_MSG_TYPE_RMC = RMC,
+        NMEA_MSG_TYPE_VTG = VTG,
+        NMEA_MSG_TYPE_RME = RME,
+        NMEA_MSG_TYPE_GGQ = GGQ,
+        NMEA_MSG_TYPE_GST = GST,
+        NMEA_MSG_TYPE_LLQ = LLQ,
+        NMEA_MSG_TYPE_LLK = LLK,
+        ZDA = 12,
+        GGK = 13,
+        PZGSV = 14,
+        Magufsion = 15,
+        Common = 16,
+        DeviceNull = 17,
+        NMEA_MSG_TYPE_ALL = 0xFF
     };
 
     /// <summary>

@@ -60,7 +60,19 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
         /// <summary>
         /// Wide Area Ascentation (WAAS)
         /// </summary>
-        WAASSolution = 10
+        WAASSolution = 10,
+
+        // Names used by callers (aliases share the value they stand for).
+        Invalid = NoFix,
+        Autonomous = GPSFix,
+        Differential = DifferentialGPSFix,
+        RTKFixed = RTKFixedSolution,
+        RTKFloat = RTKFloatingSolution,
+        Estimated_DR = Estimated,
+        SimulatorMode = SimualtorMode,
+        PPPFloat = 11,
+        PPPConverged = 12,
+        OmnistarHpXp = 13
     }
 
     /// <summary>
@@ -72,7 +84,10 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
 
         Fix2D = 2,
         
-        Fix3D = 3
+        Fix3D = 3,
+
+        // Names used by callers (aliases share the value they stand for).
+        Undefined = 0
     }
 
     internal enum NMEAPosFixMode

@@ -13,6 +13,10 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
 
         Beacon   = 1,
 
-        CGR10_15 = 2
+        CGR10_15 = 2,
+
+        // Names used by callers (aliases share the value they stand for).
+        RadioBeacon = Beacon,
+        AlrinorCGR_15_Radio = CGR10_15
     }
 }

@@ -38,6 +38,18 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         /// Automatic selection with global RTK server
         /// </summary>
         Auto = 6,
+
+        // Names used by callers (aliases share the value they stand for).
+        None = SingleBase,
+        Default = Auto,
+        Automatic = Auto,
+        iMAX = IMAX,
+        Master = MAX,
+        InterpolatedMaster = IMAX,
+        VirtualReferenceStationNetwork = VRS,
+        FlatNetworkCorrections = FKP,
+        VRS_FKP = 7,
+        RawData = 8
     }
 
     /// <summary>
@@ -76,6 +88,38 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         RTCM_9_2_v2 = 8,
         RTCM_18_19_v2 = 9,
         RTCM_20_21_v2 = 10,
-        None = 11
+        None = 11,
+
+        // Names used by callers (aliases share the value they stand for).
+        Auto = Any,
+        Automatic = Any,
+        NONE = None,
+        RTK_NONE = None,
+        Invalid = None,
+        CMRPLUS = CMRPlus,
+        CMR_Plus = CMRPlus,
+        CMR_L1_L2 = CMR,
+        RTCM3 = RTCM_v3,
+        RTCMV3 = RTCM_v3,
+        RTCM_V3 = RTCM_v3,
+        RTCM2 = RTCM_1_2_v2,
+        RTCMV2 = RTCM_1_2_v2,
+        RTCM_V2 = RTCM_1_2_v2,
+        RTCMv2 = RTCM_1_2_v2,
+        RTCM_V2_1 = 12,
+        RTCM_V2_2 = 13,
+        RTCM_V2_3 = RTCM_18_19_v2,
+        RTCM2_3 = RTCM_18_19_v2,
+        RTCM3_1 = 14,
+        RTCM_VERSION_3_1 = RTCM3_1,
+        RTCM_VERSION_3_1_MSM = 15,
+        RTCM3_2 = 16,
+        RTCM_VERSION_3_2 = RTCM3_2,
+        RTCM_VERSION_3_2_MSM = 17,
+        ALRINOR = Alrinor4G,
+        ALRINOR_EXT = 18,
+        Novatel = 19,
+        NovatelCDGPS = 20,
+        NovatelBinaryStreaming = 21
     }
 }

@@ -65,6 +65,9 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         /// <summary>
         /// Spider or other server
         /// </summary>
-        Spider = 2
+        Spider = 2,
+
+        // Names used by callers (aliases share the value they stand for).
+        Smartnet = SmartNet
     }
 }

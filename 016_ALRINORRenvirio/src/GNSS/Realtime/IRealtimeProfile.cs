@@ -8,7 +8,24 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         SBAS,
         Radio,
         DialUp,
-        Internet
+        Internet,
+
+        // Names used by callers (aliases share the value they stand for).
+        None = Unknown,
+        Invalid = Unknown,
+        Internal = SBAS,
+        SatelliteBased = SBAS,
+        TypeBeacon = SBAS,
+        SingleBase = Radio,
+        TypeRadio = Radio,
+        Dialup = DialUp,
+        Gsm = DialUp,
+        TypeBluetooth = DialUp,
+        Network = Internet,
+        NTRIP = Internet,
+        TypeNetwork = Internet,
+        PPP = 5,
+        RTPROFILE_TYPE_GENERIC = 6
     }
 
     public interface IRealtimeProfile

@@ -24,7 +24,12 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         /// <summary>
         /// For example with a GX System
         /// </summary>
-        USBPort = 3
+        USBPort = 3,
+
+        // Names used by callers (aliases share the value they stand for).
+        Serial = ComPort,
+        Cable = ComPort,
+        CONNECTION_TYPE_MODEM = InternalGSM
     }
 
     public enum RealtimeSourceConnectionType
@@ -35,7 +40,11 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         
         Radio = 2,
         
-        SBAS = 3
+        SBAS = 3,
+
+        // Names used by callers (aliases share the value they stand for).
+        INTERNET = Internet,
+        Serial = 4
     }
 
     public interface IRealtimeDeviceConnection

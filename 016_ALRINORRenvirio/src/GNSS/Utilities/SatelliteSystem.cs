@@ -35,6 +35,13 @@ namespace ALRINOR.Renvirio.GNSS.Utilities
         /// </summary>
         BeiDou   = 0x05,
 
-        Unknown  = 0x63
+        Unknown  = 0x63,
+
+        // Names used by callers (aliases share the value they stand for).
+        GLONASS = Glonass,
+        GALILEO = Galileo,
+        BEIDOU = BeiDou,
+        BDS = BeiDou,
+        UNKNOWN = Unknown
     };
 }
