@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using ALRINOR.SystemUtilities.PCL.SecureStore;
 using ALRINOR.Renvirio.Utilities;
 
 

@@ -1,4 +1,3 @@
-using ALRINOR.SystemUtilities.PCL.SecureStore;
 
 namespace ALRINOR.Renvirio
 {

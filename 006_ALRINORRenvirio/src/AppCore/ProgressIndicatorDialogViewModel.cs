@@ -33,7 +33,8 @@ namespace ALRINOR.Renvirio.AppCore
         public enum IndicatorType
         {
             Circle,
-            Bar
+            Bar,
+            Loading = Circle
         }
 
         public event System.EventHandler<System.EventArgs> OnClose;

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Windows.Input;
 using ALRINOR.Renvirio.Framework;
 using Xamarin.Forms;
-using ALRINOR.Renvirio.Framework.Properties;
 using log4net;
 
 namespace ALRINOR.Renvirio.AppCore

@@ -67,7 +67,8 @@ namespace ALRINOR.Renvirio.Framework
     {
         Short,
         Long,
-        Permanent
+        Permanent,
+        Toast = Short
     }
 
     public enum PositionUsageType

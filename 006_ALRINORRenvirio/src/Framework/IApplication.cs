@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using ALRINOR.SystemUtilities.PCL.SecureStore;
 
 namespace ALRINOR.Renvirio.Framework
 {

@@ -1,5 +1,3 @@
-using ALRINOR.SystemUtilities.PCL.SecureStore;
-using ALRINOR.Renvirio.Framework.Statics;
 
 namespace ALRINOR.Renvirio.Framework
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ALRINOR.SystemUtilities.PCL.SecureStore;
 
 namespace ALRINOR.Renvirio.Framework
 {

@@ -1,12 +1,13 @@
-using ALRINOR.SystemUtilities.PCL.SecureStore;
 
 namespace ALRINOR.Renvirio.Framework
 {
-    public interface ISystemSettings
+    public interface ISystemSettings : IPropertySet
     {
         ISettingsManager UserSettings
         {
             get;
         }
+
+        void Save();
     }
 }

@@ -14,7 +14,7 @@ namespace ALRINOR.Renvirio.Framework
 	{
 		#region Private
 		private static ILog log = LogManager.GetLogger(typeof(LicenseInformationDialogViewModel));
-		public event Geometry.DialogEvents.OnClosedEventHandler OnClosed;
+		public event DialogEvents.OnClosedEventHandler OnClosed;
 		#endregion
 
 		public LicenseInformationDialogViewModel()

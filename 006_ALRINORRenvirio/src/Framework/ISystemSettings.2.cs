@@ -1,7 +1,0 @@
-namespace ALRINOR.Renvirio.Framework
-{
-    public interface ISystemSettings : IPropertySet
-    {
-        void Save();
-    }
-}
