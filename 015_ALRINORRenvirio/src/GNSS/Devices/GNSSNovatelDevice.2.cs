@@ -15,12 +15,6 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 {
     internal partial class GNSSNovatelDevice : ISurveyDevice2, IGNSSDevice2, IGNSSRealtimeConfiguration, IGNSSDataLoggingSystem, IGNSSPositioningSystem, IGNSSSatelliteInfoSystem, INMEAMessagingSystem , IInspectQualityGates
     {
-        internal enum AntennaModel
-        {
-            Rover,
-            Base
-        }
-
         #region HELPER METHODS
 
         /// <summary>

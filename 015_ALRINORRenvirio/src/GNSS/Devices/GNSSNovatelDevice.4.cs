@@ -489,7 +489,6 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
         }
 
-        public IGNSSAntenna m_ReferenceAntenna;
         public IGNSSAntenna ReferenceAntenna
         {
             get
@@ -630,7 +629,6 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
         }
 
-        private Realtime.IRealtimeDevice m_RealtimeDevice;
         public Realtime.IRealtimeDevice RealtimeDevice
         {
             get
@@ -717,7 +715,6 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             throw new NotSupportedException();
         }
 
-        private string m_strReferenceStationID;
         public string ReferenceStationID
         {
             get
@@ -730,7 +727,6 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
         }
 
-        private Realtime.RTKNetworkType m_eNetworkType;
         public Realtime.RTKNetworkType NetworkType
         {
             get
@@ -743,7 +739,6 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
         }
 
-        private Realtime.RTKDataFormat m_eRealtimeDataFormat;
         public Realtime.RTKDataFormat RealtimeDataFormat
         {
             get
@@ -757,7 +752,6 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
         }
 
-        private GNSSDeviceOperationMode m_eOperationMode;
         public GNSSDeviceOperationMode OperationMode
         {
             get
@@ -770,7 +764,6 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
         }
 
-        private IGNSSPosition m_ReferenceStationPosition;
         public IGNSSPosition ReferenceStationPosition
         {
             get

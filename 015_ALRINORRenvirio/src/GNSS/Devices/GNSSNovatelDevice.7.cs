@@ -56,6 +56,8 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         {
             RoverAntenna = 0,
             ReferenceAntenna = 1,
+            Rover = RoverAntenna,
+            Base = ReferenceAntenna,
         }
 
         private enum GeoidModelType
