@@ -12,7 +12,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
 
-using ALRINOR.RenvirioMobile.Core;
 using ALRINOR.SystemUtilities;
 using ALRINOR.Renvirio.Utilities;
 using ALRINOR.Renvirio.SpatialReferences;

@@ -5,7 +5,6 @@ using System.Linq;
 #if NETFX_CORE|| __ANDROID__ || __IOS__
 using ALRINOR.Renvirio.AppCore;
 #else
-using Alrinor.RenvirioProject.AppCore;
 #endif
 
 namespace ALRINOR.Renvirio.GNSS
@@ -16,7 +15,7 @@ namespace ALRINOR.Renvirio.GNSS
     /// </summary>
     internal class UBloxObservationMessage : UBloxMessage
     {
-        public GNSSTime m_ObsTime = null;
+        public GNSSTime m_ObsTime;
         public byte m_byReceiverTrackingState = 0;//Information of overall receiver tracking state
 
         public List<SatelliteRangeInfo> m_lstSatInfo = null;

@@ -19,6 +19,8 @@ namespace ALRINOR.Renvirio.Disto.Devices
         [DistoCommandInfoAttribute("who", CommandProtocol.Udp, typeof(DistoWhoCommandEventArgs))]
         Who,
 
+        DISTO_WHO = Who,
+
         Invalid = -1
 
 
