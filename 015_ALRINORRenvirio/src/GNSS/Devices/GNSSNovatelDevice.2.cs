@@ -887,12 +887,12 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 // RTK mode
                 if (Version.strModel.IndexOf("GSPE") >= 0)
                 {
-                    eGNSSAntennaCode = GNSSAntennaCode.LEIANTADAPT;
+                    eGNSSAntennaCode = m_eSensorType == GNSSSensorType.GS0506 ? GNSSAntennaCode.GS05_06 : GNSSAntennaCode.LEIANTADAPT;
                 }
                 // Navigation mode
                 else if (Version.strHardwareVersion.IndexOf("ME4GIS") >= 0)
                 {
-                    eGNSSAntennaCode = GNSSAntennaCode.LEIANTADAPTNO;
+                    eGNSSAntennaCode = m_eSensorType == GNSSSensorType.GG02 ? GNSSAntennaCode.GG02Plus : GNSSAntennaCode.LEIANTADAPTNO;
                 }
                 // OEM615 related values
                 else if (Version.strHardwareVersion.IndexOf("OEM615") >= 0)
@@ -909,6 +909,8 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                     {
                         eGNSSAntennaCode = GNSSAntennaCode.LEIAS10;  // as for the moment, better don't know which one
                     }
+                    else if (m_eSensorType == GNSSSensorType.GG03) eGNSSAntennaCode = GNSSAntennaCode.Internal;
+                    else if (m_eSensorType == GNSSSensorType.Renvirio20) eGNSSAntennaCode = GNSSAntennaCode.Renvirio20New;
                     
                 }
                 // OEM7 related values
@@ -926,6 +928,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                     {
                         eGNSSAntennaCode = GNSSAntennaCode.LEIAR30;
                     }
+                    else if (m_eSensorType == GNSSSensorType.GG04) eGNSSAntennaCode = GNSSAntennaCode.GexAntenna;
+                    else if (m_eSensorType == GNSSSensorType.GS07) eGNSSAntennaCode = GNSSAntennaCode.GexAntenna_a;
+                    else if (m_eSensorType == GNSSSensorType.Intelligent_CG30) eGNSSAntennaCode = GNSSAntennaCode.iCG30;
                 }
                 else
                 {
