@@ -16,7 +16,6 @@ using Java.Interop;
 
 namespace Device.Service {
 	// Metadata.xml XPath interface reference: path="/api/package[@name='device.service']/interface[@name='IDeviceService$Stub']"
-	[Register ("device/service/IDeviceService$Stub", DoNotGenerateAcw=true)]
 	public abstract partial class DeviceServiceStub : global::Android.OS.Binder, global::Device.Service.IDeviceService {
 		// Metadata.xml XPath class reference: path="/api/package[@name='device.service']/interface[@name='IDeviceService$Stub']"
 		[global::Android.Runtime.Register ("device/service/IDeviceService$Stub$Proxy", DoNotGenerateAcw=true)]

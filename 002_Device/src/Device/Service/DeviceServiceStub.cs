@@ -17,6 +17,8 @@ namespace Device.Service
     [global::Android.Runtime.Register ("device/service/IDeviceService$Stub", DoNotGenerateAcw=true)]
     public abstract partial class DeviceServiceStub : global::Android.OS.Binder, global::Device.Service.IDeviceService
     {
+        static readonly global::Java.Interop.JniPeerMembers _members = new XAPeerMembers ("device/service/IDeviceService$Stub", typeof (DeviceServiceStub));
+
         /// <summary>
         /// JNI handle of the Java class, resolved through _members; it is the same handle
         /// ThresholdClass returns, exposed for code that needs a jclass.
@@ -664,6 +666,7 @@ namespace Device.Service
         static Delegate cb_setAdbEnabled_Z;
         static Delegate cb_getAndroidImageVersion;
         static Delegate cb_getAndroidVersion;
+        static Delegate cb_getInterfaceDescriptor;
         static Delegate cb_getBackupBatteryStatus;
         static Delegate cb_getBatterySerialNumber;
         static Delegate cb_getBluetoothDriverVersion;

@@ -1,0 +1,125 @@
+// Stands in for the Android OS application layer (Android.App): the process-wide application
+// context, and the settings (environment variables) that say what the stand-in reports.
+using System;
+using System.IO;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+
+namespace Android.App
+{
+    /// <summary>
+    /// What the Android stand-in reports, from environment variables ANDROID_STANDIN_&lt;NAME&gt;:
+    /// FILES (app data folder), STORAGE (external storage root), NETWORK (0 = down),
+    /// MANUFACTURER, DEVICE, MODEL, SDK.
+    /// </summary>
+    public static class StandInSettings
+    {
+        public static string Get(string name, string defaultValue)
+        {
+            var v = System.Environment.GetEnvironmentVariable("ANDROID_STANDIN_" + name);
+            return string.IsNullOrEmpty(v) ? defaultValue : v;
+        }
+        public static string StorageRoot => Get("STORAGE", Path.Combine(Path.GetTempPath(), "android-standin", "storage"));
+        public static string FilesFolder => Get("FILES", Path.Combine(StorageRoot, "Android", "data", "app", "files"));
+        public static bool? NetworkUp
+        {
+            get { var v = Get("NETWORK", null); return v == null ? (bool?)null : v != "0" && !v.Equals("false", StringComparison.OrdinalIgnoreCase); }
+        }
+    }
+
+    public class StandInContext : ContextWrapper
+    {
+        public StandInContext() : base(null) { }
+    }
+
+    [Register("android/app/Application", DoNotGenerateAcw = true)]
+    public class Application : ContextWrapper
+    {
+        static Context context;
+        public Application() : base(null) { }
+        public Application(IntPtr javaReference, JniHandleOwnership transfer) : base(null) { }
+        /// <summary>The application context; the first Application object made sets it, else a plain one.</summary>
+        public static Context Context
+        {
+            get => context ??= new StandInContext();
+            internal set => context = value;
+        }
+        public virtual void OnCreate() { }
+        public virtual void OnTerminate() { }
+    }
+
+    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+
+    [Register("android/app/Activity", DoNotGenerateAcw = true)]
+    public class Activity : ContextWrapper
+    {
+        public Activity() : base(Application.Context) { }
+        public Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(Application.Context) { }
+        public Intent Intent { get; set; } = new Intent();
+        public bool IsFinishing { get; private set; }
+        public virtual string Title { get; set; }
+        public Application Application => Application.Context as Application;
+        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        protected virtual void OnStart() { }
+        protected virtual void OnResume() { }
+        protected virtual void OnPause() { }
+        protected virtual void OnStop() { }
+        protected virtual void OnDestroy() { }
+        public virtual void OnBackPressed() => Finish();
+        public virtual void Finish() { IsFinishing = true; }
+        public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
+        public void StartActivity(Type type) => StartActivity(new Intent(this, type));
+        public override void StartActivity(Intent intent) => base.StartActivity(intent);
+    }
+
+    [Register("android/app/Service", DoNotGenerateAcw = true)]
+    public abstract class Service : ContextWrapper
+    {
+        protected Service() : base(Application.Context) { }
+        protected Service(IntPtr javaReference, JniHandleOwnership transfer) : base(Application.Context) { }
+        public virtual void OnCreate() { }
+        public virtual void OnDestroy() { }
+        public abstract IBinder OnBind(Intent intent);
+        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
+        public void StopSelf() => OnDestroy();
+    }
+
+    public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
+    [Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ActivityAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Icon { get; set; }
+        public string Theme { get; set; }
+        public bool MainLauncher { get; set; }
+        public string Name { get; set; }
+        public bool Exported { get; set; }
+        public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
+        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
+        public Android.Content.PM.LaunchMode LaunchMode { get; set; }
+        public bool NoHistory { get; set; }
+        public Android.Views.SoftInput WindowSoftInputMode { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ServiceAttribute : Attribute
+    {
+        public string Name { get; set; }
+        public string Label { get; set; }
+        public bool Exported { get; set; }
+        public bool Enabled { get; set; }
+        public string Process { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ApplicationAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Icon { get; set; }
+        public string Theme { get; set; }
+        public bool Debuggable { get; set; }
+    }
+}

@@ -1,0 +1,240 @@
+// Stands in for the Java runtime's java.lang (Java.Lang): peers are plain managed objects with a
+// handle in the JNIEnv table; threads hand on to System.Threading.
+using System;
+using System.Linq;
+using System.Reflection;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Java.Lang
+{
+    [Register("java/lang/Object", DoNotGenerateAcw = true)]
+    public class Object : IJavaObject, IJavaPeerable, IDisposable
+    {
+        static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Object", typeof(Object));
+        IntPtr handle;
+
+        public Object() { SetHandle(JNIEnv.NewPeerHandle(), JniHandleOwnership.TransferLocalRef); }
+        public Object(IntPtr handle, JniHandleOwnership transfer) { if (handle != IntPtr.Zero) SetHandle(handle, transfer); }
+
+        public IntPtr Handle => handle;
+        public JniObjectReference PeerReference => new JniObjectReference(handle, JniObjectReferenceType.Global);
+        public virtual JniPeerMembers JniPeerMembers => _members;
+        protected virtual IntPtr ThresholdClass => _members.JniPeerType.PeerReference.Handle;
+        protected virtual Type ThresholdType => typeof(Object);
+
+        protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
+        {
+            handle = value;
+            JNIEnv.SetValue(value, this);
+        }
+
+        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class
+            => (T)GetObject(handle, transfer, typeof(T));
+
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class
+            => (T)GetObject(handle, transfer, typeof(T));
+
+        public static object GetObject(IntPtr handle, JniHandleOwnership transfer, Type type)
+        {
+            if (handle == IntPtr.Zero) return null;
+            var o = JNIEnv.Lookup(handle);
+            if (o != null && (type == null || type.IsInstanceOfType(o))) return o;
+            return CreatePeer(handle, transfer, type ?? typeof(Object));
+        }
+
+        internal static object CreatePeer(IntPtr handle, JniHandleOwnership transfer, Type type)
+        {
+            // A Java object without a managed peer: wrap it in the type (or its generated Invoker).
+            var t = type;
+            if (t.IsInterface || t.IsAbstract)
+                t = t.Assembly.GetType(t.FullName + "Invoker") ?? (t.IsInterface ? t.Assembly.GetType(t.Namespace + "." + t.Name + "Invoker") : null) ?? t;
+            var ctor = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), typeof(JniHandleOwnership) }, null);
+            if (ctor == null || t.IsAbstract) throw new InvalidCastException("No managed peer type for " + type.FullName);
+            return ctor.Invoke(new object[] { handle, transfer });
+        }
+
+        public T JavaCast<T>() where T : class, IJavaObject => this as T ?? (T)CreatePeer(handle, JniHandleOwnership.DoNotTransfer, typeof(T));
+
+        public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+        protected virtual void Dispose(bool disposing) { }
+
+        public virtual bool Equals(Object obj) => ReferenceEquals(this, obj);
+        public override string ToString() => base.ToString();
+
+        public static implicit operator Object(string value) => value == null ? null : new String(value);
+        public static explicit operator string(Object value) => value?.ToString();
+        public static implicit operator Object(int value) => new Integer(value);
+        public static implicit operator Object(bool value) => new Boolean(value);
+    }
+
+    [Register("java/lang/Throwable", DoNotGenerateAcw = true)]
+    public class Throwable : System.Exception, IJavaObject, IJavaPeerable
+    {
+        static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Throwable", typeof(Throwable));
+        IntPtr handle;
+        readonly string message;
+
+        public Throwable() { SetHandle(JNIEnv.NewPeerHandle(), JniHandleOwnership.TransferLocalRef); }
+        public Throwable(string message) : base(message) { this.message = message; SetHandle(JNIEnv.NewPeerHandle(), JniHandleOwnership.TransferLocalRef); }
+        public Throwable(string message, Throwable cause) : base(message, cause) { this.message = message; SetHandle(JNIEnv.NewPeerHandle(), JniHandleOwnership.TransferLocalRef); }
+        public Throwable(IntPtr handle, JniHandleOwnership transfer) { if (handle != IntPtr.Zero) SetHandle(handle, transfer); }
+
+        public IntPtr Handle => handle;
+        public JniObjectReference PeerReference => new JniObjectReference(handle, JniObjectReferenceType.Global);
+        public virtual JniPeerMembers JniPeerMembers => _members;
+        protected virtual IntPtr ThresholdClass => _members.JniPeerType.PeerReference.Handle;
+        protected virtual Type ThresholdType => typeof(Throwable);
+        protected void SetHandle(IntPtr value, JniHandleOwnership transfer) { handle = value; JNIEnv.SetValue(value, this); }
+        public virtual string LocalizedMessage => Message;
+        public virtual Throwable Cause => InnerException as Throwable;
+        public static Throwable FromException(System.Exception e) => e as Throwable ?? new Throwable(e?.Message);
+        public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+        protected virtual void Dispose(bool disposing) { }
+    }
+
+    [Register("java/lang/Exception", DoNotGenerateAcw = true)]
+    public class Exception : Throwable
+    {
+        public Exception() { }
+        public Exception(string message) : base(message) { }
+        public Exception(string message, Throwable cause) : base(message, cause) { }
+        public Exception(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+    }
+
+    [Register("java/lang/RuntimeException", DoNotGenerateAcw = true)]
+    public class RuntimeException : Exception
+    {
+        public RuntimeException() { }
+        public RuntimeException(string message) : base(message) { }
+        public RuntimeException(string message, Throwable cause) : base(message, cause) { }
+        public RuntimeException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+    }
+
+    public class IndexOutOfBoundsException : RuntimeException
+    {
+        public IndexOutOfBoundsException() { }
+        public IndexOutOfBoundsException(string message) : base(message) { }
+        public IndexOutOfBoundsException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+    }
+
+    public class ArrayIndexOutOfBoundsException : IndexOutOfBoundsException
+    {
+        public ArrayIndexOutOfBoundsException() { }
+        public ArrayIndexOutOfBoundsException(string message) : base(message) { }
+        public ArrayIndexOutOfBoundsException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+    }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException() { }
+        public IllegalArgumentException(string message) : base(message) { }
+        public IllegalArgumentException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+    }
+
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException() { }
+        public IllegalStateException(string message) : base(message) { }
+        public IllegalStateException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+    }
+
+    public class InterruptedException : Exception
+    {
+        public InterruptedException() { }
+        public InterruptedException(string message) : base(message) { }
+        public InterruptedException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+    }
+
+    [Register("java/lang/Enum", DoNotGenerateAcw = true)]
+    public abstract class Enum : Object, IComparable
+    {
+        protected Enum(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public int CompareTo(object obj) => Ordinal().CompareTo((obj as Enum)?.Ordinal() ?? -1);
+        public int Ordinal() => Handle.GetHashCode();
+        public string Name() => ToString();
+    }
+
+    public interface ICharSequence : IJavaObject, System.Collections.Generic.IEnumerable<char>
+    {
+        int Length();
+        char CharAt(int index);
+    }
+
+    [Register("java/lang/String", DoNotGenerateAcw = true)]
+    public sealed class String : Object, ICharSequence
+    {
+        readonly string value;
+        public String(string value) { this.value = value ?? ""; }
+        public int Length() => value.Length;
+        public char CharAt(int index) => value[index];
+        public System.Collections.Generic.IEnumerator<char> GetEnumerator() => value.GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => value.GetEnumerator();
+        public override string ToString() => value;
+    }
+
+    [Register("java/lang/Boolean", DoNotGenerateAcw = true)]
+    public sealed class Boolean : Object
+    {
+        readonly bool value;
+        public Boolean(bool value) { this.value = value; }
+        public Boolean(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public bool BooleanValue() => value;
+        public static explicit operator bool(Boolean value) => value.value;
+        public override string ToString() => value ? "true" : "false";
+    }
+
+    [Register("java/lang/Integer", DoNotGenerateAcw = true)]
+    public sealed class Integer : Object
+    {
+        readonly int value;
+        public Integer(int value) { this.value = value; }
+        public Integer(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public int IntValue() => value;
+        public static explicit operator int(Integer value) => value.value;
+        public override string ToString() => value.ToString();
+    }
+
+    public interface IRunnable : IJavaObject
+    {
+        void Run();
+    }
+
+    public sealed class Runnable : Object, IRunnable
+    {
+        readonly Action action;
+        public Runnable(Action handler) { action = handler; }
+        public void Run() => action?.Invoke();
+    }
+
+    /// <summary>A Java thread: hands on to a managed background thread.</summary>
+    [Register("java/lang/Thread", DoNotGenerateAcw = true)]
+    public class Thread : Object, IRunnable
+    {
+        readonly System.Threading.Thread thread;
+        readonly Action run;
+        public Thread() : this((Action)null) { }
+        public Thread(Action runHandler) { run = runHandler; thread = new System.Threading.Thread(() => Run()) { IsBackground = true }; }
+        public Thread(IRunnable runnable) : this(runnable == null ? (Action)null : runnable.Run) { }
+        public Thread(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { thread = new System.Threading.Thread(() => Run()) { IsBackground = true }; }
+        public virtual void Run() => run?.Invoke();
+        public virtual void Start() => thread.Start();
+        public bool IsAlive => thread.IsAlive;
+        public string Name { get => thread.Name; set => thread.Name = value; }
+        public void Interrupt() => thread.Interrupt();
+        public void Join() => thread.Join();
+        public void Join(long millis) => thread.Join(TimeSpan.FromMilliseconds(millis));
+        public static void Sleep(long millis)
+        {
+            try { System.Threading.Thread.Sleep(TimeSpan.FromMilliseconds(millis)); }
+            catch (System.Threading.ThreadInterruptedException) { throw new InterruptedException(); }
+        }
+        public static Thread CurrentThread() => new Thread();
+    }
+
+    public static class JavaSystem
+    {
+        public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        public static long NanoTime() => System.Diagnostics.Stopwatch.GetTimestamp() * (1_000_000_000L / System.Diagnostics.Stopwatch.Frequency);
+    }
+}
