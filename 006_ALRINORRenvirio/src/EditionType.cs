@@ -9,5 +9,8 @@ namespace ALRINOR.Renvirio
         Unknown = 0,
         Standard = 1,
         Professional = 2,
+        Undetermined = Unknown,
+        Field = 3,
+        Office = 4,
     }
 }

@@ -28,7 +28,40 @@ namespace ALRINOR.Renvirio
 		/// <summary>
 		/// Use for Renvirio Mobile GIS
 		/// </summary>
-		RenvirioMobile = 3
+		RenvirioMobile = 3,
+
+		/// <summary>
+		/// Names used by callers: aliases of the products above, then other products (never returned for this program's licences)
+		/// </summary>
+		None = Unknown,
+		Undefined = Unknown,
+		Field = RenvirioField,
+		RENVIRIO_CONNECT = RenvirioConnect,
+		Mobile = RenvirioMobile,
+		Core = 10,
+		Office,
+		Football,
+		RenvirioController,
+		RenvirioSmartNetGPS,
+		Renvirio_AntennaSettings,
+		Renvirio_RealtimeSettings,
+		ManualGNSS,
+		SmartGNSS,
+		GNSSBase,
+		GeoMax,
+		FlexAntenna,
+		Flexline,
+		Emlid,
+		Renvirio20,
+		ProductTypeZV,
+		LD350,
+		PA2A,
+		Pegasus,
+		PegasusAndroid,
+		RenvirioCapture,
+		RenvirioModelClassic,
+		RenvirioTouch,
+		RenvirioTouchLite
 	}
 
 	/// <summary>
@@ -67,6 +100,23 @@ namespace ALRINOR.Renvirio
         /// A maintenance license
         /// </summary>
         Maintenance = 5,
+
+        /// <summary>
+        /// Names used by callers: aliases of the types above, then other licence types
+        /// </summary>
+        Demo = Demonstration,
+        Trial = Evaluation,
+        EVALUATION = Evaluation,
+        MaintenanceOnly = Maintenance,
+        NoTimeLimit = Unlimited,
+        Lifetime = Unlimited,
+        NORMAL = Unlimited,
+        TimeLimit = 6,
+        Concurrent_Nodelock = 7,
+        Concurrent_Floating = 8,
+        OemUnlimited = 9,
+        DEVELOPER = 10,
+        TEST = 11,
 
     }
 

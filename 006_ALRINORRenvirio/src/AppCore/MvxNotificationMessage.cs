@@ -21,6 +21,18 @@ namespace ALRINOR.Renvirio.AppCore
             WebMapLayerSelected,
             WebFeatureLayerSelected,
             BackPressed,
+            DistoWizardBack,
+            BluetoothConnect,
+            BluetoothRadioAttributeChanged,
+            RTKPROFILE,
+            RTKProfileChanged,
+            RTKProfilesHasChanged,
+            RPCProfileChanged,
+            SpatialReferenceDialogClosed,
+            DatumTransformationDialogClosed,
+            DatumTransformationSelectionViewModel_Message,
+            DataServerCreated,
+            ServerAdded,
         };
 
         public MvxNotificationMessage(object sender, MessageId messageType) : base(sender)

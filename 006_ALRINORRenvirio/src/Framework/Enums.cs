@@ -6,7 +6,9 @@ namespace ALRINOR.Renvirio.Framework
     {
         None,
         Wifi,
-        Any
+        Any,
+        WiFi = Wifi,
+        UHFAndGSM
     }
 
     public enum UpdateCode
@@ -23,13 +25,31 @@ namespace ALRINOR.Renvirio.Framework
         RenvirioMobile_WEmbedded,
         RenvirioMobile_CE,
         RenvirioMobile_Android,
-        RenvirioMobile_Android_BYOD
+        RenvirioMobile_Android_BYOD,
+        UPDZF_W7 = RenvirioField_W7,
+        UPDZF_WE = RenvirioField_WEmbedded,
+        UPDZF_WC = RenvirioField_CE,
+        UPDZF_AD = RenvirioField_Android,
+        UPDZC_W7 = RenvirioConnect_W7,
+        UPDZC_WE = RenvirioConnect_WEmbedded,
+        UPDZC_WC = RenvirioConnect_CE,
+        UPDZC_AD = RenvirioConnect_Android,
+        UPDZM_W7 = RenvirioMobile_W7,
+        UPDZM_WE = RenvirioMobile_WEmbedded,
+        UPDZM_WC = RenvirioMobile_CE,
+        UPDZM_AD = RenvirioMobile_Android,
+        UPDZM_AD64 = RenvirioMobile_Android_BYOD + 1,
+        DDVExport,
+        NovatelAntenna,
+        NovatelAntennaAndroid,
+        Football
     }
 
     public enum UpdateStatus
     {
         None,
-        Available
+        Available,
+        update_ok = Available
     }
 
     public enum TaskState
@@ -39,14 +59,25 @@ namespace ALRINOR.Renvirio.Framework
         Stopped,
         Aborted,
         Finished,
-        Running
+        Running,
+        InProgress = Running,
+        Busy = Running,
+        Starting,
+        Aborting,
+        Finishing
     };
 
     public enum RenvirioVisibility
     {
         Visible,
         Invisible,
-        Gone
+        Gone,
+        Show = Visible,
+        Visiblle = Visible,
+        Hidden = Invisible,
+        Hide = Invisible,
+        Collapsed = Gone,
+        Safe = Gone
     }
 
 
@@ -76,7 +107,8 @@ namespace ALRINOR.Renvirio.Framework
         NewPosition,
         ResetPosition,
         VerifyPosition,
-        ImprovePosition
+        ImprovePosition,
+        PositionUsageUndefined
     }
     
     public enum ProjectPathType
@@ -86,7 +118,10 @@ namespace ALRINOR.Renvirio.Framework
         Videos,
         Observations,
         Documents,
-        Audio
+        Audio,
+        Image = Images,
+        Video = Videos,
+        Document = Documents
     }
 
     public enum PositionActivationType
@@ -103,6 +138,8 @@ namespace ALRINOR.Renvirio.Framework
         ServerNotAvailable,
         ServiceNotAvailable,
         UserNotRegistered,
-        SubscriptionNotValid
+        SubscriptionNotValid,
+        NoError = Succeeded,
+        ConnectionSuccess = Succeeded
     }
 }

@@ -6,7 +6,12 @@ namespace ALRINOR.Renvirio.Framework
     {
         Previous,
         Next,
-        Cancel
+        Cancel,
+        Back = Previous,
+        Backward = Previous,
+        Forward = Next,
+        First,
+        Last
     }
 
     public interface IWizard

@@ -4,6 +4,10 @@ namespace ALRINOR.Renvirio.Survey
     {
         Always,
         AccuracyWorseThan,
-        NoRealTimeCorrectionsAvailable
+        NoRealTimeCorrectionsAvailable,
+        Time = Always,
+        Measured = Always,
+        Tolerance = AccuracyWorseThan,
+        Averaged = AccuracyWorseThan
     }
 }

@@ -7,7 +7,11 @@ namespace ALRINOR.Renvirio.Survey
         Deleted,
         Modified,
         Synchronized,
-        Synchronizing
+        Synchronizing,
+        None = Unknown,
+        SyncStateNew = New,
+        SyncStateUpdated = Modified,
+        SyncStateDeleted = Deleted
     };
 
     public enum SyncType
