@@ -15,18 +15,15 @@ using log4net;
 using ALRINOR.Renvirio;
 using ALRINOR.Renvirio.Ports;
 using ALRINOR.Renvirio.Geometry;
-using ALRINOR.Renvirio.BaseTypes;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Devices;
 using ALRINOR.Renvirio.GNSS.Realtime;
 using ALRINOR.Renvirio.GNSS.NMEA;
-using ALRINOR.Renvirio.Observations;
 using ALRINOR.Renvirio.SpatialReferences;
 using ALRINOR.Renvirio.Utilities;
 using ALRINOR.Renvirio.SurveyDevices;
 using ALRINOR.Renvirio.SurveyDeviceDrivers;
 using ALRINOR.Renvirio.SurveyEngines;
-using ALRINOR.Renvirio.SurveyEngines.Models;
 using ALRINOR.SystemUtilities;
 
 namespace ALRINOR.Renvirio.GNSS

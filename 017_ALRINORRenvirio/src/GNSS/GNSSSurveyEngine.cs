@@ -12,7 +12,6 @@ using System;
 using System.Drawing;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using ALRINOR.Renvirio.Drawing;
 using ALRINOR.Renvirio.GNSS.Devices;
 using ALRINOR.Renvirio.GNSS.Realtime;
 using ALRINOR.Renvirio.SpatialReferences;

@@ -14,6 +14,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using ALRINOR.Renvirio.Framework;
+using ALRINOR.Renvirio.GNSS.Devices;
 using ALRINOR.Renvirio.SurveyEngines;
 using ALRINOR.SystemUtilities;
 using log4net;

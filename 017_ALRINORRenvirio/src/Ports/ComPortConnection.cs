@@ -2,7 +2,6 @@ using System;
 using System.IO.Ports;
 using System.Xml.Serialization;
 using ALRINOR.Renvirio.GNSS.Realtime;
-using ALRINOR.Renvirio.SurveyDevices.Realtime;
 
 namespace ALRINOR.Renvirio.Ports
 {

@@ -9,10 +9,8 @@ using System.IO;
 using log4net;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Devices;
-using ALRINOR.Renvirio.GNSS.SurveyDeviceDrivers;
 using ALRINOR.Renvirio.Ports;
 using ALRINOR.Renvirio.SurveyEngines;
-using ConnectionType = ALRINOR.Renvirio.GNSS.ConnectionType;
 
 namespace ALRINOR.Renvirio.SurveyDeviceDrivers
 {

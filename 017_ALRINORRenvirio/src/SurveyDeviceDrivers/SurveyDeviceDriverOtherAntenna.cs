@@ -7,8 +7,6 @@
  */
 using ALRINOR.Renvirio.GNSS;
 using System;
-using ALRINOR.Renvirio.GNSS.SurveyDeviceDrivers;
-using ConnectionType = ALRINOR.Renvirio.GNSS.ConnectionType;
 using ALRINOR.Renvirio.SurveyEngines;
 using ALRINOR.Renvirio.Ports;
 using log4net;

@@ -6,7 +6,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
     using Utilities;
     using System.IO;
     using System;
-    using ALRINOR.Renvirio.GNSS.BluetoothUtilities;
+    using static ALRINOR.Renvirio.GNSS.BluetoothUtilities;
 
     internal class PairedBluetoothDevicesManager
     {

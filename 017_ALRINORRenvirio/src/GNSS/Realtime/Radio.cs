@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Threading;
 using Android.Bluetooth;
-using ALRINOR.Renvirio.AppCore.Constants;
 using ALRINOR.Renvirio.Devices;
 using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.Ports;

@@ -3,9 +3,6 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
 	using System;
 	using System.Xml.Serialization;
 
-	using ALRINOR.SurveyDevices.GNSS;
-	using ALRINOR.SurveyDevices.GNSS.RTK;
-	using ALRINOR.Renvirio.Utilities.GNSS.Realtime;
 
 	/// <summary>
 	/// Contains the settings of a Radio connection.

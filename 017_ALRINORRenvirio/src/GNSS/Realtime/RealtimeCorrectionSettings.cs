@@ -3,7 +3,6 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
 	using System;
 	using System.Xml.Serialization;
 
-	using ALRINOR.Renvirio.Utilities.GNSS.Realtime;
 
 	/// <summary>
 	/// Contains settings for realtime data correction.

@@ -3,7 +3,6 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Serialization;
-using ALRINOR.Renvirio.AppCore.Constants;
 using System.Reflection;
 using log4net;
 

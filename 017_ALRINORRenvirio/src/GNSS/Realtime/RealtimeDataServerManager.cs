@@ -7,7 +7,6 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
     using System.IO;
 
     using ALRINOR.Renvirio.Utilities;
-    using ALRINOR.Renvirio.Utilities.GNSS.Realtime;
     using SysIO = System.IO;
     using ALRINOR.SystemUtilities;
 
