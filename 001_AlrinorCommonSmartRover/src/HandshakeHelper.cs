@@ -173,10 +173,9 @@ namespace Alrinor.Common.SmartRover
             }
 
             byte[] hash = Alrinor.Common.SmartRover.HandshakeHelper.ComputeSha256(nonce);
-            RSACryptoServiceProvider rsaCsp = (RSACryptoServiceProvider)certificate.PrivateKey;
+            RSA rsaCsp = certificate.GetRSAPrivateKey();
 
-            // OID of SHA256, http://www.alvestrand.no/objectid/2.16.840.1.101.3.4.2.1.html
-            return rsaCsp.SignHash(hash, CryptoConfig.MapNameToOID("SHA256"));
+            return rsaCsp.SignHash(hash, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
         }
 
         /// <summary>
@@ -221,10 +220,9 @@ namespace Alrinor.Common.SmartRover
         public static bool VerifyNonce(byte[] nonce, byte[] signedNonceHash, X509Certificate2 certificate)
         {
             byte[] hash = Alrinor.Common.SmartRover.HandshakeHelper.ComputeSha256(nonce);
-            var rsaCsp = (RSACryptoServiceProvider)certificate.PublicKey.Key;
+            var rsaCsp = certificate.GetRSAPublicKey();
 
-            // OID of SHA256, http://www.alvestrand.no/objectid/2.16.840.1.101.3.4.2.1.html
-            return rsaCsp.VerifyHash(hash, CryptoConfig.MapNameToOID("SHA256"), signedNonceHash);
+            return rsaCsp.VerifyHash(hash, signedNonceHash, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
         }
 
         /// <summary>

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using ALRINOR.SystemUtilities;
+using Xunit;
+
+namespace RenvirioConnect.Tests
+{
+    public class SystemUtilitiesTests
+    {
+        [Fact]
+        public void DecompressToDirectoryUnpacksNestedEntries()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "unzip-" + Guid.NewGuid().ToString("N"));
+            var ms = new MemoryStream();
+            using (var zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+            {
+                using (var w = new StreamWriter(zip.CreateEntry("geoid/a.txt").Open())) w.Write("alpha");
+                using (var w = new StreamWriter(zip.CreateEntry("b.txt").Open())) w.Write(new string('b', 10000));
+            }
+            ms.Position = 0;
+            try
+            {
+                new CompressionEngine().DecompressToDirectory(ms, dir);
+                Assert.Equal("alpha", File.ReadAllText(Path.Combine(dir, "geoid", "a.txt")));
+                Assert.Equal(10000, new FileInfo(Path.Combine(dir, "b.txt")).Length);
+            }
+            finally
+            {
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void BluetoothAddressConvertsBothWaysAndRejectsMalformed()
+        {
+            Assert.Equal(258, SysUtil.ConvertBluetoothAddressToLong("00:00:00:00:01:02"));
+            Assert.Equal("AA:BB:CC:DD:EE:0F", SysUtil.ConvertBluetoothAddressToString(SysUtil.ConvertBluetoothAddressToLong("aa:bb:cc:dd:ee:0f")));
+            Assert.Equal(0, SysUtil.ConvertBluetoothAddressToLong("00:11:22"));
+        }
+
+        [Fact]
+        public void UsbStorageIsUnavailableWithoutUsbHostFeature()
+        {
+            Assert.False(SysUtil.IsExternalStorageAvailable(StorageMedium.USB_Storage));
+            Assert.Equal(string.Empty, SysUtil.GetExternalStoragePath(StorageMedium.USB_Storage));
+        }
+    }
+}
