@@ -7,7 +7,7 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
     /// $--GGA,hhmmss.ss,llll.ll,a,yyyyy.yy,a,q,nn,h.h,a.a,M,g.g,M,d.d,rrrr*hh
     /// (time, latitude, N/S, longitude, E/W, quality, used satellites, HDOP, height above
     /// the geoid, M, geoid undulation, M, age of differential data, reference station ID).
-    /// Latitude and longitude are in radians.
+    /// Latitude and longitude are in degrees.
     /// </summary>
     class GGAMessage : NMEAMessage, IGGAMessage
     {
@@ -54,15 +54,15 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     return false;
                 }
 
-                m_dtPositionTime = ExtractTime(arrSubstr[1]);
+                m_dtPositionTime = NMEAFields.ExtractTime(arrSubstr[1]);
                 m_dLatitude = ExtractGeographicPosition(arrSubstr[2], arrSubstr[3]);
                 m_dLongitude = ExtractGeographicPosition(arrSubstr[4], arrSubstr[5]);
                 m_ePositionSolution = arrSubstr[6] == "" ? NMEAPosSolutionType.Invalid : QualityToSolution(int.Parse(arrSubstr[6], m_nfi));
                 m_nNumUsedSatellites = arrSubstr[7] == "" ? 0 : int.Parse(arrSubstr[7], m_nfi);
-                m_dHDOP = ParseDouble(arrSubstr[8]);
-                m_dHeight = ParseDouble(arrSubstr[9]);
-                m_dGeoidUndulation = ParseDouble(arrSubstr[11]);
-                m_dAgeOfDifferentialData = ParseDouble(arrSubstr[13]);
+                m_dHDOP = NMEAFields.ParseDouble(arrSubstr[8]);
+                m_dHeight = NMEAFields.ParseDouble(arrSubstr[9]);
+                m_dGeoidUndulation = NMEAFields.ParseDouble(arrSubstr[11]);
+                m_dAgeOfDifferentialData = NMEAFields.ParseDouble(arrSubstr[13]);
                 m_strReferenceStationId = arrSubstr[14];
             }
             catch (Exception)
@@ -186,10 +186,10 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     double.IsNaN(m_dLongitude) ? "" : (m_dLongitude >= 0 ? "E" : "W"),
                     SolutionToQuality(m_ePositionSolution),
                     m_nNumUsedSatellites,
-                    FormatDouble("{0:0.0}", m_dHDOP),
-                    FormatDouble("{0:0.000}", m_dHeight),
-                    FormatDouble("{0:0.000}", m_dGeoidUndulation),
-                    FormatDouble("{0:0.0}", m_dAgeOfDifferentialData),
+                    NMEAFields.FormatDouble("{0:0.0}", m_dHDOP),
+                    NMEAFields.FormatDouble("{0:0.000}", m_dHeight),
+                    NMEAFields.FormatDouble("{0:0.000}", m_dGeoidUndulation),
+                    NMEAFields.FormatDouble("{0:0.0}", m_dAgeOfDifferentialData),
                     m_strReferenceStationId);
 
             NMEAMessage.AddChecksum(ref strMsg);

@@ -7,7 +7,7 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
     /// $--GGQ,hhmmss.ss,mmddyy,llll.ll,a,yyyyy.yy,a,q,nn,c.ccc,h.hhh,M*hh
     /// (time, date, latitude, N/S, longitude, E/W, quality 0..3, used satellites, 3D standard
     /// deviation [m], height, M). Quality: 0 no position, 1 navigated/code, 2 phase float,
-    /// 3 phase fixed. Latitude and longitude are in radians.
+    /// 3 phase fixed. Latitude and longitude are in degrees.
     /// </summary>
     class GGQMessage : NMEAMessage, IGGQMessage
     {
@@ -64,13 +64,13 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     return false;
                 }
 
-                m_dtPositionTime = ExtractDateTime(arrSubstr[1], arrSubstr[2]);
+                m_dtPositionTime = NMEAFields.ExtractDateTime(arrSubstr[1], arrSubstr[2]);
                 m_dLatitude = ExtractGeographicPosition(arrSubstr[3], arrSubstr[4]);
                 m_dLongitude = ExtractGeographicPosition(arrSubstr[5], arrSubstr[6]);
                 m_ePositionSolution = QualityToSolution(arrSubstr[7]);
                 m_nNumUsedSatellites = arrSubstr[8] == "" ? 0 : int.Parse(arrSubstr[8], m_nfi);
-                m_dStdDev3D = ParseDouble(arrSubstr[9]);
-                m_dHeight = ParseDouble(arrSubstr[10]);
+                m_dStdDev3D = NMEAFields.ParseDouble(arrSubstr[9]);
+                m_dHeight = NMEAFields.ParseDouble(arrSubstr[10]);
             }
             catch (Exception)
             {
@@ -175,20 +175,6 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
             }
         }
 
-        /// <summary>
-        /// Reads the UTC time hhmmss(.ss) and date mmddyy fields.
-        /// </summary>
-        internal DateTime ExtractDateTime(string strTime, string strDate)
-        {
-            DateTime dtTime = ExtractTime(strTime);
-            if (strDate.Length != 6)
-                return dtTime;
-
-            return new DateTime(2000 + int.Parse(strDate.Substring(4, 2), m_nfi),
-                int.Parse(strDate.Substring(0, 2), m_nfi),
-                int.Parse(strDate.Substring(2, 2), m_nfi), 0, 0, 0, DateTimeKind.Utc).Add(dtTime.TimeOfDay);
-        }
-
         #region Message creation
         string CreateMessage()
         {
@@ -202,8 +188,8 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     double.IsNaN(m_dLongitude) ? "" : (m_dLongitude >= 0 ? "E" : "W"),
                     SolutionToQuality(m_ePositionSolution),
                     m_nNumUsedSatellites,
-                    FormatDouble("{0:0.000}", m_dStdDev3D),
-                    FormatDouble("{0:0.000}", m_dHeight));
+                    NMEAFields.FormatDouble("{0:0.000}", m_dStdDev3D),
+                    NMEAFields.FormatDouble("{0:0.000}", m_dHeight));
 
             NMEAMessage.AddChecksum(ref strMsg);
 

@@ -66,9 +66,9 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                         m_lstUsedSatellites.Add(int.Parse(arrSubstr[i], m_nfi));
                 }
 
-                m_dPDOP = ParseDouble(arrSubstr[15]);
-                m_dHDOP = ParseDouble(arrSubstr[16]);
-                m_dVDOP = ParseDouble(arrSubstr[17]);
+                m_dPDOP = NMEAFields.ParseDouble(arrSubstr[15]);
+                m_dHDOP = NMEAFields.ParseDouble(arrSubstr[16]);
+                m_dVDOP = NMEAFields.ParseDouble(arrSubstr[17]);
                 m_strSystemID = arrSubstr.Length > 19 ? arrSubstr[18] : null;
             }
             catch (Exception)
@@ -150,9 +150,9 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     m_ePosFixMode == NMEAPosFixMode.Manual ? "M" : "A",
                     m_ePosFixType == NMEAPosFixType.Undefined ? (int)NMEAPosFixType.NotAvailable : (int)m_ePosFixType,
                     string.Join(",", arrSats),
-                    FormatDouble("{0:0.0}", m_dPDOP),
-                    FormatDouble("{0:0.0}", m_dHDOP),
-                    FormatDouble("{0:0.0}", m_dVDOP),
+                    NMEAFields.FormatDouble("{0:0.0}", m_dPDOP),
+                    NMEAFields.FormatDouble("{0:0.0}", m_dHDOP),
+                    NMEAFields.FormatDouble("{0:0.0}", m_dVDOP),
                     m_strSystemID == null ? "" : "," + m_strSystemID);
 
             NMEAMessage.AddChecksum(ref strMsg);

@@ -61,13 +61,13 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     return false;
                 }
 
-                m_dtPositionTime = new GGQMessage().ExtractDateTime(arrSubstr[1], arrSubstr[2]);
-                m_dEasting = ParseDouble(arrSubstr[3]);
-                m_dNorthing = ParseDouble(arrSubstr[5]);
+                m_dtPositionTime = NMEAFields.ExtractDateTime(arrSubstr[1], arrSubstr[2]);
+                m_dEasting = NMEAFields.ParseDouble(arrSubstr[3]);
+                m_dNorthing = NMEAFields.ParseDouble(arrSubstr[5]);
                 m_nPositionQuality = arrSubstr[7] == "" ? 0 : Int64.Parse(arrSubstr[7], m_nfi);
                 m_nNumUsedSatellites = arrSubstr[8] == "" ? 0 : int.Parse(arrSubstr[8], m_nfi);
-                m_dGDOP = ParseDouble(arrSubstr[9]);
-                m_dHeight = ParseDouble(arrSubstr[10]);
+                m_dGDOP = NMEAFields.ParseDouble(arrSubstr[9]);
+                m_dHeight = NMEAFields.ParseDouble(arrSubstr[10]);
             }
             catch (Exception)
             {
@@ -153,12 +153,12 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     m_strTalkerID,
                     m_dtPositionTime.ToString("HHmmss.ff", m_nfi),
                     m_dtPositionTime.ToString("MMddyy", m_nfi),
-                    FormatDouble("{0:0.000}", m_dEasting),
-                    FormatDouble("{0:0.000}", m_dNorthing),
+                    NMEAFields.FormatDouble("{0:0.000}", m_dEasting),
+                    NMEAFields.FormatDouble("{0:0.000}", m_dNorthing),
                     m_nPositionQuality,
                     m_nNumUsedSatellites,
-                    FormatDouble("{0:0.0}", m_dGDOP),
-                    FormatDouble("{0:0.000}", m_dHeight));
+                    NMEAFields.FormatDouble("{0:0.0}", m_dGDOP),
+                    NMEAFields.FormatDouble("{0:0.000}", m_dHeight));
 
             NMEAMessage.AddChecksum(ref strMsg);
 
