@@ -450,7 +450,8 @@ namespace StandIns.Receiver
                 case "gprmc": return Encoding.ASCII.GetBytes(Nmea.Rmc(m_rx, s));
                 case "gpvtg": return Encoding.ASCII.GetBytes(Nmea.Vtg(m_rx, s));
                 case "gpgst": return Encoding.ASCII.GetBytes(Nmea.Gst(m_rx, s));
-                default: return Encoding.ASCII.GetBytes(Nmea.Zda(m_rx, s));
+                case "gpzda": return Encoding.ASCII.GetBytes(Nmea.Zda(m_rx, s));
+                default: throw new ArgumentException("no output for log " + name);
             }
         }
     }
