@@ -41,7 +41,7 @@ namespace ALRINOR.Renvirio.XForms
                     }
                     else
                     {
-                        indexOfArrowPoint = point.SpatialReference is IProjectedCoordinateSystem ? indexOfArrowPoint - 1 : indexOfArrowPoint + 1;
+                        indexOfArrowPoint = trycast<IProjectedCoordinateSystem>.obj(point.SpatialReference) ? indexOfArrowPoint - 1 : indexOfArrowPoint + 1;
                     }
 
 
@@ -62,7 +62,7 @@ namespace ALRINOR.Renvirio.XForms
                 // X 4739201.213 m or 
                 // Y 4739201.213 m or
                 // Z 4739201.213 m
-                if ((point.SpatialReference as IGeographicCoordinateSystem) != null)
+                if (trycast<IGeographicCoordinateSystem>.obj(point.SpatialReference))
                 {
                     if (param != null)
                     {
