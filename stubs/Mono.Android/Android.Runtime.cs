@@ -165,23 +165,6 @@ namespace Android.Runtime
         static Exception NoJava(IntPtr method) => new NotSupportedException("No Java runtime in this stand-in: " + Lookup(method));
     }
 
-    public static class TypeManager
-    {
-        static readonly List<(string[] packages, Converter<string, Type>[] lookups)> registered = new List<(string[], Converter<string, Type>[])>();
-        public static void RegisterPackages(string[] packages, Converter<string, Type>[] lookups) { lock (registered) registered.Add((packages, lookups)); }
-        /// <summary>mappings holds "java/name:Managed.Type, Assembly" lines.</summary>
-        public static string LookupTypeMapping(string[] mappings, string javaType)
-        {
-            foreach (var m in mappings ?? Array.Empty<string>())
-            {
-                int i = m.IndexOf(':');
-                if (i > 0 && string.CompareOrdinal(m, 0, javaType, 0, Math.Max(i, javaType.Length)) == 0 && javaType.Length == i)
-                    return m.Substring(i + 1);
-            }
-            return null;
-        }
-    }
-
     /// <summary>A Java list over a managed list; its handle maps to the list in JNIEnv.</summary>
     public class JavaList : Java.Lang.Object, IList
     {
@@ -272,6 +255,7 @@ namespace Android.Runtime
         readonly T[] items;
         public JavaArray(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { items = JNIEnv.GetArray<T>(handle) ?? Array.Empty<T>(); }
         public static IList<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => handle == IntPtr.Zero ? null : JNIEnv.GetArray<T>(handle);
+        public static IntPtr ToLocalJniHandle(IList<T> value) => value == null ? IntPtr.Zero : JNIEnv.NewArray(value.ToArray());
         public T this[int index] { get => items[index]; set => items[index] = value; }
         public int Count => items.Length;
         public bool IsReadOnly => false;

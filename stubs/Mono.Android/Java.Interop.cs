@@ -225,4 +225,22 @@ namespace Java.Interop
             }
         }
     }
+
+    public static class TypeManager
+    {
+        static readonly List<(string[] packages, Converter<string, Type>[] lookups)> registered = new List<(string[], Converter<string, Type>[])>();
+        public static void RegisterPackages(string[] packages, Converter<string, Type>[] lookups) { lock (registered) registered.Add((packages, lookups)); }
+        /// <summary>mappings holds "java/name:Managed.Type, Assembly" lines.</summary>
+        public static string LookupTypeMapping(string[] mappings, string javaType)
+        {
+            foreach (var m in mappings ?? Array.Empty<string>())
+            {
+                int i = m.IndexOf(':');
+                if (i > 0 && string.CompareOrdinal(m, 0, javaType, 0, Math.Max(i, javaType.Length)) == 0 && javaType.Length == i)
+                    return m.Substring(i + 1);
+            }
+            return null;
+        }
+    }
+
 }

@@ -86,7 +86,7 @@ namespace CH.Alrinor.Sdk.Commands
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='ch.alrinor.sdk.commands']/class[@name='MeasuredValue']/constructor[@name='MeasuredValue' and count(parameter)=0]"
 		[Register (".ctor", "()V", "")]
-		public MeasuredValue ()
+		public unsafe MeasuredValue ()
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A nonzero handle means a Java object is already bound to this instance, so the
