@@ -43,7 +43,7 @@ namespace RenvirioConnect.Tests
 
         static Part006Tests()
         {
-            Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
             DependencyService.RegisterSingleton<ILicenseManager>(s_licenses);
             MvvmCross.Plugins.Messenger.PluginLoader.Instance.EnsureLoaded();
         }
