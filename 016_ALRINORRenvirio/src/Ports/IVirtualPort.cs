@@ -26,6 +26,11 @@ namespace ALRINOR.Renvirio.Ports
         void WriteText(string strText);
         void WriteLine(string strText);
         void WriteBytes(Byte[] byBuffer, int nOffset, int nCount);
+
+        /// <summary>
+        /// Raised when data has been received on the port.
+        /// </summary>
+        event System.IO.Ports.SerialDataReceivedEventHandler DataReceived;
     }
 
     public interface IVirtualPort2 : IVirtualPort
