@@ -5,8 +5,6 @@
 using Android.Util;
 using Android.Hardware.Usb;
 
-using ALRINOR.RenvirioMobile.Core;
-using ALRINOR.Renvirio.Geom2d;
 using ALRINOR.SystemUtilities;
 using ALRINOR.Renvirio.Utilities;
 using ALRINOR.Renvirio.SpatialReferences;

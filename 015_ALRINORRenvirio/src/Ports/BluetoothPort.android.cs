@@ -401,7 +401,7 @@ namespace ALRINOR.Renvirio.Ports
                     {
                         // The time stamp comes from the first byte of a block, not from when the
                         // block is flushed.
-                        m_dtFirstByteReceived = log4net.Core.DateTimeEx.Now;
+                        m_dtFirstByteReceived = System.DateTime.Now;
                     }
 
                     m_lLastByteReceived = lTickCount;
@@ -742,7 +742,7 @@ namespace ALRINOR.Renvirio.Ports
 
             if (m_CommunicationLogFile != null)
             {
-                this.LogTransmittedData(log4net.Core.DateTimeEx.Now, byTemp, 0, byTemp.Length);
+                this.LogTransmittedData(System.DateTime.Now, byTemp, 0, byTemp.Length);
             }
         }
 
@@ -770,7 +770,7 @@ namespace ALRINOR.Renvirio.Ports
 
             if (m_CommunicationLogFile != null)
             {
-                this.LogTransmittedData(log4net.Core.DateTimeEx.Now, byBuffer, nOffset, nCount);
+                this.LogTransmittedData(System.DateTime.Now, byBuffer, nOffset, nCount);
             }
         }
 

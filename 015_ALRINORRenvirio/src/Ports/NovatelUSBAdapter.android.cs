@@ -251,7 +251,7 @@ namespace ALRINOR.Renvirio.Ports
                 if (m_CommunicationLogFile != null && nRead > 0)
                 {
                     // Write the current start time if there is a break.
-                    DateTime dt = log4net.Core.DateTimeEx.Now;
+                    DateTime dt = System.DateTime.Now;
                     // Ticks are 100 ns units, so dividing by 10,000,000 gives seconds; m_dt
                     // changes only when a header is written, so the gap counts from the last
                     // header; for example, reads at .000, .300 and .450 after a header at .000
@@ -262,7 +262,7 @@ namespace ALRINOR.Renvirio.Ports
 
                         // The header takes a fresh Now, which can differ slightly from dt stored
                         // in m_dt.
-                        string strBuffer = string.Format("[R:{0}]", log4net.Core.DateTimeEx.Now.ToString("hh:mm:ss.fff"));
+                        string strBuffer = string.Format("[R:{0}]", System.DateTime.Now.ToString("hh:mm:ss.fff"));
                         byte[] byTemp = System.Text.Encoding.ASCII.GetBytes(strBuffer);
                         m_CommunicationLogFile.Write(byTemp, 0, byTemp.Length);
                     }
@@ -314,7 +314,7 @@ namespace ALRINOR.Renvirio.Ports
                 {
                     // Each write gets its own header, e.g. "[W:02:15:33.010(3/3)]", followed by
                     // the bytes.
-                    string strBuffer = string.Format("[W:{0}({1}/{2})]", log4net.Core.DateTimeEx.Now.ToString("hh:mm:ss.fff"), nCount, nCount);
+                    string strBuffer = string.Format("[W:{0}({1}/{2})]", System.DateTime.Now.ToString("hh:mm:ss.fff"), nCount, nCount);
                     byte[] byTemp = System.Text.Encoding.ASCII.GetBytes(strBuffer);
                     m_CommunicationLogFile.Write(byTemp, 0, byTemp.Length);
                     m_CommunicationLogFile.Write(byBuffer, nOffset, nCount);

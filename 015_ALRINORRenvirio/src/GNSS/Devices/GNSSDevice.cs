@@ -21,15 +21,12 @@ using System.Globalization;
 using ALRINOR.Renvirio.Utilities;
 using ALRINOR.Renvirio.SpatialReferences;
 using ALRINOR.SystemUtilities;
-using ALRINOR.Renvirio.DistoDevices;
-using ALRINOR.Renvirio.Utilities.Files;
 using System.Text;
 using System.Text.RegularExpressions;
 using log4net;
 using System.Reflection;
 using System.Linq;
-using ALRINOR.Renvirio.Devices.Utilities;
-using ALRINOR.Renvirio.GNSS.Utility;
+using static ALRINOR.Renvirio.Devices.Utilities;
 using ALRINOR.Renvirio.GNSS.Realtime;
 
 namespace ALRINOR.Renvirio.GNSS.Devices

@@ -11,7 +11,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                        IGNSSDeviceEvents,
                                        IGNSSDeviceStatus,
                                        ALRINOR.Renvirio.IAlrinorLicense,
-                                       ALRINOR.Renvirio.GNSS.INovatelLicense,
+                                       ALRINOR.Renvirio.GNSS.Devices.INovatelLicense,
                                        IPrecisePointPositioning,
                                        ALRINOR.Renvirio.ICoordinateSystemSupport,
                                        IGNSSDeviceConfiguration,

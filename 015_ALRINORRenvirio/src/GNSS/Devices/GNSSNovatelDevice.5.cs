@@ -3,13 +3,11 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Globalization;
-using ALRINOR.Renvirio.ConnectionHandling;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.NMEA;
 using ALRINOR.Renvirio.Ports;
 using ALRINOR.Renvirio.SpatialReferences;
 using ALRINOR.Renvirio.SurveyDevices;
-using ALRINOR.Renvirio.UserGroups;
 using System.IO.Ports;
 using System.Linq;
 using ALRINOR.SystemUtilities;
@@ -25,7 +23,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                                IGNSSDeviceEvents,
                                                IGNSSDeviceStatus,
                                                ALRINOR.Renvirio.IAlrinorLicense,
-                                               ALRINOR.Renvirio.GNSS.INovatelLicense,
+                                               ALRINOR.Renvirio.GNSS.Devices.INovatelLicense,
                                                IPrecisePointPositioning,
                                                ALRINOR.Renvirio.ICoordinateSystemSupport,
                                                IGNSSDeviceConfiguration,

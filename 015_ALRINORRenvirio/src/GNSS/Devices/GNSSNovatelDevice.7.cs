@@ -9,11 +9,7 @@ using System.Globalization;
 
 using ALRINOR.Renvirio.Utilities;
 using ALRINOR.Renvirio.Geometry;
-using ALRINOR.System.Utilities;
-using ALRINOR.System.DeviceService;
-using ALRINOR.Renvirio.Geometry.Unmanaged;
 using ALRINOR.Renvirio.GNSS.NMEA;
-using ALRINOR.Renvirio.Mathematics;
 using ALRINOR.Renvirio.SpatialReferences;
 
 namespace ALRINOR.Renvirio.GNSS.Devices
@@ -26,7 +22,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                              , IGNSSDeviceEvents
                                              , IGNSSDeviceStatus
                                              , ALRINOR.Renvirio.IAlrinorLicense
-                                             , ALRINOR.Renvirio.GNSS.INovatelLicense
+                                             , ALRINOR.Renvirio.GNSS.Devices.INovatelLicense
                                              , IPrecisePointPositioning
                                              , ALRINOR.Renvirio.ICoordinateSystemSupport
                                              , IGNSSDeviceConfiguration

@@ -18,7 +18,6 @@ using System.Text;
 using ALRINOR.Renvirio.AppCore;
 
 using SpatialReferences = ALRINOR.Renvirio.SpatialReferences;
-using DeviceService = ALRINOR.System.DeviceService;
 using Geometry = ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.SpatialReferences;
 using ALRINOR.Renvirio.GNSS.NMEA;
