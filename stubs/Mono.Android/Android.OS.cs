@@ -216,4 +216,40 @@ namespace Android.OS
         public void PutAll(Bundle b) { if (b != null) foreach (var kv in b.map) map[kv.Key] = kv.Value; }
         public Java.Lang.Object Get(string key) => Get<Java.Lang.Object>(key, null);
     }
+
+    /// <summary>
+    /// The vendor system service of the handheld ("DeviceService", device.service.IDeviceService),
+    /// as the stand-in OS offers it: GPS power and antenna operation, and the customer
+    /// manufacturing data block (64 bytes, kept for the process).
+    /// </summary>
+    internal static class HandheldDeviceService
+    {
+        const string Stub = "device/service/IDeviceService$Stub";
+        const string Proxy = "device/service/IDeviceService$Stub$Proxy";
+        static readonly Dictionary<string, IBinder> services = new Dictionary<string, IBinder>();
+        static bool gpsPower;
+        static int antennaOperation;
+        static byte[] mfgData = new byte[64];
+        static string mfgString = "";
+
+        internal static void Register()
+        {
+            services["DeviceService"] = new Binder();
+            Java.Interop.JavaStandIns.Register("android/os/ServiceManager", "getService.(Ljava/lang/String;)Landroid/os/IBinder;", (s, a) => Find((string)a[0]));
+            Java.Interop.JavaStandIns.Register("android/os/ServiceManager", "checkService.(Ljava/lang/String;)Landroid/os/IBinder;", (s, a) => Find((string)a[0]));
+            Java.Interop.JavaStandIns.Register("android/os/ServiceManager", "listServices.()[Ljava/lang/String;", (s, a) => { lock (services) return new List<string>(services.Keys).ToArray(); });
+            Java.Interop.JavaStandIns.Register(Stub, "asInterface.(Landroid/os/IBinder;)Ldevice/service/IDeviceService;",
+                (s, a) => a[0] == null ? null : Android.Runtime.JNIEnv.Lookup(Android.Runtime.JNIEnv.NewJavaObject(Proxy)));
+            Java.Interop.JavaStandIns.Register(Proxy, "getGpsPower.()Ljava/lang/String;", (s, a) => gpsPower ? "enabled" : "disabled");
+            Java.Interop.JavaStandIns.Register(Proxy, "setGpsPower.(Z)V", (s, a) => gpsPower = (bool)a[0]);
+            Java.Interop.JavaStandIns.Register(Proxy, "getGpsAntennaOperation.()I", (s, a) => antennaOperation);
+            Java.Interop.JavaStandIns.Register(Proxy, "setGpsAntennaOperation.(I)V", (s, a) => antennaOperation = (int)a[0]);
+            Java.Interop.JavaStandIns.Register(Proxy, "getCustomerMfgData.()[B", (s, a) => (byte[])mfgData.Clone());
+            Java.Interop.JavaStandIns.Register(Proxy, "setCustomerMfgData.([B)Z", (s, a) => { if (!(a[0] is byte[] d) || d.Length > 64) return false; mfgData = new byte[64]; d.CopyTo(mfgData, 0); return true; });
+            Java.Interop.JavaStandIns.Register(Proxy, "getCustomerMfgStringData.()Ljava/lang/String;", (s, a) => mfgString);
+            Java.Interop.JavaStandIns.Register(Proxy, "setCustomerMfgStringData.(Ljava/lang/String;)Z", (s, a) => { mfgString = (string)a[0] ?? ""; return true; });
+        }
+
+        static IBinder Find(string name) { lock (services) return name != null && services.TryGetValue(name, out var b) ? b : null; }
+    }
 }

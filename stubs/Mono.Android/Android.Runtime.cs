@@ -101,6 +101,9 @@ namespace Android.Runtime
         internal static void SetValue(IntPtr handle, object value) { if (handle != IntPtr.Zero) table[handle] = value; }
         internal static object Lookup(IntPtr handle) => handle != IntPtr.Zero && table.TryGetValue(handle, out var v) ? v : null;
         internal static void Forget(IntPtr handle) { if (handle != IntPtr.Zero) table.TryRemove(handle, out _); }
+        /// <summary>A Java object made by the stand-in that has no managed peer yet: only its class is known.</summary>
+        internal sealed class JavaInstance { public string ClassName; }
+        public static IntPtr NewJavaObject(string jniClassName) => Register(new JavaInstance { ClassName = jniClassName });
         internal static IntPtr FindClassHandle(string jniName) => classes.GetOrAdd(jniName ?? "", n => Register(n));
 
         static void Release(IntPtr handle, JniHandleOwnership transfer)

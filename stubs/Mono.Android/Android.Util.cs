@@ -23,6 +23,7 @@ namespace Android.Util
         public static int Warn(string tag, string format, params object[] args) => Write(LogPriority.Warn, tag, string.Format(format, args));
         public static int Error(string tag, string format, params object[] args) => Write(LogPriority.Error, tag, string.Format(format, args));
         public static int WriteLine(LogPriority priority, string tag, string msg) => Write(priority, tag, msg);
+        public static int WriteLine(LogPriority priority, string tag, string format, params object[] args) => Write(priority, tag, string.Format(format, args));
         public static bool IsLoggable(string tag, LogPriority level) => true;
     }
 }

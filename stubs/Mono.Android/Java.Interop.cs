@@ -52,6 +52,11 @@ namespace Java.Interop
         public JniArgumentValue(double value) : this() { d = value; }
         public JniArgumentValue(IntPtr value) : this() { l = value; }
         public JniArgumentValue(JniObjectReference value) : this() { l = value.Handle; }
+        internal object As(char jniType) => jniType switch
+        {
+            'Z' => z, 'B' => b, 'C' => c, 'S' => s, 'I' => i, 'J' => j, 'F' => f, 'D' => d,
+            _ => Android.Runtime.JNIEnv.Lookup(l),
+        };
         public JniArgumentValue(IJavaPeerable value) : this() { l = value == null ? IntPtr.Zero : value.PeerReference.Handle; }
     }
 
@@ -90,6 +95,14 @@ namespace Java.Interop
         public JniInstanceFields InstanceFields { get; }
         public JniStaticFields StaticFields { get; }
 
+        /// <summary>A Java method that the Android stand-in implements in managed code, else an exception.</summary>
+        internal unsafe T Call<T>(string member, IJavaPeerable self, JniArgumentValue* args)
+        {
+            if (!JavaStandIns.TryInvoke(JniPeerTypeName, member, self, args, out var r)) throw NoJava(member);
+            if (typeof(T) == typeof(JniObjectReference)) return (T)(object)new JniObjectReference(JNIEnv.ToLocalJniHandle(r));
+            return r == null ? default(T) : (T)r;
+        }
+
         internal Exception NoJava(string member) =>
             new NotSupportedException("No Java runtime in this stand-in: " + JniPeerTypeName + "." + member + " has no managed implementation.");
     }
@@ -103,44 +116,44 @@ namespace Java.Interop
             => new JniObjectReference(JNIEnv.NewPeerHandle(), JniObjectReferenceType.Local);
         public void FinishCreateInstance(string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters) { }
 
-        public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public bool InvokeVirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public sbyte InvokeVirtualSByteMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public char InvokeVirtualCharMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public short InvokeVirtualInt16Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public int InvokeVirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public long InvokeVirtualInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public float InvokeVirtualSingleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public double InvokeVirtualDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
+        public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<JniObjectReference>(encodedMember, self, parameters);
+        public void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<object>(encodedMember, self, parameters);
+        public bool InvokeVirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<bool>(encodedMember, self, parameters);
+        public sbyte InvokeVirtualSByteMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<sbyte>(encodedMember, self, parameters);
+        public char InvokeVirtualCharMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<char>(encodedMember, self, parameters);
+        public short InvokeVirtualInt16Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<short>(encodedMember, self, parameters);
+        public int InvokeVirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<int>(encodedMember, self, parameters);
+        public long InvokeVirtualInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<long>(encodedMember, self, parameters);
+        public float InvokeVirtualSingleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<float>(encodedMember, self, parameters);
+        public double InvokeVirtualDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<double>(encodedMember, self, parameters);
 
-        public JniObjectReference InvokeAbstractObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public void InvokeAbstractVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public bool InvokeAbstractBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public short InvokeAbstractInt16Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public int InvokeAbstractInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public long InvokeAbstractInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public float InvokeAbstractSingleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public double InvokeAbstractDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
+        public JniObjectReference InvokeAbstractObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<JniObjectReference>(encodedMember, self, parameters);
+        public void InvokeAbstractVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<object>(encodedMember, self, parameters);
+        public bool InvokeAbstractBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<bool>(encodedMember, self, parameters);
+        public short InvokeAbstractInt16Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<short>(encodedMember, self, parameters);
+        public int InvokeAbstractInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<int>(encodedMember, self, parameters);
+        public long InvokeAbstractInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<long>(encodedMember, self, parameters);
+        public float InvokeAbstractSingleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<float>(encodedMember, self, parameters);
+        public double InvokeAbstractDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<double>(encodedMember, self, parameters);
 
-        public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public int InvokeNonvirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
+        public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<JniObjectReference>(encodedMember, self, parameters);
+        public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<object>(encodedMember, self, parameters);
+        public bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<bool>(encodedMember, self, parameters);
+        public int InvokeNonvirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => m.Call<int>(encodedMember, self, parameters);
     }
 
     public sealed unsafe class JniStaticMethods
     {
         readonly JniPeerMembers m;
         internal JniStaticMethods(JniPeerMembers members) { m = members; }
-        public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public void InvokeVoidMethod(string encodedMember, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public bool InvokeBooleanMethod(string encodedMember, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public short InvokeInt16Method(string encodedMember, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public int InvokeInt32Method(string encodedMember, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public long InvokeInt64Method(string encodedMember, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public float InvokeSingleMethod(string encodedMember, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
-        public double InvokeDoubleMethod(string encodedMember, JniArgumentValue* parameters) => throw m.NoJava(encodedMember);
+        public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters) => m.Call<JniObjectReference>(encodedMember, null, parameters);
+        public void InvokeVoidMethod(string encodedMember, JniArgumentValue* parameters) => m.Call<object>(encodedMember, null, parameters);
+        public bool InvokeBooleanMethod(string encodedMember, JniArgumentValue* parameters) => m.Call<bool>(encodedMember, null, parameters);
+        public short InvokeInt16Method(string encodedMember, JniArgumentValue* parameters) => m.Call<short>(encodedMember, null, parameters);
+        public int InvokeInt32Method(string encodedMember, JniArgumentValue* parameters) => m.Call<int>(encodedMember, null, parameters);
+        public long InvokeInt64Method(string encodedMember, JniArgumentValue* parameters) => m.Call<long>(encodedMember, null, parameters);
+        public float InvokeSingleMethod(string encodedMember, JniArgumentValue* parameters) => m.Call<float>(encodedMember, null, parameters);
+        public double InvokeDoubleMethod(string encodedMember, JniArgumentValue* parameters) => m.Call<double>(encodedMember, null, parameters);
     }
 
     /// <summary>Fields of peers live in a managed table keyed by (object handle, member).</summary>
@@ -243,4 +256,51 @@ namespace Java.Interop
         }
     }
 
+
+    /// <summary>
+    /// Java methods that the Android stand-in implements in managed code, keyed by JNI class name
+    /// and "name.(signature)result". Arguments arrive as managed values (strings, arrays, peers).
+    /// </summary>
+    public static class JavaStandIns
+    {
+        public delegate object Method(IJavaPeerable self, object[] args);
+        static readonly Dictionary<string, Method> methods = new Dictionary<string, Method>();
+        static bool initialized;
+
+        public static void Register(string jniClass, string encodedMember, Method method)
+        {
+            lock (methods) methods[jniClass + "#" + encodedMember] = method;
+        }
+
+        internal static unsafe bool TryInvoke(string jniClass, string encodedMember, IJavaPeerable self, JniArgumentValue* args, out object result)
+        {
+            result = null;
+            lock (methods)
+            {
+                if (!initialized) { initialized = true; Android.OS.HandheldDeviceService.Register(); }
+            }
+            Method m;
+            lock (methods) if (!methods.TryGetValue(jniClass + "#" + encodedMember, out m)) return false;
+            var types = ParameterTypes(encodedMember);
+            var values = new object[types.Count];
+            for (int i = 0; i < values.Length; i++) values[i] = args[i].As(types[i]);
+            result = m(self, values);
+            return true;
+        }
+
+        /// <summary>One JNI type letter per parameter ('L' for objects and arrays).</summary>
+        static List<char> ParameterTypes(string encodedMember)
+        {
+            var r = new List<char>();
+            int i = encodedMember.IndexOf('(') + 1;
+            while (i > 0 && i < encodedMember.Length && encodedMember[i] != ')')
+            {
+                char ch = encodedMember[i];
+                if (ch == '[') { while (encodedMember[i] == '[') i++; if (encodedMember[i] == 'L') i = encodedMember.IndexOf(';', i); i++; r.Add('L'); }
+                else if (ch == 'L') { i = encodedMember.IndexOf(';', i) + 1; r.Add('L'); }
+                else { r.Add(ch); i++; }
+            }
+            return r;
+        }
+    }
 }

@@ -47,11 +47,28 @@ namespace Java.Lang
         {
             // A Java object without a managed peer: wrap it in the type (or its generated Invoker).
             var t = type;
-            if (t.IsInterface || t.IsAbstract)
+            if (JNIEnv.Lookup(handle) is JNIEnv.JavaInstance ji && FindRegisteredType(ji.ClassName, type) is Type registered)
+                t = registered;
+            else if (t.IsInterface || t.IsAbstract)
                 t = t.Assembly.GetType(t.FullName + "Invoker") ?? (t.IsInterface ? t.Assembly.GetType(t.Namespace + "." + t.Name + "Invoker") : null) ?? t;
             var ctor = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), typeof(JniHandleOwnership) }, null);
             if (ctor == null || t.IsAbstract) throw new InvalidCastException("No managed peer type for " + type.FullName);
             return ctor.Invoke(new object[] { handle, transfer });
+        }
+
+        /// <summary>The managed type whose [Register] names the Java class, as the type manager maps it.</summary>
+        static Type FindRegisteredType(string jniClassName, Type wanted)
+        {
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
+                foreach (var ty in types)
+                    if (wanted.IsAssignableFrom(ty) && !ty.IsAbstract && !ty.IsInterface
+                        && ty.GetCustomAttributes(typeof(RegisterAttribute), false).OfType<RegisterAttribute>().Any(r => r.Name == jniClassName))
+                        return ty;
+            }
+            return null;
         }
 
         public T JavaCast<T>() where T : class, IJavaObject => this as T ?? (T)CreatePeer(handle, JniHandleOwnership.DoNotTransfer, typeof(T));

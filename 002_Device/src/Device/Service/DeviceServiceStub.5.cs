@@ -242,6 +242,8 @@ namespace Device.Service
 			/// all the invoke calls above resolve their method ids against it.
 			/// </summary>
 			static readonly JniPeerMembers _members = new XAPeerMembers ("device/service/IDeviceService$Stub$Proxy", typeof (Proxy));
+
+			protected Proxy (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 		}
 	}
 }
