@@ -68,6 +68,7 @@ namespace Android.Content
                     {
                         ConnectivityService => new Android.Net.ConnectivityManager(),
                         UsbService => new Android.Hardware.Usb.UsbManager(),
+                        LocationService => new Android.Locations.LocationManager(),
                         _ => null,
                     };
                     if (s != null) services[name] = s;
