@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Text.Json;
 using Android.OS;
 using Android.Runtime;
 
@@ -40,9 +42,53 @@ namespace Android.Content
         public abstract string PackageName { get; }
         public abstract Context ApplicationContext { get; }
         public virtual void StartActivity(Intent intent) => ContextWrapper.Started.Add(intent);
-        public virtual ComponentName StartService(Intent service) { ContextWrapper.Started.Add(service); return service?.Component; }
-        public virtual bool StopService(Intent service) => ContextWrapper.Started.Remove(service);
-        public virtual void SendBroadcast(Intent intent) { }
+        /// <summary>Creates the service class the intent names (once) and runs OnStartCommand.</summary>
+        public virtual ComponentName StartService(Intent service)
+        {
+            var s = ContextWrapper.RunningService(service, create: true);
+            if (s == null) return null;
+            s.OnStartCommand(service, 0, 1);
+            return service.Component;
+        }
+        public virtual bool StopService(Intent service)
+        {
+            Android.App.Service s;
+            lock (ContextWrapper.Services)
+            {
+                if (service?.TargetType == null || !ContextWrapper.Services.TryGetValue(service.TargetType, out s)) return false;
+                ContextWrapper.Services.Remove(service.TargetType);
+            }
+            s.OnDestroy();
+            return true;
+        }
+        public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
+        /// <summary>Delivers the intent on the main looper to every registered receiver whose filter has its action.</summary>
+        public virtual void SendBroadcast(Intent intent)
+        {
+            List<BroadcastReceiver> targets;
+            lock (ContextWrapper.Receivers) targets = ContextWrapper.Receivers.Where(r => r.Value.HasAction(intent?.Action)).Select(r => r.Key).ToList();
+            foreach (var r in targets) new Handler(Looper.MainLooper).Post(() => r.OnReceive(this, intent));
+        }
+        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
+        {
+            if (receiver != null) lock (ContextWrapper.Receivers) ContextWrapper.Receivers[receiver] = filter ?? new IntentFilter();
+            return null;
+        }
+        public virtual void UnregisterReceiver(BroadcastReceiver receiver)
+        {
+            lock (ContextWrapper.Receivers)
+                if (!ContextWrapper.Receivers.Remove(receiver)) throw new Java.Lang.IllegalArgumentException("Receiver not registered: " + receiver);
+        }
+        /// <summary>Creates the service class the intent names (once), runs OnCreate and OnBind, then reports the connection.</summary>
+        public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags)
+        {
+            var s = ContextWrapper.RunningService(service, create: (flags & Bind.AutoCreate) != 0);
+            if (s == null) return false;
+            var binder = s.OnBind(service);
+            new Handler(Looper.MainLooper).Post(() => conn.OnServiceConnected(service.Component, binder));
+            return true;
+        }
+        public virtual void UnbindService(IServiceConnection conn) { }
         public string GetString(int resId) => Resources.GetString(resId);
     }
 
@@ -51,6 +97,24 @@ namespace Android.Content
     public class ContextWrapper : Context
     {
         internal static readonly List<Intent> Started = new List<Intent>();
+        internal static readonly Dictionary<BroadcastReceiver, IntentFilter> Receivers = new Dictionary<BroadcastReceiver, IntentFilter>();
+        internal static readonly Dictionary<Type, Android.App.Service> Services = new Dictionary<Type, Android.App.Service>();
+
+        internal static Android.App.Service RunningService(Intent intent, bool create)
+        {
+            var type = intent?.TargetType;
+            if (type == null || !typeof(Android.App.Service).IsAssignableFrom(type)) return null;
+            Android.App.Service s;
+            lock (Services)
+            {
+                if (Services.TryGetValue(type, out s)) return s;
+                if (!create) return null;
+                s = (Android.App.Service)Activator.CreateInstance(type, true);
+                Services[type] = s;
+            }
+            s.OnCreate();
+            return s;
+        }
         static readonly Dictionary<string, Java.Lang.Object> services = new Dictionary<string, Java.Lang.Object>();
         readonly Context baseContext;
         public ContextWrapper(Context @base) { baseContext = @base; }
@@ -104,6 +168,12 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object
     {
+        public const string ActionView = "android.intent.action.VIEW";
+        public const string ActionMain = "android.intent.action.MAIN";
+        public const string ActionScreenOn = "android.intent.action.SCREEN_ON";
+        public const string ActionScreenOff = "android.intent.action.SCREEN_OFF";
+        public const string ActionCloseSystemDialogs = "android.intent.action.CLOSE_SYSTEM_DIALOGS";
+        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         readonly Bundle extras = new Bundle();
         public Intent() { }
         public Intent(string action) { Action = action; }
@@ -130,6 +200,118 @@ namespace Android.Content
         public long GetLongExtra(string name, long defaultValue) => extras.GetLong(name, defaultValue);
         public bool GetBooleanExtra(string name, bool defaultValue) => extras.GetBoolean(name, defaultValue);
         public bool HasExtra(string name) => extras.ContainsKey(name);
+        public Intent PutExtra(string name, Java.Lang.Object value) { extras.Put(name, value); return this; }
+        public Java.Lang.Object GetParcelableExtra(string name) => extras.Get(name);
+    }
+
+    [Flags]
+    public enum Bind { None = 0, AutoCreate = 1, DebugUnbind = 2, NotForeground = 4, AboveClient = 8, AllowOomManagement = 16, WaivePriority = 32, Important = 64, AdjustWithActivity = 128 }
+
+    public enum FileCreationMode { Private = 0, WorldReadable = 1, WorldWriteable = 2, Append = 32768, MultiProcess = 4 }
+
+    public interface IServiceConnection : Android.Runtime.IJavaObject
+    {
+        void OnServiceConnected(ComponentName name, IBinder service);
+        void OnServiceDisconnected(ComponentName name);
+    }
+
+    public abstract class BroadcastReceiver : Java.Lang.Object
+    {
+        protected BroadcastReceiver() { }
+        protected BroadcastReceiver(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public abstract void OnReceive(Context context, Intent intent);
+    }
+
+    public class IntentFilter : Java.Lang.Object
+    {
+        readonly List<string> actions = new List<string>();
+        public IntentFilter() { }
+        public IntentFilter(string action) { AddAction(action); }
+        public void AddAction(string action) { if (action != null && !actions.Contains(action)) actions.Add(action); }
+        public bool HasAction(string action) => action != null && actions.Contains(action);
+        public int CountActions() => actions.Count;
+        public int Priority { get; set; }
+    }
+
+    public interface ISharedPreferences : Android.Runtime.IJavaObject
+    {
+        bool Contains(string key);
+        string GetString(string key, string defValue);
+        int GetInt(string key, int defValue);
+        long GetLong(string key, long defValue);
+        bool GetBoolean(string key, bool defValue);
+        float GetFloat(string key, float defValue);
+        ISharedPreferencesEditor Edit();
+    }
+
+    public interface ISharedPreferencesEditor : Android.Runtime.IJavaObject
+    {
+        ISharedPreferencesEditor PutString(string key, string value);
+        ISharedPreferencesEditor PutInt(string key, int value);
+        ISharedPreferencesEditor PutLong(string key, long value);
+        ISharedPreferencesEditor PutBoolean(string key, bool value);
+        ISharedPreferencesEditor PutFloat(string key, float value);
+        ISharedPreferencesEditor Remove(string key);
+        ISharedPreferencesEditor Clear();
+        bool Commit();
+        void Apply();
+    }
+
+    /// <summary>Preferences kept as a JSON file (string values) in the app's shared_prefs folder.</summary>
+    internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
+    {
+        static readonly Dictionary<string, SharedPreferences> open = new Dictionary<string, SharedPreferences>();
+        readonly string path;
+        readonly Dictionary<string, string> values;
+
+        SharedPreferences(string path)
+        {
+            this.path = path;
+            values = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
+        }
+
+        internal static SharedPreferences Open(string name)
+        {
+            var path = Path.GetFullPath(Path.Combine(Android.App.StandInSettings.FilesFolder, "..", "shared_prefs", name + ".json"));
+            lock (open) return open.TryGetValue(path, out var p) ? p : open[path] = new SharedPreferences(path);
+        }
+
+        string Get(string key) { lock (values) return values.TryGetValue(key, out var v) ? v : null; }
+        public bool Contains(string key) => Get(key) != null;
+        public string GetString(string key, string defValue) => Get(key) ?? defValue;
+        public int GetInt(string key, int defValue) => int.TryParse(Get(key), out var v) ? v : defValue;
+        public long GetLong(string key, long defValue) => long.TryParse(Get(key), out var v) ? v : defValue;
+        public bool GetBoolean(string key, bool defValue) => bool.TryParse(Get(key), out var v) ? v : defValue;
+        public float GetFloat(string key, float defValue) => float.TryParse(Get(key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var v) ? v : defValue;
+        public ISharedPreferencesEditor Edit() => new Editor(this);
+
+        sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
+        {
+            readonly SharedPreferences prefs;
+            readonly Dictionary<string, string> changes = new Dictionary<string, string>();
+            bool clear;
+            public Editor(SharedPreferences p) { prefs = p; }
+            ISharedPreferencesEditor Put(string k, string v) { changes[k] = v; return this; }
+            public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
+            public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value.ToString());
+            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value.ToString());
+            public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value.ToString());
+            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            public ISharedPreferencesEditor Remove(string key) => Put(key, null);
+            public ISharedPreferencesEditor Clear() { clear = true; return this; }
+            public bool Commit()
+            {
+                lock (prefs.values)
+                {
+                    if (clear) prefs.values.Clear();
+                    foreach (var c in changes) { if (c.Value == null) prefs.values.Remove(c.Key); else prefs.values[c.Key] = c.Value; }
+                    Directory.CreateDirectory(Path.GetDirectoryName(prefs.path));
+                    File.WriteAllText(prefs.path, JsonSerializer.Serialize(prefs.values));
+                }
+                return true;
+            }
+            public void Apply() => Commit();
+        }
     }
 
     [Flags]

@@ -215,6 +215,7 @@ namespace Android.OS
         public byte[] GetByteArray(string key) => Get<byte[]>(key, null);
         public void PutAll(Bundle b) { if (b != null) foreach (var kv in b.map) map[kv.Key] = kv.Value; }
         public Java.Lang.Object Get(string key) => Get<Java.Lang.Object>(key, null);
+        internal void Put(string key, Java.Lang.Object value) => map[key] = value;
     }
 
     /// <summary>
