@@ -39,12 +39,22 @@ namespace RenvirioConnect.Tests
             public ILicenseInfo QueryLicense(ProductType eProduct) => Info != null && Info.Product == eProduct ? Info : null;
         }
 
+        private class FakeApplication : IApplication
+        {
+            public IGNSSAntennaFile GetAntennaFile() => null;
+            public ISystemSettings SystemSettings => null;
+            public ProductType Product => ProductType.RenvirioConnect;
+            public bool FileExists(string path) => System.IO.File.Exists(path);
+            public bool IsNetworkAvailable() => false;
+        }
+
         private static readonly FakeLicenseManager s_licenses = new FakeLicenseManager();
 
         static Part006Tests()
         {
             Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
             DependencyService.RegisterSingleton<ILicenseManager>(s_licenses);
+            DependencyService.RegisterSingleton<IApplication>(new FakeApplication());
             MvvmCross.Plugins.Messenger.PluginLoader.Instance.EnsureLoaded();
         }
 
@@ -116,6 +126,32 @@ namespace RenvirioConnect.Tests
             Assert.Equal(1, received.PayLoad);
             Assert.Equal(new[] { false, true, false }, items.Select(i => i.IsActive));
             token.Dispose();
+        }
+        [Fact]
+        public void CompositeDialogShowsTheViewOfItsContent()
+        {
+            var content = new SelectionListDialogViewModel { Items = new List<SelectableListViewItem> { new SelectableListViewItem { Name = "A" } } };
+            var vm = new CompositeDialogViewModel { Content = content };
+            var page = new CompositeDialogPage { BindingContext = vm };
+            var host = page.FindByName<ContentView>("ContentHost");
+            Assert.NotNull(host.Content);
+            Assert.Same(content, host.Content.BindingContext);
+        }
+        [Fact]
+        public void LicenseInformationPageListsTheLicence()
+        {
+            lock (s_licenses)
+            {
+                var expiry = DateTime.Now.AddDays(10);
+                s_licenses.Info = new FakeLicense { Product = ProductType.RenvirioConnect, Edition = EditionType.Professional, License = LicenseType.Unlimited, ExpiryDate = expiry };
+                var page = new LicenseInformationPage();
+                var list = Assert.IsType<ListView>(page.Content);
+                var entries = ((IEnumerable<TwoLineListViewItem>)list.ItemsSource).ToList();
+                Assert.Equal(new[] { Strings.LicenseInfoProductTitle, Strings.LicenseInfoEditionTitle, Strings.LicenseInfoTypeTitle, Strings.LicenseInfoEndDate, Strings.LicenseInfoCCPExpirationDateTitle },
+                    entries.Select(e => e.Title));
+                Assert.Equal(expiry.ToString("d"), entries[3].Description);
+                Assert.Equal(Strings.LicensingNoCPP, entries[4].Description);
+            }
         }
     }
 }

@@ -56,16 +56,16 @@ namespace ALRINOR.Renvirio.Framework
             return NavigationInstance?.Close();
         }
 
-        public void PerformActionAnimated(Action action, Func<bool> getPropertyAction, Action<bool> setPropertyAction, bool defaultPropValue = true)
+        public void PerformActionAnimated(Action doOnFinished, Func<bool> animationRunning, Action<bool> setAnimationRunning, bool haptic = true)
         {
-            if (getPropertyAction.Invoke() == defaultPropValue)
+            if (animationRunning.Invoke() == haptic)
             {
-                setPropertyAction.Invoke(!defaultPropValue);
+                setAnimationRunning.Invoke(!haptic);
                 Task taskAnimation = new TaskFactory().StartNew(async () =>
                 {
-                    action.Invoke();
+                    doOnFinished.Invoke();
                     await Task.Delay(200);
-                    setPropertyAction.Invoke(defaultPropValue);
+                    setAnimationRunning.Invoke(haptic);
                 });
             }
         }
