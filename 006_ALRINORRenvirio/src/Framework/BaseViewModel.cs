@@ -40,7 +40,7 @@ namespace ALRINOR.Renvirio.Framework
 
         protected void ShowPopup<T>(object vmInstance)
         {
-            Device.BeginInvokeOnMainThread(() =>
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
             {
                 NavigationInstance?.ShowPopup<T>(vmInstance);
             });
