@@ -142,7 +142,7 @@ typedef struct { SuObject h; int type, code; char *name; int zone, hemisphere, s
                  double lon0, lat0, k0, x0, y0, lat1, lat2, angle; } Projection;
 typedef struct SR { SuObject h; int projected, code; char *name; Datum *datum; Projection *proj; struct SR *gcs;
                     Unit *xy, *z; double pm; } SR;
-typedef struct { SuObject h; char *name, *desc; double created; Datum *d1, *d2; double p[7]; int height_kind, direction; } BursaWolf;
+typedef struct { SuObject h; char *name, *desc; double created; Datum *d1, *d2; double p[7]; int height_kind, direction, mb; double pivot[3]; } BursaWolf;
 typedef struct { SuObject h; } Factory;
 typedef struct { SuObject h; char *path; } SRSet;
 typedef struct { SuObject h; char **names; char **paths; int n, pos, sets; } EnumNames;
@@ -178,7 +178,7 @@ static const char *const iid_unit_ang[] = {G_ISCALAR, G_ISCALAR_ANG, G_ICLONE, N
 static const char *const iid_unit_sq[] = {G_ISCALAR, G_ISCALAR_SQ, G_ICLONE, NULL};
 static const char *const iid_ell[] = {G_IELLIPSOID, G_ICLONE, NULL};
 static const char *const iid_geoid[] = {"A40BF052-26BE-4EDE-9366-86493DC8397C", NULL};
-static const char *const iid_datum[] = {G_IDATUM, G_IHDATUM, G_ICLONE, NULL};
+static const char *const iid_datum[] = {G_IDATUM, G_IHDATUM, "3F43EB0E-D481-4A15-8A12-4EE1137ABA22", G_ICLONE, NULL};
 static const char *const iid_proj_merc[] = {G_IPROJ, G_IMERC, G_ICLONE, NULL};
 static const char *const iid_proj_tm[] = {G_IPROJ, G_IMERC, "5D63B63E-6256-4A74-A825-F6FFB2B9C0EA", G_ICLONE, NULL};
 static const char *const iid_proj_utm[] = {G_IPROJ, G_IMERC, "3BC63787-CDF0-460F-A42D-46E5BC0A7ECD", G_ICLONE, NULL};
@@ -186,6 +186,7 @@ static const char *const iid_proj_web[] = {G_IPROJ, G_IMERC, "B779C13E-106D-45C9
 static const char *const iid_gcs[] = {G_ISR, G_IGCS, G_ICLONE, NULL};
 static const char *const iid_pcs[] = {G_ISR, G_IPCS, G_ICLONE, NULL};
 static const char *const iid_bw[] = {G_IDATUMTRF, G_IBURSAWOLF, G_ICLONE, NULL};
+static const char *const iid_mb[] = {G_IDATUMTRF, "2866E3C7-267C-4D3C-9B26-A4F4230AEAF6", G_ICLONE, NULL};
 static const char *const iid_set[] = {"50FDF99B-AF59-4D66-8759-8450CE8BD5B8", NULL};
 static const char *const iid_enumname[] = {"27D1B24E-BDDD-4D94-8D83-20DE82CA3518", NULL};
 static const char *const iid_enumset[] = {"1AF44481-BD61-4ECE-A2E1-7F0A3A2D077B", NULL};
@@ -209,18 +210,21 @@ static const SuClass C_PROJ_WEB = {"WebMercatorProjection", iid_proj_web, proj_d
 static const SuClass C_GCS = {"GeographicCoordinateSystem", iid_gcs, sr_destroy, sr_clone, sr_equal};
 static const SuClass C_PCS = {"ProjectedCoordinateSystem", iid_pcs, sr_destroy, sr_clone, sr_equal};
 static const SuClass C_BW = {"BursaWolfTransformation", iid_bw, bw_destroy, bw_clone, NULL};
+static const SuClass C_MB = {"MolodenskyBadekasTransformation", iid_mb, bw_destroy, bw_clone, NULL};
 static const SuClass C_SET = {"SpatialReferenceSet", iid_set, set_destroy, NULL, NULL};
 static const SuClass C_ENUM = {"EnumName", iid_enumname, enum_destroy, NULL, NULL};
 static const SuClass C_ENUMSET = {"EnumSpatialReferenceSet", iid_enumset, enum_destroy, NULL, NULL};
 static const SuClass C_NAME = {"Name", iid_name, name_destroy, NULL, NULL};
 static const SuClass C_PROJ_CASS = {"CassiniSoldnerProjection", iid_proj_cass, proj_destroy_, projection_clone, projection_equal};
 static const SuClass C_PROJ_LCC = {"LambertProjection", iid_proj_lcc, proj_destroy_, projection_clone, projection_equal};
+static const SuClass C_PROJ_PRE;
 static const SuClass C_PROJ_STEREO = {"StereographicProjection", iid_proj_stereo, proj_destroy_, projection_clone, projection_equal};
 
 static Unit *as_unit(void *p) { SuObject *o = su_get(p); return (o && (o->cls == &C_UNIT_LIN || o->cls == &C_UNIT_ANG || o->cls == &C_UNIT_SQ)) ? (Unit *)o : NULL; }
 static Projection *as_proj(void *p) { SuObject *o = su_get(p); return (o && o->cls->destroy == proj_destroy_) ? (Projection *)o : NULL; }
 static SR *as_sr(void *p) { SuObject *o = su_get(p); return (o && (o->cls == &C_GCS || o->cls == &C_PCS)) ? (SR *)o : NULL; }
 #define AS(T, C, p) ((T *)su_get_as((p), &(C)))
+static BursaWolf *as_trf(void *p) { SuObject *o = su_get(p); return (o && o->cls->destroy == bw_destroy) ? (BursaWolf *)o : NULL; }
 
 /* ------------------------------------------------------------------ units */
 static Unit *unit_new(int code) {
@@ -410,6 +414,7 @@ static const SuClass *proj_class(int type) {
     case 5: return &C_PROJ_CASS;
     case 6: return &C_PROJ_LCC;
     case 7: return &C_PROJ_STEREO;
+    case 9: return &C_PROJ_PRE;
     default: return NULL;
     }
 }
@@ -568,7 +573,8 @@ SU_EXPORT int32_t BursaWolfTransformationClass_CreateInstance(void **out) {
     *out = b; return S_OK;
 }
 static SuObject *bw_clone(SuObject *o) {
-    BursaWolf *s = (BursaWolf *)o, *b = su_new(&C_BW, sizeof(BursaWolf));
+    BursaWolf *s = (BursaWolf *)o, *b = su_new(o->cls, sizeof(BursaWolf));
+    b->mb = s->mb; memcpy(b->pivot, s->pivot, sizeof b->pivot);
     b->name = xstrdup(s->name); b->desc = xstrdup(s->desc); b->created = s->created;
     set_ref((void **)&b->d1, s->d1); set_ref((void **)&b->d2, s->d2);
     memcpy(b->p, s->p, sizeof b->p); b->height_kind = s->height_kind; b->direction = s->direction;
@@ -586,21 +592,21 @@ SU_EXPORT int32_t IBursaWolfTransformation_GetParameters(void *ip, double *tx, d
     *tx = b->p[0]; *ty = b->p[1]; *tz = b->p[2]; *rx = b->p[3]; *ry = b->p[4]; *rz = b->p[5]; *ds = b->p[6];
     return S_OK;
 }
-SU_EXPORT int32_t ITransformation_get_Name(void *ip, uint16_t **v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); return b ? get_str(b->name, v) : E_POINTER; }
-SU_EXPORT int32_t ITransformation_put_Name(void *ip, const uint16_t *v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); return b ? put_str(&b->name, v) : E_POINTER; }
-SU_EXPORT int32_t ITransformation_get_Description(void *ip, uint16_t **v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); return b ? get_str(b->desc, v) : E_POINTER; }
-SU_EXPORT int32_t ITransformation_put_Description(void *ip, const uint16_t *v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); return b ? put_str(&b->desc, v) : E_POINTER; }
-SU_EXPORT int32_t ITransformation_get_Created(void *ip, double *v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); if (!b || !v) return E_POINTER; *v = b->created; return S_OK; }
-SU_EXPORT int32_t ITransformation_put_Created(void *ip, double v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); if (!b) return E_POINTER; b->created = v; return S_OK; }
-SU_EXPORT int32_t IDatumTransformation_get_Code(void *ip, int32_t *v) { if (!AS(BursaWolf, C_BW, ip) || !v) return E_POINTER; *v = 0; return S_OK; }
-SU_EXPORT int32_t IDatumTransformation_get_Datum1(void *ip, void **v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); return b ? hand_out(b->d1, v) : E_POINTER; }
-SU_EXPORT int32_t IDatumTransformation_get_Datum2(void *ip, void **v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); return b ? hand_out(b->d2, v) : E_POINTER; }
-SU_EXPORT int32_t IDatumTransformation_putref_Datum1(void *ip, void *d) { BursaWolf *b = AS(BursaWolf, C_BW, ip); if (!b) return E_POINTER; if (d && !AS(Datum, C_DATUM, d)) return E_INVALIDARG; set_ref((void **)&b->d1, d); return S_OK; }
-SU_EXPORT int32_t IDatumTransformation_putref_Datum2(void *ip, void *d) { BursaWolf *b = AS(BursaWolf, C_BW, ip); if (!b) return E_POINTER; if (d && !AS(Datum, C_DATUM, d)) return E_INVALIDARG; set_ref((void **)&b->d2, d); return S_OK; }
-SU_EXPORT int32_t IDatumTransformation_get_HeightKind(void *ip, int32_t *v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); if (!b || !v) return E_POINTER; *v = b->height_kind; return S_OK; }
-SU_EXPORT int32_t IDatumTransformation_put_HeightKind(void *ip, int32_t v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); if (!b) return E_POINTER; b->height_kind = v; return S_OK; }
-SU_EXPORT int32_t IDatumTransformation_get_TransformationDirection(void *ip, int32_t *v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); if (!b || !v) return E_POINTER; *v = b->direction; return S_OK; }
-SU_EXPORT int32_t IDatumTransformation_put_TransformationDirection(void *ip, int32_t v) { BursaWolf *b = AS(BursaWolf, C_BW, ip); if (!b) return E_POINTER; b->direction = v; return S_OK; }
+SU_EXPORT int32_t ITransformation_get_Name(void *ip, uint16_t **v) { BursaWolf *b = as_trf(ip); return b ? get_str(b->name, v) : E_POINTER; }
+SU_EXPORT int32_t ITransformation_put_Name(void *ip, const uint16_t *v) { BursaWolf *b = as_trf(ip); return b ? put_str(&b->name, v) : E_POINTER; }
+SU_EXPORT int32_t ITransformation_get_Description(void *ip, uint16_t **v) { BursaWolf *b = as_trf(ip); return b ? get_str(b->desc, v) : E_POINTER; }
+SU_EXPORT int32_t ITransformation_put_Description(void *ip, const uint16_t *v) { BursaWolf *b = as_trf(ip); return b ? put_str(&b->desc, v) : E_POINTER; }
+SU_EXPORT int32_t ITransformation_get_Created(void *ip, double *v) { BursaWolf *b = as_trf(ip); if (!b || !v) return E_POINTER; *v = b->created; return S_OK; }
+SU_EXPORT int32_t ITransformation_put_Created(void *ip, double v) { BursaWolf *b = as_trf(ip); if (!b) return E_POINTER; b->created = v; return S_OK; }
+SU_EXPORT int32_t IDatumTransformation_get_Code(void *ip, int32_t *v) { if (!as_trf(ip) || !v) return E_POINTER; *v = 0; return S_OK; }
+SU_EXPORT int32_t IDatumTransformation_get_Datum1(void *ip, void **v) { BursaWolf *b = as_trf(ip); return b ? hand_out(b->d1, v) : E_POINTER; }
+SU_EXPORT int32_t IDatumTransformation_get_Datum2(void *ip, void **v) { BursaWolf *b = as_trf(ip); return b ? hand_out(b->d2, v) : E_POINTER; }
+SU_EXPORT int32_t IDatumTransformation_putref_Datum1(void *ip, void *d) { BursaWolf *b = as_trf(ip); if (!b) return E_POINTER; if (d && !AS(Datum, C_DATUM, d)) return E_INVALIDARG; set_ref((void **)&b->d1, d); return S_OK; }
+SU_EXPORT int32_t IDatumTransformation_putref_Datum2(void *ip, void *d) { BursaWolf *b = as_trf(ip); if (!b) return E_POINTER; if (d && !AS(Datum, C_DATUM, d)) return E_INVALIDARG; set_ref((void **)&b->d2, d); return S_OK; }
+SU_EXPORT int32_t IDatumTransformation_get_HeightKind(void *ip, int32_t *v) { BursaWolf *b = as_trf(ip); if (!b || !v) return E_POINTER; *v = b->height_kind; return S_OK; }
+SU_EXPORT int32_t IDatumTransformation_put_HeightKind(void *ip, int32_t v) { BursaWolf *b = as_trf(ip); if (!b) return E_POINTER; b->height_kind = v; return S_OK; }
+SU_EXPORT int32_t IDatumTransformation_get_TransformationDirection(void *ip, int32_t *v) { BursaWolf *b = as_trf(ip); if (!b || !v) return E_POINTER; *v = b->direction; return S_OK; }
+SU_EXPORT int32_t IDatumTransformation_put_TransformationDirection(void *ip, int32_t v) { BursaWolf *b = as_trf(ip); if (!b) return E_POINTER; b->direction = v; return S_OK; }
 
 /* ------------------------------------------------------------------ Project (through PROJ) */
 static PJ_CONTEXT *g_ctx;
@@ -608,6 +614,14 @@ static void ellps_def(const Datum *d, char *buf, size_t n) {
     double f = d && d->ell ? d->ell->f : 1 / 298.257223563, a = d && d->ell ? d->ell->a : 6378137.0;
     if (f > 0) snprintf(buf, n, "+a=%.15g +rf=%.15g", a, 1.0 / f);
     else snprintf(buf, n, "+a=%.15g +b=%.15g", a, a);
+}
+static void trf_def(const BursaWolf *b, char *buf, size_t n) {
+    if (b->mb)
+        snprintf(buf, n, "+proj=molobadekas +x=%.15g +y=%.15g +z=%.15g +rx=%.15g +ry=%.15g +rz=%.15g +s=%.15g +px=%.15g +py=%.15g +pz=%.15g +convention=position_vector",
+                 b->p[0], b->p[1], b->p[2], b->p[3], b->p[4], b->p[5], b->p[6], b->pivot[0], b->pivot[1], b->pivot[2]);
+    else
+        snprintf(buf, n, "+proj=helmert +x=%.15g +y=%.15g +z=%.15g +rx=%.15g +ry=%.15g +rz=%.15g +s=%.15g +convention=position_vector",
+                 b->p[0], b->p[1], b->p[2], b->p[3], b->p[4], b->p[5], b->p[6]);
 }
 static void helmert_def(const double *p, char *buf, size_t n) {
     snprintf(buf, n, "+proj=helmert +x=%.15g +y=%.15g +z=%.15g +rx=%.15g +ry=%.15g +rz=%.15g +s=%.15g +convention=position_vector",
@@ -640,9 +654,9 @@ static int32_t do_project(SR *src, int in_type, int out_type, SR *tgt, BursaWolf
     if (!same) {
         ellps_def(ds, el, sizeof el); APPEND(" +step +proj=cart %s", el);
         if (trf && trf->d1 && trf->d2 && datum_equal(&trf->d1->h, &ds->h) && datum_equal(&trf->d2->h, &dt->h)) {
-            helmert_def(trf->p, def, sizeof def); APPEND(" +step %s", def);
+            trf_def(trf, def, sizeof def); APPEND(" +step %s", def);
         } else if (trf && trf->d1 && trf->d2 && datum_equal(&trf->d2->h, &ds->h) && datum_equal(&trf->d1->h, &dt->h)) {
-            helmert_def(trf->p, def, sizeof def); APPEND(" +step +inv %s", def);
+            trf_def(trf, def, sizeof def); APPEND(" +step +inv %s", def);
         } else {
             if (!ds->has_towgs84 || !dt->has_towgs84) return E_FAIL;   /* no known way between the datums */
             if (!is_wgs84_like(ds)) { helmert_def(ds->towgs84, def, sizeof def); APPEND(" +step %s", def); }
@@ -684,7 +698,7 @@ static int32_t do_project(SR *src, int in_type, int out_type, SR *tgt, BursaWolf
 SU_EXPORT int32_t ISpatialReference_Project(void *ip, int32_t in_type, int32_t out_type, void *tgt, void *trf, SAFEARRAY *sin, SAFEARRAY *sout) {
     SR *s = as_sr(ip), *t = tgt ? as_sr(tgt) : s;
     if (!s || !t) return E_POINTER;
-    BursaWolf *b = trf ? AS(BursaWolf, C_BW, trf) : NULL;
+    BursaWolf *b = trf ? as_trf(trf) : NULL;
     if (trf && !b) return E_NOTIMPL;
     return do_project(s, in_type, out_type, t, b, sin, sout);
 }
@@ -836,23 +850,26 @@ SU_EXPORT int32_t ISpatialReferenceFactory_LoadSpatialReferenceFromString(void *
 }
 SU_EXPORT int32_t ISpatialReferenceFactory_SaveDatumTransformationToString(void *ip, void *trf, uint16_t **out) {
     FACT(ip);
-    BursaWolf *b = AS(BursaWolf, C_BW, trf);
+    BursaWolf *b = as_trf(trf);
     if (!b) return trf ? E_NOTIMPL : E_INVALIDARG;
     char d1[1024] = "", d2[1024] = "", buf[4096];
     if (b->d1) datum_str(b->d1, d1, sizeof d1);
     if (b->d2) datum_str(b->d2, d2, sizeof d2);
     for (char *c = d1; *c; c++) if (*c == ';') *c = '&';   /* nested records */
     for (char *c = d2; *c; c++) if (*c == ';') *c = '&';
-    snprintf(buf, sizeof buf, "TRF;kind=BW;name=%s;desc=%s;created=%.17g;hk=%d;dir=%d;p=%.17g,%.17g,%.17g,%.17g,%.17g,%.17g,%.17g;d1=%s;d2=%s",
-             b->name, b->desc, b->created, b->height_kind, b->direction, b->p[0], b->p[1], b->p[2], b->p[3], b->p[4], b->p[5], b->p[6], d1, d2);
+    snprintf(buf, sizeof buf, "TRF;kind=%s;name=%s;desc=%s;created=%.17g;hk=%d;dir=%d;p=%.17g,%.17g,%.17g,%.17g,%.17g,%.17g,%.17g;c=%.17g,%.17g,%.17g;d1=%s;d2=%s",
+             b->mb ? "MB" : "BW", b->name, b->desc, b->created, b->height_kind, b->direction, b->p[0], b->p[1], b->p[2], b->p[3], b->p[4], b->p[5], b->p[6],
+             b->pivot[0], b->pivot[1], b->pivot[2], d1, d2);
     return get_str(buf, out);
 }
 SU_EXPORT int32_t ISpatialReferenceFactory_LoadDatumTransformationFromString(void *ip, const uint16_t *str, void **out) {
     FACT(ip); if (!out) return E_POINTER;
     *out = NULL;
     char *s = su_utf8(str), kind[8] = "", name[256] = "", desc[512] = "", p[512] = "", d[1024];
-    if (!s || strncmp(s, "TRF;", 4) || !kv(s, "kind", kind, sizeof kind) || strcmp(kind, "BW") || !kv(s, "p", p, sizeof p)) { free(s); return E_INVALIDARG; }
-    BursaWolf *b = su_new(&C_BW, sizeof(BursaWolf));
+    if (!s || strncmp(s, "TRF;", 4) || !kv(s, "kind", kind, sizeof kind) || (strcmp(kind, "BW") && strcmp(kind, "MB")) || !kv(s, "p", p, sizeof p)) { free(s); return E_INVALIDARG; }
+    BursaWolf *b = su_new(strcmp(kind, "MB") ? &C_BW : &C_MB, sizeof(BursaWolf));
+    b->mb = !strcmp(kind, "MB");
+    if (kv(s, "c", d, sizeof d)) sscanf(d, "%lf,%lf,%lf", &b->pivot[0], &b->pivot[1], &b->pivot[2]);
     kv(s, "name", name, sizeof name); kv(s, "desc", desc, sizeof desc);
     b->name = xstrdup(name); b->desc = xstrdup(desc); b->created = kvd(s, "created");
     b->height_kind = kvi(s, "hk"); b->direction = kvi(s, "dir");
@@ -1030,3 +1047,274 @@ SU_EXPORT int32_t IName_Open(void *ip, void **out) {
     *out = load_file(n->path);
     return *out ? S_OK : E_FAIL;
 }
+
+/* ------------------------------------------------------------------ Molodensky-Badekas */
+SU_EXPORT int32_t MolodenskyBadekasTransformationClass_CreateInstance(void **out) {
+    if (!out) return E_POINTER;
+    BursaWolf *b = su_new(&C_MB, sizeof(BursaWolf));
+    b->name = xstrdup(""); b->desc = xstrdup(""); b->direction = 1; b->mb = 1;
+    *out = b; return S_OK;
+}
+SU_EXPORT int32_t IMolodenskyBadekasTransformation_SetParameters(void *ip, double x0, double y0, double z0, double tx, double ty, double tz, double rx, double ry, double rz, double ds) {
+    BursaWolf *b = AS(BursaWolf, C_MB, ip);
+    if (!b) return E_POINTER;
+    double p[7] = {tx, ty, tz, rx, ry, rz, ds};
+    memcpy(b->p, p, sizeof p); b->pivot[0] = x0; b->pivot[1] = y0; b->pivot[2] = z0;
+    return S_OK;
+}
+SU_EXPORT int32_t IMolodenskyBadekasTransformation_GetParameters(void *ip, double *x0, double *y0, double *z0, double *tx, double *ty, double *tz, double *rx, double *ry, double *rz, double *ds) {
+    BursaWolf *b = AS(BursaWolf, C_MB, ip);
+    if (!b || !x0 || !y0 || !z0 || !tx || !ty || !tz || !rx || !ry || !rz || !ds) return E_POINTER;
+    *x0 = b->pivot[0]; *y0 = b->pivot[1]; *z0 = b->pivot[2];
+    *tx = b->p[0]; *ty = b->p[1]; *tz = b->p[2]; *rx = b->p[3]; *ry = b->p[4]; *rz = b->p[5]; *ds = b->p[6];
+    return S_OK;
+}
+
+/* ------------------------------------------------------------------ lists (IEnumDatum, IEnumEllipsoid, ...) */
+typedef struct { SuObject h; void **items; int n, pos; } List;
+static void list_destroy(SuObject *o) { List *l = (List *)o; for (int i = 0; i < l->n; i++) su_release(l->items[i]); free(l->items); }
+static const char *const iid_enumdatum[] = {"59A4D1DC-8439-4F83-AFD6-25DE8287DEE3", NULL};
+static const char *const iid_enumell[] = {"9DAA5885-BC28-40DD-85D7-2079138791BE", NULL};
+static const char *const iid_enumunit[] = {"C6005D09-F555-4884-82F7-2853F3D6A4B1", NULL};
+static const char *const iid_enumbase[] = {"A557E740-D2FC-43F6-8D14-3646458E86D3", NULL};
+static const char *const iid_enumtrf[] = {"E6E26C9F-9CBE-4CA5-801C-AF8C4FA90B40", NULL};
+static const SuClass C_LDATUM = {"EnumDatum", iid_enumdatum, list_destroy, NULL, NULL};
+static const SuClass C_LELL = {"EnumEllipsoid", iid_enumell, list_destroy, NULL, NULL};
+static const SuClass C_LUNIT = {"EnumScalarReference", iid_enumunit, list_destroy, NULL, NULL};
+static const SuClass C_LBASE = {"EnumScalarReferenceBase", iid_enumbase, list_destroy, NULL, NULL};
+static const SuClass C_LTRF = {"EnumDatumTransformation", iid_enumtrf, list_destroy, NULL, NULL};
+static List *list_new(const SuClass *c) { return su_new(c, sizeof(List)); }
+static void list_add(List *l, void *o) {   /* takes over the caller's reference */
+    if (!o) return;
+    l->items = realloc(l->items, (l->n + 1) * sizeof(void *)); l->items[l->n++] = o;
+}
+static int32_t list_reset(void *ip, const SuClass *c) { List *l = (List *)su_get_as(ip, c); if (!l) return E_POINTER; l->pos = 0; return S_OK; }
+static int32_t list_next(void *ip, const SuClass *c, void **out) {
+    List *l = (List *)su_get_as(ip, c); if (!l || !out) return E_POINTER;
+    *out = NULL;
+    if (l->pos >= l->n) return S_FALSE;
+    return hand_out(l->items[l->pos++], out);
+}
+#define LIST_API(IF, C) \
+    SU_EXPORT int32_t IF##_Reset(void *ip) { return list_reset(ip, &C); } \
+    SU_EXPORT int32_t IF##_Next(void *ip, void **out) { return list_next(ip, &C, out); }
+LIST_API(IEnumDatum, C_LDATUM)
+LIST_API(IEnumEllipsoid, C_LELL)
+LIST_API(IEnumScalarReference, C_LUNIT)
+LIST_API(IEnumScalarReferenceBase, C_LBASE)
+LIST_API(IEnumDatumTransformation, C_LTRF)
+
+SU_EXPORT int32_t ISpatialReferenceFactory_GetDatums(void *ip, void **out) {
+    FACT(ip); if (!out) return E_POINTER;
+    catalogue_load();
+    List *l = list_new(&C_LDATUM);
+    for (int i = 0; i < g_ndatums; i++) list_add(l, datum_by_code(g_datums[i].code));
+    *out = l; return S_OK;
+}
+SU_EXPORT int32_t ISpatialReferenceFactory_GetEllipsoids(void *ip, void **out) {
+    FACT(ip); if (!out) return E_POINTER;
+    catalogue_load();
+    List *l = list_new(&C_LELL);
+    for (int i = 0; i < g_nellipsoids; i++) list_add(l, ell_by_code(g_ellipsoids[i].code));
+    *out = l; return S_OK;
+}
+/* Re-reads the catalogue file. */
+SU_EXPORT int32_t ISpatialReferenceFactory3_Reload(void *ip) {
+    if (!su_get_as(ip, &C_SRFACT)) return E_POINTER;
+    g_nunits = g_nellipsoids = g_ndatums = 0; g_loaded = 0;
+    catalogue_load();
+    return g_ndatums ? S_OK : E_FAIL;
+}
+
+/* ------------------------------------------------------------------ unit kinds (scalar reference bases) */
+typedef struct { SuObject h; int code; } UnitBase;
+static const char *const iid_ubase[] = {"B1237C79-0EA3-4A62-AD70-B0888A133B4F", NULL};
+static const SuClass C_UBASE = {"ScalarReferenceBase", iid_ubase, NULL, NULL, NULL};
+static const char *base_name(int code) { return code == 100 ? "Length" : code == 500 ? "Angles" : code == 2000 ? "Areas" : NULL; }
+static const char *base_abbr(int code) { return code == 100 ? "m" : code == 500 ? "rad" : "m²"; }
+static UnitBase *ubase_new(int code) {
+    if (!base_name(code)) return NULL;
+    UnitBase *b = su_new(&C_UBASE, sizeof(UnitBase)); b->code = code; return b;
+}
+SU_EXPORT int32_t IScalarReferenceFactory_GetScalarReferenceBase(void *ip, int32_t type, void **out) {
+    if (!su_get_as(ip, &C_SCFACT) || !out) return E_POINTER;
+    *out = ubase_new(type);
+    return *out ? S_OK : E_INVALIDARG;
+}
+SU_EXPORT int32_t IScalarReference_get_Base(void *ip, void **out) { Unit *u = as_unit(ip); if (!u || !out) return E_POINTER; *out = ubase_new(u->base); return *out ? S_OK : E_FAIL; }
+SU_EXPORT int32_t IScalarReferenceBase_get_Code(void *ip, int32_t *v) { UnitBase *b = AS(UnitBase, C_UBASE, ip); if (!b || !v) return E_POINTER; *v = b->code; return S_OK; }
+SU_EXPORT int32_t IScalarReferenceBase_get_Name(void *ip, uint16_t **v) { UnitBase *b = AS(UnitBase, C_UBASE, ip); return b ? get_str(base_name(b->code), v) : E_POINTER; }
+SU_EXPORT int32_t IScalarReferenceBase_get_Description(void *ip, uint16_t **v) { UnitBase *b = AS(UnitBase, C_UBASE, ip); return b ? get_str(base_name(b->code), v) : E_POINTER; }
+SU_EXPORT int32_t IScalarReferenceBase_get_Abbreviation(void *ip, uint16_t **v) { UnitBase *b = AS(UnitBase, C_UBASE, ip); return b ? get_str(base_abbr(b->code), v) : E_POINTER; }
+SU_EXPORT int32_t IScalarReferenceBase_GetScalarReferences(void *ip, void **out) {
+    UnitBase *b = AS(UnitBase, C_UBASE, ip); if (!b || !out) return E_POINTER;
+    catalogue_load();
+    List *l = list_new(&C_LUNIT);
+    for (int i = 0; i < g_nunits; i++) if (g_units[i].base == b->code) list_add(l, unit_new(g_units[i].code));
+    *out = l; return S_OK;
+}
+
+/* ------------------------------------------------------------------ geoids on vertical datums */
+SU_EXPORT int32_t IGeoid_Define(void *ip, const uint16_t *name, double sep) {
+    Geoid *g = AS(Geoid, C_GEOID, ip); if (!g) return E_POINTER;
+    g->sep = sep; return put_str(&g->name, name);
+}
+SU_EXPORT int32_t IGeoid_DefineEx(void *ip, const uint16_t *name, void *model) { (void)ip; (void)name; (void)model; return E_NOTIMPL; }   /* geoid model files: not read */
+SU_EXPORT int32_t IGeoid_get_Type(void *ip, int32_t *v) { Geoid *g = AS(Geoid, C_GEOID, ip); if (!g || !v) return E_POINTER; *v = 1; return S_OK; }   /* alrinorGeoidModelTypeOffset */
+SU_EXPORT int32_t IVerticalDatum_putref_Geoid(void *ip, void *g) {
+    Datum *d = AS(Datum, C_DATUM, ip); if (!d) return E_POINTER;
+    if (g && !AS(Geoid, C_GEOID, g)) return E_INVALIDARG;
+    set_ref((void **)&d->geoid, g); return S_OK;
+}
+SU_EXPORT int32_t IVerticalDatum_Define(void *ip, const uint16_t *name, double sep) {
+    Datum *d = AS(Datum, C_DATUM, ip); if (!d) return E_POINTER;
+    Geoid *g = su_new(&C_GEOID, sizeof(Geoid)); g->name = su_utf8(name); g->sep = sep;
+    set_ref((void **)&d->geoid, g); su_release(g); return S_OK;
+}
+SU_EXPORT int32_t IVerticalDatum_DefineEx(void *ip, const uint16_t *name, void *model) { (void)ip; (void)name; (void)model; return E_NOTIMPL; }
+
+/* ------------------------------------------------------------------ datum transformation sets (kept for the process) */
+typedef struct { int code; double a, f; List *trfs; void *deflt; } TrfStore;
+static TrfStore g_stores[64]; static int g_nstores;
+typedef struct { SuObject h; Datum *datum; TrfStore *store; } TrfSet;
+static void trfset_destroy(SuObject *o) { su_release(((TrfSet *)o)->datum); }
+static const char *const iid_trfset[] = {"700AF988-9F68-48E8-881E-2D92EAAD0AA7", NULL};
+static const SuClass C_TRFSET = {"DatumTransformationSet", iid_trfset, trfset_destroy, NULL, NULL};
+static TrfStore *store_for(Datum *d) {
+    for (int i = 0; i < g_nstores; i++)
+        if (g_stores[i].code == d->code && g_stores[i].a == d->ell->a && g_stores[i].f == d->ell->f) return &g_stores[i];
+    if (g_nstores == 64) return NULL;
+    TrfStore *s = &g_stores[g_nstores++];
+    s->code = d->code; s->a = d->ell->a; s->f = d->ell->f; s->trfs = list_new(&C_LTRF);
+    return s;
+}
+SU_EXPORT int32_t ISpatialReferenceFactory_GetDatumTransformationSet(void *ip, void *datum, void **out) {
+    FACT(ip); if (!out) return E_POINTER;
+    Datum *d = AS(Datum, C_DATUM, datum);
+    if (!d || !d->ell) return E_INVALIDARG;
+    TrfStore *st = store_for(d);
+    if (!st) return E_OUTOFMEMORY;
+    TrfSet *t = su_new(&C_TRFSET, sizeof(TrfSet)); set_ref((void **)&t->datum, d); t->store = st;
+    *out = t; return S_OK;
+}
+#define TSET(ip) TrfSet *t = AS(TrfSet, C_TRFSET, ip); if (!t) return E_POINTER
+SU_EXPORT int32_t IDatumTransformationSet_get_Datum(void *ip, void **out) { TSET(ip); return hand_out(t->datum, out); }
+SU_EXPORT int32_t IDatumTransformationSet_GetDatumTransformations(void *ip, void **out) {
+    TSET(ip); if (!out) return E_POINTER;
+    List *l = list_new(&C_LTRF);
+    for (int i = 0; i < t->store->trfs->n; i++) { su_addref(t->store->trfs->items[i]); list_add(l, t->store->trfs->items[i]); }
+    *out = l; return S_OK;
+}
+SU_EXPORT int32_t IDatumTransformationSet_SaveDatumTransformation(void *ip, void *trf) {
+    TSET(ip);
+    BursaWolf *b = as_trf(trf);
+    if (!b) return E_INVALIDARG;
+    List *l = t->store->trfs;
+    for (int i = 0; i < l->n; i++)
+        if (!strcmp(((BursaWolf *)l->items[i])->name, b->name)) {    /* same name: replaced */
+            su_addref(b); su_release(l->items[i]); l->items[i] = b;
+            return S_OK;
+        }
+    su_addref(b); list_add(l, b);
+    return S_OK;
+}
+SU_EXPORT int32_t IDatumTransformationSet_DeleteDatumTransformation(void *ip, void *trf) {
+    TSET(ip);
+    BursaWolf *b = as_trf(trf);
+    if (!b) return E_INVALIDARG;
+    List *l = t->store->trfs;
+    for (int i = 0; i < l->n; i++)
+        if (l->items[i] == b || !strcmp(((BursaWolf *)l->items[i])->name, b->name)) {
+            if (t->store->deflt == l->items[i]) t->store->deflt = NULL;
+            su_release(l->items[i]);
+            memmove(&l->items[i], &l->items[i + 1], (l->n - i - 1) * sizeof(void *)); l->n--;
+            return S_OK;
+        }
+    return E_INVALIDARG;
+}
+SU_EXPORT int32_t IDatumTransformationSet_DeleteAllDatumTransformations(void *ip) {
+    TSET(ip);
+    List *l = t->store->trfs;
+    for (int i = 0; i < l->n; i++) su_release(l->items[i]);
+    l->n = 0; t->store->deflt = NULL;
+    return S_OK;
+}
+SU_EXPORT int32_t IDatumTransformationSet_SetDefaultDatumTransformation(void *ip, void *trf) {
+    TSET(ip);
+    if (!trf) { t->store->deflt = NULL; return S_OK; }
+    BursaWolf *b = as_trf(trf);
+    if (!b) return E_INVALIDARG;
+    List *l = t->store->trfs;
+    for (int i = 0; i < l->n; i++)
+        if (l->items[i] == b || !strcmp(((BursaWolf *)l->items[i])->name, b->name)) { t->store->deflt = l->items[i]; return S_OK; }
+    return E_INVALIDARG;   /* only a saved transformation can be the default */
+}
+/* The default transformation from the set's datum to the given datum (NULL when none is set). */
+SU_EXPORT int32_t IDatumTransformationSet_GetDefaultDatumTransformation(void *ip, void *datum, void **out) {
+    TSET(ip); if (!out) return E_POINTER;
+    *out = NULL;
+    BursaWolf *b = t->store->deflt;
+    Datum *d = datum ? AS(Datum, C_DATUM, datum) : NULL;
+    if (datum && !d) return E_INVALIDARG;
+    if (b && d && !((b->d1 && datum_equal(&b->d1->h, &d->h)) || (b->d2 && datum_equal(&b->d2->h, &d->h)))) b = NULL;
+    return hand_out(b, out);
+}
+
+/* ------------------------------------------------------------------ the library: deleting and renaming folders */
+static int rm_tree(const char *path) {
+    DIR *d = opendir(path);
+    if (!d) return unlink(path);
+    struct dirent *de;
+    int r = 0;
+    while ((de = readdir(d))) {
+        if (!strcmp(de->d_name, ".") || !strcmp(de->d_name, "..")) continue;
+        char *f = join(path, de->d_name, "");
+        r |= rm_tree(f); free(f);
+    }
+    closedir(d);
+    return r | rmdir(path);
+}
+static int32_t set_delete_kind(void *ip, int sets) {
+    SRSet *s = AS(SRSet, C_SET, ip); if (!s) return E_POINTER;
+    void *e = NULL;
+    if (list_dir(s, sets, &e)) return E_FAIL;
+    EnumNames *n = e;
+    int r = 0;
+    for (int i = 0; i < n->n; i++) r |= sets ? rm_tree(n->paths[i]) : unlink(n->paths[i]);
+    su_release(e);
+    return r ? E_FAIL : S_OK;
+}
+SU_EXPORT int32_t ISpatialReferenceSet_DeleteAllSpatialReferences(void *ip) { return set_delete_kind(ip, 0); }
+SU_EXPORT int32_t ISpatialReferenceSet_DeleteAllSubSets(void *ip) { return set_delete_kind(ip, 1); }
+SU_EXPORT int32_t ISpatialReferenceSet_DeleteSubSet(void *ip, const uint16_t *name) {
+    SRSet *s = AS(SRSet, C_SET, ip); if (!s) return E_POINTER;
+    char *n = su_utf8(name);
+    if (!valid_name(n)) { free(n); return E_INVALIDARG; }
+    char *f = join(s->path, n, ""); free(n);
+    int r = rm_tree(f); free(f);
+    return r ? E_INVALIDARG : S_OK;
+}
+SU_EXPORT int32_t ISpatialReferenceSet_RenameSubSet(void *ip, const uint16_t *from, const uint16_t *to) {
+    SRSet *s = AS(SRSet, C_SET, ip); if (!s) return E_POINTER;
+    char *a = su_utf8(from), *b = su_utf8(to);
+    int32_t hr = E_INVALIDARG;
+    if (valid_name(a) && valid_name(b)) {
+        char *fa = join(s->path, a, ""), *fb = join(s->path, b, "");
+        struct stat st;
+        if (stat(fb, &st) && !rename(fa, fb)) hr = S_OK;
+        free(fa); free(fb);
+    }
+    free(a); free(b);
+    return hr;
+}
+
+/* ------------------------------------------------------------------ predefined projections: type only */
+static const char *const iid_proj_pre[] = {G_IPROJ, "75AF17A1-70CD-41AA-B401-B58738B33443", G_ICLONE, NULL};
+static const SuClass C_PROJ_PRE = {"PredefinedProjection", iid_proj_pre, proj_destroy_, projection_clone, projection_equal};
+SU_EXPORT int32_t PredefinedProjectionClass_CreateInstance(void **out) {
+    if (!out) return E_POINTER;
+    Projection *p = su_new(&C_PROJ_PRE, sizeof(Projection));
+    p->type = 9; p->name = xstrdup(proj_type_name(9)); p->k0 = 1.0;
+    *out = p; return S_OK;
+}
+PGET(IPredefinedProjection_get_PredefinedProjectionType, int32_t, p->subtype) PPUT(IPredefinedProjection_put_PredefinedProjectionType, int32_t, subtype)
