@@ -97,5 +97,38 @@ namespace RenvirioConnect.Tests
             Assert.Throws<COMException>(() => f.LoadSpatialReferenceFromString("not a coordinate system"));
             Assert.False(trycast<IProjectedCoordinateSystem>.obj(Wgs84(f)));
         }
+
+        [Fact]
+        public void LibrarySavesListsAndOpensCoordinateSystems()
+        {
+            var f = new SpatialReferenceFactoryClass();
+            var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "crs-" + Guid.NewGuid().ToString("N"));
+            var set = f.GetSpatialReferenceSet(dir);
+            set.CreateSubSet("Europe").SaveSpatialReference(Utm(f, Wgs84(f), 32, alrinorHemisphere.alrinorNorthernHemisphere));
+            var europe = set.GetSubSetByName("Europe");
+            var names = europe.GetSpatialReferences();
+            names.Reset();
+            var name = names.Next();
+            Assert.Equal("UTM 32", name.Name);
+            Assert.Equal("UTM 32", ((ISpatialReference)name.Open()).Name);
+            europe.DeleteSpatialReference("UTM 32");
+            Assert.True(europe.IsEmpty());
+            System.IO.Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void WrappersSurviveGarbageCollection()
+        {
+            var f = new SpatialReferenceFactoryClass();
+            for (int i = 0; i < 200; i++)
+                Assert.Equal(6326, ((IProjectedCoordinateSystem)Utm(f, Wgs84(f), 1 + i % 60, alrinorHemisphere.alrinorNorthernHemisphere)).GeographicCoordinateSystem.Datum.Code);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            var grid = new double[3];
+            Wgs84(f).Project(Geo, Grid, Utm(f, Wgs84(f), 32, alrinorHemisphere.alrinorNorthernHemisphere), null, new[] { 8.5, 47.0, 0.0 }, grid);
+            Assert.Equal(461987.2450, grid[0], 0.001);
+        }
     }
 }
