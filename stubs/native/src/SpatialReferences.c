@@ -1318,3 +1318,39 @@ SU_EXPORT int32_t PredefinedProjectionClass_CreateInstance(void **out) {
     *out = p; return S_OK;
 }
 PGET(IPredefinedProjection_get_PredefinedProjectionType, int32_t, p->subtype) PPUT(IPredefinedProjection_put_PredefinedProjectionType, int32_t, subtype)
+
+/* ------------------------------------------------------------------ geoid and grid models */
+/* Model files (geoid models, CSCS/NADCON/HARN/NTv2 grids) are in the maker's own formats, which this
+ * stand-in does not read: the collections it offers hold no model, and AddModel refuses. */
+static const char *const iid_geoidmodels[] = {"E23DAF9E-BA51-4159-9E3F-1C137CA6297A", NULL};
+static const char *const iid_gridmodels[] = {"BEE4DA4C-54AA-49F4-8975-FF5C8317BA86", NULL};
+static const SuClass C_GEOIDMODELS = {"GeoidModels", iid_geoidmodels, list_destroy, NULL, NULL};
+static const SuClass C_GRIDMODELS = {"GridBasedTransformationModels", iid_gridmodels, list_destroy, NULL, NULL};
+SU_EXPORT int32_t ISpatialReferenceFactory_GetGeoidModels(void *ip, void **out) { FACT(ip); if (!out) return E_POINTER; *out = list_new(&C_GEOIDMODELS); return S_OK; }
+SU_EXPORT int32_t ISpatialReferenceFactory_GetDatumTransformationModels(void *ip, int32_t type, void **out) {
+    FACT(ip); if (!out) return E_POINTER;
+    (void)type;
+    *out = list_new(&C_GRIDMODELS); return S_OK;
+}
+#define MODELS_API(IF, C) \
+    SU_EXPORT int32_t IF##_get_Count(void *ip, int32_t *n) { List *l = (List *)su_get_as(ip, &C); if (!l || !n) return E_POINTER; *n = l->n; return S_OK; } \
+    SU_EXPORT int32_t IF##_get_Model(void *ip, int32_t i, void **out) { List *l = (List *)su_get_as(ip, &C); if (!l || !out) return E_POINTER; if (i < 0 || i >= l->n) return E_INVALIDARG; return hand_out(l->items[i], out); } \
+    SU_EXPORT int32_t IF##_AddModel(void *ip, void *m) { if (!su_get_as(ip, &C)) return E_POINTER; (void)m; return E_NOTIMPL; } \
+    SU_EXPORT int32_t IF##_DeleteModel(void *ip, const uint16_t *name) { if (!su_get_as(ip, &C)) return E_POINTER; (void)name; return E_INVALIDARG; } \
+    SU_EXPORT int32_t IF##_GetModelByName(void *ip, const uint16_t *name, void **out) { if (!su_get_as(ip, &C) || !out) return E_POINTER; (void)name; *out = NULL; return E_INVALIDARG; }
+MODELS_API(IGeoidModels, C_GEOIDMODELS)
+MODELS_API(IGridBasedTransformationModels, C_GRIDMODELS)
+
+/* ------------------------------------------------------------------ definitions by EPSG code (PROJ's database) */
+SU_EXPORT int32_t ISpatialReferenceFactory2_GetSpatialReferenceDefinition(void *ip, int32_t epsg, int32_t type, uint16_t **out) {
+    FACT(ip); if (!out) return E_POINTER;
+    if (type != 1) return E_INVALIDARG;          /* alrinorCrdSysTypeProj4 */
+    if (!g_ctx) g_ctx = proj_context_create();
+    char code[16]; snprintf(code, sizeof code, "%d", epsg);
+    PJ *crs = proj_create_from_database(g_ctx, "EPSG", code, PJ_CATEGORY_CRS, 0, NULL);
+    if (!crs) return E_INVALIDARG;
+    const char *def = proj_as_proj_string(g_ctx, crs, PJ_PROJ_4, NULL);
+    int32_t hr = def ? get_str(def, out) : E_FAIL;
+    proj_destroy(crs);
+    return hr;
+}
