@@ -476,7 +476,6 @@ PGET(ILambertProjection_get_LambertProjectionType, int32_t, p->subtype) PPUT(ILa
 PDBL(IStereographicProjection, CentralMeridian, lon0) PDBL(IStereographicProjection, FalseEasting, x0) PDBL(IStereographicProjection, FalseNorthing, y0)
 PDBL(IStereographicProjection, LatitudeOfOrigin, lat0) PDBL(IStereographicProjection, Scale, k0)
 PGET(IStereographicProjection_get_StereographicProjectionType, int32_t, p->subtype) PPUT(IStereographicProjection_put_StereographicProjectionType, int32_t, subtype)
-PDBL(IObliqueMercatorProjection, LatitudeOfOrigin, lat0) PDBL(IObliqueMercatorProjection, Scale, k0) PDBL(IObliqueMercatorProjection, Angle, angle)
 /* UTM: the zone gives the central meridian, the hemisphere the false northing. */
 PGET(IUTMProjection_get_ZoneNumber, int32_t, p->zone)
 PGET(IUTMProjection_get_Hemisphere, int32_t, p->hemisphere)
