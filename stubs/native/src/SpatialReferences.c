@@ -144,7 +144,7 @@ typedef struct SR { SuObject h; int projected, code; char *name; Datum *datum; P
                     Unit *xy, *z; double pm; } SR;
 typedef struct { SuObject h; char *name, *desc; double created; Datum *d1, *d2; double p[7]; int height_kind, direction, mb; double pivot[3]; } BursaWolf;
 typedef struct { SuObject h; } Factory;
-typedef struct { SuObject h; char *path; } SRSet;
+typedef struct { SuObject h; char *path, *rel; } SRSet;
 typedef struct { SuObject h; char **names; char **paths; int n, pos, sets; } EnumNames;
 typedef struct { SuObject h; char *name, *path; } Name;
 
@@ -155,7 +155,7 @@ static void datum_destroy(SuObject *o) { Datum *d = (Datum *)o; free(d->name); s
 static void proj_destroy_(SuObject *o) { free(((Projection *)o)->name); }
 static void sr_destroy(SuObject *o) { SR *s = (SR *)o; free(s->name); su_release(s->datum); su_release(s->proj); su_release(s->gcs); su_release(s->xy); su_release(s->z); }
 static void bw_destroy(SuObject *o) { BursaWolf *b = (BursaWolf *)o; free(b->name); free(b->desc); su_release(b->d1); su_release(b->d2); }
-static void set_destroy(SuObject *o) { free(((SRSet *)o)->path); }
+static void set_destroy(SuObject *o) { free(((SRSet *)o)->path); free(((SRSet *)o)->rel); }
 static void enum_destroy(SuObject *o) { EnumNames *e = (EnumNames *)o; for (int i = 0; i < e->n; i++) { free(e->names[i]); free(e->paths[i]); } free(e->names); free(e->paths); }
 static void name_destroy(SuObject *o) { Name *n = (Name *)o; free(n->name); free(n->path); }
 
@@ -914,35 +914,51 @@ SU_EXPORT int32_t ISpatialReferenceFactory4_GetProjectedCoordinateSystem(void *i
 }
 
 /* ------------------------------------------------------------------ the saved coordinate-system library */
-/* A set is a folder; a saved coordinate system is a file "<name>.crs" holding its string. */
-static int32_t set_new(const char *path, void **out) {
-    if (mkdir(path, 0777) && errno != EEXIST) return E_FAIL;
-    SRSet *s = su_new(&C_SET, sizeof(SRSet)); s->path = xstrdup(path);
+static char *join(const char *dir, const char *name, const char *ext) {
+    size_t n = strlen(dir) + strlen(name) + strlen(ext) + 2;
+    char *r = malloc(n); snprintf(r, n, "%s/%s%s", dir, name, ext); return r;
+}
+/* A set is a folder; a saved coordinate system is a file "<name>.crs" holding its string. The
+ * library's root set (path "") is the app's CoordinateSystems folder; other paths of sets are
+ * relative to it (an absolute path is taken as it is). */
+static int32_t set_new(const char *rel, void **out) {
+    char *root = rel[0] == '/' ? xstrdup("") : su_app_path(7);
+    if (!root) return E_FAIL;
+    size_t n = strlen(root) + strlen(rel) + 2;
+    char *full = malloc(n);
+    if (rel[0] == '/') snprintf(full, n, "%s", rel);
+    else if (rel[0]) snprintf(full, n, "%s/%s", root, rel);
+    else snprintf(full, n, "%s", root);
+    free(root);
+    if (mkdir(full, 0777) && errno != EEXIST) { free(full); return E_FAIL; }
+    SRSet *s = su_new(&C_SET, sizeof(SRSet)); s->path = full; s->rel = xstrdup(rel);
     *out = s; return S_OK;
+}
+static int32_t set_child(SRSet *parent, const char *name, void **out) {
+    char *rel = parent->rel[0] ? join(parent->rel, name, "") : xstrdup(name);
+    int32_t hr = set_new(rel, out); free(rel);
+    return hr;
 }
 SU_EXPORT int32_t ISpatialReferenceFactory_GetSpatialReferenceSet(void *ip, const uint16_t *path, void **out) {
     FACT(ip); if (!out) return E_POINTER;
     char *p = su_utf8(path);
-    if (!p || !p[0]) { free(p); return E_INVALIDARG; }
+    if (!p || strstr(p, "..")) { free(p); return E_INVALIDARG; }
     int32_t hr = set_new(p, out); free(p);
     return hr;
-}
-static char *join(const char *dir, const char *name, const char *ext) {
-    size_t n = strlen(dir) + strlen(name) + strlen(ext) + 2;
-    char *r = malloc(n); snprintf(r, n, "%s/%s%s", dir, name, ext); return r;
 }
 static int valid_name(const char *n) { return n && n[0] && !strchr(n, '/') && strcmp(n, ".") && strcmp(n, ".."); }
 SU_EXPORT int32_t ISpatialReferenceSet_get_Name(void *ip, uint16_t **v) {
     SRSet *s = AS(SRSet, C_SET, ip); if (!s) return E_POINTER;
     const char *b = strrchr(s->path, '/'); return get_str(b ? b + 1 : s->path, v);
 }
-SU_EXPORT int32_t ISpatialReferenceSet_get_Path(void *ip, uint16_t **v) { SRSet *s = AS(SRSet, C_SET, ip); return s ? get_str(s->path, v) : E_POINTER; }
+SU_EXPORT int32_t ISpatialReferenceSet_get_Path(void *ip, uint16_t **v) { SRSet *s = AS(SRSet, C_SET, ip); return s ? get_str(s->rel, v) : E_POINTER; }
 SU_EXPORT int32_t ISpatialReferenceSet_get_ParentSet(void *ip, void **out) {
     SRSet *s = AS(SRSet, C_SET, ip); if (!s || !out) return E_POINTER;
-    char *p = xstrdup(s->path), *b = strrchr(p, '/');
     *out = NULL;
-    int32_t hr = S_OK;
-    if (b && b != p) { *b = 0; hr = set_new(p, out); }
+    if (!s->rel[0]) return S_OK;                 /* the root has no parent */
+    char *p = xstrdup(s->rel), *b = strrchr(p, '/');
+    if (b) *b = 0; else p[0] = 0;
+    int32_t hr = set_new(p, out);
     free(p); return hr;
 }
 SU_EXPORT int32_t ISpatialReferenceSet_SaveSpatialReference(void *ip, void *sr) {
@@ -982,18 +998,17 @@ SU_EXPORT int32_t ISpatialReferenceSet_CreateSubSet(void *ip, const uint16_t *na
     SRSet *s = AS(SRSet, C_SET, ip); if (!s || !out) return E_POINTER;
     char *n = su_utf8(name);
     if (!valid_name(n)) { free(n); return E_INVALIDARG; }
-    char *f = join(s->path, n, ""); free(n);
-    int32_t hr = set_new(f, out); free(f);
+    int32_t hr = set_child(s, n, out); free(n);
     return hr;
 }
 SU_EXPORT int32_t ISpatialReferenceSet_GetSubSetByName(void *ip, const uint16_t *name, void **out) {
     SRSet *s = AS(SRSet, C_SET, ip); if (!s || !out) return E_POINTER;
     char *n = su_utf8(name);
     if (!valid_name(n)) { free(n); return E_INVALIDARG; }
-    char *f = join(s->path, n, ""); free(n);
+    char *f = join(s->path, n, "");
     struct stat st;
-    int32_t hr = (!stat(f, &st) && S_ISDIR(st.st_mode)) ? set_new(f, out) : E_INVALIDARG;
-    free(f); return hr;
+    int32_t hr = (!stat(f, &st) && S_ISDIR(st.st_mode)) ? set_child(s, n, out) : E_INVALIDARG;
+    free(f); free(n); return hr;
 }
 static int32_t list_dir(SRSet *s, int sets, void **out) {
     DIR *d = opendir(s->path);
@@ -1038,7 +1053,12 @@ SU_EXPORT int32_t IEnumSpatialReferenceSet_Next(void *ip, void **out) {
     EnumNames *e = AS(EnumNames, C_ENUMSET, ip); if (!e || !out) return E_POINTER;
     *out = NULL;
     if (e->pos >= e->n) return S_FALSE;
-    return set_new(e->paths[e->pos++], out);
+    const char *full = e->paths[e->pos++];
+    char *root = su_app_path(7);
+    size_t l = root ? strlen(root) : 0;
+    int32_t hr = set_new(root && !strncmp(full, root, l) && full[l] == '/' ? full + l + 1 : full, out);
+    free(root);
+    return hr;
 }
 SU_EXPORT int32_t IName_get_Name(void *ip, uint16_t **v) { Name *n = AS(Name, C_NAME, ip); return n ? get_str(n->name, v) : E_POINTER; }
 SU_EXPORT int32_t IName_Open(void *ip, void **out) {

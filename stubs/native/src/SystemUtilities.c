@@ -9,6 +9,8 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <errno.h>
+#include <sys/stat.h>
 
 static pthread_mutex_t g_lock = PTHREAD_MUTEX_INITIALIZER;
 static void **g_table;
@@ -167,4 +169,37 @@ SU_EXPORT int32_t IClone_IsEqual(void *ip, void *other, int32_t *equal) {
     if (!a->cls->equal) return E_NOTIMPL;
     *equal = a->cls->equal(a, b) ? 1 : 0;
     return S_OK;
+}
+
+/* ---- application folders (004 Sys.GetApplicationPath) ---- */
+
+static int mkdirs(char *path) {
+    for (char *p = path + 1; *p; p++)
+        if (*p == '/') { *p = 0; if (mkdir(path, 0777) && errno != EEXIST) { *p = '/'; return -1; } *p = '/'; }
+    return (mkdir(path, 0777) && errno != EEXIST) ? -1 : 0;
+}
+
+char *su_app_path(int type) {
+    static const char *const sub[] = {NULL, "Assets", "Cache", "Settings", "Projects", "CSCSModels", "GeoidModels",
+                                      "CoordinateSystems", "DatumTransformations", "Fonts"};
+    if (type < 1 || type > 9) return NULL;
+    const char *base = getenv("RENVIRIO_APP_DATA"), *xdg = getenv("XDG_DATA_HOME"), *home = getenv("HOME");
+    char root[4096];
+    if (base && *base) snprintf(root, sizeof root, "%s", base);
+    else if (xdg && *xdg) snprintf(root, sizeof root, "%s/RenvirioConnect", xdg);
+    else snprintf(root, sizeof root, "%s/.local/share/RenvirioConnect", home && *home ? home : "/tmp");
+    size_t n = strlen(root) + strlen(sub[type]) + 2;
+    char *path = malloc(n);
+    if (!path) return NULL;
+    snprintf(path, n, "%s/%s", root, sub[type]);
+    if (mkdirs(path)) { free(path); return NULL; }
+    return path;
+}
+
+SU_EXPORT int32_t GetApplicationPath(int32_t type, uint16_t **out) {
+    if (!out) return 0;
+    char *p = su_app_path(type);
+    *out = su_bstr(p ? p : "");
+    free(p);
+    return p != NULL;
 }

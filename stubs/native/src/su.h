@@ -54,4 +54,8 @@ SU_EXPORT void su_release(void *p);
 SU_EXPORT uint16_t *su_bstr(const char *utf8);
 SU_EXPORT char *su_utf8(const uint16_t *bstr);               /* malloc'd UTF-8 copy; "" for NULL */
 
+/* The app's data folder for a Sys.ApplicationPathType (created when missing): $RENVIRIO_APP_DATA, else
+ * $XDG_DATA_HOME/RenvirioConnect, else ~/.local/share/RenvirioConnect; one subfolder per kind. */
+SU_EXPORT char *su_app_path(int type);                        /* malloc'd, NULL for an unknown kind */
+
 #endif
