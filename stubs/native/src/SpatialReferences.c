@@ -921,6 +921,54 @@ static char *join(const char *dir, const char *name, const char *ext) {
 /* A set is a folder; a saved coordinate system is a file "<name>.crs" holding its string. The
  * library's root set (path "") is the app's CoordinateSystems folder; other paths of sets are
  * relative to it (an absolute path is taken as it is). */
+static int valid_name(const char *n) { return n && n[0] && !strchr(n, '/') && strcmp(n, ".") && strcmp(n, ".."); }
+/* Fills a new library root with the coordinate systems the catalogue lists. */
+static void library_seed(const char *root) {
+    catalogue_load();
+    Dl_info info;
+    char path[4096] = "catalogue.txt", line[512];
+    if (dladdr((void *)library_seed, &info) && info.dli_fname) {
+        snprintf(path, sizeof path, "%s", info.dli_fname);
+        char *slash = strrchr(path, '/');
+        if (slash) strcpy(slash + 1, "catalogue.txt");
+    }
+    FILE *f = fopen(path, "r");
+    if (!f) return;
+    while (fgets(line, sizeof line, f)) {
+        if (strncmp(line, "crs|", 4)) continue;
+        line[strcspn(line, "\r\n")] = 0;
+        char *fld[13] = {0}; int n = 0;
+        for (char *p = line; p && n < 13;) { fld[n++] = p; p = strchr(p, '|'); if (p) *p++ = 0; }
+        if (n < 5 || !valid_name(fld[2])) continue;
+        Datum *d = datum_by_code(atoi(fld[3]));
+        if (!d) continue;
+        int type = atoi(fld[4]);
+        SR *sr;
+        if (type == 0) sr = sr_new(0, fld[2], d, NULL, NULL);
+        else {
+            Projection *p = projection_new(type);
+            if (!p) { su_release(d); continue; }
+            if (n > 5 && fld[5][0]) p->zone = atoi(fld[5]);
+            if (n > 6 && fld[6][0]) p->hemisphere = atoi(fld[6]);
+            if (n > 7 && fld[7][0]) p->lon0 = strtod(fld[7], NULL);
+            if (n > 8 && fld[8][0]) p->lat0 = strtod(fld[8], NULL);
+            if (n > 9 && fld[9][0]) p->k0 = strtod(fld[9], NULL);
+            if (n > 10 && fld[10][0]) p->x0 = strtod(fld[10], NULL);
+            if (n > 11 && fld[11][0]) p->y0 = strtod(fld[11], NULL);
+            SR *g = sr_new(0, d->name, d, NULL, NULL);
+            sr = sr_new(1, fld[2], NULL, p, g);
+            su_release(p); su_release(g);
+        }
+        su_release(d);
+        char *dir = fld[1][0] && valid_name(fld[1]) ? join(root, fld[1], "") : strdup(root);
+        mkdir(dir, 0777);
+        char *file = join(dir, fld[2], ".crs"), *t = sr_to_string(sr);
+        FILE *o = fopen(file, "w");
+        if (o) { fputs(t, o); fclose(o); }
+        free(file); free(t); free(dir); su_release(sr);
+    }
+    fclose(f);
+}
 static int32_t set_new(const char *rel, void **out) {
     char *root = rel[0] == '/' ? xstrdup("") : su_app_path(7);
     if (!root) return E_FAIL;
@@ -931,6 +979,13 @@ static int32_t set_new(const char *rel, void **out) {
     else snprintf(full, n, "%s", root);
     free(root);
     if (mkdir(full, 0777) && errno != EEXIST) { free(full); return E_FAIL; }
+    if (!rel[0]) {                                   /* the root: seeded once, marked by a file */
+        char *mark = join(full, ".seeded", "");
+        FILE *m = fopen(mark, "r");
+        if (m) fclose(m);
+        else { library_seed(full); if ((m = fopen(mark, "w"))) fclose(m); }
+        free(mark);
+    }
     SRSet *s = su_new(&C_SET, sizeof(SRSet)); s->path = full; s->rel = xstrdup(rel);
     *out = s; return S_OK;
 }
@@ -946,7 +1001,6 @@ SU_EXPORT int32_t ISpatialReferenceFactory_GetSpatialReferenceSet(void *ip, cons
     int32_t hr = set_new(p, out); free(p);
     return hr;
 }
-static int valid_name(const char *n) { return n && n[0] && !strchr(n, '/') && strcmp(n, ".") && strcmp(n, ".."); }
 SU_EXPORT int32_t ISpatialReferenceSet_get_Name(void *ip, uint16_t **v) {
     SRSet *s = AS(SRSet, C_SET, ip); if (!s) return E_POINTER;
     const char *b = strrchr(s->path, '/'); return get_str(b ? b + 1 : s->path, v);
