@@ -17,6 +17,7 @@
 #include <errno.h>
 #include <math.h>
 #include <proj.h>
+#include <pthread.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -608,7 +609,8 @@ SU_EXPORT int32_t IDatumTransformation_get_TransformationDirection(void *ip, int
 SU_EXPORT int32_t IDatumTransformation_put_TransformationDirection(void *ip, int32_t v) { BursaWolf *b = as_trf(ip); if (!b) return E_POINTER; b->direction = v; return S_OK; }
 
 /* ------------------------------------------------------------------ Project (through PROJ) */
-static PJ_CONTEXT *g_ctx;
+static PJ_CONTEXT *g_ctx;                     /* one PROJ context, used under g_proj_lock (contexts are not thread-safe) */
+static pthread_mutex_t g_proj_lock = PTHREAD_MUTEX_INITIALIZER;
 static void ellps_def(const Datum *d, char *buf, size_t n) {
     double f = d && d->ell ? d->ell->f : 1 / 298.257223563, a = d && d->ell ? d->ell->a : 6378137.0;
     if (f > 0) snprintf(buf, n, "+a=%.15g +rf=%.15g", a, 1.0 / f);
@@ -670,9 +672,10 @@ static int32_t do_project(SR *src, int in_type, int out_type, SR *tgt, BursaWolf
         ellps_def(dt, el, sizeof el); APPEND(" +step +proj=cart %s", el);
     }
     if (!strcmp(pl, "+proj=pipeline")) strcpy(pl, "+proj=noop");
+    pthread_mutex_lock(&g_proj_lock);
     if (!g_ctx) g_ctx = proj_context_create();
     PJ *P = proj_create(g_ctx, pl);
-    if (!P) { fprintf(stderr, "SpatialReferences stand-in: PROJ rejects %s\n", pl); return E_FAIL; }
+    if (!P) { pthread_mutex_unlock(&g_proj_lock); fprintf(stderr, "SpatialReferences stand-in: PROJ rejects %s\n", pl); return E_FAIL; }
     size_t n = sin->cElements / 3;
     double *in = sin->pvData, *out = sout->pvData;
     double xyf = src->xy ? src->xy->factor : 1, zf = src->z ? src->z->factor : 1;
@@ -692,6 +695,7 @@ static int32_t do_project(SR *src, int in_type, int out_type, SR *tgt, BursaWolf
         out[3 * i + 2] = c.v[2] / (out_kind == 8 ? oxyf : ozf);
     }
     proj_destroy(P);
+    pthread_mutex_unlock(&g_proj_lock);
     return hr;
 }
 SU_EXPORT int32_t ISpatialReference_Project(void *ip, int32_t in_type, int32_t out_type, void *tgt, void *trf, SAFEARRAY *sin, SAFEARRAY *sout) {
@@ -1418,12 +1422,13 @@ MODELS_API(IGridBasedTransformationModels, C_GRIDMODELS)
 SU_EXPORT int32_t ISpatialReferenceFactory2_GetSpatialReferenceDefinition(void *ip, int32_t epsg, int32_t type, uint16_t **out) {
     FACT(ip); if (!out) return E_POINTER;
     if (type != 1) return E_INVALIDARG;          /* alrinorCrdSysTypeProj4 */
+    pthread_mutex_lock(&g_proj_lock);
     if (!g_ctx) g_ctx = proj_context_create();
     char code[16]; snprintf(code, sizeof code, "%d", epsg);
     PJ *crs = proj_create_from_database(g_ctx, "EPSG", code, PJ_CATEGORY_CRS, 0, NULL);
-    if (!crs) return E_INVALIDARG;
-    const char *def = proj_as_proj_string(g_ctx, crs, PJ_PROJ_4, NULL);
-    int32_t hr = def ? get_str(def, out) : E_FAIL;
-    proj_destroy(crs);
+    const char *def = crs ? proj_as_proj_string(g_ctx, crs, PJ_PROJ_4, NULL) : NULL;
+    int32_t hr = !crs ? E_INVALIDARG : def ? get_str(def, out) : E_FAIL;
+    if (crs) proj_destroy(crs);
+    pthread_mutex_unlock(&g_proj_lock);
     return hr;
 }
