@@ -52,7 +52,7 @@ namespace RenvirioConnect.Tests
 
         static Part006Tests()
         {
-            Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
             DependencyService.RegisterSingleton<ILicenseManager>(s_licenses);
             DependencyService.RegisterSingleton<IApplication>(new FakeApplication());
             MvvmCross.Plugins.Messenger.PluginLoader.Instance.EnsureLoaded();
