@@ -18,6 +18,16 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// Transformation from geographic to projected or vertical datm 2 to vertical datum 1
 		/// </summary>
 		alrinorTransformReverse = 1,
+
+		/// <summary>
+		/// Name used by the GNSS utilities: WGS84 (datum 1) to the local datum, the forward direction
+		/// </summary>
+		alrinorTransform_GeocentricToLocal = alrinorTransformForward,
+
+		/// <summary>
+		/// Name used by the GNSS utilities: the local datum to WGS84 (datum 1), the reverse direction
+		/// </summary>
+		alrinorTransform_LocalToGeocentric = alrinorTransformReverse,
 	}
 
 	/// <summary>

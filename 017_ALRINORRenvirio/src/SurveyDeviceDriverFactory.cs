@@ -34,7 +34,7 @@ namespace ALRINOR.Renvirio
         /// </summary>
         public static string DeviceDriverLogfile
         {
-            get { return SysUtil.PathCombine(SysUtil.LogfilePath, c_strDriverLogFile); }
+            get { return SysUtil.PathCombine(new string[]{SysUtil.LogfilePath, c_strDriverLogFile}); }
         }
 
         #endregion

@@ -7,6 +7,7 @@ using ALRINOR.Renvirio.GNSS.NMEA;
 using ALRINOR.Renvirio.GNSS.Realtime;
 using ALRINOR.Renvirio.SpatialReferences;
 using ALRINOR.Renvirio.SurveyComputations;
+using DatumType = ALRINOR.Renvirio.SpatialReferences.alrinorDatumType;
 namespace ALRINOR.Renvirio.GNSS
 {
     /// <summary>
@@ -205,7 +206,7 @@ namespace ALRINOR.Renvirio.GNSS
                 //WGS 1984 datum
                 srs = crdSysSupport.SpatialReference =
                     srsFactory.CreateGeographicCoordinateSystem("WGS 1984", 
-                                    srsFactory.GetDatumByType(DatumType.alrinorDatumWGS1984));
+                                    srsFactory.GetDatumByType((int)DatumType.alrinorDatumWGS1984));
             }
 
 
@@ -221,7 +222,7 @@ namespace ALRINOR.Renvirio.GNSS
 
                 IDatum datum = srs.Datum;
                 if (datum.Geoid == null)
-                    (datum as IVerticalDatum).DefineEx("", model);
+                    ((IVerticalDatum)datum).DefineEx("", model);
                 else
                     datum.Geoid.GeoidModel = model;
 

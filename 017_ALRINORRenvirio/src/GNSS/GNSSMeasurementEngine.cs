@@ -24,6 +24,7 @@ using ALRINOR.Renvirio.Utilities;
 using ALRINOR.Renvirio.SurveyDevices;
 using ALRINOR.Renvirio.SurveyDeviceDrivers;
 using ALRINOR.Renvirio.SurveyEngines;
+using Strings = ALRINOR.Renvirio.SurveyEngines.Strings;
 using ALRINOR.SystemUtilities;
 
 namespace ALRINOR.Renvirio.GNSS
@@ -149,13 +150,13 @@ namespace ALRINOR.Renvirio.GNSS
 			try
 			{
 				m_bCfgFileExists = File.Exists(
-					SysUtil.PathCombine(
+					SysUtil.PathCombine(new string[]{
 						SysUtil.ApplicationDataFolder,
-						"Alrinor Valleren", "Renvirio", "Logging", "NovatelDataLogs.config"));
+						"Alrinor Valleren", "Renvirio", "Logging", "NovatelDataLogs.config"}));
 
-				m_strSettingsPath = SysUtil.PathCombine(
+				m_strSettingsPath = SysUtil.PathCombine(new string[]{
 					SysUtil.ApplicationDataFolder,
-					"Alrinor Valleren", "Renvirio", "Settings");
+					"Alrinor Valleren", "Renvirio", "Settings"});
 			}
 			catch (Exception e)
 			{
@@ -830,7 +831,7 @@ namespace ALRINOR.Renvirio.GNSS
 				if (!Directory.Exists(m_strSettingsPath))
 					Directory.CreateDirectory(m_strSettingsPath);
 
-				if (File.Exists(SysUtil.PathCombine(Settings.Path, Settings.Filename)) == false)
+				if (File.Exists(SysUtil.PathCombine(new string[]{Settings.Path, Settings.Filename})) == false)
 				{
 					Settings.Realtime.AutoConnect = true;
 				}

@@ -287,11 +287,11 @@ namespace ALRINOR.Renvirio.GNSS
 					// empty name.
 					ISerialPort p = (ISerialPort)(object)virtualPort;
 					if(p != null){
-						m_Parity = p.Parity;
+						m_Parity = (Parity)p.Parity;
 						m_nBaudrate = p.BaudRate;
 						m_nDatabits = p.DataBits;
-						m_Stopbits = p.StopBits;
-						m_Handshake = p.Handshake;
+						m_Stopbits = (StopBits)p.StopBits;
+						m_Handshake = (Handshake)p.Handshake;
 					}
 				}
 				catch(Exception)
@@ -1337,7 +1337,7 @@ namespace ALRINOR.Renvirio.GNSS
 								// is returned and the build is retried on a later read.
 								ISpatialReference spatialReference = SpatialReference;
 								IDatumTransformationSet datumTrfSet = srf.GetDatumTransformationSet(spatialReference.Datum);
-								m_datumTrf = datumTrfSet.GetDefaultDatumTransformation(srf.GetDatumByType((int)esriSRDatumType.esriSRDatum_WGS84));
+								m_datumTrf = datumTrfSet.GetDefaultDatumTransformation(srf.GetDatumByType((int)alrinorDatumType.alrinorDatumWGS1984));
 							}
 						}
 					}
@@ -1505,7 +1505,7 @@ namespace ALRINOR.Renvirio.GNSS
 		#region private functions
 		private string FilePath{
 			// Joins Path with the fixed file name GNSSSettings.xml.
-			get{return SysUtil.PathCombine(m_strPath, c_strFile);}
+			get{return SysUtil.PathCombine(new string[]{m_strPath, c_strFile});}
 		}
 
 		#endregion

@@ -87,7 +87,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         /// </summary>
         string FilePath
         {
-            get { return SysUtil.PathCombine(m_strSettingsPath, c_strFile); }
+            get { return SysUtil.PathCombine(new string[]{m_strSettingsPath, c_strFile}); }
         }
 
         /// <summary>
