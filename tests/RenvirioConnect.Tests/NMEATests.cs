@@ -1,3 +1,5 @@
+using System;
+using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.NMEA;
 using Xunit;
 
@@ -16,12 +18,36 @@ namespace RenvirioConnect.Tests
             Assert.NotNull(rmc);
             Assert.Equal(NMEAMessageType.RMC, rmc.MessageType);
             Assert.Equal("GN", rmc.TalkerID);
-            Assert.Equal(48 + 7.038 / 60, rmc.Latitude, 9);
-            Assert.Equal(-(11 + 31.0 / 60), rmc.Longitude, 9);
+            Assert.Equal((48 + 7.038 / 60) * Math.PI / 180, rmc.Latitude, 12);
+            Assert.Equal(-(11 + 31.0 / 60) * Math.PI / 180, rmc.Longitude, 12);
             Assert.Equal(NMEAPosSolutionType.Differential, rmc.PositionSolution);
 
             string broken = s.Substring(0, s.Length - 2) + (s.EndsWith("00") ? "01" : "00");
             Assert.Null(NMEAMessage.CreateObject(broken));
+        }
+    
+        [Fact]
+        public void PositionToGgaAndBackKeepsCoordinates()
+        {
+            var pos = new GNSSPosition();
+            double lat = 47.123456789 * Math.PI / 180, lon = -9.87654321 * Math.PI / 180;
+            pos.SetCoordinates(GNSSSolutionType.FixedRTK, lon, lat, 480.125, 47.5);
+            pos.Time = new DateTime(2026, 12, 18, 10, 11, 12, 500);
+            pos.NumberOfUsedSatellites = 17;
+            pos.HDOP = 0.8;
+
+            string sentence = ((INMEAMessage)GNSSPosition.ToGGAMessage(pos)).Message;
+            Assert.StartsWith("$GPGGA,101112.50,4707.", sentence);
+
+            var gga = NMEAMessage.CreateObject(sentence) as GGAMessage;
+            Assert.NotNull(gga);
+            Assert.Equal(NMEAPosSolutionType.RTKFixed, gga.PositionSolution);
+            Assert.Equal(17, gga.NumUsedSatellites);
+            var back = new GNSSPosition(gga);
+            Assert.Equal(lat, back.Latitude, 9);
+            Assert.Equal(lon, back.Longitude, 9);
+            Assert.Equal(480.125, back.Height, 3);
+            Assert.Equal(GNSSSolutionType.FixedRTK, back.Type);
         }
     }
 }

@@ -56,6 +56,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
         private const string c_strOkTag = "<OK";
         private const string c_strErrorTag = "<ERROR:";
+        private const string CRLF = "\r\n";
 
         private const string c_strRawRTKFile = @"rtkraw.dat";
         private const string c_strNovatelConfigLogFile = @"NovatelDataLogs.config";

@@ -2,7 +2,7 @@
  * Base of the NMEA 0183 sentence classes (GST, RMC, VTG ...): talker ID, the invariant number
  * format, the checksum (XOR of the characters between '$' and '*', two hex digits), the
  * ddmm.mmmm <-> degrees conversion of positions, and CreateObject, which picks the sentence class
- * by the three-letter identifier after the talker ID.
+ * by the three-letter identifier after the talker ID. Positions are in radians, as in GNSSPosition.
  */
 using System;
 using System.Globalization;
@@ -63,6 +63,7 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     case "GST": return new GSTMessage(strMsg);
                     case "RMC": return new RMCMessage(strMsg);
                     case "VTG": return new VTGMessage(strMsg);
+                    case "GGA": return new GGAMessage(strMsg);
                 }
             }
             catch (FormatException)
@@ -77,24 +78,24 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
             strMsg = string.Format("{0}*{1:X2}", strMsg, ComputeChecksum(strMsg, strMsg.Length));
         }
 
-        /// <summary>ddmm.mmmm (dddmm.mmmm) of |degrees| in <paramref name="strFormat"/>; "" for NaN.</summary>
-        public static string CompileGeographicPosition(double dDegrees, string strFormat)
+        /// <summary>ddmm.mmmm (dddmm.mmmm) of |radians| in <paramref name="strFormat"/>; "" for NaN.</summary>
+        public static string CompileGeographicPosition(double dRadians, string strFormat)
         {
-            if (double.IsNaN(dDegrees))
+            if (double.IsNaN(dRadians))
                 return "";
-            double dAbs = Math.Abs(dDegrees);
+            double dAbs = Math.Abs(dRadians) * 180.0 / Math.PI;
             double dDeg = Math.Floor(dAbs);
             return string.Format(s_nfi, strFormat, dDeg * 100.0 + (dAbs - dDeg) * 60.0);
         }
 
-        /// <summary>Degrees of a ddmm.mmmm field, negative for S and W; NaN for an empty field.</summary>
+        /// <summary>Radians of a ddmm.mmmm field, negative for S and W; NaN for an empty field.</summary>
         protected double ExtractGeographicPosition(string strValue, string strDirection)
         {
             if (string.IsNullOrEmpty(strValue))
                 return double.NaN;
             double dValue = double.Parse(strValue, m_nfi);
             double dDeg = Math.Floor(dValue / 100.0);
-            double dResult = dDeg + (dValue - dDeg * 100.0) / 60.0;
+            double dResult = (dDeg + (dValue - dDeg * 100.0) / 60.0) * Math.PI / 180.0;
             return (strDirection == "S" || strDirection == "W") ? -dResult : dResult;
         }
 
