@@ -13,7 +13,7 @@ namespace Android.App
     /// FILES (app data folder), STORAGE (external storage root), NETWORK (0 = down),
     /// MANUFACTURER, DEVICE, MODEL, SDK.
     /// </summary>
-    public static class StandInSettings
+    public static partial class StandInSettings
     {
         public static string Get(string name, string defaultValue)
         {
@@ -28,13 +28,13 @@ namespace Android.App
         }
     }
 
-    public class StandInContext : ContextWrapper
+    public partial class StandInContext : ContextWrapper
     {
         public StandInContext() : base(null) { }
     }
 
     [Register("android/app/Application", DoNotGenerateAcw = true)]
-    public class Application : ContextWrapper
+    public partial class Application : ContextWrapper
     {
         static Context context;
         public Application() : base(null) { }
@@ -52,7 +52,7 @@ namespace Android.App
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
 
     [Register("android/app/Activity", DoNotGenerateAcw = true)]
-    public class Activity : ContextWrapper
+    public partial class Activity : ContextWrapper
     {
         public Activity() : base(Application.Context) { }
         public Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(Application.Context) { }
@@ -74,7 +74,7 @@ namespace Android.App
     }
 
     [Register("android/app/Service", DoNotGenerateAcw = true)]
-    public abstract class Service : ContextWrapper
+    public abstract partial class Service : ContextWrapper
     {
         protected Service() : base(Application.Context) { }
         protected Service(IntPtr javaReference, JniHandleOwnership transfer) : base(Application.Context) { }
@@ -89,7 +89,7 @@ namespace Android.App
     [Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ActivityAttribute : Attribute
+    public sealed partial class ActivityAttribute : Attribute
     {
         public string Label { get; set; }
         public string Icon { get; set; }
@@ -105,7 +105,7 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ServiceAttribute : Attribute
+    public sealed partial class ServiceAttribute : Attribute
     {
         public string Name { get; set; }
         public string Label { get; set; }
@@ -115,7 +115,7 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ApplicationAttribute : Attribute
+    public sealed partial class ApplicationAttribute : Attribute
     {
         public string Label { get; set; }
         public string Icon { get; set; }

@@ -14,7 +14,7 @@ namespace Android.Bluetooth
     public enum Bond { None = 10, Bonding = 11, Bonded = 12 }
 
     [Register("android/bluetooth/BluetoothAdapter", DoNotGenerateAcw = true)]
-    public sealed class BluetoothAdapter : Java.Lang.Object
+    public sealed partial class BluetoothAdapter : Java.Lang.Object
     {
         public const string ActionRequestDiscoverable = "android.bluetooth.adapter.action.REQUEST_DISCOVERABLE";
         public const string ActionRequestEnable = "android.bluetooth.adapter.action.REQUEST_ENABLE";
@@ -56,7 +56,7 @@ namespace Android.Bluetooth
     }
 
     [Register("android/bluetooth/BluetoothDevice", DoNotGenerateAcw = true)]
-    public sealed class BluetoothDevice : Java.Lang.Object
+    public sealed partial class BluetoothDevice : Java.Lang.Object
     {
         public const string ExtraDevice = "android.bluetooth.device.extra.DEVICE";
         public const string ActionFound = "android.bluetooth.device.action.FOUND";
@@ -77,7 +77,7 @@ namespace Android.Bluetooth
     }
 
     [Register("android/bluetooth/BluetoothSocket", DoNotGenerateAcw = true)]
-    public sealed class BluetoothSocket : Java.Lang.Object
+    public sealed partial class BluetoothSocket : Java.Lang.Object
     {
         TcpClient client;
         internal BluetoothSocket(BluetoothDevice device) { RemoteDevice = device; }
@@ -97,7 +97,7 @@ namespace Android.Bluetooth
 
     /// <summary>No remote device ever connects to the stand-in: Accept waits until closed.</summary>
     [Register("android/bluetooth/BluetoothServerSocket", DoNotGenerateAcw = true)]
-    public sealed class BluetoothServerSocket : Java.Lang.Object
+    public sealed partial class BluetoothServerSocket : Java.Lang.Object
     {
         readonly System.Threading.ManualResetEventSlim closed = new System.Threading.ManualResetEventSlim();
         public BluetoothSocket Accept() { closed.Wait(); throw new Java.IO.IOException("socket closed"); }

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Android.Content.PM
 {
-    public class PackageManager : Java.Lang.Object
+    public partial class PackageManager : Java.Lang.Object
     {
         public const string FeatureUsbHost = "android.hardware.usb.host";
         public const string FeatureBluetooth = "android.hardware.bluetooth";

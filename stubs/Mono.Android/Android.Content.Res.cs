@@ -4,13 +4,13 @@ using System;
 
 namespace Android.Content.Res
 {
-    public class Resources : Java.Lang.Object
+    public partial class Resources : Java.Lang.Object
     {
         public int GetIdentifier(string name, string defType, string defPackage) => 0;
         public int GetDimensionPixelSize(int id) => throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
         public string GetString(int id) => throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
 
-        public class NotFoundException : Java.Lang.RuntimeException
+        public partial class NotFoundException : Java.Lang.RuntimeException
         {
             public NotFoundException() { }
             public NotFoundException(string message) : base(message) { }

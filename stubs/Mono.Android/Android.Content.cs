@@ -11,7 +11,7 @@ using Android.Runtime;
 namespace Android.Content
 {
     [Register("android/content/Context", DoNotGenerateAcw = true)]
-    public abstract class Context : Java.Lang.Object
+    public abstract partial class Context : Java.Lang.Object
     {
         public const string ConnectivityService = "connectivity";
         public const string UsbService = "usb";
@@ -94,7 +94,7 @@ namespace Android.Content
 
     /// <summary>The context of the stand-in: files under the folders the settings name.</summary>
     [Register("android/content/ContextWrapper", DoNotGenerateAcw = true)]
-    public class ContextWrapper : Context
+    public partial class ContextWrapper : Context
     {
         internal static readonly List<Intent> Started = new List<Intent>();
         internal static readonly Dictionary<BroadcastReceiver, IntentFilter> Receivers = new Dictionary<BroadcastReceiver, IntentFilter>();
@@ -158,7 +158,7 @@ namespace Android.Content
         }
     }
 
-    public class ComponentName : Java.Lang.Object
+    public partial class ComponentName : Java.Lang.Object
     {
         public ComponentName(string pkg, string cls) { PackageName = pkg; ClassName = cls; }
         public ComponentName(Context context, Type cls) { PackageName = context?.PackageName; ClassName = cls?.FullName; }
@@ -166,7 +166,7 @@ namespace Android.Content
         public string ClassName { get; }
     }
 
-    public class Intent : Java.Lang.Object
+    public partial class Intent : Java.Lang.Object
     {
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionMain = "android.intent.action.MAIN";
@@ -209,20 +209,20 @@ namespace Android.Content
 
     public enum FileCreationMode { Private = 0, WorldReadable = 1, WorldWriteable = 2, Append = 32768, MultiProcess = 4 }
 
-    public interface IServiceConnection : Android.Runtime.IJavaObject
+    public partial interface IServiceConnection : Android.Runtime.IJavaObject
     {
         void OnServiceConnected(ComponentName name, IBinder service);
         void OnServiceDisconnected(ComponentName name);
     }
 
-    public abstract class BroadcastReceiver : Java.Lang.Object
+    public abstract partial class BroadcastReceiver : Java.Lang.Object
     {
         protected BroadcastReceiver() { }
         protected BroadcastReceiver(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public abstract void OnReceive(Context context, Intent intent);
     }
 
-    public class IntentFilter : Java.Lang.Object
+    public partial class IntentFilter : Java.Lang.Object
     {
         readonly List<string> actions = new List<string>();
         public IntentFilter() { }
@@ -233,7 +233,7 @@ namespace Android.Content
         public int Priority { get; set; }
     }
 
-    public interface ISharedPreferences : Android.Runtime.IJavaObject
+    public partial interface ISharedPreferences : Android.Runtime.IJavaObject
     {
         bool Contains(string key);
         string GetString(string key, string defValue);
@@ -244,7 +244,7 @@ namespace Android.Content
         ISharedPreferencesEditor Edit();
     }
 
-    public interface ISharedPreferencesEditor : Android.Runtime.IJavaObject
+    public partial interface ISharedPreferencesEditor : Android.Runtime.IJavaObject
     {
         ISharedPreferencesEditor PutString(string key, string value);
         ISharedPreferencesEditor PutInt(string key, int value);
@@ -258,7 +258,7 @@ namespace Android.Content
     }
 
     /// <summary>Preferences kept as a JSON file (string values) in the app's shared_prefs folder.</summary>
-    internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
+    internal sealed partial class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         static readonly Dictionary<string, SharedPreferences> open = new Dictionary<string, SharedPreferences>();
         readonly string path;
@@ -322,7 +322,7 @@ namespace Android.Content
     }
 
     /// <summary>Opens content and file URIs as local files (content URIs through Android.Net.Uri.LocalPath).</summary>
-    public class ContentResolver : Java.Lang.Object
+    public partial class ContentResolver : Java.Lang.Object
     {
         public Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(uri.LocalPath);
         public Stream OpenOutputStream(Android.Net.Uri uri)

@@ -4,12 +4,12 @@ using System.Collections.Generic;
 
 namespace Android.Hardware.Usb
 {
-    public class UsbManager : Java.Lang.Object
+    public partial class UsbManager : Java.Lang.Object
     {
         public IDictionary<string, UsbDevice> DeviceList { get; } = new Dictionary<string, UsbDevice>();
     }
 
-    public class UsbDevice : Java.Lang.Object
+    public partial class UsbDevice : Java.Lang.Object
     {
         readonly List<UsbInterface> interfaces = new List<UsbInterface>();
         public UsbDevice(string name, params UsbInterface[] interfaces) { DeviceName = name; this.interfaces.AddRange(interfaces); }
@@ -18,7 +18,7 @@ namespace Android.Hardware.Usb
         public UsbInterface GetInterface(int index) => interfaces[index];
     }
 
-    public class UsbInterface : Java.Lang.Object
+    public partial class UsbInterface : Java.Lang.Object
     {
         public UsbInterface(UsbClass interfaceClass) { InterfaceClass = interfaceClass; }
         public UsbClass InterfaceClass { get; }

@@ -17,7 +17,7 @@ namespace Android.Locations
     public enum Availability { OutOfService = 0, TemporarilyUnavailable = 1, Available = 2 }
     public enum Power { Low = 1, Medium = 2, High = 3 }
 
-    public interface ILocationListener : IJavaObject
+    public partial interface ILocationListener : IJavaObject
     {
         void OnLocationChanged(Location location);
         void OnProviderDisabled(string provider);
@@ -26,7 +26,7 @@ namespace Android.Locations
     }
 
     [Register("android/location/Location", DoNotGenerateAcw = true)]
-    public class Location : Java.Lang.Object
+    public partial class Location : Java.Lang.Object
     {
         double altitude; float accuracy;
         public Location(string provider) { Provider = provider; }
@@ -49,7 +49,7 @@ namespace Android.Locations
     }
 
     [Register("android/location/LocationManager", DoNotGenerateAcw = true)]
-    public class LocationManager : Java.Lang.Object
+    public partial class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
         public const string NetworkProvider = "network";

@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Android.Net.Wifi
 {
     [Register("android/net/wifi/WifiManager", DoNotGenerateAcw = true)]
-    public class WifiManager : Java.Lang.Object
+    public partial class WifiManager : Java.Lang.Object
     {
         public WifiManager() { }
         public WifiManager(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }

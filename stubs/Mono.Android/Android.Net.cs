@@ -6,7 +6,7 @@ using Android.Runtime;
 
 namespace Android.Net
 {
-    public class ConnectivityManager : Java.Lang.Object
+    public partial class ConnectivityManager : Java.Lang.Object
     {
         /// <summary>The default network, or null when none is up.</summary>
         public NetworkInfo ActiveNetworkInfo
@@ -19,7 +19,7 @@ namespace Android.Net
         }
     }
 
-    public class NetworkInfo : Java.Lang.Object
+    public partial class NetworkInfo : Java.Lang.Object
     {
         public NetworkInfo(bool connected) { IsConnected = connected; }
         public bool IsConnected { get; }
@@ -28,7 +28,7 @@ namespace Android.Net
     }
 
     /// <summary>A URI. content://…/tree/VOLUME:path and …/document/VOLUME:path map to STORAGE/path.</summary>
-    public class Uri : Java.Lang.Object
+    public partial class Uri : Java.Lang.Object
     {
         readonly string text;
         Uri(string s) { text = s; }

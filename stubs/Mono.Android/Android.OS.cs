@@ -9,7 +9,7 @@ using Android.Runtime;
 
 namespace Android.OS
 {
-    public static class Build
+    public static partial class Build
     {
         public static string Manufacturer => Android.App.StandInSettings.Get("MANUFACTURER", "unknown");
         public static string Device => Android.App.StandInSettings.Get("DEVICE", "generic");
@@ -18,7 +18,7 @@ namespace Android.OS
         public static string Product => Android.App.StandInSettings.Get("PRODUCT", "generic");
         public static string Serial => Android.App.StandInSettings.Get("SERIAL", "unknown");
         public static string Display => Android.App.StandInSettings.Get("DISPLAY", "stand-in");
-        public static class VERSION
+        public static partial class VERSION
         {
             public static BuildVersionCodes SdkInt => (BuildVersionCodes)int.Parse(Android.App.StandInSettings.Get("SDK", "28"));
             public static string Release => Android.App.StandInSettings.Get("RELEASE", "9");
@@ -30,7 +30,7 @@ namespace Android.OS
         Kitkat = 19, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31
     }
 
-    public static class Environment
+    public static partial class Environment
     {
         public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(Android.App.StandInSettings.StorageRoot);
         public static Java.IO.File DataDirectory => new Java.IO.File(Android.App.StandInSettings.StorageRoot);
@@ -42,7 +42,7 @@ namespace Android.OS
     }
 
     /// <summary>File system statistics of the volume holding a path (statvfs through DriveInfo).</summary>
-    public class StatFs : Java.Lang.Object
+    public partial class StatFs : Java.Lang.Object
     {
         readonly System.IO.DriveInfo drive;
         public StatFs(string path) { drive = new System.IO.DriveInfo(path); }
@@ -59,7 +59,7 @@ namespace Android.OS
         public long TotalBytes => drive.TotalSize;
     }
 
-    public static class SystemClock
+    public static partial class SystemClock
     {
         /// <summary>Milliseconds since boot.</summary>
         public static long ElapsedRealtime() => System.Environment.TickCount64;
@@ -67,12 +67,12 @@ namespace Android.OS
         public static void Sleep(long ms) => Thread.Sleep(TimeSpan.FromMilliseconds(ms));
     }
 
-    public interface IInterface : IJavaObject
+    public partial interface IInterface : IJavaObject
     {
         IBinder AsBinder();
     }
 
-    public interface IBinder : IJavaObject
+    public partial interface IBinder : IJavaObject
     {
         IInterface QueryLocalInterface(string descriptor);
         bool Transact(int code, Parcel data, Parcel reply, TransactionFlags flags);
@@ -81,7 +81,7 @@ namespace Android.OS
     [Flags]
     public enum TransactionFlags { None = 0, Oneway = 1 }
 
-    public static class BinderConsts
+    public static partial class BinderConsts
     {
         public const int FirstCallTransaction = 1;
         public const int LastCallTransaction = 0x00ffffff;
@@ -90,7 +90,7 @@ namespace Android.OS
 
     /// <summary>A binder in this process: transactions are handed to OnTransact directly.</summary>
     [Register("android/os/Binder", DoNotGenerateAcw = true)]
-    public class Binder : Java.Lang.Object, IBinder
+    public partial class Binder : Java.Lang.Object, IBinder
     {
         IInterface owner;
         string descriptor;
@@ -111,7 +111,7 @@ namespace Android.OS
     }
 
     /// <summary>A parcel as an ordered list of values.</summary>
-    public sealed class Parcel : Java.Lang.Object
+    public sealed partial class Parcel : Java.Lang.Object
     {
         readonly List<object> values = new List<object>();
         int pos;
@@ -145,7 +145,7 @@ namespace Android.OS
     }
 
     /// <summary>The message loop of a thread; the main looper runs on a dedicated managed thread.</summary>
-    public sealed class Looper : Java.Lang.Object
+    public sealed partial class Looper : Java.Lang.Object
     {
         static readonly Lazy<Looper> main = new Lazy<Looper>(() => new Looper());
         internal readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
@@ -161,7 +161,7 @@ namespace Android.OS
         public Thread Thread => thread;
     }
 
-    public class Handler : Java.Lang.Object
+    public partial class Handler : Java.Lang.Object
     {
         readonly Looper looper;
         public Handler() : this(Looper.MainLooper) { }
@@ -181,7 +181,7 @@ namespace Android.OS
     }
 
     /// <summary>A key/value bundle.</summary>
-    public sealed class Bundle : Java.Lang.Object
+    public sealed partial class Bundle : Java.Lang.Object
     {
         readonly Dictionary<string, object> map = new Dictionary<string, object>();
         public Bundle() { }
@@ -223,7 +223,7 @@ namespace Android.OS
     /// as the stand-in OS offers it: GPS power and antenna operation, and the customer
     /// manufacturing data block (64 bytes, kept for the process).
     /// </summary>
-    internal static class HandheldDeviceService
+    internal static partial class HandheldDeviceService
     {
         const string Stub = "device/service/IDeviceService$Stub";
         const string Proxy = "device/service/IDeviceService$Stub$Proxy";

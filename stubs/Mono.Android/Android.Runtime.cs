@@ -12,7 +12,7 @@ using Java.Interop;
 namespace Android.Runtime
 {
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Struct, AllowMultiple = false)]
-    public sealed class RegisterAttribute : Attribute
+    public sealed partial class RegisterAttribute : Attribute
     {
         public RegisterAttribute(string name) { Name = name; }
         public RegisterAttribute(string name, string signature, string connector) { Name = name; Signature = signature; Connector = connector; }
@@ -24,17 +24,17 @@ namespace Android.Runtime
     }
 
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
-    public sealed class GeneratedEnumAttribute : Attribute { }
+    public sealed partial class GeneratedEnumAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.All)]
-    public sealed class PreserveAttribute : Attribute
+    public sealed partial class PreserveAttribute : Attribute
     {
         public bool AllMembers;
         public bool Conditional;
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Method)]
-    public sealed class IntDefinitionAttribute : Attribute
+    public sealed partial class IntDefinitionAttribute : Attribute
     {
         public IntDefinitionAttribute(string constantMember) { ConstantMember = constantMember; }
         public string ConstantMember { get; }
@@ -43,7 +43,7 @@ namespace Android.Runtime
 
     public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
 
-    public interface IJavaObject : IDisposable
+    public partial interface IJavaObject : IDisposable
     {
         IntPtr Handle { get; }
     }
@@ -72,13 +72,13 @@ namespace Android.Runtime
         public JValue(IJavaObject value) : this() { l = value == null ? IntPtr.Zero : value.Handle; }
     }
 
-    public class XAPeerMembers : JniPeerMembers
+    public partial class XAPeerMembers : JniPeerMembers
     {
         public XAPeerMembers(string jniPeerTypeName, Type managedPeerType) : base(jniPeerTypeName, managedPeerType) { }
         public XAPeerMembers(string jniPeerTypeName, Type managedPeerType, bool isInterface) : base(jniPeerTypeName, managedPeerType, isInterface) { }
     }
 
-    public static class JNINativeWrapper
+    public static partial class JNINativeWrapper
     {
         /// <summary>Java would call these back through JNI; here the delegate is handed on as it is.</summary>
         public static Delegate CreateDelegate(Delegate dlg) => dlg ?? throw new ArgumentNullException(nameof(dlg));
@@ -102,7 +102,7 @@ namespace Android.Runtime
         internal static object Lookup(IntPtr handle) => handle != IntPtr.Zero && table.TryGetValue(handle, out var v) ? v : null;
         internal static void Forget(IntPtr handle) { if (handle != IntPtr.Zero) table.TryRemove(handle, out _); }
         /// <summary>A Java object made by the stand-in that has no managed peer yet: only its class is known.</summary>
-        internal sealed class JavaInstance { public string ClassName; }
+        internal sealed partial class JavaInstance { public string ClassName; }
         public static IntPtr NewJavaObject(string jniClassName) => Register(new JavaInstance { ClassName = jniClassName });
         internal static IntPtr FindClassHandle(string jniName) => classes.GetOrAdd(jniName ?? "", n => Register(n));
 
@@ -169,7 +169,7 @@ namespace Android.Runtime
     }
 
     /// <summary>A Java list over a managed list; its handle maps to the list in JNIEnv.</summary>
-    public class JavaList : Java.Lang.Object, IList
+    public partial class JavaList : Java.Lang.Object, IList
     {
         protected readonly List<object> items;
         public JavaList() { items = new List<object>(); }
@@ -195,7 +195,7 @@ namespace Android.Runtime
         public void RemoveAt(int index) => items.RemoveAt(index);
     }
 
-    public class JavaList<T> : JavaList, IList<T>
+    public partial class JavaList<T> : JavaList, IList<T>
     {
         public JavaList() { }
         public JavaList(IEnumerable<T> items) : base(items) { }
@@ -218,7 +218,7 @@ namespace Android.Runtime
     }
 
     /// <summary>A Java map over a managed dictionary.</summary>
-    public class JavaDictionary : Java.Lang.Object, IDictionary
+    public partial class JavaDictionary : Java.Lang.Object, IDictionary
     {
         protected readonly Dictionary<object, object> map = new Dictionary<object, object>();
         public JavaDictionary() { }
@@ -243,7 +243,7 @@ namespace Android.Runtime
         public void Remove(object key) => map.Remove(key);
     }
 
-    public class JavaDictionary<K, V> : JavaDictionary
+    public partial class JavaDictionary<K, V> : JavaDictionary
     {
         public JavaDictionary() { }
         public JavaDictionary(IDictionary<K, V> items) { if (items != null) foreach (var e in items) map[e.Key] = e.Value; }
@@ -253,7 +253,7 @@ namespace Android.Runtime
         public static IntPtr ToLocalJniHandle(IDictionary<K, V> dictionary) => dictionary == null ? IntPtr.Zero : new JavaDictionary<K, V>(dictionary).Handle;
     }
 
-    public sealed class JavaArray<T> : Java.Lang.Object, IList<T>
+    public sealed partial class JavaArray<T> : Java.Lang.Object, IList<T>
     {
         readonly T[] items;
         public JavaArray(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { items = JNIEnv.GetArray<T>(handle) ?? Array.Empty<T>(); }
@@ -274,7 +274,7 @@ namespace Android.Runtime
         public void RemoveAt(int index) => throw new NotSupportedException();
     }
 
-    public static class InputStreamAdapter
+    public static partial class InputStreamAdapter
     {
         public static IntPtr ToLocalJniHandle(System.IO.Stream value) => value == null ? IntPtr.Zero : JNIEnv.ToLocalJniHandle((object)value);
     }

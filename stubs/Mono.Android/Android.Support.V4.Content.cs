@@ -1,7 +1,7 @@
 // Stands in for the Android support library's content helpers (Android.Support.V4.Content).
 namespace Android.Support.V4.Content
 {
-    public static class ContextCompat
+    public static partial class ContextCompat
     {
         public static Java.IO.File[] GetExternalFilesDirs(Android.Content.Context context, string type) => context.GetExternalFilesDirs(type);
     }

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace Android.Support.V4.Provider
 {
-    public class DocumentFile : Java.Lang.Object
+    public partial class DocumentFile : Java.Lang.Object
     {
         DocumentFile(Android.Net.Uri uri) { Uri = uri; }
         public Android.Net.Uri Uri { get; }

@@ -5,7 +5,7 @@ namespace Android.Util
 {
     public enum LogPriority { Verbose = 2, Debug = 3, Info = 4, Warn = 5, Error = 6, Assert = 7 }
 
-    public static class Log
+    public static partial class Log
     {
         static int Write(LogPriority p, string tag, string msg)
         {

@@ -11,7 +11,7 @@ namespace Android.Views
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
     [Register("android/view/View", DoNotGenerateAcw = true)]
-    public class View : Java.Lang.Object
+    public partial class View : Java.Lang.Object
     {
         public View(Context context) { Context = context; }
         public View(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }

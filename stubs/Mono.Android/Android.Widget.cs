@@ -7,7 +7,7 @@ using Android.Views;
 namespace Android.Widget
 {
     [Register("android/widget/ImageView", DoNotGenerateAcw = true)]
-    public class ImageView : View
+    public partial class ImageView : View
     {
         public ImageView(Context context) : base(context) { }
         public ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -17,7 +17,7 @@ namespace Android.Widget
         public ScaleType CurrentScaleType { get; private set; } = ScaleType.FitCenter;
 
         [Register("android/widget/ImageView$ScaleType", DoNotGenerateAcw = true)]
-        public sealed class ScaleType : Java.Lang.Enum
+        public sealed partial class ScaleType : Java.Lang.Enum
         {
             readonly string name;
             ScaleType(string name) : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer) { this.name = name; SetHandle(Android.Runtime.JNIEnv.NewPeerHandle(), JniHandleOwnership.TransferLocalRef); }

@@ -4,11 +4,11 @@ using Android.Runtime;
 
 namespace Java.IO
 {
-    public interface ISerializable : IJavaObject { }
-    public interface ICloseable : IJavaObject { void Close(); }
+    public partial interface ISerializable : IJavaObject { }
+    public partial interface ICloseable : IJavaObject { void Close(); }
 
     [Register("java/io/File", DoNotGenerateAcw = true)]
-    public class File : Java.Lang.Object, ISerializable
+    public partial class File : Java.Lang.Object, ISerializable
     {
         public File(string pathname) { Path = pathname ?? throw new ArgumentNullException(nameof(pathname)); }
         public File(string parent, string child) : this(System.IO.Path.Combine(parent ?? "", child)) { }
@@ -52,14 +52,14 @@ namespace Java.IO
         public override string ToString() => Path;
     }
 
-    public class IOException : Java.Lang.Exception
+    public partial class IOException : Java.Lang.Exception
     {
         public IOException() { }
         public IOException(string message) : base(message) { }
         public IOException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
     }
 
-    public class FileNotFoundException : IOException
+    public partial class FileNotFoundException : IOException
     {
         public FileNotFoundException() { }
         public FileNotFoundException(string message) : base(message) { }

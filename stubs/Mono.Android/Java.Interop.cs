@@ -7,7 +7,7 @@ using Android.Runtime;
 
 namespace Java.Interop
 {
-    public interface IJavaPeerable : IDisposable
+    public partial interface IJavaPeerable : IDisposable
     {
         JniObjectReference PeerReference { get; }
         JniPeerMembers JniPeerMembers { get; }
@@ -60,7 +60,7 @@ namespace Java.Interop
         public JniArgumentValue(IJavaPeerable value) : this() { l = value == null ? IntPtr.Zero : value.PeerReference.Handle; }
     }
 
-    public sealed class JniType
+    public sealed partial class JniType
     {
         public string Name { get; }
         public JniObjectReference PeerReference { get; }
@@ -71,7 +71,7 @@ namespace Java.Interop
         }
     }
 
-    public class JniPeerMembers
+    public partial class JniPeerMembers
     {
         JniType type;
         public JniPeerMembers(string jniPeerTypeName, Type managedPeerType) : this(jniPeerTypeName, managedPeerType, false) { }
@@ -157,7 +157,7 @@ namespace Java.Interop
     }
 
     /// <summary>Fields of peers live in a managed table keyed by (object handle, member).</summary>
-    public sealed class JniInstanceFields
+    public sealed partial class JniInstanceFields
     {
         readonly JniPeerMembers m;
         readonly Dictionary<(IntPtr, string), object> values = new Dictionary<(IntPtr, string), object>();
@@ -180,7 +180,7 @@ namespace Java.Interop
         public void SetValue(string encodedMember, IJavaPeerable self, JniObjectReference value) => Set(encodedMember, self, JNIEnv.NewGlobalRef(value.Handle));
     }
 
-    public sealed class JniStaticFields
+    public sealed partial class JniStaticFields
     {
         readonly JniPeerMembers m;
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -209,7 +209,7 @@ namespace Java.Interop
         public void SetValue(string encodedMember, JniObjectReference value) => Set(encodedMember, JNIEnv.NewGlobalRef(value.Handle));
     }
 
-    public static class EventHelper
+    public static partial class EventHelper
     {
         public static void AddEventHandler<TInterface, TImplementor>(ref WeakReference implementor, Func<TImplementor> creator, Action<TInterface> setListener, Action<TImplementor> add)
             where TImplementor : Java.Lang.Object, TInterface
@@ -239,7 +239,7 @@ namespace Java.Interop
         }
     }
 
-    public static class TypeManager
+    public static partial class TypeManager
     {
         static readonly List<(string[] packages, Converter<string, Type>[] lookups)> registered = new List<(string[], Converter<string, Type>[])>();
         public static void RegisterPackages(string[] packages, Converter<string, Type>[] lookups) { lock (registered) registered.Add((packages, lookups)); }
@@ -261,7 +261,7 @@ namespace Java.Interop
     /// Java methods that the Android stand-in implements in managed code, keyed by JNI class name
     /// and "name.(signature)result". Arguments arrive as managed values (strings, arrays, peers).
     /// </summary>
-    public static class JavaStandIns
+    public static partial class JavaStandIns
     {
         public delegate object Method(IJavaPeerable self, object[] args);
         static readonly Dictionary<string, Method> methods = new Dictionary<string, Method>();

@@ -9,7 +9,7 @@ using Java.Interop;
 namespace Java.Lang
 {
     [Register("java/lang/Object", DoNotGenerateAcw = true)]
-    public class Object : IJavaObject, IJavaPeerable, IDisposable
+    public partial class Object : IJavaObject, IJavaPeerable, IDisposable
     {
         static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Object", typeof(Object));
         IntPtr handle;
@@ -86,7 +86,7 @@ namespace Java.Lang
     }
 
     [Register("java/lang/Throwable", DoNotGenerateAcw = true)]
-    public class Throwable : System.Exception, IJavaObject, IJavaPeerable
+    public partial class Throwable : System.Exception, IJavaObject, IJavaPeerable
     {
         static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Throwable", typeof(Throwable));
         IntPtr handle;
@@ -111,7 +111,7 @@ namespace Java.Lang
     }
 
     [Register("java/lang/Exception", DoNotGenerateAcw = true)]
-    public class Exception : Throwable
+    public partial class Exception : Throwable
     {
         public Exception() { }
         public Exception(string message) : base(message) { }
@@ -120,7 +120,7 @@ namespace Java.Lang
     }
 
     [Register("java/lang/RuntimeException", DoNotGenerateAcw = true)]
-    public class RuntimeException : Exception
+    public partial class RuntimeException : Exception
     {
         public RuntimeException() { }
         public RuntimeException(string message) : base(message) { }
@@ -128,35 +128,35 @@ namespace Java.Lang
         public RuntimeException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
     }
 
-    public class IndexOutOfBoundsException : RuntimeException
+    public partial class IndexOutOfBoundsException : RuntimeException
     {
         public IndexOutOfBoundsException() { }
         public IndexOutOfBoundsException(string message) : base(message) { }
         public IndexOutOfBoundsException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
     }
 
-    public class ArrayIndexOutOfBoundsException : IndexOutOfBoundsException
+    public partial class ArrayIndexOutOfBoundsException : IndexOutOfBoundsException
     {
         public ArrayIndexOutOfBoundsException() { }
         public ArrayIndexOutOfBoundsException(string message) : base(message) { }
         public ArrayIndexOutOfBoundsException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
     }
 
-    public class IllegalArgumentException : RuntimeException
+    public partial class IllegalArgumentException : RuntimeException
     {
         public IllegalArgumentException() { }
         public IllegalArgumentException(string message) : base(message) { }
         public IllegalArgumentException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
     }
 
-    public class IllegalStateException : RuntimeException
+    public partial class IllegalStateException : RuntimeException
     {
         public IllegalStateException() { }
         public IllegalStateException(string message) : base(message) { }
         public IllegalStateException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
     }
 
-    public class InterruptedException : Exception
+    public partial class InterruptedException : Exception
     {
         public InterruptedException() { }
         public InterruptedException(string message) : base(message) { }
@@ -164,7 +164,7 @@ namespace Java.Lang
     }
 
     [Register("java/lang/Enum", DoNotGenerateAcw = true)]
-    public abstract class Enum : Object, IComparable
+    public abstract partial class Enum : Object, IComparable
     {
         protected Enum(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public int CompareTo(object obj) => Ordinal().CompareTo((obj as Enum)?.Ordinal() ?? -1);
@@ -172,14 +172,14 @@ namespace Java.Lang
         public string Name() => ToString();
     }
 
-    public interface ICharSequence : IJavaObject, System.Collections.Generic.IEnumerable<char>
+    public partial interface ICharSequence : IJavaObject, System.Collections.Generic.IEnumerable<char>
     {
         int Length();
         char CharAt(int index);
     }
 
     [Register("java/lang/String", DoNotGenerateAcw = true)]
-    public sealed class String : Object, ICharSequence
+    public sealed partial class String : Object, ICharSequence
     {
         readonly string value;
         public String(string value) { this.value = value ?? ""; }
@@ -191,7 +191,7 @@ namespace Java.Lang
     }
 
     [Register("java/lang/Boolean", DoNotGenerateAcw = true)]
-    public sealed class Boolean : Object
+    public sealed partial class Boolean : Object
     {
         readonly bool value;
         public Boolean(bool value) { this.value = value; }
@@ -202,7 +202,7 @@ namespace Java.Lang
     }
 
     [Register("java/lang/Integer", DoNotGenerateAcw = true)]
-    public sealed class Integer : Object
+    public sealed partial class Integer : Object
     {
         readonly int value;
         public Integer(int value) { this.value = value; }
@@ -212,12 +212,12 @@ namespace Java.Lang
         public override string ToString() => value.ToString();
     }
 
-    public interface IRunnable : IJavaObject
+    public partial interface IRunnable : IJavaObject
     {
         void Run();
     }
 
-    public sealed class Runnable : Object, IRunnable
+    public sealed partial class Runnable : Object, IRunnable
     {
         readonly Action action;
         public Runnable(Action handler) { action = handler; }
@@ -226,7 +226,7 @@ namespace Java.Lang
 
     /// <summary>A Java thread: hands on to a managed background thread.</summary>
     [Register("java/lang/Thread", DoNotGenerateAcw = true)]
-    public class Thread : Object, IRunnable
+    public partial class Thread : Object, IRunnable
     {
         readonly System.Threading.Thread thread;
         readonly Action run;
@@ -249,7 +249,7 @@ namespace Java.Lang
         public static Thread CurrentThread() => new Thread();
     }
 
-    public static class JavaSystem
+    public static partial class JavaSystem
     {
         public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         public static long NanoTime() => System.Diagnostics.Stopwatch.GetTimestamp() * (1_000_000_000L / System.Diagnostics.Stopwatch.Frequency);

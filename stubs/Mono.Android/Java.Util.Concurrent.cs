@@ -6,12 +6,12 @@ using Android.Runtime;
 
 namespace Java.Util.Concurrent
 {
-    public interface IExecutor : IJavaObject
+    public partial interface IExecutor : IJavaObject
     {
         void Execute(Java.Lang.IRunnable command);
     }
 
-    public interface IBlockingQueue : IJavaObject
+    public partial interface IBlockingQueue : IJavaObject
     {
         bool Offer(Java.Lang.Object e);
         void Put(Java.Lang.Object e);
@@ -20,7 +20,7 @@ namespace Java.Util.Concurrent
         int Size();
     }
 
-    public class LinkedBlockingQueue : Java.Lang.Object, IBlockingQueue
+    public partial class LinkedBlockingQueue : Java.Lang.Object, IBlockingQueue
     {
         readonly BlockingCollection<Java.Lang.Object> q = new BlockingCollection<Java.Lang.Object>();
         public bool Offer(Java.Lang.Object e) { q.Add(e); return true; }
@@ -30,7 +30,7 @@ namespace Java.Util.Concurrent
         public int Size() => q.Count;
     }
 
-    public class ThreadPoolExecutor : Java.Lang.Object, IExecutor
+    public partial class ThreadPoolExecutor : Java.Lang.Object, IExecutor
     {
         public void Execute(Java.Lang.IRunnable command) => System.Threading.ThreadPool.QueueUserWorkItem(_ => command.Run());
     }

@@ -6,7 +6,7 @@ using System.IO.Compression;
 
 namespace Java.Util.Zip
 {
-    public class ZipEntry : Java.Lang.Object
+    public partial class ZipEntry : Java.Lang.Object
     {
         public ZipEntry(string name) { Name = name ?? throw new ArgumentNullException(nameof(name)); }
         public string Name { get; }
@@ -18,7 +18,7 @@ namespace Java.Util.Zip
     }
 
     /// <summary>Reads the entries of a zip stream one after another, like java.util.zip.ZipInputStream.</summary>
-    public class ZipInputStream : Java.Lang.Object
+    public partial class ZipInputStream : Java.Lang.Object
     {
         readonly Stream source;
         ZipArchive archive;
@@ -78,7 +78,7 @@ namespace Java.Util.Zip
     }
 
     /// <summary>Writes entries one after another into a zip stream, like java.util.zip.ZipOutputStream.</summary>
-    public class ZipOutputStream : Java.Lang.Object
+    public partial class ZipOutputStream : Java.Lang.Object
     {
         readonly Stream target;
         readonly ZipArchive archive;

@@ -3,7 +3,7 @@ using System;
 
 namespace Java.Util
 {
-    public sealed class UUID : Java.Lang.Object
+    public sealed partial class UUID : Java.Lang.Object
     {
         readonly Guid guid;
         UUID(Guid g) { guid = g; }

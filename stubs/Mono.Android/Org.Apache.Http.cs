@@ -3,7 +3,7 @@ using Android.Runtime;
 
 namespace Org.Apache.Http
 {
-    public interface IHttpResponse : IJavaObject
+    public partial interface IHttpResponse : IJavaObject
     {
     }
 }

@@ -6,7 +6,7 @@ using Android.Runtime;
 namespace Org.Json
 {
     [Register("org/json/JSONObject", DoNotGenerateAcw = true)]
-    public class JSONObject : Java.Lang.Object
+    public partial class JSONObject : Java.Lang.Object
     {
         readonly JsonObject obj;
         public JSONObject() { obj = new JsonObject(); }
@@ -21,7 +21,7 @@ namespace Org.Json
         public override string ToString() => obj.ToJsonString();
     }
 
-    public class JSONException : Java.Lang.Exception
+    public partial class JSONException : Java.Lang.Exception
     {
         public JSONException(string message) : base(message) { }
     }
