@@ -37,8 +37,8 @@ namespace Android.App
     public partial class Application : ContextWrapper
     {
         static Context context;
-        public Application() : base(null) { }
-        public Application(IntPtr javaReference, JniHandleOwnership transfer) : base(null) { }
+        public Application() : base(null) { context ??= this; }
+        public Application(IntPtr javaReference, JniHandleOwnership transfer) : base(null) { context ??= this; }
         /// <summary>The application context; the first Application object made sets it, else a plain one.</summary>
         public static Context Context
         {
@@ -50,6 +50,29 @@ namespace Android.App
     }
 
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+
+    /// <summary>
+    /// Drives activities the way the OS does: makes an activity from an intent and calls its
+    /// lifecycle methods. ActivityStarted tells the host of the stand-in about each StartActivity.
+    /// </summary>
+    public partial class Instrumentation : Java.Lang.Object
+    {
+        public static event Action<Intent> ActivityStarted;
+        internal static void OnActivityStarted(Intent intent) => ActivityStarted?.Invoke(intent);
+
+        public Activity NewActivity(Type activityType, Intent intent)
+        {
+            var a = (Activity)Activator.CreateInstance(activityType, true);
+            a.Intent = intent ?? new Intent();
+            return a;
+        }
+        public void CallActivityOnCreate(Activity activity, Bundle icicle) => activity.PerformCreate(icicle);
+        public void CallActivityOnStart(Activity activity) => activity.PerformStart();
+        public void CallActivityOnResume(Activity activity) => activity.PerformResume();
+        public void CallActivityOnPause(Activity activity) => activity.PerformPause();
+        public void CallActivityOnStop(Activity activity) => activity.PerformStop();
+        public void CallActivityOnDestroy(Activity activity) => activity.PerformDestroy();
+    }
 
     [Register("android/app/Activity", DoNotGenerateAcw = true)]
     public partial class Activity : ContextWrapper
@@ -70,7 +93,13 @@ namespace Android.App
         public virtual void Finish() { IsFinishing = true; }
         public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
-        public override void StartActivity(Intent intent) => base.StartActivity(intent);
+        public override void StartActivity(Intent intent) { base.StartActivity(intent); Instrumentation.OnActivityStarted(intent); }
+        internal void PerformCreate(Bundle b) => OnCreate(b);
+        internal void PerformStart() => OnStart();
+        internal void PerformResume() => OnResume();
+        internal void PerformPause() => OnPause();
+        internal void PerformStop() => OnStop();
+        internal void PerformDestroy() => OnDestroy();
     }
 
     [Register("android/app/Service", DoNotGenerateAcw = true)]
