@@ -7,6 +7,7 @@ namespace Android.Content.Res
     public partial class Resources : Java.Lang.Object
     {
         public int GetIdentifier(string name, string defType, string defPackage) => 0;
+        public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
         public int GetDimensionPixelSize(int id) => throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
         public string GetString(int id) => throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
 

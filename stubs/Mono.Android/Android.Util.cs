@@ -26,4 +26,49 @@ namespace Android.Util
         public static int WriteLine(LogPriority priority, string tag, string format, params object[] args) => Write(priority, tag, string.Format(format, args));
         public static bool IsLoggable(string tag, LogPriority level) => true;
     }
+
+    /// <summary>The attributes of a view in a layout file.</summary>
+    public partial interface IAttributeSet : Android.Runtime.IJavaObject
+    {
+        int AttributeCount { get; }
+        string GetAttributeName(int index);
+        string GetAttributeValue(int index);
+        string GetAttributeValue(string namespaceUri, string name);
+    }
+
+    /// <summary>The screen of the stand-in: ANDROID_STANDIN_SCREEN "widthxheight@density" (default 1080x1920@2.625).</summary>
+    public partial class DisplayMetrics : Java.Lang.Object
+    {
+        public DisplayMetrics()
+        {
+            var s = Android.App.StandInSettings.Get("SCREEN", "1080x1920@2.625");
+            var at = s.Split('@'); var wh = at[0].Split('x');
+            WidthPixels = int.Parse(wh[0]); HeightPixels = int.Parse(wh[1]);
+            Density = at.Length > 1 ? float.Parse(at[1], System.Globalization.CultureInfo.InvariantCulture) : 1f;
+            ScaledDensity = Density; DensityDpi = (int)(Density * 160); Xdpi = Ydpi = DensityDpi;
+        }
+        public int WidthPixels { get; set; }
+        public int HeightPixels { get; set; }
+        public float Density { get; set; }
+        public float ScaledDensity { get; set; }
+        public int DensityDpi { get; set; }
+        public float Xdpi { get; set; }
+        public float Ydpi { get; set; }
+    }
+
+    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
+
+    public static partial class TypedValue
+    {
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit switch
+        {
+            ComplexUnitType.Px => value,
+            ComplexUnitType.Dip => value * metrics.Density,
+            ComplexUnitType.Sp => value * metrics.ScaledDensity,
+            ComplexUnitType.Pt => value * metrics.Xdpi / 72f,
+            ComplexUnitType.In => value * metrics.Xdpi,
+            ComplexUnitType.Mm => value * metrics.Xdpi / 25.4f,
+            _ => 0,
+        };
+    }
 }
