@@ -9,7 +9,7 @@ using Android.Runtime;
 
 namespace Android.OS
 {
-    public static class Build
+    public static partial class Build
     {
         public static string Manufacturer => Android.App.StandInSettings.Get("MANUFACTURER", "unknown");
         public static string Device => Android.App.StandInSettings.Get("DEVICE", "generic");
@@ -18,7 +18,7 @@ namespace Android.OS
         public static string Product => Android.App.StandInSettings.Get("PRODUCT", "generic");
         public static string Serial => Android.App.StandInSettings.Get("SERIAL", "unknown");
         public static string Display => Android.App.StandInSettings.Get("DISPLAY", "stand-in");
-        public static class VERSION
+        public static partial class VERSION
         {
             public static BuildVersionCodes SdkInt => (BuildVersionCodes)int.Parse(Android.App.StandInSettings.Get("SDK", "28"));
             public static string Release => Android.App.StandInSettings.Get("RELEASE", "9");
@@ -30,7 +30,7 @@ namespace Android.OS
         Kitkat = 19, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31
     }
 
-    public static class Environment
+    public static partial class Environment
     {
         public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(Android.App.StandInSettings.StorageRoot);
         public static Java.IO.File DataDirectory => new Java.IO.File(Android.App.StandInSettings.StorageRoot);
@@ -42,7 +42,7 @@ namespace Android.OS
     }
 
     /// <summary>File system statistics of the volume holding a path (statvfs through DriveInfo).</summary>
-    public class StatFs : Java.Lang.Object
+    public partial class StatFs : Java.Lang.Object
     {
         readonly System.IO.DriveInfo drive;
         public StatFs(string path) { drive = new System.IO.DriveInfo(path); }
@@ -59,7 +59,7 @@ namespace Android.OS
         public long TotalBytes => drive.TotalSize;
     }
 
-    public static class SystemClock
+    public static partial class SystemClock
     {
         /// <summary>Milliseconds since boot.</summary>
         public static long ElapsedRealtime() => System.Environment.TickCount64;
@@ -67,12 +67,12 @@ namespace Android.OS
         public static void Sleep(long ms) => Thread.Sleep(TimeSpan.FromMilliseconds(ms));
     }
 
-    public interface IInterface : IJavaObject
+    public partial interface IInterface : IJavaObject
     {
         IBinder AsBinder();
     }
 
-    public interface IBinder : IJavaObject
+    public partial interface IBinder : IJavaObject
     {
         IInterface QueryLocalInterface(string descriptor);
         bool Transact(int code, Parcel data, Parcel reply, TransactionFlags flags);
@@ -81,7 +81,7 @@ namespace Android.OS
     [Flags]
     public enum TransactionFlags { None = 0, Oneway = 1 }
 
-    public static class BinderConsts
+    public static partial class BinderConsts
     {
         public const int FirstCallTransaction = 1;
         public const int LastCallTransaction = 0x00ffffff;
@@ -90,7 +90,7 @@ namespace Android.OS
 
     /// <summary>A binder in this process: transactions are handed to OnTransact directly.</summary>
     [Register("android/os/Binder", DoNotGenerateAcw = true)]
-    public class Binder : Java.Lang.Object, IBinder
+    public partial class Binder : Java.Lang.Object, IBinder
     {
         IInterface owner;
         string descriptor;
@@ -111,7 +111,7 @@ namespace Android.OS
     }
 
     /// <summary>A parcel as an ordered list of values.</summary>
-    public sealed class Parcel : Java.Lang.Object
+    public sealed partial class Parcel : Java.Lang.Object
     {
         readonly List<object> values = new List<object>();
         int pos;
@@ -145,7 +145,7 @@ namespace Android.OS
     }
 
     /// <summary>The message loop of a thread; the main looper runs on a dedicated managed thread.</summary>
-    public sealed class Looper : Java.Lang.Object
+    public sealed partial class Looper : Java.Lang.Object
     {
         static readonly Lazy<Looper> main = new Lazy<Looper>(() => new Looper());
         internal readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
@@ -161,7 +161,7 @@ namespace Android.OS
         public Thread Thread => thread;
     }
 
-    public class Handler : Java.Lang.Object
+    public partial class Handler : Java.Lang.Object
     {
         readonly Looper looper;
         public Handler() : this(Looper.MainLooper) { }
@@ -181,7 +181,7 @@ namespace Android.OS
     }
 
     /// <summary>A key/value bundle.</summary>
-    public sealed class Bundle : Java.Lang.Object
+    public sealed partial class Bundle : Java.Lang.Object
     {
         readonly Dictionary<string, object> map = new Dictionary<string, object>();
         public Bundle() { }
@@ -215,5 +215,42 @@ namespace Android.OS
         public byte[] GetByteArray(string key) => Get<byte[]>(key, null);
         public void PutAll(Bundle b) { if (b != null) foreach (var kv in b.map) map[kv.Key] = kv.Value; }
         public Java.Lang.Object Get(string key) => Get<Java.Lang.Object>(key, null);
+        internal void Put(string key, Java.Lang.Object value) => map[key] = value;
+    }
+
+    /// <summary>
+    /// The vendor system service of the handheld ("DeviceService", device.service.IDeviceService),
+    /// as the stand-in OS offers it: GPS power and antenna operation, and the customer
+    /// manufacturing data block (64 bytes, kept for the process).
+    /// </summary>
+    internal static partial class HandheldDeviceService
+    {
+        const string Stub = "device/service/IDeviceService$Stub";
+        const string Proxy = "device/service/IDeviceService$Stub$Proxy";
+        static readonly Dictionary<string, IBinder> services = new Dictionary<string, IBinder>();
+        static bool gpsPower;
+        static int antennaOperation;
+        static byte[] mfgData = new byte[64];
+        static string mfgString = "";
+
+        internal static void Register()
+        {
+            services["DeviceService"] = new Binder();
+            Java.Interop.JavaStandIns.Register("android/os/ServiceManager", "getService.(Ljava/lang/String;)Landroid/os/IBinder;", (s, a) => Find((string)a[0]));
+            Java.Interop.JavaStandIns.Register("android/os/ServiceManager", "checkService.(Ljava/lang/String;)Landroid/os/IBinder;", (s, a) => Find((string)a[0]));
+            Java.Interop.JavaStandIns.Register("android/os/ServiceManager", "listServices.()[Ljava/lang/String;", (s, a) => { lock (services) return new List<string>(services.Keys).ToArray(); });
+            Java.Interop.JavaStandIns.Register(Stub, "asInterface.(Landroid/os/IBinder;)Ldevice/service/IDeviceService;",
+                (s, a) => a[0] == null ? null : Android.Runtime.JNIEnv.Lookup(Android.Runtime.JNIEnv.NewJavaObject(Proxy)));
+            Java.Interop.JavaStandIns.Register(Proxy, "getGpsPower.()Ljava/lang/String;", (s, a) => gpsPower ? "enabled" : "disabled");
+            Java.Interop.JavaStandIns.Register(Proxy, "setGpsPower.(Z)V", (s, a) => gpsPower = (bool)a[0]);
+            Java.Interop.JavaStandIns.Register(Proxy, "getGpsAntennaOperation.()I", (s, a) => antennaOperation);
+            Java.Interop.JavaStandIns.Register(Proxy, "setGpsAntennaOperation.(I)V", (s, a) => antennaOperation = (int)a[0]);
+            Java.Interop.JavaStandIns.Register(Proxy, "getCustomerMfgData.()[B", (s, a) => (byte[])mfgData.Clone());
+            Java.Interop.JavaStandIns.Register(Proxy, "setCustomerMfgData.([B)Z", (s, a) => { if (!(a[0] is byte[] d) || d.Length > 64) return false; mfgData = new byte[64]; d.CopyTo(mfgData, 0); return true; });
+            Java.Interop.JavaStandIns.Register(Proxy, "getCustomerMfgStringData.()Ljava/lang/String;", (s, a) => mfgString);
+            Java.Interop.JavaStandIns.Register(Proxy, "setCustomerMfgStringData.(Ljava/lang/String;)Z", (s, a) => { mfgString = (string)a[0] ?? ""; return true; });
+        }
+
+        static IBinder Find(string name) { lock (services) return name != null && services.TryGetValue(name, out var b) ? b : null; }
     }
 }
