@@ -18,6 +18,9 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// Transformation from geographic to projected or vertical datm 2 to vertical datum 1
 		/// </summary>
 		alrinorTransformReverse = 1,
+
+		/// <summary>From the device datum (WGS 84, Datum1) to the local datum (Datum2): name of another version</summary>
+		alrinorTransformationDirection_FromDevice = alrinorTransformForward,
 	}
 
 	/// <summary>
@@ -80,6 +83,9 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// @copydoc alrinorIWebMercatorProjection
 		/// </summary>
 		alrinorWebMercatorProjection = 0x0000000A,
+
+		/// <summary>Name of another version</summary>
+		alrinorProjectionType_TransverseMercator = alrinorTransverseMercatorProjection,
 	}
 
 	/// <summary>
@@ -103,6 +109,9 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// east and north offsets with azimuth rotation applied to them.
 		/// </summary>
 		alrinorRectifyTypeAzimuth = 0x00000002,
+
+		/// <summary>Name of another version: the RSO natural-origin rectification (origin unchanged)</summary>
+		alrinorRectifyProjectionType_Online = alrinorRectifyTypeSkew,
 	}
 
 	/// <summary>
@@ -220,7 +229,11 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// <summary>
 		/// This is a double stereographic projection
 		/// </summary>
-		alrinorStereographicProjectionTypeDouble = 0x00000002
+		alrinorStereographicProjectionTypeDouble = 0x00000002,
+
+		/// <summary>Names of another version</summary>
+		alrinorStereographicProjectionType_Stereographic = alrinorStereographicProjectionTypePolar,
+		alrinorStereographicProjectionType_DoubleStereographic = alrinorStereographicProjectionTypeDouble
 	}
 
 	/// <summary>

@@ -993,6 +993,9 @@ namespace ALRINOR.Renvirio.SpatialReferences
 
         alrinorGeoidModelTypeModel = 2,
 
+        // name of another version: a constant separation (written to and read from WKT as Vertical_Shift)
+        alrinorGeoidModelType_SeparationGrid = alrinorGeoidModelTypeOffset,
+
     }
 
 
@@ -1054,6 +1057,10 @@ namespace ALRINOR.Renvirio.SpatialReferences
         alrinorLambertProjectionType1 = 1,
 
         alrinorLambertProjectionType2 = 2,
+
+        // names of another version: one standard parallel (1SP) and two (2SP)
+        alrinorLambertProjectionType_Tangent = alrinorLambertProjectionType1,
+        alrinorLambertProjectionType_Secant = alrinorLambertProjectionType2,
 
     }
 

@@ -125,7 +125,7 @@ namespace ALRINOR.Renvirio.Utilities
 				for (int i = 0; i < nCount; i++)
 				{
 					int nIdx2Temp = nIdx2;
-					IPoint pt1 = pts1.Point[i];
+					IPoint pt1 = pts1.get_Point(i);
 					do
 					{
 						if (nIdx2Temp >= nCount2)
@@ -134,7 +134,7 @@ namespace ALRINOR.Renvirio.Utilities
 							if (nIdx2 == 0)
 								nIdx2++;
 						}
-						IPoint pt2 = pts2.Point[nIdx2Temp];
+						IPoint pt2 = pts2.get_Point(nIdx2Temp);
 
 						if (pt1 == pt2 || (pt1.X == pt2.X && pt1.Y == pt2.Y))
 						{
@@ -381,7 +381,7 @@ namespace ALRINOR.Renvirio.Utilities
 		/// <returns>The spatial ref.</returns>
 		public static ISpatialReference GetProjectedCoordinateSystem(ISpatialReference geographicCrdSys, double dLon, double dLat)
 		{
-			var gcs = geographicCrdSys as IGeographicCoordinateSystem;
+			var gcs = geographicCrdSys?.TryCast<IGeographicCoordinateSystem>() == true ? (IGeographicCoordinateSystem)geographicCrdSys : null;
 			if (gcs == null || double.IsNaN(dLon) || double.IsNaN(dLat))
 				return null;
 
@@ -533,14 +533,14 @@ namespace ALRINOR.Renvirio.Utilities
 							throw new Exception("Unit not supported: " + strUnitName);
 
 						// overwrite Z unit
-						IProjectedCoordinateSystem pcs = spatialRef as IProjectedCoordinateSystem;
+						IProjectedCoordinateSystem pcs = spatialRef.TryCast<IProjectedCoordinateSystem>() ? (IProjectedCoordinateSystem)spatialRef : null;
 						if (pcs != null)
 						{
 							pcs.ZUnit_2 = zUnit;
 						}
 						else
 						{
-							var gcs = spatialRef as IGeographicCoordinateSystem;
+							var gcs = spatialRef.TryCast<IGeographicCoordinateSystem>() ? (IGeographicCoordinateSystem)spatialRef : null;
 							if (gcs != null)
 							{
 								gcs.ZUnit_2 = zUnit;
@@ -687,7 +687,7 @@ namespace ALRINOR.Renvirio.Utilities
 
 				if (trf == null)
 				{
-					trf = new BursaWolfTransformationClass();
+					trf = (IDatumTransformation)new BursaWolfTransformationClass();
 					trf.Name = strTrfName;
 					trf.Datum1 = (spRefFactory.GetDatumByType((int)alrinorDeviceDatum.alrinorDeviceDatum_WGS84));
 					trf.Datum2 = (spatialRef.Datum);
