@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using Android.App;
+using Android.Content;
 using ALRINOR.SystemUtilities;
 using log4net;
 using ALRINOR.Renvirio.Geometry;

@@ -248,7 +248,7 @@ namespace ALRINOR.SystemUtilities
         }
 
         //---------------------------------------------------------------
-        public static string PathCombine(string[] pathsToCombine)
+        public static string PathCombine(params string[] pathsToCombine)
         {
             return System.IO.Path.Combine(pathsToCombine);
         }
