@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using ALRINOR.SystemUtilities.PCL.SecureStore;
 
 
 namespace ALRINOR.Renvirio
@@ -10,5 +9,8 @@ namespace ALRINOR.Renvirio
         Unknown = 0,
         Standard = 1,
         Professional = 2,
+        Undetermined = Unknown,
+        Field = 3,
+        Office = 4,
     }
 }
