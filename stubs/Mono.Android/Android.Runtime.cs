@@ -108,7 +108,7 @@ namespace Android.Runtime
 
         static void Release(IntPtr handle, JniHandleOwnership transfer)
         {
-            if (transfer != JniHandleOwnership.DoNotTransfer && !(Lookup(handle) is Java.Lang.Object)) Forget(handle);
+            if (transfer != JniHandleOwnership.DoNotTransfer && !Shared(handle)) Forget(handle);
         }
 
         public static IntPtr NewString(string text) => Register(text);
@@ -118,9 +118,11 @@ namespace Android.Runtime
             Release(value, transfer);
             return s as string ?? s?.ToString();
         }
-        public static void DeleteLocalRef(IntPtr jobject) { if (!(Lookup(jobject) is Java.Lang.Object)) Forget(jobject); }
-        public static IntPtr NewGlobalRef(IntPtr jobject) => jobject;
-        public static void DeleteGlobalRef(IntPtr jobject) { }
+        /// <summary>Peers and classes keep one handle; a value (string, array) reference is released with its handle.</summary>
+        static bool Shared(IntPtr h) { var o = Lookup(h); return o == null || o is IJavaObject || classes.Values.Contains(h); }
+        public static void DeleteLocalRef(IntPtr jobject) { if (!Shared(jobject)) Forget(jobject); }
+        public static IntPtr NewGlobalRef(IntPtr jobject) => Shared(jobject) ? jobject : Register(Lookup(jobject));
+        public static void DeleteGlobalRef(IntPtr jobject) { if (!Shared(jobject)) Forget(jobject); }
         public static IntPtr NewArray<T>(T[] array) => Register(array?.Clone());
         public static IntPtr NewArray(byte[] array) => Register(array?.Clone());
         public static Array GetArray(IntPtr array_ptr, JniHandleOwnership transfer, Type element_type)

@@ -170,7 +170,8 @@ namespace Java.Interop
         public long GetInt64Value(string encodedMember, IJavaPeerable self) => Get<long>(encodedMember, self);
         public float GetSingleValue(string encodedMember, IJavaPeerable self) => Get<float>(encodedMember, self);
         public double GetDoubleValue(string encodedMember, IJavaPeerable self) => Get<double>(encodedMember, self);
-        public JniObjectReference GetObjectValue(string encodedMember, IJavaPeerable self) => new JniObjectReference(Get<IntPtr>(encodedMember, self));
+        /// <summary>A new reference to the field's value, as JNI's GetObjectField gives.</summary>
+        public JniObjectReference GetObjectValue(string encodedMember, IJavaPeerable self) => new JniObjectReference(JNIEnv.NewGlobalRef(Get<IntPtr>(encodedMember, self)));
         public void SetValue(string encodedMember, IJavaPeerable self, bool value) => Set(encodedMember, self, value);
         public void SetValue(string encodedMember, IJavaPeerable self, short value) => Set(encodedMember, self, value);
         public void SetValue(string encodedMember, IJavaPeerable self, int value) => Set(encodedMember, self, value);
