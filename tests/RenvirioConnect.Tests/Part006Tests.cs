@@ -4,6 +4,9 @@ using System.Linq;
 using ALRINOR.Renvirio;
 using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.Framework;
+using ALRINOR.Renvirio.Geometry;
+using ALRINOR.Renvirio.SpatialReferences;
+using ALRINOR.Renvirio.XForms;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
 using Rg.Plugins.Popup.Services;
@@ -42,13 +45,55 @@ namespace RenvirioConnect.Tests
         private class FakeApplication : IApplication
         {
             public IGNSSAntennaFile GetAntennaFile() => null;
-            public ISystemSettings SystemSettings => null;
+            public ISystemSettings SystemSettings => s_settings;
             public ProductType Product => ProductType.RenvirioConnect;
             public bool FileExists(string path) => System.IO.File.Exists(path);
             public bool IsNetworkAvailable() => false;
         }
 
+        private class FakeUnitSettings : IUnitSettings
+        {
+            public IScalarReference UnitOfArea { get; set; }
+            public IScalarReference UnitOfLength { get; set; }
+            public string ConvertDistanceToString(double dVal, bool bAutoFormat = false) => dVal.ToString();
+            public IScalarReference GetUnitByType(alrinorScalarReferenceBaseType eType) => UnitOfLength;
+            public void SetUnitByType(alrinorScalarReferenceBaseType eType, IScalarReference Unit) => UnitOfLength = Unit;
+        }
+
+        private class FakeLimits : ILimitsSettings
+        {
+            public double AccuracyLimit2D { get; set; }
+            public double AccuracyLimit3D { get; set; }
+            public double AccuracyLimitHeight { get; set; }
+            public bool IsActive { get; set; }
+        }
+
+        private class FakePositionSettings : IPositionSettings
+        {
+            public PositionUsageType PositionUsage { get; set; }
+            public ILimitsSettings Limits { get; set; }
+            public IStreamingSettings Streaming { get; set; }
+            public string MeasuredPointsFilter { get; set; }
+            public ISmartPositionSettings SmartPositions { get; set; }
+        }
+
+        private class FakeSystemSettings : ISystemSettings
+        {
+            public IUnitSettings Units;
+            public IPositionSettings Position;
+            public string Name { get; set; }
+            public IPropertySet Parent => null;
+            public IEnumerable<IProperty> Properties => Enumerable.Empty<IProperty>();
+            public void Set(string strName, object objVal) { }
+            public object Get(string strName) => strName == RenvirioSettings.Units.Name ? Units : strName == RenvirioSettings.Position.Name ? (object)Position : null;
+            public object Get(string strName, object obDefaultValue) => Get(strName) ?? obDefaultValue;
+            public bool Remove(string strName) => false;
+            public ISettingsManager UserSettings => null;
+            public void Save() { }
+        }
+
         private static readonly FakeLicenseManager s_licenses = new FakeLicenseManager();
+        private static readonly FakeSystemSettings s_settings = new FakeSystemSettings();
 
         static Part006Tests()
         {
@@ -147,10 +192,88 @@ namespace RenvirioConnect.Tests
                 var page = new LicenseInformationPage();
                 var list = Assert.IsType<ListView>(page.Content);
                 var entries = ((IEnumerable<TwoLineListViewItem>)list.ItemsSource).ToList();
-                Assert.Equal(new[] { Strings.LicenseInfoProductTitle, Strings.LicenseInfoEditionTitle, Strings.LicenseInfoTypeTitle, Strings.LicenseInfoEndDate, Strings.LicenseInfoCCPExpirationDateTitle },
+                Assert.Equal(new[] { ALRINOR.Renvirio.AppCore.Strings.LicenseInfoProductTitle, ALRINOR.Renvirio.AppCore.Strings.LicenseInfoEditionTitle, ALRINOR.Renvirio.AppCore.Strings.LicenseInfoTypeTitle, ALRINOR.Renvirio.AppCore.Strings.LicenseInfoEndDate, ALRINOR.Renvirio.AppCore.Strings.LicenseInfoCCPExpirationDateTitle },
                     entries.Select(e => e.Title));
                 Assert.Equal(expiry.ToString("d"), entries[3].Description);
-                Assert.Equal(Strings.LicensingNoCPP, entries[4].Description);
+                Assert.Equal(ALRINOR.Renvirio.AppCore.Strings.LicensingNoCPP, entries[4].Description);
+            }
+        }
+        [Fact]
+        public void FormatCoordinates()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try
+            {
+                lock (s_settings)
+                {
+                    var units = new ScalarReferenceFactoryClass();
+                    var f = new SpatialReferenceFactoryClass();
+                    var wgs = f.CreateGeographicCoordinateSystem("WGS 1984", f.GetDatumByType((int)alrinorDatumType.alrinorDatumWGS1984));
+                    var utm = f.CreateProjectedCoordinateSystem("UTM 32", new UTMProjectionClass { ZoneNumber = 32, Hemisphere = alrinorHemisphere.alrinorNorthernHemisphere }, (IGeographicCoordinateSystem)wgs);
+                    s_settings.Units = new FakeUnitSettings { UnitOfLength = units.GetScalarReferenceByType(103) };
+                    var converter = new FormatCoordinateValueConverter();
+
+                    // geographic: degrees, minutes, seconds with the hemisphere; the height in the user's unit
+                    IPoint geo = new PointClass();
+                    geo.SpatialReference = wgs;
+                    geo.X = -8.5; geo.Y = 47.25; geo.Z = 30.48;
+                    Assert.Equal(" 8° 30' 00.00000'' W", converter.Convert(geo, typeof(string), "X:5", null));
+                    Assert.Equal("47° 15' 00.00000'' N", converter.Convert(geo, typeof(string), "Y:5", null));
+                    Assert.Equal("100.00000 ft", converter.Convert(geo, typeof(string), "Z:5", null));
+
+                    // projected: easting and northing converted from meters into the user's unit
+                    IPoint grid = new PointClass();
+                    grid.SpatialReference = utm;
+                    grid.X = 304.8; grid.Y = 5205285.4154; grid.Z = double.NaN;
+                    Assert.Equal("1000.000 ft", converter.Convert(grid, typeof(string), "X:3", null));
+                    Assert.Equal((5205285.4154 / 0.3048).ToString("0.000") + " ft", converter.Convert(grid, typeof(string), "Y:3", null));
+                    Assert.Equal("-", converter.Convert(grid, typeof(string), "Z:3", null));
+                    s_settings.Units = null;
+                }
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+        [Fact]
+        public void LimitsAcceptTwoDecimalsAndRejectMore()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try
+            {
+                lock (s_settings)
+                {
+                    var units = new ScalarReferenceFactoryClass();
+                    s_settings.Units = new FakeUnitSettings { UnitOfLength = units.GetScalarReferenceByType(103) };
+                    s_settings.Position = new FakePositionSettings { Limits = new FakeLimits { AccuracyLimit2D = 0.3048, AccuracyLimit3D = 0, AccuracyLimitHeight = 0.6096 } };
+                    var vm = new LimitsViewModel();
+
+                    // stored in meters, shown in the user's unit
+                    Assert.Equal("ft", vm.MetricUnit);
+                    Assert.Equal("1", vm.StringAccuracyLimit2D);
+                    Assert.Equal("2", vm.StringAccuracyLimitHeight);
+
+                    vm.StringAccuracyLimit2D = "1.25";
+                    Assert.Equal(1.25, vm.AccuracyLimit2D);
+                    vm.StringAccuracyLimit2D = "2,5";
+                    Assert.Equal(2.5, vm.AccuracyLimit2D);
+                    vm.StringAccuracyLimit2D = "1.234";   // more than two decimals: rejected
+                    Assert.Equal(2.5, vm.AccuracyLimit2D);
+                    vm.StringAccuracyLimit2D = "abc";     // not a number: rejected
+                    Assert.Equal(2.5, vm.AccuracyLimit2D);
+                    vm.StringAccuracyLimit2D = "";        // empty: no limit
+                    Assert.True(double.IsNaN(vm.AccuracyLimit2D));
+                    Assert.Equal("", vm.StringAccuracyLimit2D);
+                    s_settings.Units = null;
+                    s_settings.Position = null;
+                }
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
             }
         }
     }
