@@ -5,6 +5,35 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
+namespace Rg.Plugins.Popup
+{
+    public static class Popup
+    {
+        public static bool IsInitialized { get; private set; }
+
+        /// <summary>Called by the activity (context, bundle) before popups are used.</summary>
+        public static void Init(object context, object bundle) => IsInitialized = true;
+
+        /// <summary>
+        /// The activity's back press: the top popup gets it first (it closes unless its OnBackButtonPressed
+        /// handles it); with no popup open, the handler runs. Returns true when a popup took it.
+        /// </summary>
+        public static bool SendBackPressed(Action backPressedHandler = null)
+        {
+            var stack = Services.PopupNavigation.Instance.PopupStack;
+            if (stack.Count > 0)
+            {
+                var top = stack[stack.Count - 1];
+                if (!top.SendBackButtonPressed())
+                    Services.PopupNavigation.Instance.RemovePageAsync(top).Wait();
+                return true;
+            }
+            backPressedHandler?.Invoke();
+            return false;
+        }
+    }
+}
+
 namespace Rg.Plugins.Popup.Pages
 {
     public class PopupPage : ContentPage

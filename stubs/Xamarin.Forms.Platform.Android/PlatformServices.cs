@@ -23,7 +23,10 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>The app's private data folder (the file store of the application).</summary>
         public static string AppDataFolder { get; set; } = Path.Combine(Path.GetTempPath(), "RenvirioConnect");
 
-        public bool IsInvokeRequired => false;
+        /// <summary>Tells whether the calling thread is the UI thread; when null, every thread counts as the UI thread.</summary>
+        public static Func<bool> IsMainThread { get; set; }
+
+        public bool IsInvokeRequired => !(IsMainThread?.Invoke() ?? true);
 
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
