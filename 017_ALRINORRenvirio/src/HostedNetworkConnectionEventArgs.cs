@@ -2,7 +2,6 @@
  * Event data for a hosted network connection event, carrying the IClient involved, which can also
  * be replaced after construction.
  */
-using ALRINOR.Renvirio.Net;
 
 namespace ALRINOR.Renvirio
 {

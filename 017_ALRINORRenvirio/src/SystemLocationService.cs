@@ -3,10 +3,11 @@ using Android.Content;
 using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.SurveyEngines;
+using Strings = ALRINOR.Renvirio.SurveyEngines.Strings;
 
 namespace ALRINOR.Renvirio
 {
-    public class SystemLocationService : ALRINOR.Renvirio.SurveyEngines.ISystemLocationService
+    public class SystemLocationService : ALRINOR.Renvirio.ISystemLocationService
     {
 
         public void EnableLocation()

@@ -1,6 +1,5 @@
 using System;
 using ALRINOR.Renvirio.SurveyDevices;
-using ALRINOR.Renvirio.SurveyDevices.Base;
 using ALRINOR.SystemUtilities;
 using System.IO;
 using ALRINOR.Renvirio.Disto.Devices;

@@ -1,7 +1,6 @@
 using System;
 
 using ALRINOR.Renvirio.Geometry;
-using ALRINOR.Renvirio.GNSS.Comms;
 using ALRINOR.Renvirio.GNSS.Devices;
 using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.SurveyEngines;

@@ -1,5 +1,4 @@
 using ALRINOR.Renvirio.Framework;
-using ALRINOR.Renvirio.Framework.Mvx;
 using MvvmCross.Core.ViewModels;
 
 namespace ALRINOR.Renvirio.Measuring
