@@ -20,8 +20,8 @@ namespace RenvirioConnect.Tests
         {
             var gga = new GGAMessage(Gga());
             Assert.Equal("GN", gga.TalkerID);
-            Assert.Equal(48 + 7.038 / 60, gga.Latitude, 9);
-            Assert.Equal(11 + 31.0 / 60, gga.Longitude, 9);
+            Assert.Equal((48 + 7.038 / 60) * Math.PI / 180, gga.Latitude, 12);   // radians, as GNSSPosition
+            Assert.Equal((11 + 31.0 / 60) * Math.PI / 180, gga.Longitude, 12);
             Assert.Equal(NMEAPosSolutionType.RTKFixed, gga.PositionSolution);
             Assert.Equal(8, gga.NumUsedSatellites);
             Assert.Equal(0.9, gga.HDOP, 9);
@@ -33,8 +33,8 @@ namespace RenvirioConnect.Tests
             gga.Height = 500.125;
             var again = new GGAMessage(gga.Message);   // the built sentence carries a valid checksum
             Assert.Equal(500.125, again.Height, 9);
-            Assert.Equal(gga.Latitude, again.Latitude, 7);
-            Assert.Equal(gga.Longitude, again.Longitude, 7);
+            Assert.Equal(gga.Latitude, again.Latitude, 9);
+            Assert.Equal(gga.Longitude, again.Longitude, 9);
             Assert.Equal(NMEAPosSolutionType.RTKFixed, again.PositionSolution);
 
             string bad = Gga().Replace("545.4", "545.5");
