@@ -2,7 +2,8 @@
  * Base of the network ports (TcpIpPort, UdpIpPort): the IVirtualPort2 surface over a receive queue.
  * A derived port puts what it received into the queue with WriteToBuffer and, from ReadBytes(),
  * returns what is queued; ReadByte, ReadBytes(byte[],..), ReadLine and ReadTo take from the queue
- * and ask ReadBytes() for more until the terminator arrives or ReadTimeout runs out.
+ * and ask ReadBytes() for more until the terminator arrives or ReadTimeout runs out. DataReceived
+ * is raised whenever received bytes are queued.
  */
 using System;
 using System.Collections.Generic;
@@ -12,7 +13,7 @@ using System.Threading;
 
 namespace ALRINOR.Renvirio.Ports
 {
-    internal abstract class IpPortBase : IVirtualPort2
+    internal abstract class IpPortBase : IVirtualPort2, IVirtualPortEvents
     {
         private readonly Queue<byte> m_receiveBuffer = new Queue<byte>();
         private bool m_bIsOpen;
@@ -24,6 +25,8 @@ namespace ALRINOR.Renvirio.Ports
             ReadTimeout = -1;
             WriteTimeout = -1;
         }
+
+        public event System.IO.Ports.SerialDataReceivedEventHandler DataReceived;
 
         public string PortName { get; set; }
         public string Logfile { get; set; }
@@ -115,13 +118,13 @@ namespace ALRINOR.Renvirio.Ports
                     byte[] byMore = ReadBytes();
                     if (byMore.Length > 0)
                     {
-                        WriteToBuffer(byMore);
+                        Requeue(byMore);
                         continue;
                     }
                     if (ReadTimeout >= 0 && sw.ElapsedMilliseconds > ReadTimeout)
                     {
                         // what was read so far stays for the next read
-                        WriteToBuffer(line.ToArray());
+                        Requeue(line.ToArray());
                         throw new TimeoutException();
                     }
                     Thread.Sleep(10);
@@ -146,6 +149,7 @@ namespace ALRINOR.Renvirio.Ports
         protected void WriteToBuffer(byte by)
         {
             lock (m_receiveBuffer) m_receiveBuffer.Enqueue(by);
+            OnDataReceived(1);
         }
 
         protected void WriteToBuffer(byte[] byBuffer)
@@ -158,6 +162,22 @@ namespace ALRINOR.Renvirio.Ports
             lock (m_receiveBuffer)
                 for (int i = nOffset; i < nOffset + nCount; i++)
                     m_receiveBuffer.Enqueue(byBuffer[i]);
+            OnDataReceived(nCount);
+        }
+
+        /// <summary>Puts bytes already announced back into the queue, without a new DataReceived.</summary>
+        private void Requeue(byte[] byData)
+        {
+            lock (m_receiveBuffer)
+                foreach (byte by in byData)
+                    m_receiveBuffer.Enqueue(by);
+        }
+
+        private void OnDataReceived(int nCount)
+        {
+            var handler = DataReceived;
+            if (handler != null && nCount > 0)
+                handler(this, new System.IO.Ports.SerialDataReceivedEventArgs());
         }
 
         private int ReadByteFromQueue()

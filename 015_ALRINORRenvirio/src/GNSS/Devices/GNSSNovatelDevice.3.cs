@@ -106,7 +106,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
       byte[] byCrc32 = new byte[4];
       int nTotalMsgLength = 28 + nLength;
 
-      UInt32 nCRC = ALRINOR.Renvirio.Utilities.CRC32.ComputeCRCValue(m_byNovatelRTKMsg, 0, nTotalMsgLength);
+      UInt32 nCRC = (UInt32)ALRINOR.Renvirio.Utilities.CRC32.ComputeCRCValue(m_byNovatelRTKMsg, 0, nTotalMsgLength);
       fixed (byte* pTemp = &byCrc32[0])
       {
         *((UInt32*)pTemp) = nCRC;
