@@ -72,5 +72,18 @@ namespace RenvirioConnect.Tests
             frame[40] ^= 0x01;   // one bit of the latitude flipped in transit
             Assert.ThrowsAny<Exception>(() => new NovatelBestPositionMessage(frame).Read());
         }
+    
+        [Fact]
+        public void BinaryFormatDispatchesByMessageIdAndRefusesBrokenCrc()
+        {
+            byte[] frame = BuildBestPos(-33.5, 151.25, 12.0, 0.5f, 0.6f, 1.1f);
+            Assert.True(NovatelBinaryMsgFormat.Read(frame, out NovatelMessage msg));
+            var bestPos = Assert.IsType<NovatelBestPositionMessage>(msg);
+            Assert.Equal(-33.5, bestPos.dLat);
+            Assert.Equal(151.25, bestPos.dLong);
+
+            frame[frame.Length - 1] ^= 0xFF;   // CRC byte broken
+            Assert.False(NovatelBinaryMsgFormat.Read(frame, out msg) && msg != null);
+        }
     }
 }

@@ -880,6 +880,8 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         private GNSSAntennaCode GetAntennaCodeFromVersion(NovatelVersionMessage Version)
         {
             GNSSAntennaCode eGNSSAntennaCode = GNSSAntennaCode.LEIUNSPEC;
+            // The smart antennas (GS05/06, GG02 plus, GG03, GG04, GS07, iCG30, Renvirio 20) get the code their
+            // Connect case and driver check, per hardware family as the Name property decodes it.
 
             // handle the case that we are not sure about the correct antenna types
             if (Version != null)
