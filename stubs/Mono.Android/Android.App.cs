@@ -60,6 +60,13 @@ namespace Android.App
         public static event Action<Intent> ActivityStarted;
         internal static void OnActivityStarted(Intent intent) => ActivityStarted?.Invoke(intent);
 
+        /// <summary>Dialogs now showing, newest last (for the host of the stand-in).</summary>
+        public static System.Collections.Generic.IReadOnlyList<Dialog> ShowingDialogs { get { lock (showing) return showing.ToArray(); } }
+        internal static readonly System.Collections.Generic.List<Dialog> showing = new System.Collections.Generic.List<Dialog>();
+        /// <summary>Each toast's text as it is shown.</summary>
+        public static event Action<string> ToastShown;
+        internal static void OnToast(string text) { Console.Error.WriteLine("Toast: " + text); ToastShown?.Invoke(text); }
+
         public Activity NewActivity(Type activityType, Intent intent)
         {
             var a = (Activity)Activator.CreateInstance(activityType, true);
@@ -150,5 +157,65 @@ namespace Android.App
         public string Icon { get; set; }
         public string Theme { get; set; }
         public bool Debuggable { get; set; }
+    }
+
+    [Register("android/app/Dialog", DoNotGenerateAcw = true)]
+    public partial class Dialog : Java.Lang.Object
+    {
+        public Dialog(Context context) { Context = context; }
+        public Dialog(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public Context Context { get; }
+        public Android.Views.View ContentView { get; private set; }
+        public virtual void SetContentView(Android.Views.View view) => ContentView = view;
+        public string TitleText { get; private set; }
+        public virtual void SetTitle(string title) => TitleText = title;
+        public bool Cancelable { get; private set; } = true;
+        public void SetCancelable(bool flag) => Cancelable = flag;
+        public bool IsShowing { get; private set; }
+        public virtual void Show()
+        {
+            if (IsShowing) return;
+            IsShowing = true;
+            lock (Instrumentation.showing) Instrumentation.showing.Add(this);
+        }
+        public virtual void Dismiss()
+        {
+            if (!IsShowing) return;
+            IsShowing = false;
+            lock (Instrumentation.showing) Instrumentation.showing.Remove(this);
+        }
+        public void Cancel() => Dismiss();
+        public void Hide() => Dismiss();
+    }
+
+    [Register("android/app/AlertDialog", DoNotGenerateAcw = true)]
+    public partial class AlertDialog : Dialog
+    {
+        protected AlertDialog(Context context) : base(context) { }
+        public string Message { get; private set; }
+        public void SetMessage(string message) => Message = message;
+
+        public partial class Builder : Java.Lang.Object
+        {
+            readonly Context context;
+            string title, message;
+            Android.Views.View view;
+            bool cancelable = true;
+            public Builder(Context context) { this.context = context; }
+            public Builder SetTitle(string title) { this.title = title; return this; }
+            public Builder SetMessage(string message) { this.message = message; return this; }
+            public Builder SetView(Android.Views.View view) { this.view = view; return this; }
+            public Builder SetCancelable(bool cancelable) { this.cancelable = cancelable; return this; }
+            public AlertDialog Create()
+            {
+                var d = new AlertDialog(context);
+                d.SetTitle(title);
+                d.SetMessage(message);
+                if (view != null) d.SetContentView(view);
+                d.SetCancelable(cancelable);
+                return d;
+            }
+            public AlertDialog Show() { var d = Create(); d.Show(); return d; }
+        }
     }
 }

@@ -33,4 +33,16 @@ namespace Android.Widget
             public override string ToString() => name;
         }
     }
+
+    public enum ToastLength { Short = 0, Long = 1 }
+
+    [Register("android/widget/Toast", DoNotGenerateAcw = true)]
+    public partial class Toast : Java.Lang.Object
+    {
+        readonly string text;
+        Toast(string text) { this.text = text; }
+        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(text);
+        public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration) => new Toast(text?.ToString());
+        public void Show() => Android.App.Instrumentation.OnToast(text);
+    }
 }
