@@ -21,5 +21,22 @@ namespace Android.Views
         public int Id { get; set; }
         public Java.Lang.Object Tag { get; set; }
         public virtual void Invalidate() { }
+        public bool HasFocus { get; private set; }
+        public event EventHandler<FocusChangeEventArgs> FocusChange;
+        /// <summary>Gives the view the focus (or takes it away) and raises FocusChange.</summary>
+        public bool RequestFocus() { SetFocus(true); return true; }
+        public void ClearFocus() => SetFocus(false);
+        void SetFocus(bool focus)
+        {
+            if (HasFocus == focus) return;
+            HasFocus = focus;
+            FocusChange?.Invoke(this, new FocusChangeEventArgs(focus));
+        }
+
+        public partial class FocusChangeEventArgs : EventArgs
+        {
+            public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
+            public bool HasFocus { get; }
+        }
     }
 }
