@@ -1,0 +1,76 @@
+// Stands in for the renderer bases of Xamarin.Forms.Platform.Android (VisualElementRenderer,
+// ViewRenderer<TView, TNativeView>, ImageRenderer, ElementChangedEventArgs): a renderer is an Android
+// view that follows one Xamarin.Forms element; SetElement tells OnElementChanged, and the element's
+// property changes reach OnElementPropertyChanged.
+using System;
+using System.ComponentModel;
+using Android.Content;
+using AView = Android.Views.View;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+    {
+        public ElementChangedEventArgs(TElement oldElement, TElement newElement)
+        {
+            OldElement = oldElement;
+            NewElement = newElement;
+        }
+
+        public TElement OldElement { get; }
+        public TElement NewElement { get; }
+    }
+
+    public abstract class VisualElementRenderer<TElement> : AView where TElement : VisualElement
+    {
+        protected VisualElementRenderer(Context context) : base(context) { }
+
+        public TElement Element { get; private set; }
+
+        public event EventHandler<ElementChangedEventArgs<TElement>> ElementChanged;
+
+        public void SetElement(VisualElement element)
+        {
+            var oldElement = Element;
+            if (oldElement != null)
+                oldElement.PropertyChanged -= OnElementPropertyChanged;
+            Element = (TElement)element;
+            if (Element != null)
+                Element.PropertyChanged += OnElementPropertyChanged;
+            OnElementChanged(new ElementChangedEventArgs<TElement>(oldElement, Element));
+        }
+
+        protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e) => ElementChanged?.Invoke(this, e);
+
+        protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e) { }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Element != null)
+                SetElement(null);
+            base.Dispose(disposing);
+        }
+    }
+
+    public abstract class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView> where TView : View where TNativeView : AView
+    {
+        protected ViewRenderer(Context context) : base(context) { }
+
+        /// <summary>The native view that shows the element.</summary>
+        public TNativeView Control { get; private set; }
+
+        protected void SetNativeControl(TNativeView control) => Control = control;
+    }
+
+    public class ImageRenderer : ViewRenderer<Image, global::Android.Widget.ImageView>
+    {
+        public ImageRenderer(Context context) : base(context) { }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<Image> e)
+        {
+            if (e.NewElement != null && Control == null)
+                SetNativeControl(new global::Android.Widget.ImageView(Context));
+            base.OnElementChanged(e);
+        }
+    }
+}
