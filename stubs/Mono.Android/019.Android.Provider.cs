@@ -1,0 +1,40 @@
+// Stands in for Android.Provider.Settings.Secure (the system's secure settings), which this stand-in
+// lacked (added for part 020's SystemInfo.IsLocationEnabled). A setting "name" is read from
+// ANDROID_STANDIN_SECURE_<NAME>; location is on (high accuracy, GPS and network) unless the settings say otherwise.
+using System;
+using Android.Content;
+
+namespace Android.Provider
+{
+    public enum SecurityLocationMode { Off = 0, SensorsOnly = 1, BatterySaving = 2, HighAccuracy = 3 }
+
+    public static class Settings
+    {
+        public static class Secure
+        {
+            public const string LocationMode = "location_mode";
+            public const string LocationProvidersAllowed = "location_providers_allowed";
+
+            static string Default(string name) =>
+                name == LocationMode ? ((int)SecurityLocationMode.HighAccuracy).ToString() :
+                name == LocationProvidersAllowed ? "gps,network" : null;
+
+            public static string GetString(ContentResolver resolver, string name) =>
+                Android.App.StandInSettings.Get("SECURE_" + name.ToUpperInvariant(), Default(name));
+
+            public static int GetInt(ContentResolver resolver, string name)
+            {
+                var value = GetString(resolver, name);
+                int result;
+                if (!int.TryParse(value, out result))
+                    throw new SettingNotFoundException(name);
+                return result;
+            }
+        }
+
+        public class SettingNotFoundException : Java.Lang.Exception
+        {
+            public SettingNotFoundException(string msg) : base(msg) { }
+        }
+    }
+}
