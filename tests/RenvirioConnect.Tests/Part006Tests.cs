@@ -276,5 +276,20 @@ namespace RenvirioConnect.Tests
                 System.Globalization.CultureInfo.CurrentCulture = culture;
             }
         }
+        [Fact]
+        public void SettingsScreenBuildsItsGroupsFromTheBundle()
+        {
+            var vm = new RenvirioSettingsViewModel();
+            vm.Init(new MvvmCross.Core.ViewModels.MvxBundle(new Dictionary<string, string>
+            {
+                { "Categories", "Sensor;System" },
+                { "Sensor", typeof(SettingsItemViewModel).AssemblyQualifiedName + ";" + typeof(ActivatableSettingsItemViewModel).AssemblyQualifiedName },
+                { "System", typeof(ActivatableSettingsItemViewModel).AssemblyQualifiedName },
+            }));
+
+            Assert.Equal(new[] { "Sensor", "System" }, vm.Categories.Select(c => c.Name));
+            Assert.Equal(new[] { typeof(SettingsItemViewModel), typeof(ActivatableSettingsItemViewModel) }, vm.Categories[0].Items.Select(i => i.GetType()));
+            Assert.IsType<ActivatableSettingsItemViewModel>(Assert.Single(vm.Categories[1].Items));
+        }
     }
 }
