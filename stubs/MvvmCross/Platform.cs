@@ -152,14 +152,21 @@ namespace MvvmCross.Platform.Core
         }
     }
 
-    /// <summary>Dispatcher that runs actions through a posting function (for example the UI loop of a host).</summary>
+    /// <summary>
+    /// Dispatcher that runs actions through a posting function (for example the UI loop of a host); on the main
+    /// thread itself (when <paramref name="isMainThread"/> says so) an action runs at once, as on Android.
+    /// </summary>
     public class MvxDelegateMainThreadDispatcher : MvxMainThreadDispatcher
     {
         private readonly Action<Action> m_post;
-        public MvxDelegateMainThreadDispatcher(Action<Action> post) { m_post = post; }
+        private readonly Func<bool> m_isMainThread;
+        public MvxDelegateMainThreadDispatcher(Action<Action> post, Func<bool> isMainThread = null) { m_post = post; m_isMainThread = isMainThread; }
         public override bool RequestMainThreadAction(Action action, bool maskExceptions = true)
         {
-            m_post(() => ExceptionMaskedAction(action, maskExceptions));
+            if (m_isMainThread != null && m_isMainThread())
+                ExceptionMaskedAction(action, maskExceptions);
+            else
+                m_post(() => ExceptionMaskedAction(action, maskExceptions));
             return true;
         }
     }
