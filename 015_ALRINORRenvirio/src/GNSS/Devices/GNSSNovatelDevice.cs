@@ -9,8 +9,7 @@ using log4net;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Realtime;
 using ALRINOR.Renvirio.SpatialReferences;
-using ALRINOR.Renvirio.Devices.Utilities;
-using ALRINOR.Renvirio.GNSS.Service;
+using static ALRINOR.Renvirio.Devices.Utilities;
 using ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.Devices;
 using ALRINOR.Renvirio.Ports;
@@ -57,6 +56,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
         private const string c_strOkTag = "<OK";
         private const string c_strErrorTag = "<ERROR:";
+        private const string CRLF = "\r\n";
 
         private const string c_strRawRTKFile = @"rtkraw.dat";
         private const string c_strNovatelConfigLogFile = @"NovatelDataLogs.config";
