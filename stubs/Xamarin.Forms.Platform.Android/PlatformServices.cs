@@ -23,10 +23,7 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>The app's private data folder (the file store of the application).</summary>
         public static string AppDataFolder { get; set; } = Path.Combine(Path.GetTempPath(), "RenvirioConnect");
 
-        /// <summary>Tells whether the calling thread is the UI thread; when null, every thread counts as the UI thread.</summary>
-        public static Func<bool> IsMainThread { get; set; }
-
-        public bool IsInvokeRequired => !(IsMainThread?.Invoke() ?? true);
+        public bool IsInvokeRequired => false;
 
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
