@@ -3,7 +3,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
     using System.Collections.Generic;
     using Android.Bluetooth;
     using SystemUtilities;
-    using Utilities;
+    using ALRINOR.Renvirio.Utilities;
     using System.IO;
     using System;
     using static ALRINOR.Renvirio.GNSS.BluetoothUtilities;
