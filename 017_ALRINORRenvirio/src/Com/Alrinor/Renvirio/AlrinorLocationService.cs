@@ -2,7 +2,7 @@ using System;
 
 namespace Com.Alrinor.Renvirio
 {
-    public abstract class IAlrinorLocationServiceStub : Android.OS.Binder, Android.OS.IInterface, Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable, IAlrinorLocationService
+    public abstract class IAlrinorLocationServiceStub : global::Android.OS.Binder, global::Android.OS.IInterface, global::Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable, IAlrinorLocationService
     {
         private const string descriptor = "com.alrinor.renvirio.IAlrinorLocationService";
         internal const int TransactionIsLicensed = 1;
@@ -18,8 +18,8 @@ namespace Com.Alrinor.Renvirio
         internal const int TransactionRemoveSatelliteSystemListener = 11;
 
         public abstract bool IsLicensed();
-        public abstract int AddServiceEventListener(Android.OS.IBinder binder);
-        public abstract bool RemoveServiceEventListener(int token, Android.OS.IBinder binder);
+        public abstract int AddServiceEventListener(global::Android.OS.IBinder binder);
+        public abstract bool RemoveServiceEventListener(int token, global::Android.OS.IBinder binder);
         public abstract IAlrinorPosition GetCurrentPosition();
         public abstract Com.Alrinor.Renvirio.Gnss.IAlrinorRawDataLogger GetNewRawDataLogger();
         public abstract bool AddNmeaMessageListener(Com.Alrinor.Renvirio.Gnss.INmeaMessageListener listener);
@@ -33,13 +33,13 @@ namespace Com.Alrinor.Renvirio
 
         public IAlrinorLocationServiceStub() { this.AttachInterface(this, IAlrinorLocationServiceStub.descriptor); }
 
-        public static IAlrinorLocationService AsInterface(Android.OS.IBinder obj)
+        public static IAlrinorLocationService AsInterface(global::Android.OS.IBinder obj)
         {
             if (obj == null)
             {
                 return null;
             }
-            Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
+            global::Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
             if (((iin != null) && ((iin is IAlrinorLocationService))))
             {
                 return (IAlrinorLocationService)iin;
@@ -47,9 +47,9 @@ namespace Com.Alrinor.Renvirio
             return new IAlrinorLocationServiceStub.Proxy(obj);
         }
 
-        public Android.OS.IBinder AsBinder() { return this; }
+        public global::Android.OS.IBinder AsBinder() { return this; }
 
-        protected override bool OnTransact(int code, Android.OS.Parcel data, Android.OS.Parcel reply, int flags)
+        protected override bool OnTransact(int code, global::Android.OS.Parcel data, global::Android.OS.Parcel reply, global::Android.OS.TransactionFlags flags)
         {
 
             switch (code)
@@ -69,7 +69,7 @@ namespace Com.Alrinor.Renvirio
                     return true;
                 case 2:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    Android.OS.IBinder _arg0 = null;
+                    global::Android.OS.IBinder _arg0 = null;
                     _arg0 = data.ReadStrongBinder();
                     int _result1 = AddServiceEventListener(_arg0);
                     reply.WriteNoException();
@@ -79,7 +79,7 @@ namespace Com.Alrinor.Renvirio
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     int _arg0_2 = 0;
                     _arg0_2 = data.ReadInt();
-                    Android.OS.IBinder _arg1 = null;
+                    global::Android.OS.IBinder _arg1 = null;
                     _arg1 = data.ReadStrongBinder();
                     bool _result2 = RemoveServiceEventListener(_arg0_2, _arg1);
                     reply.WriteNoException();
@@ -89,13 +89,13 @@ namespace Com.Alrinor.Renvirio
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     IAlrinorPosition _result3 = this.GetCurrentPosition();
                     reply.WriteNoException();
-                    reply.WriteStrongBinder((_result3 != null) ? (((Android.OS.IInterface)_result3).AsBinder()) : (null));
+                    reply.WriteStrongBinder((_result3 != null) ? (((global::Android.OS.IInterface)_result3).AsBinder()) : (null));
                     return true;
                 case 5:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     Com.Alrinor.Renvirio.Gnss.IAlrinorRawDataLogger _result4 = this.GetNewRawDataLogger();
                     reply.WriteNoException();
-                    reply.WriteStrongBinder((_result4 != null) ? (((Android.OS.IInterface)_result4).AsBinder()) : (null));
+                    reply.WriteStrongBinder((_result4 != null) ? (((global::Android.OS.IInterface)_result4).AsBinder()) : (null));
                     return true;
                 case 6:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
@@ -149,20 +149,20 @@ namespace Com.Alrinor.Renvirio
             return base.OnTransact(code,data, reply,flags);
         }
 
-        public class Proxy : Java.Lang.Object, IAlrinorLocationService, Android.OS.IInterface, Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable
+        public class Proxy : Java.Lang.Object, IAlrinorLocationService, global::Android.OS.IInterface, global::Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable
         {
-            private Android.OS.IBinder remote;
+            private global::Android.OS.IBinder remote;
 
-            public Proxy(Android.OS.IBinder remote) { this.remote = remote; }
+            public Proxy(global::Android.OS.IBinder remote) { this.remote = remote; }
 
-            public Android.OS.IBinder AsBinder() { return remote; }
+            public global::Android.OS.IBinder AsBinder() { return remote; }
 
             public string GetInterfaceDescriptor() { return IAlrinorLocationServiceStub.descriptor; }
 
             public bool IsLicensed()
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 bool _result = false;
                 try
                 {
@@ -179,10 +179,10 @@ namespace Com.Alrinor.Renvirio
                 return _result;
             }
 
-            public int AddServiceEventListener(Android.OS.IBinder binder)
+            public int AddServiceEventListener(global::Android.OS.IBinder binder)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 int _result = 0;
                 try
                 {
@@ -200,10 +200,10 @@ namespace Com.Alrinor.Renvirio
                 return _result;
             }
 
-            public bool RemoveServiceEventListener(int token, Android.OS.IBinder binder)
+            public bool RemoveServiceEventListener(int token, global::Android.OS.IBinder binder)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 bool _result = false;
                 try
                 {
@@ -224,8 +224,8 @@ namespace Com.Alrinor.Renvirio
 
             public IAlrinorPosition GetCurrentPosition()
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 IAlrinorPosition _result = null;
                 try
                 {
@@ -244,8 +244,8 @@ namespace Com.Alrinor.Renvirio
 
             public Com.Alrinor.Renvirio.Gnss.IAlrinorRawDataLogger GetNewRawDataLogger()
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 Com.Alrinor.Renvirio.Gnss.IAlrinorRawDataLogger _result = null;
                 try
                 {
@@ -264,13 +264,13 @@ namespace Com.Alrinor.Renvirio
 
             public bool AddNmeaMessageListener(Com.Alrinor.Renvirio.Gnss.INmeaMessageListener listener)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 bool _result = false;
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionAddNmeaMessageListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -285,13 +285,13 @@ namespace Com.Alrinor.Renvirio
 
             public bool RemoveNmeaMessageListener(Com.Alrinor.Renvirio.Gnss.INmeaMessageListener listener)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 bool _result = false;
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionRemoveNmeaMessageListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -306,13 +306,13 @@ namespace Com.Alrinor.Renvirio
 
             public bool AddPositionListener(IAlrinorPositionListener listener)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 bool _result = false;
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionAddPositionListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -327,13 +327,13 @@ namespace Com.Alrinor.Renvirio
 
             public bool RemovePositionListener(IAlrinorPositionListener listener)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 bool _result = false;
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionRemovePositionListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -348,13 +348,13 @@ namespace Com.Alrinor.Renvirio
 
             public bool AddSatelliteSystemListener(Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListener listener)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 bool _result = false;
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionAddSatelliteSystemListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -369,13 +369,13 @@ namespace Com.Alrinor.Renvirio
 
             public bool RemoveSatelliteSystemListener(Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListener listener)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 bool _result = false;
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionRemoveSatelliteSystemListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -392,7 +392,7 @@ namespace Com.Alrinor.Renvirio
         #endregion
     }
 
-    public abstract class IAlrinorLocationServiceEventsStub : Android.OS.Binder, Android.OS.IInterface, Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable, IAlrinorLocationServiceEvents
+    public abstract class IAlrinorLocationServiceEventsStub : global::Android.OS.Binder, global::Android.OS.IInterface, global::Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable, IAlrinorLocationServiceEvents
     {
         private const string descriptor = "com.alrinor.renvirio.IAlrinorLocationServiceEvents";
         internal const int TransactionOnNMEAMessage = 1;
@@ -407,17 +407,17 @@ namespace Com.Alrinor.Renvirio
 
         public IAlrinorLocationServiceEventsStub() { this.AttachInterface(this, IAlrinorLocationServiceEventsStub.descriptor); }
 
-        public static IAlrinorLocationServiceEvents AsInterface(Android.OS.IBinder obj) {
+        public static IAlrinorLocationServiceEvents AsInterface(global::Android.OS.IBinder obj) {
             if ((obj == null)) { return null; }
-            Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
+            global::Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
             if (((iin != null) && (iin is IAlrinorLocationServiceEvents)))
             { return ((IAlrinorLocationServiceEvents)(iin)); }
             return new IAlrinorLocationServiceEventsStub.Proxy(obj);
         }
 
-        public Android.OS.IBinder AsBinder() { return this; }
+        public global::Android.OS.IBinder AsBinder() { return this; }
 
-        protected override bool OnTransact(int code, Android.OS.Parcel data, Android.OS.Parcel reply, int flags)
+        protected override bool OnTransact(int code, global::Android.OS.Parcel data, global::Android.OS.Parcel reply, global::Android.OS.TransactionFlags flags)
         {
             switch (code)
             {
@@ -484,19 +484,19 @@ namespace Com.Alrinor.Renvirio
             return base.OnTransact(code, data, reply, flags);
         }
 
-        public class Proxy : Java.Lang.Object, IAlrinorLocationServiceEvents, Android.OS.IInterface, Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable
+        public class Proxy : Java.Lang.Object, IAlrinorLocationServiceEvents, global::Android.OS.IInterface, global::Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable
         {
-            private Android.OS.IBinder remote;
-            public Proxy(Android.OS.IBinder remote) { this.remote = remote; }
+            private global::Android.OS.IBinder remote;
+            public Proxy(global::Android.OS.IBinder remote) { this.remote = remote; }
 
-            public Android.OS.IBinder AsBinder() { return remote; }
+            public global::Android.OS.IBinder AsBinder() { return remote; }
 
             public string GetInterfaceDescriptor() { return IAlrinorLocationServiceEventsStub.descriptor; }
 
             public void OnNMEAMessage(string nmeaMsg)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceEventsStub.descriptor);
@@ -509,8 +509,8 @@ namespace Com.Alrinor.Renvirio
 
             public void OnPositionChanged(double latitude, double longitude, double altitude, float speed, float bearing, float accuracy)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceEventsStub.descriptor);
@@ -528,8 +528,8 @@ namespace Com.Alrinor.Renvirio
 
             public void OnSatellitesChanged(int svCount, int[] prns, float[] snrs, float[] elevations, float[] azimuths, int ephemerisMask, int almanacMask, int usedInFixMask)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceEventsStub.descriptor);
@@ -550,7 +550,7 @@ namespace Com.Alrinor.Renvirio
         #endregion
     }
 
-    public abstract class IAlrinorPositionStub : Android.OS.Binder, Android.OS.IInterface, Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable, IAlrinorPosition
+    public abstract class IAlrinorPositionStub : global::Android.OS.Binder, global::Android.OS.IInterface, global::Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable, IAlrinorPosition
     {
         private const string descriptor = "com.alrinor.renvirio.IAlrinorPosition";
         internal const int TransactionGetX = 1;
@@ -585,18 +585,18 @@ namespace Com.Alrinor.Renvirio
 
         public IAlrinorPositionStub() { this.AttachInterface(this, IAlrinorPositionStub.descriptor); }
 
-        public static IAlrinorPosition AsInterface(Android.OS.IBinder obj) {
+        public static IAlrinorPosition AsInterface(global::Android.OS.IBinder obj) {
             if ((obj == null)) { return null; }
-            Android.OS.IInterface iin = obj.QueryLocalInterface(IAlrinorPositionStub.descriptor);
+            global::Android.OS.IInterface iin = obj.QueryLocalInterface(IAlrinorPositionStub.descriptor);
             if (((iin != null) && ((iin is IAlrinorPosition))))
             { return ((IAlrinorPosition)(iin)); }
             return new IAlrinorPositionStub.Proxy(obj);
         }
 
 
-        public Android.OS.IBinder AsBinder() {  return this;  }
+        public global::Android.OS.IBinder AsBinder() {  return this;  }
 
-        protected override bool OnTransact(int code, Android.OS.Parcel data, Android.OS.Parcel reply, int flags)
+        protected override bool OnTransact(int code, global::Android.OS.Parcel data, global::Android.OS.Parcel reply, global::Android.OS.TransactionFlags flags)
         {
             switch (code)
             {
@@ -700,18 +700,18 @@ namespace Com.Alrinor.Renvirio
             return base.OnTransact(code, data, reply, flags);
         }
 
-        public class Proxy : Java.Lang.Object, IAlrinorPosition, Android.OS.IInterface, Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable
+        public class Proxy : Java.Lang.Object, IAlrinorPosition, global::Android.OS.IInterface, global::Android.Runtime.IJavaObject, System.IDisposable, Java.Interop.IJavaPeerable
         {
-            private Android.OS.IBinder remote;
-            public Proxy(Android.OS.IBinder remote) { this.remote = remote; }
+            private global::Android.OS.IBinder remote;
+            public Proxy(global::Android.OS.IBinder remote) { this.remote = remote; }
 
-            public Android.OS.IBinder AsBinder() { return remote; }
+            public global::Android.OS.IBinder AsBinder() { return remote; }
 
             public string GetInterfaceDescriptor() { return IAlrinorPositionStub.descriptor; }
 
             public double GetX() {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 double _result = 0;
                 try
                 {
@@ -730,8 +730,8 @@ namespace Com.Alrinor.Renvirio
 
             public void SetX(double dX)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorPositionStub.descriptor);
@@ -744,8 +744,8 @@ namespace Com.Alrinor.Renvirio
 
             public double GetY()
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 double _result = 0;
                 try
                 {
@@ -764,8 +764,8 @@ namespace Com.Alrinor.Renvirio
 
             public void SetY(double dY)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorPositionStub.descriptor);
@@ -778,8 +778,8 @@ namespace Com.Alrinor.Renvirio
 
             public double GetZ()
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 double _result = 0;
                 try
                 {
@@ -798,8 +798,8 @@ namespace Com.Alrinor.Renvirio
 
             public void SetZ(double dZ)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorPositionStub.descriptor);
@@ -812,8 +812,8 @@ namespace Com.Alrinor.Renvirio
 
             public int GetPositionType()
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 int _result = 0;
                 try
                 {
@@ -832,8 +832,8 @@ namespace Com.Alrinor.Renvirio
 
             public void SetPositionType(int PosType)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorPositionStub.descriptor);
@@ -846,8 +846,8 @@ namespace Com.Alrinor.Renvirio
 
             public double GetPositionAccuracy()
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 double _result = 0;
                 try
                 {
@@ -866,8 +866,8 @@ namespace Com.Alrinor.Renvirio
 
             public void SetPositionAccuracy(double dAccuracy)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorPositionStub.descriptor);
@@ -880,8 +880,8 @@ namespace Com.Alrinor.Renvirio
 
             public double GetHeightAccuracy()
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 double _result = 0;
                 try
                 {
@@ -900,8 +900,8 @@ namespace Com.Alrinor.Renvirio
 
             public void SetHeightAccuracy(double dAccuracy)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorPositionStub.descriptor);
@@ -914,8 +914,8 @@ namespace Com.Alrinor.Renvirio
 
             public void SetCoordinates(double dX, double dY, double dZ)
             {
-                Android.OS.Parcel _data = Android.OS.Parcel.Obtain();
-                Android.OS.Parcel _reply = Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _data = global::Android.OS.Parcel.Obtain();
+                global::Android.OS.Parcel _reply = global::Android.OS.Parcel.Obtain();
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorPositionStub.descriptor);

@@ -1,10 +1,10 @@
 namespace Com.Alrinor.Renvirio
 {
-  public interface IAlrinorLocationService : Android.OS.IInterface
+  public interface IAlrinorLocationService : global::Android.OS.IInterface
   {
     bool IsLicensed();
-    int AddServiceEventListener(Android.OS.IBinder binder);
-    bool RemoveServiceEventListener(int token, Android.OS.IBinder binder);
+    int AddServiceEventListener(global::Android.OS.IBinder binder);
+    bool RemoveServiceEventListener(int token, global::Android.OS.IBinder binder);
 
     IAlrinorPosition GetCurrentPosition();
     Gnss.IAlrinorRawDataLogger GetNewRawDataLogger();
@@ -17,14 +17,14 @@ namespace Com.Alrinor.Renvirio
     bool RemoveSatelliteSystemListener(Gnss.ISatelliteSystemListener listener);
   }
 
-  public interface IAlrinorLocationServiceEvents : Android.OS.IInterface
+  public interface IAlrinorLocationServiceEvents : global::Android.OS.IInterface
   {
     void OnNMEAMessage(string nmeaMsg);
     void OnPositionChanged(double latitude, double longitude, double altitude, float speed, float bearing, float accuracy);
     void OnSatellitesChanged(int svCount, int[] prns, float[] snrs, float[] elevations, float[] azimuths, int ephemerisMask, int almanacMask, int usedInFixMask);
   }
 
-  public interface IAlrinorPosition : Android.OS.IInterface
+  public interface IAlrinorPosition : global::Android.OS.IInterface
   {
     double GetX();
     void SetX(double dX);
@@ -43,7 +43,7 @@ namespace Com.Alrinor.Renvirio
     void SetCoordinates(double dX, double dY, double dZ);
   }
 
-  public interface IAlrinorResult : Android.OS.IInterface
+  public interface IAlrinorResult : global::Android.OS.IInterface
   {
     bool HasFailed();
     bool HasSucceeded();
@@ -51,7 +51,7 @@ namespace Com.Alrinor.Renvirio
     string GetErrorMessage();
   }
 
-  public interface IAlrinorPositionListener : Android.OS.IInterface
+  public interface IAlrinorPositionListener : global::Android.OS.IInterface
   {
     void OnPositionLost();
     void OnPositionChanged(IAlrinorPosition pos);
@@ -60,7 +60,7 @@ namespace Com.Alrinor.Renvirio
 
 namespace Com.Alrinor.Renvirio.Gnss
 {
-  public interface IAlrinorRawDataLogger : Android.OS.IInterface
+  public interface IAlrinorRawDataLogger : global::Android.OS.IInterface
   {
     bool IsLogging();
     string GetStorageName();
@@ -73,12 +73,12 @@ namespace Com.Alrinor.Renvirio.Gnss
     IAlrinorResult StopPointOccupation(string strPointID);
   }
 
-  public interface INmeaMessageListener : Android.OS.IInterface
+  public interface INmeaMessageListener : global::Android.OS.IInterface
   {
     void OnNMEAMessage(string strMsg);
   }
 
-  public interface ISatelliteSystemListener : Android.OS.IInterface
+  public interface ISatelliteSystemListener : global::Android.OS.IInterface
   {
     void OnSatellitesChanged(int svCount, int[] prns, float[] snrs, float[] elevations, float[] azimuths);
   }

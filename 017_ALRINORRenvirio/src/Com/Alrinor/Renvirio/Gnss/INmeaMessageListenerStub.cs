@@ -36,7 +36,7 @@ namespace Com.Alrinor.Renvirio.Gnss
 
         #region Overriden Method Transaction
 
-        protected override bool OnTransact(int code, Parcel data, Parcel reply, int flags)
+        protected override bool OnTransact(int code, Parcel data, Parcel reply, global::Android.OS.TransactionFlags flags)
         {
             switch (code)
             {
