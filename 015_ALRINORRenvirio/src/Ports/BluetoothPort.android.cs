@@ -27,7 +27,7 @@ namespace ALRINOR.Renvirio.Ports
     /// This class provides Bluetooth serial port access.
     /// </summary>
     [Serializable]
-    public class BluetoothPort : IVirtualPort2, IBluetoothPort, IDisposable, ISerializable
+    public class BluetoothPort : IVirtualPort2, IBluetoothPort, IBluetoothPortEvents, IVirtualPortEvents, IDisposable, ISerializable
     {
         /// <summary>
         /// The logger for this class.
