@@ -6,10 +6,7 @@ using ALRINOR.Renvirio.Framework;
 using Xamarin.Forms;
 using log4net;
 using ALRINOR.Renvirio.GNSS.Realtime;
-using ALRINOR.Renvirio.GeodeticCalculators;
 using ALRINOR.Renvirio.SurveyDevices;
-using ALRINOR.Renvirio.PersistanceMappings;
-using ALRINOR.Renvirio.HeightSystems;
 using ALRINOR.Renvirio.SpatialReferences;
 
 namespace ALRINOR.Renvirio.GNSS
