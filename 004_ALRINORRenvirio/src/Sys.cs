@@ -18,7 +18,12 @@ namespace ALRINOR.Renvirio
             GeoidModels = 6,
             CoordinateSystems = 7,
             DatumTransformations = 8,
-            Fonts = 9
+            Fonts = 9,
+            // names of another version: the bundled resource data (predefined geoid) and the user's downloaded models
+            alrinorResourceDataPath = Assets,
+            appPathDataFiles = Assets,
+            envLocal = Assets,
+            envUserConfig = GeoidModels
         }
 
         //*----------------------------------*

@@ -21,6 +21,8 @@ namespace ALRINOR.Renvirio.SpatialReferences
 
 		/// <summary>From the device datum (WGS 84, Datum1) to the local datum (Datum2): name of another version</summary>
 		alrinorTransformationDirection_FromDevice = alrinorTransformForward,
+		// names of another version
+		alrinorTransformationForward = alrinorTransformForward,
 	}
 
 	/// <summary>
@@ -86,6 +88,16 @@ namespace ALRINOR.Renvirio.SpatialReferences
 
 		/// <summary>Name of another version</summary>
 		alrinorProjectionType_TransverseMercator = alrinorTransverseMercatorProjection,
+		// names of another version
+		alrinorProjectionMercator = alrinorMercatorProjection,
+		alrinorProjectionTransverseMercator = alrinorTransverseMercatorProjection,
+		alrinorProjectionObliqueMercator = alrinorObliqueMercatorProjection,
+		alrinorProjectionUTM = alrinorUTMProjection,
+		alrinorProjectionCassiniSoldner = alrinorCassiniSoldnerProjection,
+		alrinorProjectionStereographic = alrinorStereographicProjection,
+		alrinorProjectionRSO = alrinorRSOProjection,
+		alrinorProjectionPredefined = alrinorPredefinedProjection,
+		alrinorProjectionWebMercator = alrinorWebMercatorProjection,
 	}
 
 	/// <summary>
@@ -112,6 +124,8 @@ namespace ALRINOR.Renvirio.SpatialReferences
 
 		/// <summary>Name of another version: the RSO natural-origin rectification (origin unchanged)</summary>
 		alrinorRectifyProjectionType_Online = alrinorRectifyTypeSkew,
+		// names of another version
+		alrinorRectifyProjectionSkew = alrinorRectifyTypeSkew,
 	}
 
 	/// <summary>
@@ -212,7 +226,9 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// <summary>
 		/// Areas in square feet.
 		/// </summary>
-		alrinorUnitSquareFeet = 0x000007D2
+		alrinorUnitSquareFeet = 0x000007D2,
+		// names of another version
+		alrinorScalarReferenceMetre = alrinorUnitMeters,
 	}
 
 	/// <summary>
@@ -233,7 +249,9 @@ namespace ALRINOR.Renvirio.SpatialReferences
 
 		/// <summary>Names of another version</summary>
 		alrinorStereographicProjectionType_Stereographic = alrinorStereographicProjectionTypePolar,
-		alrinorStereographicProjectionType_DoubleStereographic = alrinorStereographicProjectionTypeDouble
+		alrinorStereographicProjectionType_DoubleStereographic = alrinorStereographicProjectionTypeDouble,
+		// names of another version
+		alrinorProjectionStereographic = alrinorStereographicProjectionTypePolar,
 	}
 
 	/// <summary>
@@ -336,5 +354,23 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// Czech S-JTSK Krovak (yx) (EPSG 5516)
 		/// </summary>
 		alrinorCzechJTSKEastNorthProjection = 917,
+		// names of another version
+		alrinorPredefinedProjectionSwiss = alrinorSwissProjection,
+		alrinorPredefinedProjectionNewZealand = alrinorNewZealandProjection,
+		alrinorPredefinedProjectionMalayan = alrinorMalayanRsoProjection,
+		alrinorPredefinedProjectionHungarian = alrinorHungarianProjection,
+		alrinorPredefinedProjectionBerlin = alrinorBerlinSoldnerProjection,
+		alrinorPredefinedProjectionDutchRD = alrinorDutchProjection,
+		alrinorPredefinedProjectionFinnishKKJ = alrinorFinnishKKJProjection,
+		alrinorPredefinedProjectionSwiss95 = alrinorSwiss95Projection,
+		alrinorPredefinedProjectionDenmarkBornhomlS25 = alrinorDenmarkBornholmProjection,
+		alrinorPredefinedProjectionDenmarkJylllandS25 = alrinorDenmarkJyllandProjection,
+		alrinorPredefinedProjectionDenmarkSjelland = alrinorDenmarkSjellandProjection,
+		alrinorPredefinedProjectionSlovakKrovak = alrinorSlovakKrovakProjection,
+		alrinorPredefinedProjectionRomaniaStereo70 = alrinorRomaniaStereo70Projection,
+		alrinorPredefinedProjectionDenmarkBornholmS34 = alrinorDenmarkBornholmS34Projection,
+		alrinorPredefinedProjectionDenmarkJyllandS34 = alrinorDenmarkJyllandS34Projection,
+		alrinorPredefinedProjectionDenmarkSjellandS34 = alrinorDenmarkSjellandS34Projection,
+		alrinorPredefinedProjectionCzechJTSK = alrinorCzechJTSKProjection,
 	}
 }

@@ -996,6 +996,12 @@ namespace ALRINOR.Renvirio.SpatialReferences
         // name of another version: a constant separation (written to and read from WKT as Vertical_Shift)
         alrinorGeoidModelType_SeparationGrid = alrinorGeoidModelTypeOffset,
 
+        // names of another version
+        alrinorAverageGeoidSeparation = alrinorGeoidModelTypeOffset,
+        alrinorGeoidModelTypeAverage = alrinorGeoidModelTypeOffset,
+        alrinorGeoidModelTypeAverageGeoidSeparation = alrinorGeoidModelTypeOffset,
+        alrinorGeoidModelTypeRaster = alrinorGeoidModelTypeModel,
+        alrinorGeoidModelTypeGeoidModel = alrinorGeoidModelTypeModel,
     }
 
 
@@ -1016,6 +1022,8 @@ namespace ALRINOR.Renvirio.SpatialReferences
 
         alrinorGridBasedTrfTypeNTv2 = 4,
 
+        // names of another version
+        alrinorCCSModelType = alrinorGridBasedTrfTypeCSCS,
     }
 
 
@@ -1030,6 +1038,10 @@ namespace ALRINOR.Renvirio.SpatialReferences
 
         alrinorHeightKindOrthometric = 2,
 
+        // names of another version
+        alrinorElipsoidalHeight = alrinorHeightKindEllipsoidal,
+        alrinorHeightKindEllipsoidalHeight = alrinorHeightKindEllipsoidal,
+        alrinorHeightKindEllipsoidFixHeight = alrinorHeightKindEllipsoidal,
     }
 
 
@@ -1044,6 +1056,8 @@ namespace ALRINOR.Renvirio.SpatialReferences
 
         alrinorNorthernHemisphere = 2,
 
+        // names of another version
+        alrinorHemisphereNorth = alrinorNorthernHemisphere,
     }
 
 

@@ -42,16 +42,17 @@ namespace ALRINOR.Renvirio
     MolodenskyBadekas = 1,
   }
 
-  enum PageNavigationType
-  {
-    Back = 0,
-    Next = 1,
-    Cancel = 2,
-  }
-
   enum PageOpenMode
   {
     Edit = 0,
     New = 1,
+  }
+
+  /// <summary>
+  /// Setting IDs of ISurveyEngineSettings.Set/Get (GNSSSettings reads 15000 as the cut-off angle).
+  /// </summary>
+  enum RenvirioSettingsKey
+  {
+    SurveyEngineCutOffAngle = 15000,
   }
 }

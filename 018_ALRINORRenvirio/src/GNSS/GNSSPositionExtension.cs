@@ -27,7 +27,7 @@ namespace ALRINOR.Renvirio.GNSS
         double dConversion = point.SpatialReference.XYUnit.ConversionFactor;
 
         point.SetCoordinates(SpatialReferences.alrinorPointType.vAlrinorPoint3D, gnssPos.Longitude / dConversion, gnssPos.Latitude / dConversion, gnssPos.Height);
-        (point as IPositionQuality).SetStandardDeviations(gnssPos.StdDevLongitude, gnssPos.StdDevLatitude, gnssPos.StdDevHeight);
+        ((point?.TryCast<IPositionQuality>() == true ? (IPositionQuality)point : null)).SetStandardDeviations(gnssPos.StdDevLongitude, gnssPos.StdDevLatitude, gnssPos.StdDevHeight);
       }
       return point;
 

@@ -13,7 +13,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 		{
 			// Setup is queued, so the constructor returns first, and any setup exception is
 			// swallowed.
-			Device.BeginInvokeOnMainThread (() =>
+			Xamarin.Forms.Device.BeginInvokeOnMainThread (() =>
 				{
 
 					try

@@ -330,12 +330,12 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                         new TaskFactory().StartNew(() =>
                                         {
                                             m_gnssDevice.Reset();
-                                            if (Device.RuntimePlatform == Device.iOS)
+                                            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
                                             {
                                                 MessagingCenter.Send(new LocalNotification(), LocalNotification.MessageOther, Strings.ResetSuccess + " " + Strings.ResetAntennaIOS);
                                             }
                                         });
-                                        if (Device.RuntimePlatform == Device.iOS)
+                                        if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
                                         {
                                             MessagingCenter.Send(new LocalNotification(), LocalNotification.MessageOther, Strings.ResetSuccess + " " + Strings.ResetAntennaIOS);
                                         }

@@ -196,7 +196,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     m_rtCorrectionSet = m_radioConnection.RealtimeCorrectionSettings;
 
                     // Populate the settings
-                    m_setDataFormat.Description = BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat).Name;
+                    m_setDataFormat.Description = GNSS.BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat).Name;
                     string strRefName = "";
                     if (RTKDataFormat.Automatic == m_rtCorrectionSet.DataFormat)
                         strRefName = string.IsNullOrEmpty(m_rtCorrectionSet.ReferenceAntennaName) ? Strings.OptionAutomatic : m_rtCorrectionSet.ReferenceAntennaName;
@@ -235,7 +235,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 if (m_lstItemsAntennas == null)
                 {
                     m_lstItemsAntennas = new List<SelectableListViewItem>();
-                    ListItem[] arrItems = BaseUtilities.GetReferenceAntennaList();
+                    ListItem[] arrItems = GNSS.BaseUtilities.GetReferenceAntennaList();
                     foreach (ListItem item in arrItems)
                     {
                         m_lstItemsAntennas.Add(new SelectableListViewItem { Name = item.DisplayText, Value = item });
@@ -254,7 +254,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 if (m_lstItemsDataFormat == null)
                 {
-                    EnumListItem[] arrItems = BaseUtilities.GetRTKDataFormatListItems();
+                    EnumListItem[] arrItems = GNSS.BaseUtilities.GetRTKDataFormatListItems();
                     m_lstItemsDataFormat = new List<SelectableListViewItem>();
 
                     foreach (EnumListItem item in arrItems)
@@ -309,7 +309,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         try
                         {
                             // Get zero-based index
-                            EnumListItem selectedItem = BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat);
+                            EnumListItem selectedItem = GNSS.BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat);
                             SelectableListViewItem selectedListItem = DataFormatItems.SingleOrDefault(item => (item.Value as EnumListItem).BaseValue == selectedItem.BaseValue);
 
                             SelectionListDialogViewModel slvm = new SelectionListDialogViewModel();
@@ -323,7 +323,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                     SetSelectedDataFormat(iSelected);
                                 } 
                             };
-                            ShowPopup(slvm);
+                            ShowPopup<SelectionListDialogViewModel>(slvm);
 
                             m_setDataFormat.IsButtonClickable = true;
                         }
@@ -388,7 +388,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                     m_setRefAntenna.Description = m_rtCorrectionSet.ReferenceAntennaName;
                                 }
                             };
-                            ShowPopup(slvm);
+                            ShowPopup<SelectionListDialogViewModel>(slvm);
 
                             m_setRefAntenna.IsButtonClickable = true;
                         }
@@ -425,7 +425,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         SetBaseStationID();
                     }
                 };
-                ShowPopup(vm);
+                ShowPopup<CompositeDialogViewModel>(vm);
             }
             catch (Exception ex)
             {
@@ -458,7 +458,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             try
             {
                 EnumListItem selected = (DataFormatItems[index].Value as EnumListItem);
-                m_rtCorrectionSet.DataFormat = BaseUtilities.GetRTKDataFormatEnumValue(selected);
+                m_rtCorrectionSet.DataFormat = GNSS.BaseUtilities.GetRTKDataFormatEnumValue(selected);
                 m_setDataFormat.Description = selected.Name;
 
                 if (RTKDataFormat.Automatic == m_rtCorrectionSet.DataFormat)
@@ -526,7 +526,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     // By adding this delay, once OnClosed event of status indicator is done, then show the confirmation window.
                     await Task.Delay(1500).ContinueWith(obj =>
                         {
-                            ShowPopup(m_dlgConfirmReset);
+                            ShowPopup<ConfirmationDialogViewModel>(m_dlgConfirmReset);
                         });
                 }
                 else
@@ -616,7 +616,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                 vmStatusIndicator.Cancel.Execute(null);
                             }
                         };
-                        ShowPopup(vmStatus);
+                        ShowPopup<CompositeDialogViewModel>(vmStatus);
 
                         return false;
                     }

@@ -4,12 +4,7 @@ using Xamarin.Forms.Xaml;
 using ALRINOR.Renvirio.XForms;
 
 namespace ALRINOR.Renvirio.SurveyEngines {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CommonResources : ResourceDictionary {
-
-		public CommonResources () {
-			InitializeComponent ();
-		}
 
 		private static DataTemplate CreateOccupyPointTemplate () {
 			return new DataTemplate (() => {

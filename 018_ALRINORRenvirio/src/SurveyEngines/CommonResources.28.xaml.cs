@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CommonResources : ResourceDictionary
     {
         internal DataTemplate CreatePublishingTemplate()
@@ -20,7 +19,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     TextColor = Color.Black,
                     FontAttributes = FontAttributes.Bold,
-                    FontSize = Device.GetNamedSize(NamedSize.Large, typeof(Label)),
+                    FontSize = Xamarin.Forms.Device.GetNamedSize(NamedSize.Large, typeof(Label)),
                     Margin = new Thickness(10, 10, 10, 0)
                 };
                 publishingName.SetBinding(Label.TextProperty, new Binding("PublishingName"));
@@ -38,7 +37,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     Text = (string)((IMarkupExtension)new TransExtension { Key = "SharingOptions" }).ProvideValue(null),
                     TextColor = Color.Black,
                     FontAttributes = FontAttributes.Bold,
-                    FontSize = Device.GetNamedSize(NamedSize.Large, typeof(Label)),
+                    FontSize = Xamarin.Forms.Device.GetNamedSize(NamedSize.Large, typeof(Label)),
                     Margin = new Thickness(10, 40, 10, 0)
                 };
                 sharingOptions.SetBinding(VisualElement.IsVisibleProperty, new Binding("ShowProgress", converter: inverseBool));

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CommonResources : ResourceDictionary
     {
         private static object FindResource(object[] parents, string key)

@@ -4,8 +4,6 @@ using Xamarin.Forms.Xaml;
 namespace ALRINOR.Renvirio.SurveyEngines
 {
 
-    [XamlFilePath("XForms\\Resources\\CommonResources.xaml")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CommonResources : ResourceDictionary
     {
         private sealed class SelectableItemTemplate

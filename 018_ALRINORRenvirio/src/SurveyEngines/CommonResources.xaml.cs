@@ -11,12 +11,6 @@ namespace ALRINOR.Renvirio.SurveyEngines
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CommonResources : ResourceDictionary
     {        
-        public CommonResources()
-        {
-            // Loads this dictionary's compiled XAML content.
-            InitializeComponent();
-
-        }
             /// <summary>
             /// Needs a sender that is an Element whose parent can find an Entry named adress; the
             /// same shape holds for every handler below.

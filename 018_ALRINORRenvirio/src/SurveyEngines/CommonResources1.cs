@@ -6,8 +6,6 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace ALRINOR.Renvirio.SurveyEngines {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("XForms\\Resources\\CommonResources.xaml")]
 	public partial class CommonResources : global::Xamarin.Forms.ResourceDictionary {
 
 		private sealed partial class di {

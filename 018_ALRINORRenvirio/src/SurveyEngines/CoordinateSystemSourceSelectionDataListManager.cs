@@ -13,8 +13,6 @@ using log4net;
 using ALRINOR.Renvirio.AppCore;
 using log4net.Core;
 using ALRINOR.SystemUtilities;
-using ALRINOR.Renvirio.Persistence;
-using ALRINOR.Renvirio.UIControls;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {

@@ -229,7 +229,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                     managerList.ButtonVisibilityChangedEvent += (object obj, bool val) =>
                     {
-                        Device.BeginInvokeOnMainThread(() =>
+                        Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                         {
                             cdlg.ShowOk = val;
                             cdlg.ShowOkAndCancel = val;

@@ -4,8 +4,6 @@
  * swap Add for Clear and Delete, and back again.
  */
 using ALRINOR.Renvirio.AppCore;
-using ALRINOR.Renvirio.SurveyEngines.CustomerSampleGrid;
-using ALRINOR.Renvirio.SurveyModels.Database.Entites;
 using ALRINOR.Renvirio.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -18,7 +18,6 @@ using System.ComponentModel;
 using ALRINOR.Renvirio.SpatialReferences;
 using ALRINOR.Renvirio.Framework;
 using System.IO;
-using ALRINOR.Renvirio.AppCore.NetworkServices.AzureBlobStorage;
 using ALRINOR.Renvirio.SurveyEngines.DataListManagers;
 
 namespace ALRINOR.Renvirio.SurveyEngines {
@@ -100,7 +99,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                             });
                         };
                         var cscsVM = new ListDataExplorerViewModel(cscsDataListManager);
-                        ShowView(cscsVM);
+                        ShowView<ListDataExplorerViewModel>(cscsVM);
                     } else {
                         var notification = new Notification() { Lifetime = NotificationLifetime.Toast, Message = AppCore.Strings.NoActiveInternetConnectionMessage };
                         var notificationManager = DependencyService.Get<INotificationManager>();
@@ -212,7 +211,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                         ClearCscsSelection();
                     }
                 };
-                base.ShowPopup(viewModelDelete);
+                base.ShowPopup<ConfirmationDialogViewModel>(viewModelDelete);
             } catch (Exception ex) {
                 log.Error(null, ex);
             }

@@ -46,7 +46,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 IRenvirioApplication izenoApp = m_zcApp as IRenvirioApplication;
                 m_surveyEngSettings = izenoApp.SurveyEngine.Settings;
                 object objValue = null;
-                m_surveyEngSettings.Get((int)RenvirioSettingsKey.SurveyEngineСutOffAngle, out objValue);
+                m_surveyEngSettings.Get((int)RenvirioSettingsKey.SurveyEngineCutOffAngle, out objValue);
                 if (objValue is double)
                 {
                     m_dAngle = (double)objValue;
@@ -115,7 +115,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 try
                 {
                     //保存
-                    m_surveyEngSettings.Set((int)RenvirioSettingsKey.SurveyEngineСutOffAngle, m_dAngle);
+                    m_surveyEngSettings.Set((int)RenvirioSettingsKey.SurveyEngineCutOffAngle, m_dAngle);
                     m_zcApp.SystemSettings.Save();
                 }
                 catch (Exception ex)

@@ -9,12 +9,10 @@ namespace ALRINOR.Renvirio.SurveyEngines
     using System.Globalization;
 
     using log4net;
-    using ALRINOR.Renvirio.FileAccess;
     using ALRINOR.Renvirio.GNSS;
     using ALRINOR.Renvirio.SpatialReferences;
     using MvvmCross.Platform;
     using System.Windows.Input;
-    using Localization;
     using MvvmCross.Core.ViewModels;
     using AppCore;
     using System.IO;
@@ -531,11 +529,11 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     TransformationName = m_datumTrans.Name;
 
                     AlrinorTransformationTypes selected_trans = AlrinorTransformationTypes.BursaWolf;
-                    if (m_datumTrans as IBursaWolfTransformation != null)
+                    if ((m_datumTrans?.TryCast<IBursaWolfTransformation>() == true ? (IBursaWolfTransformation)m_datumTrans : null) != null)
                     {
                         selected_trans = AlrinorTransformationTypes.BursaWolf;
                     }
-                    if (m_datumTrans as IMolodenskyBadekasTransformation != null)
+                    if ((m_datumTrans?.TryCast<IMolodenskyBadekasTransformation>() == true ? (IMolodenskyBadekasTransformation)m_datumTrans : null) != null)
                     {
                         selected_trans = AlrinorTransformationTypes.MolodenskyBadekas;
                     }
@@ -553,7 +551,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     double x0 = 0, y0 = 0, z0 = 0;
                     if (selected_trans == AlrinorTransformationTypes.BursaWolf)
                     {
-                        (m_datumTrans as IBursaWolfTransformation).GetParameters(out dX, out dY, out dZ, out dRotX, out dRotY, out dRotZ, out dScale);
+                        ((m_datumTrans?.TryCast<IBursaWolfTransformation>() == true ? (IBursaWolfTransformation)m_datumTrans : null)).GetParameters(out dX, out dY, out dZ, out dRotX, out dRotY, out dRotZ, out dScale);
                         XTranslation = m_scalarRefMeter.Convert(dX, m_scalarRefCurrentUnit);
                         YTranslation = m_scalarRefMeter.Convert(dY, m_scalarRefCurrentUnit);
                         ZTranslation = m_scalarRefMeter.Convert(dZ, m_scalarRefCurrentUnit);
@@ -564,7 +562,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     }
                     else if (selected_trans == AlrinorTransformationTypes.MolodenskyBadekas)
                     {
-                        (m_datumTrans as IMolodenskyBadekasTransformation).GetParameters(out x0, out y0, out z0, out dX, out dY, out dZ, out dRotX, out dRotY, out dRotZ, out dScale);
+                        ((m_datumTrans?.TryCast<IMolodenskyBadekasTransformation>() == true ? (IMolodenskyBadekasTransformation)m_datumTrans : null)).GetParameters(out x0, out y0, out z0, out dX, out dY, out dZ, out dRotX, out dRotY, out dRotZ, out dScale);
                         X0 = m_scalarRefMeter.Convert(x0, m_scalarRefCurrentUnit);
                         Y0 = m_scalarRefMeter.Convert(y0, m_scalarRefCurrentUnit);
                         Z0 = m_scalarRefMeter.Convert(z0, m_scalarRefCurrentUnit);
@@ -690,13 +688,13 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 if (string.IsNullOrEmpty(m_strTransName))
                 {
-                    ShowErrorMessage(Localization.Strings.MsgEnterTransName);
+                    ShowErrorMessage(Strings.MsgEnterTransName);
                     return false;
                 }
 
                 if (!Regex.IsMatch(m_strTransName, c_regex_name))
                 {
-                    ShowErrorMessage(Localization.Strings.MsgTransNameNotValid);
+                    ShowErrorMessage(Strings.MsgTransNameNotValid);
                     return false;
                 }
 
@@ -704,7 +702,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     if (m_lstTransNames.Contains(m_strTransName))
                     {
-                        ShowErrorMessage(Localization.Strings.MsgTransformationExists);
+                        ShowErrorMessage(Strings.MsgTransformationExists);
                         return false;
                     }
                 }
@@ -713,7 +711,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     if (Double.IsNaN(item.Value))
                     {
-                        ShowErrorMessage(string.Format(Localization.Strings.MsgEnterValidValue, m_dictParam2ParamName[item.Key]));
+                        ShowErrorMessage(string.Format(Strings.MsgEnterValidValue, m_dictParam2ParamName[item.Key]));
                         return false;
                     }
                 }
@@ -727,7 +725,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 if (m_bUseCscs && string.IsNullOrEmpty(m_strCscsFile))
                 {
-                    ShowErrorMessage(Localization.Strings.MsgEnterCscsFile);
+                    ShowErrorMessage(Strings.MsgEnterCscsFile);
                     return false;
                 }
 
@@ -753,14 +751,14 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     m_datumTrans.TransformationDirection = alrinorTransformationDirection.alrinorTransformationForward;
                 }
 
-                if (m_datumTrans as IBursaWolfTransformation != null)
+                if ((m_datumTrans?.TryCast<IBursaWolfTransformation>() == true ? (IBursaWolfTransformation)m_datumTrans : null) != null)
                 {
-                    (m_datumTrans as IBursaWolfTransformation).SetParameters(m_dictParam2Value[c_strXTrans], m_dictParam2Value[c_strYTrans], m_dictParam2Value[c_strZTrans],
+                    ((m_datumTrans?.TryCast<IBursaWolfTransformation>() == true ? (IBursaWolfTransformation)m_datumTrans : null)).SetParameters(m_dictParam2Value[c_strXTrans], m_dictParam2Value[c_strYTrans], m_dictParam2Value[c_strZTrans],
                                                                                 m_dictParam2Value[c_strXRot], m_dictParam2Value[c_strYRot], m_dictParam2Value[c_strZRot], m_dictParam2Value[c_strScale]);
                 }
-                if (m_datumTrans as IMolodenskyBadekasTransformation != null)
+                if ((m_datumTrans?.TryCast<IMolodenskyBadekasTransformation>() == true ? (IMolodenskyBadekasTransformation)m_datumTrans : null) != null)
                 {
-                    (m_datumTrans as IMolodenskyBadekasTransformation).SetParameters(m_dictParam2Value[c_strX0], m_dictParam2Value[c_strY0], m_dictParam2Value[c_strZ0],
+                    ((m_datumTrans?.TryCast<IMolodenskyBadekasTransformation>() == true ? (IMolodenskyBadekasTransformation)m_datumTrans : null)).SetParameters(m_dictParam2Value[c_strX0], m_dictParam2Value[c_strY0], m_dictParam2Value[c_strZ0],
                                                                                         m_dictParam2Value[c_strXTrans], m_dictParam2Value[c_strYTrans], m_dictParam2Value[c_strZTrans],
                                                                                         m_dictParam2Value[c_strXRot], m_dictParam2Value[c_strYRot], m_dictParam2Value[c_strZRot], m_dictParam2Value[c_strScale]);
                 }

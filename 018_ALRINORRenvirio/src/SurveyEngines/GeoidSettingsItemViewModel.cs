@@ -125,7 +125,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                 this.SetSubtitle();
             };                        
             PerformActionAnimated(() => {
-                ShowView(gVM);
+                ShowView<GeoidsViewModel>(gVM);
             }, () => this.IsSelected, val => this.IsSelected = val);
         }
 

@@ -25,7 +25,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             // The body is queued on the main thread, so the base call, the stored view model and
             // the toolbar setup all happen after this method returns.
-            Device.BeginInvokeOnMainThread( () =>
+            Xamarin.Forms.Device.BeginInvokeOnMainThread( () =>
             {
                 base.OnBindingContextChanged();
                 m_Inpc = (GeoidsViewModel)BindingContext;

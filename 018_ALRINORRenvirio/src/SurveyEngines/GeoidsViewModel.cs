@@ -10,9 +10,7 @@
  */
 using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.Framework;
-using ALRINOR.Renvirio.Graphics;
 using ALRINOR.Renvirio.SpatialReferences;
-using ALRINOR.Renvirio.SpatialReferences.Entry;
 using log4net;
 using MvvmCross.Plugins.Messenger;
 using Plugin.FilePicker.Abstractions;
@@ -132,7 +130,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         };
 
                         var dlgSelection = new ListDataExplorerViewModel(managerDataList);
-                        ShowView(dlgSelection);
+                        ShowView<ListDataExplorerViewModel>(dlgSelection);
                     }
                     else
                     {
@@ -307,7 +305,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     PerformActionAnimated(() =>
                     {
-                        ShowPopup(cdlg);
+                        ShowPopup<CompositeDialogViewModel>(cdlg);
                     }
                     , () =>
                     {
@@ -511,7 +509,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         ClearGeoidsSelection();
                     }
                 };
-                ShowPopup(confimationDialog);
+                ShowPopup<ConfirmationDialogViewModel>(confimationDialog);
             }
             catch (Exception ex)
             {

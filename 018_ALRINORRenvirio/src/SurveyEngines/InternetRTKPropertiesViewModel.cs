@@ -103,8 +103,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     m_rtCorrectionSet = oInternetConnection.RealtimeCorrectionSettings;
 
                     // Update displayed value
-                    m_setDataFormat.Description = BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat).Name;
-                    m_setNetworkType.Description = BaseUtilities.GetRTKNetworkTypeListItem(m_rtCorrectionSet.NetworkType).Name;
+                    m_setDataFormat.Description = GNSS.BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat).Name;
+                    m_setNetworkType.Description = GNSS.BaseUtilities.GetRTKNetworkTypeListItem(m_rtCorrectionSet.NetworkType).Name;
                     m_setRefAntenna.Description = string.IsNullOrEmpty(m_rtCorrectionSet.ReferenceAntennaName) ? Strings.OptionAutomatic : m_rtCorrectionSet.ReferenceAntennaName;
                 }
                 catch (Exception ex)
@@ -143,7 +143,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 if (m_lstItemsDataFormat == null)
                 {
-                    EnumListItem[] arrDataFormat = BaseUtilities.GetRTKDataFormatListItems();
+                    EnumListItem[] arrDataFormat = GNSS.BaseUtilities.GetRTKDataFormatListItems();
 
                     m_lstItemsDataFormat = new List<SelectableListViewItem>();
                     foreach (var item in arrDataFormat)
@@ -162,7 +162,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 if (m_lstItemsNetworkType == null)
                 {
-                    EnumListItem[] arrNetworkType = BaseUtilities.GetRTKNetworkTypeListItems();
+                    EnumListItem[] arrNetworkType = GNSS.BaseUtilities.GetRTKNetworkTypeListItems();
 
                     m_lstItemsNetworkType = new List<SelectableListViewItem>();
                     foreach (var item in arrNetworkType)
@@ -181,7 +181,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 if (m_lstItemsAntennas == null)
                 {
-                    ListItem[] arrAntennas = BaseUtilities.GetReferenceAntennaList();
+                    ListItem[] arrAntennas = GNSS.BaseUtilities.GetReferenceAntennaList();
 
                     m_lstItemsAntennas = new List<SelectableListViewItem>();
                     foreach (var item in arrAntennas)
@@ -203,7 +203,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     try
                     {
-                        EnumListItem selectedItem = BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat);
+                        EnumListItem selectedItem = GNSS.BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat);
                         var currentItem = DataFormatItems.SingleOrDefault(item => { return ((item.Value as EnumListItem).BaseValue == selectedItem.BaseValue); });
                         SelectionListDialogViewModel slvm = new SelectionListDialogViewModel();
                         slvm.Items = DataFormatItems;
@@ -253,7 +253,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             }
                         }
 
-                        EnumListItem selectedItem = BaseUtilities.GetRTKNetworkTypeListItem(m_rtCorrectionSet.NetworkType);
+                        EnumListItem selectedItem = GNSS.BaseUtilities.GetRTKNetworkTypeListItem(m_rtCorrectionSet.NetworkType);
 
                         var currentItem = NetworkTypeItems.SingleOrDefault(item => { return ((item.Value as EnumListItem).BaseValue == selectedItem.BaseValue); });
                         SelectionListDialogViewModel slvm = new SelectionListDialogViewModel();
@@ -267,7 +267,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             if (result == DialogViewResult.OK)
                             {                                   
                                 EnumListItem enumValue = NetworkTypeItems.Where(x => x.Name == slvm.SelectedItem.Name).FirstOrDefault().Value as EnumListItem;
-                                m_rtCorrectionSet.NetworkType = BaseUtilities.GetRTKNetworkTypeEnumValue(enumValue);
+                                m_rtCorrectionSet.NetworkType = GNSS.BaseUtilities.GetRTKNetworkTypeEnumValue(enumValue);
                                 m_setNetworkType.Description = enumValue.Name;
                                 Profile.Save();
                             }
@@ -377,7 +377,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 if (result == DialogViewResult.OK)
                 {
                     EnumListItem enumValue = m_dlgNetworkType.SelectedItem.Value as EnumListItem;
-                    m_rtCorrectionSet.NetworkType = BaseUtilities.GetRTKNetworkTypeEnumValue(enumValue);
+                    m_rtCorrectionSet.NetworkType = GNSS.BaseUtilities.GetRTKNetworkTypeEnumValue(enumValue);
                     m_setNetworkType.Description = enumValue.Name;
                 }
             }
@@ -392,9 +392,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
             try
             {
                 EnumListItem enumValue = DataFormatItems[index].Value as EnumListItem;
-                m_rtCorrectionSet.DataFormat = BaseUtilities.GetRTKDataFormatEnumValue(enumValue);
+                m_rtCorrectionSet.DataFormat = GNSS.BaseUtilities.GetRTKDataFormatEnumValue(enumValue);
 
-                m_setDataFormat.Description = BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat).Name;
+                m_setDataFormat.Description = GNSS.BaseUtilities.GetRTKDataFormatListItem(m_rtCorrectionSet.DataFormat).Name;
 
                 if (m_rtCorrectionSet.DataFormat == RTKDataFormat.Automatic)
                 {
@@ -418,7 +418,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     if (m_rtCorrectionSet.NetworkType == RTKNetworkType.Automatic)
                     {
                         m_rtCorrectionSet.NetworkType = RTKNetworkType.Default;
-                        m_setNetworkType.Description = BaseUtilities.GetRTKNetworkTypeListItem(m_rtCorrectionSet.NetworkType).Name;
+                        m_setNetworkType.Description = GNSS.BaseUtilities.GetRTKNetworkTypeListItem(m_rtCorrectionSet.NetworkType).Name;
                     }
 
                     if (ReferenceAntennaItems.Contains(m_itemRefAntAuto))

@@ -1,5 +1,3 @@
-using ALRINOR.Renvirio.AppCore.PCL.XForms.Pages.Views;
-using ALRINOR.Renvirio.AppCore.XForms;
 using System.CodeDom.Compiler;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -19,8 +19,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     ShowView<NMEASettingsViewModel>();
                 },
                 () => IsSelected,
-                (val) => IsSelected = val,
-                alwaysShowInTablet: false
+                (val) => IsSelected = val
                 );
         }
     }

@@ -17,7 +17,6 @@ using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Devices;
 using ALRINOR.Renvirio.SurveyDevices;
 using System.Linq;
-using ALRINOR.Renvirio.NavigationMagfusion;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {

@@ -1,6 +1,4 @@
 using ALRINOR.Renvirio.AppCore;
-using ALRINOR.Renvirio.AppCore.PCL.XForms.Pages.Views;
-using ALRINOR.Renvirio.AppCore.XForms;
 using MvvmCross.Platform;
 using System.CodeDom.Compiler;
 using Xamarin.Forms.Xaml;

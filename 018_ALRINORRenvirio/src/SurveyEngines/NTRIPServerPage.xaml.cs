@@ -1,4 +1,3 @@
-using ALRINOR.Renvirio.AppCore.PCL.XForms.Pages.Views;
 using System.CodeDom.Compiler;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

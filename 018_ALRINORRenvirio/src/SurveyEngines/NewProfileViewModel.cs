@@ -75,7 +75,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                 Title = Strings.CreateProfile,
                                 Message = strMsg
                         };
-                        base.ShowPopup ( model );
+                        base.ShowPopup<ConfirmationDialogViewModel> ( model );
                 }
 
                 

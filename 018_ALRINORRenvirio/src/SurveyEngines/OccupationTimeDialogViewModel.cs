@@ -182,8 +182,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
             ISmartPositionSettings sps = ((IPositionSettings)((IPropertySet)(Xamarin.Forms.DependencyService.Get<IApplication>().SystemSettings)).Get("ALRINOR.Renvirio.Framework.PositionSettings")).SmartPositions;
             this.OccupationConditions = new List<SelectableListViewItem>
             {
-                new SelectableListViewItem(){Name = ALRINOR.Renvirio.AppCore.Strings.OccupyPointAlways},
-                new SelectableListViewItem(){Name = ALRINOR.Renvirio.AppCore.Strings.OccupyPointConditionOnlyIf}
+                new SelectableListViewItem(){Name = Strings.OccupyPointAlways},
+                new SelectableListViewItem(){Name = Strings.OccupyPointConditionOnlyIf}
             };
             if (!double.IsNaN(sps.OccupationLimit))
             {
@@ -201,7 +201,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     SelectionListDialogViewModel vm = new SelectionListDialogViewModel();
                     vm.Items = this.OccupationConditions;
-                    vm.Init(m_lConditions.IndexOf(m_lConditions.Where( x => x.Name.Equals(this.SelectedCondition.Name)).FirstOrDefault()), ALRINOR.Renvirio.AppCore.Strings.OccupationTimeMenuTitle);
+                    vm.Init(m_lConditions.IndexOf(m_lConditions.Where( x => x.Name.Equals(this.SelectedCondition.Name)).FirstOrDefault()), Strings.OccupationTimeMenuTitle);
                     vm.OnClosed += (DialogViewResult arg) =>
                     {
                         try

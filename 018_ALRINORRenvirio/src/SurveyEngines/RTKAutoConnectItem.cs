@@ -12,7 +12,6 @@ using ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Devices;
 using ALRINOR.Renvirio.GNSS.Realtime;
-using ALRINOR.Renvirio.UIControls;
 using Xamarin.Forms;
 
 namespace ALRINOR.Renvirio.SurveyEngines

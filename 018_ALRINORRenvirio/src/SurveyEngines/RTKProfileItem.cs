@@ -98,7 +98,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                 ShowPropertyViewModel();
                             }
                         });
-                        ShowPopup(confirmEditDialog);
+                        ShowPopup<ConfirmationDialogViewModel>(confirmEditDialog);
                     }
                     else
                         ShowPropertyViewModel();

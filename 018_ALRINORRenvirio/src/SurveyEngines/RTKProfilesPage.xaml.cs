@@ -3,15 +3,7 @@
  * driven by the view model's SelectionStarted. On a SmartNet rover device both overrides return
  * before any ShowItems call, so the toolbar keeps what PrepareViewToolbarItems set.
  */
-using ALRINOR.Renvirio.AppTypes;
-using ALRINOR.Renvirio.DataAccess;
-using ALRINOR.Renvirio.Enums;
-using ALRINOR.Renvirio.FileAccess;
-using ALRINOR.Renvirio.Interfaces;
-using ALRINOR.Renvirio.Model;
 using ALRINOR.Renvirio.XForms;
-using ALRINOR.Renvirio.SurveyDevices.Activities;
-using ALRINOR.Renvirio.System;
 using MvvmCross.Core.ViewModels;
 using Xamarin.Forms;
 namespace ALRINOR.Renvirio.SurveyEngines

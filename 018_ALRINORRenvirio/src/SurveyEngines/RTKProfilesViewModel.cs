@@ -259,7 +259,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                             // On a SmartNet rover only SmartNet profiles are listed. On other
                             // devices every non-null profile is listed.
-                            if (bSmartNetRover == false || BaseUtilities.IsSmartNetProfile(profile))
+                            if (bSmartNetRover == false || GNSS.BaseUtilities.IsSmartNetProfile(profile))
                             {
                                 rldItems.Add(item);
                             }

@@ -31,14 +31,14 @@ namespace ALRINOR.Renvirio.SurveyEngines
 				taskFactory.StartNew(() =>
 				{
                     Ppp = m_zcApp.SurveyEngine.Device as IPrecisePointPositioning;
-					Subtitle = m_rtProfileManager.CurrentProfile.Type == RealtimeProfileType.PPP && Ppp != null && Ppp.IsSubscriptionValid() ? BaseUtilities.ConvertPPPTypeToString(Ppp.Type) : m_rtProfileManager.CurrentProfile.Name;
+					Subtitle = m_rtProfileManager.CurrentProfile.Type == RealtimeProfileType.PPP && Ppp != null && Ppp.IsSubscriptionValid() ? GNSS.BaseUtilities.ConvertPPPTypeToString(Ppp.Type) : m_rtProfileManager.CurrentProfile.Name;
 				});
 
 				m_rtProfileManager.OnCurrentProfileChanged += (profile) =>
 				{
 					try
 					{
-                        Subtitle = profile.Type == RealtimeProfileType.PPP && Ppp != null && Ppp.IsSubscriptionValid() ? BaseUtilities.ConvertPPPTypeToString(Ppp.Type) : profile.Name;
+                        Subtitle = profile.Type == RealtimeProfileType.PPP && Ppp != null && Ppp.IsSubscriptionValid() ? GNSS.BaseUtilities.ConvertPPPTypeToString(Ppp.Type) : profile.Name;
 					}
 					catch (Exception ex)
 					{

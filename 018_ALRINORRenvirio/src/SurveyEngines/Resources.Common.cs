@@ -1,30 +1,12 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ALRINOR.Renvirio.XForms;
-using ALRINOR.Renvirio.Framework.XForms.Converters;
 using ALRINOR.Renvirio.Framework;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("XForms\\Resources\\CommonResources.xaml")]
 	public partial class CommonResources : ResourceDictionary
 	{
-        public CommonResources ()
-		{
-			InitializeComponent ();			
-		}
-
-		private object FindResource(string key)
-		{
-			object value;
-			if (TryGetValue(key, out value))
-				return value;
-			if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-				return value;
-			return null;
-		}
-
 		internal object LoadDeviceItemTemplate()
 		{
 			var grid = new Grid();

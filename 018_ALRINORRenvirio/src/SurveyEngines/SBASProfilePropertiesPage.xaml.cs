@@ -1,7 +1,6 @@
 /*
  * Shows SBAS profile properties through a view model created once after the markup loads.
  */
-using ALRINOR.Renvirio.DataAccess;
 using Xamarin.Forms;
 
 namespace ALRINOR.Renvirio.SurveyEngines

@@ -55,7 +55,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     IPrecisePointPositioning ppp = (zcApp.SurveyEngine.Device as IPrecisePointPositioning);
                     if (ppp != null && ppp.IsSubscriptionValid())
                     {
-                        strSbasDesc = BaseUtilities.ConvertPPPTypeToString(ppp.Type);
+                        strSbasDesc = GNSS.BaseUtilities.ConvertPPPTypeToString(ppp.Type);
                         if (autoConnectItem != null)
                             autoConnectItem.Description = strSbasDesc;
                     }

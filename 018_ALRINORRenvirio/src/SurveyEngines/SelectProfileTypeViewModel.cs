@@ -59,16 +59,16 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                 m_itemBeaconProfile.Image = "Rtk_Beacon";
 
                                 SelectableListViewItem[] arrTmpItems = null;
-                                switch ( Device.RuntimePlatform )
+                                switch ( Xamarin.Forms.Device.RuntimePlatform )
                                 {
-                                        case Device.iOS:
+                                        case Xamarin.Forms.Device.iOS:
                                                 {
                                                         arrTmpItems = new SelectableListViewItem[] {
                                                                 m_itemInternetProfile
                                             };
                                                 }
                                                 break;
-                                        case Device.Android:
+                                        case Xamarin.Forms.Device.Android:
                                                 {
                                                         arrTmpItems = new SelectableListViewItem[] {
                                                                 m_itemInternetProfile,

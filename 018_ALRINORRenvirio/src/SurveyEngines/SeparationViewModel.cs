@@ -1,6 +1,5 @@
 using MvvmCross.Core.ViewModels;
 using ALRINOR.Renvirio.Framework;
-using ALRINOR.Renvirio.UIControls;
 using ALRINOR.Renvirio.AppCore;
 
 namespace ALRINOR.Renvirio.SurveyEngines

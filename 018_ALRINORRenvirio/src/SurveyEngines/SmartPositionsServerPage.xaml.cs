@@ -4,8 +4,6 @@
  */
 using System.CodeDom.Compiler;
 using System.Reflection;
-using ALRINOR.Renvirio.AppCore.PCL.XForms.Pages.Views;
-using ALRINOR.Renvirio.SurveyDevices.PCL.XForms.Pages.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

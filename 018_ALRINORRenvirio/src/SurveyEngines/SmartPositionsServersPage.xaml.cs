@@ -4,11 +4,7 @@
  * view model reports SelectionStarted as true. When the page disappears, it tells the view model
  * that it is closing.
  */
-using ALRINOR.Renvirio.DataAccess;
-using ALRINOR.Renvirio.Enums;
 using ALRINOR.Renvirio.XForms;
-using ALRINOR.Renvirio.Model;
-using ALRINOR.Renvirio.Unitval;
 using MvvmCross.Core.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

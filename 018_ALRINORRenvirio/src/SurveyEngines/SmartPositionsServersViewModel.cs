@@ -15,7 +15,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Com.Alrinor.Renvirio.UI.Framework.UCL.CE;
 using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.Framework;
 using Xamarin.Forms;
@@ -302,7 +301,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         log.Error(ex);
                     }
                 };
-                ShowPopup(cdlg);
+                ShowPopup<CompositeDialogViewModel>(cdlg);
             }
             catch (Exception) { }
         }
@@ -412,7 +411,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     log.Error(ex);
                 }
             };
-            ShowPopup(cdlg);
+            ShowPopup<CompositeDialogViewModel>(cdlg);
         }
 
         /// <summary>
@@ -590,7 +589,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     MapServersToListItems();
                 }
             };
-            ShowPopup(confirmDialog);
+            ShowPopup<ConfirmationDialogViewModel>(confirmDialog);
         }
 
 

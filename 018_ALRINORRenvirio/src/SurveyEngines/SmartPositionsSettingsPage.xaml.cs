@@ -3,10 +3,8 @@
  * react to any view model property change, so its toolbar stays as it was prepared.
  */
 using System;
-using ALRINOR.Renvirio.SurveyDevices.Position;
 using ALRINOR.Renvirio.XForms;
 using MvvmCross.Core.ViewModels;
-using ALRINOR.Renvirio.Unitval;
 using Xamarin.Forms;
 
 namespace ALRINOR.Renvirio.SurveyEngines

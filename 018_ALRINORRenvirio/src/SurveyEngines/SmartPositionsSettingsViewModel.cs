@@ -10,7 +10,6 @@ using System.Windows.Input;
 using System.Threading.Tasks;
 using ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.Survey;
-using ALRINOR.Renvirio.UIControls;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {

@@ -1,5 +1,4 @@
 using System;
-using ALRINOR.Renvirio.Logging;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -17,8 +17,6 @@ using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.SpatialReferences;
-using ALRINOR.Renvirio.UIControls;
-using ALRINOR.System.Log4Net;
 using log4net;
 
 namespace ALRINOR.Renvirio.SurveyEngines
@@ -111,14 +109,14 @@ namespace ALRINOR.Renvirio.SurveyEngines
                    
                     m_itemCoordSys.Description = m_spatialRef != null ? m_spatialRef.Name : null;
 
-                    IGeographicCoordinateSystem geoCoordSys = m_spatialRef as IGeographicCoordinateSystem;
+                    IGeographicCoordinateSystem geoCoordSys = (m_spatialRef?.TryCast<IGeographicCoordinateSystem>() == true ? (IGeographicCoordinateSystem)m_spatialRef : null);
                     if (geoCoordSys != null)
                     {
                         m_itemCoordSys.Name = Strings.InfoGeoCrdSystemShort;
                     }
                     else
                     {
-                        IProjectedCoordinateSystem prjCoordSys = m_spatialRef as IProjectedCoordinateSystem;
+                        IProjectedCoordinateSystem prjCoordSys = (m_spatialRef?.TryCast<IProjectedCoordinateSystem>() == true ? (IProjectedCoordinateSystem)m_spatialRef : null);
                         if (prjCoordSys != null)
                         {
                             m_itemCoordSys.Name = Strings.InfoPrjCrdSystemShort;
@@ -138,7 +136,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     }
                     else  
                     {
-                        if (geoCoordSys.Datum.Code == (int)alrinorDatum.alrinorWGS84)
+                        if (geoCoordSys.Datum.Code == (int)alrinorDatumType.alrinorDatumWGS1984)
                         {
                             m_itemDatumTrf.IsButtonVisible = false;
                         } 
@@ -342,17 +340,17 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 else if (item == m_itemDatumTrf)
                 {
                     IGeographicCoordinateSystem geoCoordSys = null;
-                    IProjectedCoordinateSystem prjCoordSys = m_spatialRef as IProjectedCoordinateSystem;
+                    IProjectedCoordinateSystem prjCoordSys = (m_spatialRef?.TryCast<IProjectedCoordinateSystem>() == true ? (IProjectedCoordinateSystem)m_spatialRef : null);
                     if (prjCoordSys != null)
                     {
                         geoCoordSys = prjCoordSys.GeographicCoordinateSystem;
                     }
                     else
                     { 
-                        geoCoordSys = m_spatialRef as IGeographicCoordinateSystem;            
+                        geoCoordSys = (m_spatialRef?.TryCast<IGeographicCoordinateSystem>() == true ? (IGeographicCoordinateSystem)m_spatialRef : null);            
                     }
 
-                    if(geoCoordSys != null && geoCoordSys.Datum.Code == (int)alrinorDatum.alrinorWGS84)
+                    if(geoCoordSys != null && geoCoordSys.Datum.Code == (int)alrinorDatumType.alrinorDatumWGS1984)
                     {
                         return;
                     }
@@ -460,7 +458,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     if (m_datumTrans != null)
                     {
                         m_datumTrans.HeightKind = alrinorHeightKind.alrinorHeightKindEllipsoidalHeight;
-                        if (m_datumTrans.Datum2.Geoid != null && m_datumTrans.Datum2.Code != (int)alrinorDatum.alrinorWGS84)
+                        if (m_datumTrans.Datum2.Geoid != null && m_datumTrans.Datum2.Code != (int)alrinorDatumType.alrinorDatumWGS1984)
                         {
                             ((IVerticalDatum)m_datumTrans.Datum2).Geoid = datum.Geoid;
                         }
@@ -628,17 +626,17 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 ISpatialReference spatialRef = reference;
 
-                IGeographicCoordinateSystem geoCoordSys = spatialRef as IGeographicCoordinateSystem;
+                IGeographicCoordinateSystem geoCoordSys = (spatialRef?.TryCast<IGeographicCoordinateSystem>() == true ? (IGeographicCoordinateSystem)spatialRef : null);
                 if (geoCoordSys == null)
                 {
-                    IProjectedCoordinateSystem prjCoordSys = spatialRef as IProjectedCoordinateSystem;
+                    IProjectedCoordinateSystem prjCoordSys = (spatialRef?.TryCast<IProjectedCoordinateSystem>() == true ? (IProjectedCoordinateSystem)spatialRef : null);
                     if (prjCoordSys != null)
                     {
                         geoCoordSys = prjCoordSys.GeographicCoordinateSystem;
                     }
                 }
 
-                IVerticalDatum verticalDatum = geoCoordSys == null ? null : geoCoordSys.Datum as IVerticalDatum;
+                IVerticalDatum verticalDatum = geoCoordSys == null ? null : (geoCoordSys.Datum?.TryCast<IVerticalDatum>() == true ? (IVerticalDatum)geoCoordSys.Datum : null);
                 if ((verticalDatum != null) && (geoCoordSys.Datum.Geoid == null))
                 {
                     verticalDatum.Geoid = (IGeoid)CoordUtil.GetDefaultGeoid(spatialRef).Clone();
@@ -735,8 +733,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 bool bTransformationRequired = true;
                 int nWgs84DatumCode = CoordUtil.GetGeographicCoordinateSystemForWGS84(true).Datum.Code;
 
-                IGeographicCoordinateSystem geoCoordSys = m_spatialRef as IGeographicCoordinateSystem;
-                IProjectedCoordinateSystem prjCoordSys = m_spatialRef as IProjectedCoordinateSystem;
+                IGeographicCoordinateSystem geoCoordSys = (m_spatialRef?.TryCast<IGeographicCoordinateSystem>() == true ? (IGeographicCoordinateSystem)m_spatialRef : null);
+                IProjectedCoordinateSystem prjCoordSys = (m_spatialRef?.TryCast<IProjectedCoordinateSystem>() == true ? (IProjectedCoordinateSystem)m_spatialRef : null);
                 if (geoCoordSys != null)
                 {
                     if (geoCoordSys.Datum.Code == nWgs84DatumCode)

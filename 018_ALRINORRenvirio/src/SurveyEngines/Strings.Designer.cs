@@ -1343,6 +1343,12 @@ namespace ALRINOR.Renvirio.SurveyEngines {
             }
         }
         
+        public static string OccupyPointAlways {
+            get {
+                return ResourceManager.GetString("OccupyPointAlways", resourceCulture);
+            }
+        }
+        
         public static string OccupyPointConditionOnlyIf {
             get {
                 return ResourceManager.GetString("OccupyPointConditionOnlyIf", resourceCulture);

@@ -114,7 +114,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             try
             {
                 // Start a forms timer to enforce the time out!
-                Device.StartTimer(TimeSpan.FromMilliseconds(c_nTimeOut), OnTimeOut);
+                Xamarin.Forms.Device.StartTimer(TimeSpan.FromMilliseconds(c_nTimeOut), OnTimeOut);
                 m_tasker.Start(null);
             }
             catch(Exception ex)

@@ -5,6 +5,7 @@ using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.SurveyDevices;
 using MvvmCross.Core.ViewModels;
 using Plugin.FilePicker;
+using Plugin.FilePicker.Abstractions;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -79,7 +80,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 		{
 			var vm = new LicenseKeyEditViewModel{ LicenseFileController = m_licenseFileController};
 
-			ShowPopup(vm);
+			ShowPopup<LicenseKeyEditViewModel>(vm);
 
 		}
 
@@ -91,7 +92,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 var bundle = new MvxBundle();
                 bundle.Data.Add("IDataTransferController", "ALRINOR.Renvirio.Framework.LicenseFileSelectionController");
                 bundle.Data.Add("ProductType", m_renvirioApp.Product.ToString());
-                var type = BaseUtilities.GetType("ALRINOR.Renvirio.Framework.LicenseListViewModel");
+                var type = AppCore.BaseUtilities.GetType("ALRINOR.Renvirio.Framework.LicenseListViewModel");
                 ShowViewModel(type, bundle);
                 return;
             }
@@ -126,7 +127,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 				else
 				{
 					PerformActionAnimated(
-						() => { ShowPopup(cdlg); },
+						() => { ShowPopup<ConfirmationDialogViewModel>(cdlg); },
 						() => { return Entries.Where(x => x.Title.Equals(m_licenseFileController.BrowseLicenseFileTitle)).FirstOrDefault().IsSelected; },
 						(val) => { Entries.Where(x => x.Title.Equals(m_licenseFileController.BrowseLicenseFileTitle)).FirstOrDefault().IsSelected = val; });
 				}
@@ -141,7 +142,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 		{
 			var progressDialog = new ProgressDialogViewModel{ Title = AppCore.Strings.LicenseGetOnlineTitle, AfterProgressInfo = AppCore.Strings.MyWorldLicenseSearchingTitle};
 			var dlg =  new CompositeDialogViewModel{Content = progressDialog};
-			ShowPopup(dlg);
+			ShowPopup<CompositeDialogViewModel>(dlg);
 
 			var task = Task.Factory.StartNew(async () => {
 				try{

@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using ALRINOR.Renvirio.Framework;
 using Xamarin.Forms;
 using ALRINOR.Renvirio.SpatialReferences;
-using ALRINOR.Renvirio.Surveying;
-using ALRINOR.Renvirio.Framework.ViewModels.Interfaces;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
 using System.Collections.ObjectModel;

@@ -1,8 +1,0 @@
-using Xamarin.Forms;
-
-namespace ALRINOR.Renvirio.SurveyEngines
-{
-    public partial class CommonResources: global::Xamarin.Forms.ResourceDictionary
-    {
-    }
-}
