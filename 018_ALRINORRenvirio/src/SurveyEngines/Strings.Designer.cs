@@ -1,10 +1,10 @@
-// The strongly typed string resources of the survey screens; the English text is in Resources/Strings.resx.
 namespace ALRINOR.Renvirio.SurveyEngines {
     using System.Reflection;
     
     
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
+    ///   English texts: Strings.resx next to this file.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -26,7 +26,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ALRINOR.Renvirio.SurveyEngines.Resources.Strings", typeof(Strings).GetTypeInfo().Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ALRINOR.Renvirio.SurveyEngines.Strings", typeof(Strings).GetTypeInfo().Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
