@@ -38,18 +38,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
           var __valueTargetProvider = new Xamarin.Forms.Xaml.Internals.XamlServiceProvider ();
           __valueTargetProvider.Add (typeof(Xamarin.Forms.Xaml.IProvideValueTarget), new Xamarin.Forms.Xaml.Internals.SimpleValueTargetProvider (new object[] {__ctorLabel, __ctorGrid, __ctorStackLayout, __ctorScrollView}.Concat (parentValues).ToArray (), global::Xamarin.Forms.Label.TextProperty, scope));
           __valueTargetProvider.Add (typeof(Xamarin.Forms.Xaml.IReferenceProvider), __valueTargetProvider.GetService (typeof(Xamarin.Forms.Xaml.IProvideValueTarget)));
-          __valueTargetProvider.Add (typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver (new Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver () {
-{"", "http://xamarin.com/schemas/2014/forms"},
-{"x", "http://schemas.microsoft.com/winfx/2009/xaml"},
-{"fl", "clr-namespace:ALRINOR.Renvirio.XForms;assembly=ALRINOR.Renvirio.UIControls.PCL"},
-{"se", "clr-namespace:ALRINOR.Renvirio.SurveyEngines;assembly=ALRINOR.Renvirio.SurveyEngines.PCL"},
-{"zc", "clr-namespace:ALRINOR.Renvirio.XForms;assembly=ALRINOR.Renvirio.AppCore.PCL"},
-{"zf", "clr-namespace:ALRINOR.Renvirio.Framework;assembly=ALRINOR.Renvirio.AppCore.PCL"},
-{"ios", "clr-namespace:UIKit;assembly=Xamarin.iOS;targetPlatform=iOS"},
-{"androidWidget", "clr-namespace:Android.Widget;assembly=Mono.Android;targetPlatform=Android"},
-{"androidLocal", "clr-namespace:SimpleColorPicker.Droid;assembly=SimpleColorPicker.Droid;targetPlatform=Android"},
-{"win", "clr-namespace:Windows.UI.Xaml.Controls;assembly=Windows, Version=255.255.255.255,             Culture=neutral, PublicKeyToken=null, ContentType=WindowsRuntime;targetPlatform=Windows"},
-}, typeof(global::ALRINOR.Renvirio.SurveyEngines.CommonResources).GetTypeInfo ().Assembly));
+          __valueTargetProvider.Add (typeof(Xamarin.Forms.Xaml.IXamlTypeResolver), new Xamarin.Forms.Xaml.Internals.XamlTypeResolver (new Xamarin.Forms.Xaml.Internals.XmlNamespaceResolver (), typeof(global::ALRINOR.Renvirio.SurveyEngines.CommonResources).GetTypeInfo ().Assembly));
           __valueTargetProvider.Add (typeof(Xamarin.Forms.Xaml.IXmlLineInfoProvider), new Xamarin.Forms.Xaml.Internals.XmlLineInfoProvider(new Xamarin.Forms.Xaml.XmlLineInfo (707, 28)));
           __ctorLabel.Text = (string)__transExtension.ProvideValue(__valueTargetProvider);
           __ctorLabel.SetValue(global::Xamarin.Forms.Grid.RowProperty, 0);
@@ -57,7 +46,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
           __ctorGrid.Children.Add(__ctorLabel);
 
           __bindingExtension.Path = "SeparationValue";
-          __ctorCustomDecimalEntry.SetBinding(global::Xamarin.Forms.Entry.TextProperty, __bindingExtension.ProvideValue(null));
+          __ctorCustomDecimalEntry.SetBinding(global::Xamarin.Forms.Entry.TextProperty, ((global::Xamarin.Forms.Xaml.IMarkupExtension<global::Xamarin.Forms.BindingBase>)__bindingExtension).ProvideValue(null));
           __ctorCustomDecimalEntry.SetValue(global::ALRINOR.Renvirio.XForms.CustomDecimalEntry.AllowNegativeProperty, true);
           __ctorCustomDecimalEntry.SetValue(global::Xamarin.Forms.Grid.RowProperty, 0);
           __ctorCustomDecimalEntry.SetValue(global::Xamarin.Forms.Grid.ColumnProperty, 1);
@@ -66,7 +55,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
           __ctorGrid.Children.Add(__ctorCustomDecimalEntry);
 
           __bindingExtension1.Path = "MetricUnit";
-          __ctorLabel1.SetBinding(global::Xamarin.Forms.Label.TextProperty, __bindingExtension1.ProvideValue(null));
+          __ctorLabel1.SetBinding(global::Xamarin.Forms.Label.TextProperty, ((global::Xamarin.Forms.Xaml.IMarkupExtension<global::Xamarin.Forms.BindingBase>)__bindingExtension1).ProvideValue(null));
           __ctorLabel1.SetValue(global::Xamarin.Forms.Grid.RowProperty, 0);
           __ctorLabel1.SetValue(global::Xamarin.Forms.Grid.ColumnProperty, 2);
           __ctorGrid.Children.Add(__ctorLabel1);

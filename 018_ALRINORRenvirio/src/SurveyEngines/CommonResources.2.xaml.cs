@@ -3,6 +3,7 @@ using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using ImageButton = ALRINOR.Renvirio.XForms.ImageButton;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {

@@ -1,0 +1,229 @@
+/*
+ * Joins the pieces of CommonResources: InitializeComponent (CommonResources.2.xaml.cs) builds every
+ * template through a loader { parentValues, root }.LoadDataTemplate. The loaders below give the
+ * pieces that lack them those two fields, and stand for the loaders that the dictionary names but
+ * that stand in the pieces under other names (the template each one hands on to is named at it).
+ */
+using Xamarin.Forms;
+
+namespace ALRINOR.Renvirio.SurveyEngines
+{
+    public partial class CommonResources
+    {
+        // The loaders of the pieces that read parentValues and root but do not declare them.
+        private sealed partial class dh { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class dm { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class dr { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class ds { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class dx { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class ed { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class ee { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class es { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class DeviceInformationTemplate { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class GeoidSeparationTemplate { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class ProgressTemplate { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class FeatureServiceNameTemplate { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class FilterConditionTemplate { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class ToggleItemTemplate { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class HierarchyTemplate
+        {
+            internal sealed partial class HierarchyItemTemplate { internal object[] parentValues; internal CommonResources root; }
+        }
+
+        // SensorWithImage: the device row of Resources.Common.
+        private sealed partial class dn
+        {
+            internal object LoadDataTemplate() { return root.LoadDeviceItemTemplate(); }
+        }
+
+        // SeparationViewModel: the geoid separation dialog.
+        private sealed partial class eb
+        {
+            internal object LoadDataTemplate() { return new GeoidSeparationTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        private sealed partial class ItemListTemplate
+        {
+            // The rows of the list: the data list row in a cell.
+            internal sealed partial class ItemListCellTemplate
+            {
+                internal object LoadDataTemplate() { return new ViewCell { View = (View)new ListItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate() }; }
+            }
+        }
+
+        // PageTitleUnderlined
+        private sealed class df
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return root.CreateUnderlinedTitleTemplate().CreateContent(); }
+        }
+
+        // DialogTitle
+        private sealed class dg
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return root.CreateAccentHeaderTemplate().CreateContent(); }
+        }
+
+        // SelectableListItemWithImage
+        private sealed class dj
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new SelectableItemTemplate { root = root }.LoadDataTemplate(); }
+        }
+
+        // ActivatableListItem: a row with a switch.
+        private sealed class dk
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new SwitchItemTemplateLoader { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // SelectableItem
+        private sealed class dl
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return root.LoadSelectableItemTemplate(); }
+        }
+
+        // DataListItem
+        private sealed class dp
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new ListItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // RadioItem
+        private sealed class dt
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new FirstRadioItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // BTRadioItem
+        private sealed class du
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new SecondRadioItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // DropdownItem
+        private sealed class dv
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return root.CreateDropdownItemTemplate().CreateContent(); }
+        }
+
+        // CheckableGroupedItem: the grouped row of piece 16.
+        private sealed class dw
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return root.LoadDataTemplate(); }
+        }
+
+        // AntennaInfoViewModel
+        private sealed class ec
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new DeviceInformationTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // QueryItem
+        private sealed class ef
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new FilterConditionTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // TaskTrackerViewModel
+        private sealed class eg
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new WarningMessageTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // ProgressDialogViewModel
+        private sealed class eh
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new ProgressHeaderTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // FeatureServiceValidationViewModel
+        private sealed class ei
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new FeatureServiceNameTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // RadioBaseStationViewModel
+        private sealed class ej
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new BaseStationTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // OccupationTimeDialogViewModel
+        private sealed class ek
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return CreateOccupyPointTemplate().CreateContent(); }
+        }
+
+        // ArcGISOnlinePublishViewModel
+        private sealed class el
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return root.CreatePublishingTemplate().CreateContent(); }
+        }
+
+        // ArcGISOnlinePublishRenameViewModel
+        private sealed class em
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new FeatureServiceNameTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // ListItemSwitch
+        private sealed class en
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new SwitchItemTemplateLoader { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // NMEAListItemSwitch
+        private sealed class eo
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new ToggleItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // ListDataExplorerViewModel
+        private sealed class ep
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new ItemListTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // CoordinateSystemInfoViewModel
+        private sealed class er
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new ErrorInfoTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // TwoLineListViewItem
+        private sealed class et
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new dh { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+
+        // RTKAutoConnectItem
+        private sealed class eu
+        {
+            internal object[] parentValues; internal CommonResources root;
+            internal object LoadDataTemplate() { return new FirstAutoConnectItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+        }
+    }
+}
