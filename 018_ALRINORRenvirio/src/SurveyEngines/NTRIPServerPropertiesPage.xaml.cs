@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {
-    [XamlFilePath("XForms\\Pages\\NTRIPServerPropertiesPage.xaml")]
     public partial class NTRIPServerPropertiesPage : ContentPage
     {
 		#region Construction and Destruction
