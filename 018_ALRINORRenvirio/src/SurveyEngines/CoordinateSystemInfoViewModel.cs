@@ -97,7 +97,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     IProjectedCoordinateSystem projCrdSys = (IProjectedCoordinateSystem)m_spatialRef;
                     IScalarReferenceFactory scalarRefFactory = new ScalarReferenceFactoryClass();
                     IScalarReference xyUnit = projCrdSys.XYUnit;
-                    IScalarReference metreUnit = scalarRefFactory.GetScalarReferenceByType(alrinorScalarReferenceType.alrinorScalarReferenceMetre);
+                    IScalarReference metreUnit = scalarRefFactory.GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorScalarReferenceMetre);
                     switch (projCrdSys.Projection.Type)
                     {
                         case alrinorProjectionType.alrinorProjectionUTM:

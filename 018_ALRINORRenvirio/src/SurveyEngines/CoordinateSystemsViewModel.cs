@@ -361,7 +361,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 while (currentNames != null)
                 {
                     var sr = m_spatialRefSet.GetSpatialReferenceByName(currentNames.Name);
-                    if (sr.IsEqual(wgs48))
+                    if (((IClone)sr).IsEqual((IClone)wgs48))
                     {
                         bFoundWgs84 = true;
                     }
@@ -373,7 +373,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         Value = currentNames,
                         IsButtonVisible = false,
                         IsButtonClickable = true,
-                        IsLocked = (sr.IsEqual(wgs48))
+                        IsLocked = (((IClone)sr).IsEqual((IClone)wgs48))
                     });
                     currentNames = coordinateSystems.Next();
                 }
@@ -487,7 +487,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         {
                             var sr = m_spatialRefSet.GetSpatialReferenceByName(listItem.Name);
                             // Compares with a freshly fetched WGS84 rather than the cached wgs48.
-                            if (!sr.IsEqual(CoordUtil.GetGeographicCoordinateSystemForWGS84(true))) //dont allow to delete wgs84
+                            if (!((IClone)sr).IsEqual((IClone)CoordUtil.GetGeographicCoordinateSystemForWGS84(true))) //dont allow to delete wgs84
                                 m_spatialRefFactory.GetSpatialReferenceSet(String.Empty).DeleteSpatialReference(sr.Name);
                             // FirstOrDefault yields null when no row has the name; removing null
                             // from the collection then simply returns false.

@@ -86,7 +86,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                         // because DataItems is bound to the UI.
                         cscsDataListManager.CscsDownloaded += (obj, arg) => {
 
-                            Device.BeginInvokeOnMainThread(() => {
+                            Xamarin.Forms.Device.BeginInvokeOnMainThread(() => {
                                 // Takes the first local path whose text contains the downloaded
                                 // name.
                                 String strLocalPath = m_cscsFileManager.ListLocalCscsFiles().FirstOrDefault(x => x.Contains(arg.Name));

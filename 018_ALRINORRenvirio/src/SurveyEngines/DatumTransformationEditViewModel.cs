@@ -812,7 +812,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 m_dlgSelectCscs.Title = Strings.CscsFile;
 
-                m_dlgSelectCscs.OnClosed += SelectCscsFileDialog_OnClosed;
+                ((SelectionListDialogViewModel)m_dlgSelectCscs).OnClosed += SelectCscsFileDialog_OnClosed;
 
                 m_dlgSelectCscs.Items = m_lstCscsModels;
 

@@ -104,9 +104,9 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                     geoid.DefineEx(Path.GetFileNameWithoutExtension(strGeoidFile), geoidModel);
                 }
 
-                spatialReference.Datum.Geoid = geoid;
+                ((IVerticalDatum)spatialReference.Datum).Geoid = geoid;
                 // The settings are saved only after the engine has taken the new reference.
-                RenvirioApp.SurveyEngine.ChangeSpatialReference(spatialReference);
+                RenvirioApp.SurveyEngine.ChangeSpatialReference(spatialReference, RenvirioApp.SurveyEngine.DatumTransformation);
                 RenvirioApp.SurveyEngine.Settings.Save();
 
             } catch(Exception e) {

@@ -107,7 +107,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         {
                             // Marshalled to the main thread because DataItems is bound to the
                             // view.
-                            Device.BeginInvokeOnMainThread(() =>
+                            Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                             {
                                 // Takes the first local file path that contains the downloaded
                                 // name. The item built from it must have a Name equal to arg.Name
@@ -629,7 +629,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     geoidClass.DefineEx(Path.GetFileNameWithoutExtension(item.Description), geoidModel);
                 }
                 // Null here leaves the datum without a geoid.
-                SpatialReference.Datum.Geoid = geoidClass;
+                ((IVerticalDatum)SpatialReference.Datum).Geoid = geoidClass;
 
                 if (RenvirioApp.Product.Equals(ProductType.ProductTypeZV))
                 {

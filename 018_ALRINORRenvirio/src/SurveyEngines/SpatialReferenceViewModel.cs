@@ -325,10 +325,10 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     else
                     {
                         // Last used CS not available in office.
-                        Type dialogType = Type.GetType("ALRINOR.Renvirio.SurveyEngines.LastUsedCoordinateSystemDialogViewModel, ALRINOR.Renvirio.SurveyEngines");
+                        Type dialogType = Type.GetType("ALRINOR.Renvirio.SurveyEngines.LastUsedCoordinateSystemDialogViewModel");
                         MethodInfo method = GetType()
-                         .GetMethods(MvvmCross.Platform.BindingFlags.Static)
-                         .Where(x => x.Name.Contains("ShowView")).FirstOrDefault()
+                         .GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                         .Where(x => x.Name == "ShowView").FirstOrDefault()
                          .MakeGenericMethod(dialogType);
                         method.Invoke(this, new object[] { new object[] { } });
                     }
@@ -426,7 +426,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                         case GeoidSelectionViewModel.GeoidType.PredefinedModel:
                             m_itemGeoid.Description = Strings.PredefinedGeoid;
-                            ((IVerticalDatum)datum).Geoid = (IGeoid)CoordUtil.GetDefaultGeoid(CoordUtil.GetGeographicCoordinateSystemForWGS84(true)).Clone();
+                            ((IVerticalDatum)datum).Geoid = (IGeoid)((IClone)CoordUtil.GetDefaultGeoid(CoordUtil.GetGeographicCoordinateSystemForWGS84(true))).Clone();
                             break;
 
                         case GeoidSelectionViewModel.GeoidType.CustomModel:
@@ -495,7 +495,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     m_dlgEditTransformation.Title = Strings.EditTransformation;
                     m_dlgEditTransformation.IsCreatingTransformation = false;
-                    m_dlgEditTransformation.DatumTransformation = (IDatumTransformation)m_datumTrans.Clone();
+                    m_dlgEditTransformation.DatumTransformation = (IDatumTransformation)((IClone)m_datumTrans).Clone();
                 }
                 else
                 {
@@ -639,7 +639,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 IVerticalDatum verticalDatum = geoCoordSys == null ? null : (geoCoordSys.Datum?.TryCast<IVerticalDatum>() == true ? (IVerticalDatum)geoCoordSys.Datum : null);
                 if ((verticalDatum != null) && (geoCoordSys.Datum.Geoid == null))
                 {
-                    verticalDatum.Geoid = (IGeoid)CoordUtil.GetDefaultGeoid(spatialRef).Clone();
+                    verticalDatum.Geoid = (IGeoid)((IClone)CoordUtil.GetDefaultGeoid(spatialRef)).Clone();
                 }
 
                 SpatialReference = spatialRef;
@@ -649,7 +649,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 IDatumTransformation transformation = CoordUtil.GetDefaultDatumTransformation(spatialRef);
                 if (transformation != null)
                 {
-                    newDatumTransformation = (IDatumTransformation)transformation.Clone();
+                    newDatumTransformation = (IDatumTransformation)((IClone)transformation).Clone();
                 }
                 DatumTransformation = newDatumTransformation;       
             }
