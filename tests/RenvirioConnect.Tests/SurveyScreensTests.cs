@@ -1,0 +1,54 @@
+using System.IO;
+using System.Linq;
+using ALRINOR.Renvirio.GNSS;
+using ALRINOR.Renvirio.GNSS.Realtime;
+using ALRINOR.Renvirio.SurveyEngines.DataListManagers;
+using Xunit;
+
+namespace RenvirioConnect.Tests
+{
+    public class SurveyScreensTests
+    {
+        [Fact]
+        public void GeoidOnOffer_IsCopiedIntoTheModelFolderAndReportedByName()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "p018-" + Path.GetRandomFileName());
+            string source = Path.Combine(root, "offer"), target = Path.Combine(root, "models");
+            Directory.CreateDirectory(source);
+            Directory.CreateDirectory(target);
+            File.WriteAllText(Path.Combine(source, "Region.gem"), "region");
+            File.WriteAllText(Path.Combine(source, "Local.gem"), "local");
+            File.WriteAllText(Path.Combine(target, "Local.gem"), "local");
+            try
+            {
+                var manager = new GeoidSettingsDataListManager(source, target);
+                string added = null;
+                manager.GeoidDownloaded += (s, e) => added = e.Name;
+
+                // Only the model the device lacks is on offer.
+                Assert.Equal(new[] { "Region" }, manager.DataItems.Select(x => x.Name).ToArray());
+
+                manager.AddFile(manager.DataItems[0]);
+
+                Assert.Equal("Region", added);
+                Assert.Equal("region", File.ReadAllText(Path.Combine(target, "Region.gem")));
+                Assert.Empty(manager.DataItems);
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void RtkListItems_MapBackToTheirFormatAndNetworkType()
+        {
+            foreach (EnumListItem item in BaseUtilities.GetRTKDataFormatListItems())
+                Assert.Equal(item.BaseValue, (int)BaseUtilities.GetRTKDataFormatEnumValue(item));
+
+            EnumListItem vrs = BaseUtilities.GetRTKNetworkTypeListItem(RTKNetworkType.VRS);
+            Assert.Equal(RTKNetworkType.VRS, BaseUtilities.GetRTKNetworkTypeEnumValue(vrs));
+            Assert.Equal(6, BaseUtilities.GetRTKNetworkTypeListItems().Length);
+        }
+    }
+}
