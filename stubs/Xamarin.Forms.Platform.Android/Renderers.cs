@@ -74,3 +74,59 @@ namespace Xamarin.Forms.Platform.Android
         }
     }
 }
+
+namespace Xamarin.Forms.Platform.Android
+{
+    using AButton = global::Android.Widget.Button;
+    using ASwitch = global::Android.Widget.Switch;
+
+    public class ButtonRenderer : ViewRenderer<Button, AButton>
+    {
+        public ButtonRenderer(Context context) : base(context) { }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<Button> e)
+        {
+            if (e.NewElement != null)
+            {
+                if (Control == null)
+                    SetNativeControl(new AButton(Context));
+                Control.Text = e.NewElement.Text;
+            }
+            base.OnElementChanged(e);
+        }
+
+        protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            base.OnElementPropertyChanged(sender, e);
+            if (e.PropertyName == Button.TextProperty.PropertyName && Control != null)
+                Control.Text = Element.Text;
+        }
+    }
+
+    /// <summary>The native switch and the element's IsToggled follow each other.</summary>
+    public class SwitchRenderer : ViewRenderer<Switch, ASwitch>
+    {
+        public SwitchRenderer(Context context) : base(context) { }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<Switch> e)
+        {
+            if (e.NewElement != null)
+            {
+                if (Control == null)
+                {
+                    SetNativeControl(new ASwitch(Context));
+                    Control.CheckedChange += (s, a) => { if (Element != null) Element.IsToggled = a.IsChecked; };
+                }
+                Control.Checked = e.NewElement.IsToggled;
+            }
+            base.OnElementChanged(e);
+        }
+
+        protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            base.OnElementPropertyChanged(sender, e);
+            if (e.PropertyName == Switch.IsToggledProperty.PropertyName && Control != null)
+                Control.Checked = Element.IsToggled;
+        }
+    }
+}

@@ -4,6 +4,7 @@ using Android.Content;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using AndroidRadioButton = Android.Widget.RadioButton;
+using RadioButton = ALRINOR.Renvirio.XForms.RadioButton;
 using ALRINOR.Renvirio.XForms;
 using System.Diagnostics;
 using subj = System.Diagnostics.Trace;
