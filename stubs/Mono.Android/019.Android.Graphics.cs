@@ -24,3 +24,21 @@ namespace Android.Graphics
         }
     }
 }
+
+namespace Android.Graphics
+{
+    // Stands in for Android.Graphics.Typeface (a font), added for part 019: a font is the asset file it came from.
+    public sealed class Typeface : Java.Lang.Object
+    {
+        Typeface(string assetPath) { AssetPath = assetPath; }
+
+        public string AssetPath { get; }
+
+        /// <summary>A font from the app's assets; a missing asset throws, as on Android.</summary>
+        public static Typeface CreateFromAsset(Android.Content.Res.AssetManager mgr, string path)
+        {
+            using (mgr.Open(path)) { }
+            return new Typeface(path);
+        }
+    }
+}

@@ -58,3 +58,13 @@ namespace Android.Views
         Center = 17, Start = 8388611, End = 8388613,
     }
 }
+
+namespace Android.Views
+{
+    public partial class View
+    {
+        // Added for part 019: whether the view shows its scroll bars.
+        public bool HorizontalScrollBarEnabled { get; set; }
+        public bool VerticalScrollBarEnabled { get; set; }
+    }
+}

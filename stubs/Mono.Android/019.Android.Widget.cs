@@ -70,3 +70,25 @@ namespace Android.Widget
         public Switch(Context context) : base(context) { }
     }
 }
+
+namespace Android.Widget
+{
+    using Android.Text;
+
+    /// <summary>An editable text; edits pass its input filters.</summary>
+    public class EditText : TextView
+    {
+        Android.Text.IInputFilter[] m_filters = new Android.Text.IInputFilter[0];
+
+        public EditText(Context context) : base(context) { }
+
+        public InputTypes InputType { get; set; } = InputTypes.ClassText;
+        public Android.Text.Method.IKeyListener KeyListener { get; set; }
+        public Android.Graphics.Typeface Typeface { get; set; }
+        public bool SingleLine { get; private set; }
+
+        public void SetFilters(Android.Text.IInputFilter[] filters) => m_filters = filters ?? new Android.Text.IInputFilter[0];
+        public Android.Text.IInputFilter[] GetFilters() => m_filters;
+        public void SetSingleLine(bool singleLine) => SingleLine = singleLine;
+    }
+}

@@ -130,3 +130,31 @@ namespace Xamarin.Forms.Platform.Android
         }
     }
 }
+
+namespace Xamarin.Forms.Platform.Android
+{
+    using AEditText = global::Android.Widget.EditText;
+
+    public class EntryRenderer : ViewRenderer<Entry, AEditText>
+    {
+        public EntryRenderer(Context context) : base(context) { }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<Entry> e)
+        {
+            if (e.NewElement != null)
+            {
+                if (Control == null)
+                    SetNativeControl(new AEditText(Context));
+                Control.Text = e.NewElement.Text;
+            }
+            base.OnElementChanged(e);
+        }
+
+        protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            base.OnElementPropertyChanged(sender, e);
+            if (e.PropertyName == Entry.TextProperty.PropertyName && Control != null)
+                Control.Text = Element.Text;
+        }
+    }
+}

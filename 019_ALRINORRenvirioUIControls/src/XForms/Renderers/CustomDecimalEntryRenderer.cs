@@ -14,8 +14,6 @@ using Application = Android.App.Application;
 using ALRINOR.Renvirio.XForms;
 using System.Diagnostics.CodeAnalysis;
 using Java.Lang;
-using Java.Text;
-using Java.Util.Regex;
 using System.Drawing;
 
 namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
