@@ -187,7 +187,7 @@ namespace ALRINOR.Renvirio.GNSS
       {
         m_rtProfile.Device.DeviceConnection = m_activetItem.DeviceConnection;
 
-        MvxNotificationMessage notificationMsg = new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.BluetoothConnect);
+        MvxNotificationMessage notificationMsg = new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.BluetoothRadioAttributeChanged);
         notificationMsg.Parameters = m_activetItem;
 
         m_messenger.Publish<MvxNotificationMessage>(notificationMsg);

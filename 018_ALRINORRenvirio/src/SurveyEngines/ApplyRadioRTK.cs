@@ -638,7 +638,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     profileMgr.CurrentProfile = Profile;
 
                     // Use messenger to notify the profile page to refresh.
-                    Mvx.Resolve<IMvxMessenger>().Publish(new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.RTKPROFILE));
+                    Mvx.Resolve<IMvxMessenger>().Publish(new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.RTKProfilesHasChanged));
                 }
             }
             catch (Exception ex)

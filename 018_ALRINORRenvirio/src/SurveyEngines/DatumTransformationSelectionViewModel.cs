@@ -918,7 +918,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 		{
 			try
 			{
-                MvxNotificationMessage result = new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.DatumTransformationSelectionViewModel_Message);
+                MvxNotificationMessage result = new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.DatumTransformationDialogClosed);
                 result.Parameters = new object[] { m_dlgResult, SpatialReference, DatumTransformation };
                 m_messenger.Publish(result);
 			}

@@ -152,7 +152,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             oProfileManager.InsertProfile(0, Profile);
                         oProfileManager.CurrentProfile = Profile;
 
-                        Mvx.Resolve<IMvxMessenger>().Publish(new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.RPCProfileChanged));
+                        Mvx.Resolve<IMvxMessenger>().Publish(new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.RTKProfilesHasChanged));
 
                         return true;
                     }

@@ -348,7 +348,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                         // send notification to parent
                         MvxNotificationMessage msg = new MvxNotificationMessage(this,
-                            MvxNotificationMessage.MessageId.ServerAdded);
+                            MvxNotificationMessage.MessageId.DataServerCreated);
                         msg.Parameters = m_dataServer;
                         m_messenger.Publish<MvxNotificationMessage>(msg);
                     }
