@@ -4,15 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {
-    [XamlFilePath("XForms\\Pages\\ListDataExplorerPage.xaml")]
-    public class ListDataExplorerPage : ContentPageWithToolbar
+    public partial class ListDataExplorerPage : ContentPageWithToolbar
     {
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private ContentPageWithToolbar page;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.ListView itemsList;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.ActivityIndicator activityIndicator;
 
         ListDataExplorerViewModel ViewModel
         {
@@ -113,14 +106,6 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     }
                 }
             }
-        }
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private void InitializeComponent()
-        {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(ListDataExplorerPage));
-            page = global::Xamarin.Forms.NameScopeExtensions.FindByName<ContentPageWithToolbar>(this, "page");
-            itemsList = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.ListView>(this, "itemsList");
-            activityIndicator = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.ActivityIndicator>(this, "activityIndicator");
         }
     }
 }
