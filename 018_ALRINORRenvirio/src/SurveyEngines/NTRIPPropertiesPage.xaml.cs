@@ -5,8 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {
-    [XamlFilePath("XForms\\Pages\\NTRIPPropertiesPage.xaml")]
-    public class NTRIPPropertiesPage : ContentPageWithToolbar
+    public partial class NTRIPPropertiesPage : ContentPageWithToolbar
     {
         private NTRIPPropertiesViewModel ViewModel
         {
@@ -49,11 +48,6 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     ShowItems(new string[] { "Add" });
                 }
             }
-        }
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private void InitializeComponent()
-        {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(NTRIPPropertiesPage));
         }
     }
 }
