@@ -2,7 +2,9 @@ using System.IO;
 using System.Linq;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Realtime;
+using ALRINOR.Renvirio.SurveyEngines;
 using ALRINOR.Renvirio.SurveyEngines.DataListManagers;
+using Xamarin.Forms;
 using Xunit;
 
 namespace RenvirioConnect.Tests
@@ -49,6 +51,32 @@ namespace RenvirioConnect.Tests
             EnumListItem vrs = BaseUtilities.GetRTKNetworkTypeListItem(RTKNetworkType.VRS);
             Assert.Equal(RTKNetworkType.VRS, BaseUtilities.GetRTKNetworkTypeEnumValue(vrs));
             Assert.Equal(6, BaseUtilities.GetRTKNetworkTypeListItems().Length);
+        }
+
+        private class FileImages : ALRINOR.Renvirio.XForms.Interfaces.IImageSourceProvider
+        {
+            public ImageSource GetSource(string name) => ImageSource.FromFile(name);
+        }
+
+        private class KeyText : ALRINOR.Renvirio.AppCore.IStringValueProvider
+        {
+            public string this[string key] => key;
+            public bool TryGetProperty(string name, out string result) { result = name; return true; }
+        }
+
+        [Fact]
+        public void CommonResources_EveryTemplateBuildsItsContent()
+        {
+            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.AppCore.IStringValueProvider>(new KeyText());
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.XForms.Interfaces.IImageSourceProvider>(new FileImages());
+
+            var resources = new CommonResources();
+            var templates = resources.Where(kv => kv.Value is DataTemplate).ToList();
+
+            Assert.True(templates.Count >= 37);
+            foreach (var kv in templates)
+                Assert.NotNull(((DataTemplate)kv.Value).CreateContent());
         }
     }
 }
