@@ -1,5 +1,5 @@
 // Stands in for ColorExtensions and ContextExtensions of Xamarin.Forms.Platform.Android: Forms colours
-// as Android colours, and device-independent units as pixels of the stand-in screen.
+// as Android colours, and device-independent units as pixels of the stand-in screen (its display metrics).
 using System;
 using Android.Content;
 
@@ -13,11 +13,6 @@ namespace Xamarin.Forms.Platform.Android
 
     public static class ContextExtensions
     {
-        /// <summary>Pixels per device-independent unit of the stand-in screen (ANDROID_STANDIN_DENSITY, default 1).</summary>
-        public static double Density =>
-            double.Parse(global::Android.App.StandInSettings.Get("DENSITY", "1"), System.Globalization.CultureInfo.InvariantCulture);
-
-        public static double ToPixels(this Context self, double dp) => Math.Round(dp * Density);
-
+        public static double ToPixels(this Context self, double dp) => Math.Round(dp * self.Resources.DisplayMetrics.Density);
     }
 }

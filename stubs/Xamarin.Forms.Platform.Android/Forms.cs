@@ -35,15 +35,15 @@ namespace Xamarin.Forms
 
 namespace Xamarin.Forms.Platform.Android
 {
-    /// <summary>A phone screen in portrait; the size comes from the stand-in settings.</summary>
+    /// <summary>The screen of the stand-in (its display metrics).</summary>
     internal class AndroidDeviceInfo : DeviceInfo
     {
-        public override Size PixelScreenSize =>
-            new Size(double.Parse(global::Android.App.StandInSettings.Get("SCREEN_WIDTH", "1080"), System.Globalization.CultureInfo.InvariantCulture),
-                     double.Parse(global::Android.App.StandInSettings.Get("SCREEN_HEIGHT", "1920"), System.Globalization.CultureInfo.InvariantCulture));
+        readonly global::Android.Util.DisplayMetrics m_metrics = new global::Android.Util.DisplayMetrics();
+
+        public override Size PixelScreenSize => new Size(m_metrics.WidthPixels, m_metrics.HeightPixels);
 
         public override Size ScaledScreenSize => new Size(PixelScreenSize.Width / ScalingFactor, PixelScreenSize.Height / ScalingFactor);
 
-        public override double ScalingFactor => ContextExtensions.Density;
+        public override double ScalingFactor => m_metrics.Density;
     }
 }
