@@ -1,7 +1,9 @@
 // Stands in for the Android OS application layer (Android.App): the process-wide application
 // context, and the settings (environment variables) that say what the stand-in reports.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -79,6 +81,8 @@ namespace Android.App
         public void CallActivityOnPause(Activity activity) => activity.PerformPause();
         public void CallActivityOnStop(Activity activity) => activity.PerformStop();
         public void CallActivityOnDestroy(Activity activity) => activity.PerformDestroy();
+        public void CallActivityOnNewIntent(Activity activity, Intent intent) => activity.PerformNewIntent(intent);
+        public void CallActivityOnResult(Activity activity, int requestCode, Result resultCode, Intent data) => activity.PerformActivityResult(requestCode, resultCode, data);
     }
 
     [Register("android/app/Activity", DoNotGenerateAcw = true)]
@@ -99,6 +103,67 @@ namespace Android.App
         public virtual void OnBackPressed() => Finish();
         public virtual void Finish() { IsFinishing = true; }
         public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
+
+        // The screen: a content view, an options menu, an action bar, fragments and a window.
+        public Android.Views.View ContentView { get; private set; }
+        public virtual void SetContentView(int layoutResID) => SetContentView(new Android.Views.LayoutInflater(this).Inflate(layoutResID, null));
+        public virtual void SetContentView(Android.Views.View view) => ContentView = view;
+        public T FindViewById<T>(int id) where T : Android.Views.View => ContentView?.FindViewById<T>(id);
+        public Android.Views.View FindViewById(int id) => ContentView?.FindViewById(id);
+        public Android.Views.LayoutInflater LayoutInflater => new Android.Views.LayoutInflater(this);
+        public Android.Views.MenuInflater MenuInflater => new Android.Views.MenuInflater(this);
+        public Window Window => window ??= new Window(this);
+        Window window;
+        public ActionBar ActionBar { get; } = new ActionBar();
+        public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager(this);
+        FragmentManager fragmentManager;
+        public int ThemeResId { get; private set; }
+        public virtual void SetTheme(int resid) => ThemeResId = resid;
+        public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; } = Android.Content.PM.ScreenOrientation.Unspecified;
+        public Android.Views.View CurrentFocus => Window.CurrentFocus;
+        public virtual string TitleFormattedText => Title;
+        public void SetTitle(int titleId) => Title = GetString(titleId);
+        /// <summary>The options menu as the host of the stand-in sees it (made by OnCreateOptionsMenu on first use and after InvalidateOptionsMenu).</summary>
+        public Android.Views.StandInMenu OptionsMenu
+        {
+            get
+            {
+                if (optionsMenu == null)
+                {
+                    var m = new Android.Views.StandInMenu(this) { ItemSelected = OnOptionsItemSelected };
+                    OnCreateOptionsMenu(m);
+                    OnPrepareOptionsMenu(m);
+                    optionsMenu = m;
+                }
+                return optionsMenu;
+            }
+        }
+        Android.Views.StandInMenu optionsMenu;
+        public virtual void InvalidateOptionsMenu() => optionsMenu = null;
+        public virtual bool OnCreateOptionsMenu(Android.Views.IMenu menu) => true;
+        public virtual bool OnPrepareOptionsMenu(Android.Views.IMenu menu) => true;
+        public virtual bool OnOptionsItemSelected(Android.Views.IMenuItem item) => false;
+        public virtual bool OnKeyDown(Android.Views.Keycode keyCode, Android.Views.KeyEvent e)
+        {
+            if (keyCode == Android.Views.Keycode.Back) { OnBackPressed(); return true; }
+            return false;
+        }
+        public virtual bool OnKeyUp(Android.Views.Keycode keyCode, Android.Views.KeyEvent e) => false;
+        public virtual bool OnTouchEvent(Android.Views.MotionEvent e) => false;
+        /// <summary>Starts a contextual action bar (CurrentActionMode until it finishes).</summary>
+        public Android.Views.ActionMode StartActionMode(Android.Views.ActionMode.ICallback callback) => CurrentActionMode = Android.Views.ActionMode.Start(callback, this);
+        public Android.Views.ActionMode CurrentActionMode { get; private set; }
+        public Result ResultCode { get; private set; } = Result.Canceled;
+        public Intent ResultData { get; private set; }
+        public void SetResult(Result resultCode) => ResultCode = resultCode;
+        public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
+        public virtual void StartActivityForResult(Intent intent, int requestCode) => StartActivity(intent);
+        public virtual void StartActivityForResult(Type activityType, int requestCode) => StartActivity(activityType);
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        protected virtual void OnNewIntent(Intent intent) { }
+        public virtual void OnAttachedToWindow() { }
+        internal void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+        internal void PerformNewIntent(Intent intent) { Intent = intent; OnNewIntent(intent); }
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public override void StartActivity(Intent intent) { base.StartActivity(intent); Instrumentation.OnActivityStarted(intent); }
         internal void PerformCreate(Bundle b) => OnCreate(b);
@@ -159,9 +224,65 @@ namespace Android.App
         public bool Debuggable { get; set; }
     }
 
-    [Register("android/app/Dialog", DoNotGenerateAcw = true)]
-    public partial class Dialog : Java.Lang.Object
+    public partial interface IDialogInterface : IJavaObject
     {
+        void Cancel();
+        void Dismiss();
+    }
+
+    public partial interface IDialogInterfaceOnKeyListener : IJavaObject
+    {
+        bool OnKey(IDialogInterface dialog, Android.Views.Keycode keyCode, Android.Views.KeyEvent e);
+    }
+
+    public partial interface IDialogInterfaceOnClickListener : IJavaObject
+    {
+        void OnClick(IDialogInterface dialog, int which);
+    }
+
+    public partial class DialogClickEventArgs : EventArgs
+    {
+        public DialogClickEventArgs(int which) { Which = which; }
+        public int Which { get; }
+    }
+
+    [Register("android/app/Dialog", DoNotGenerateAcw = true)]
+    public partial class Dialog : Java.Lang.Object, IDialogInterface
+    {
+        public Dialog(Context context, int themeResId) : this(context) { }
+        public Window Window => window ??= new Window(Context);
+        Window window;
+        public T FindViewById<T>(int id) where T : Android.Views.View => ContentView?.FindViewById<T>(id);
+        public void SetContentView(int layoutResID) => SetContentView(new Android.Views.LayoutInflater(Context).Inflate(layoutResID, null));
+        public bool CanceledOnTouchOutside { get; private set; } = true;
+        public void SetCanceledOnTouchOutside(bool cancel) => CanceledOnTouchOutside = cancel;
+        Android.OS.Message dismissMessage;
+        public void SetDismissMessage(Android.OS.Message msg) => dismissMessage = msg;
+        Android.OS.Message cancelMessage;
+        public void SetCancelMessage(Android.OS.Message msg) => cancelMessage = msg;
+        IDialogInterfaceOnKeyListener keyListener;
+        public void SetOnKeyListener(IDialogInterfaceOnKeyListener onKeyListener) => keyListener = onKeyListener;
+        public event EventHandler DismissEvent;
+        public event EventHandler CancelEvent;
+        public event EventHandler ShowEvent;
+        public event EventHandler<DialogKeyEventArgs> KeyPress;
+        /// <summary>A key press (the host's back): the key listener, then Back cancels a cancelable dialog.</summary>
+        public virtual bool DispatchKeyEvent(Android.Views.KeyEvent e)
+        {
+            if (keyListener != null && keyListener.OnKey(this, e.KeyCode, e)) return true;
+            if (KeyPress != null) { var args = new DialogKeyEventArgs(true, e.KeyCode, e); KeyPress(this, args); if (args.Handled) return true; }
+            if (e.KeyCode == Android.Views.Keycode.Back && e.Action == Android.Views.KeyEventActions.Up) { OnBackPressed(); return true; }
+            return false;
+        }
+        public virtual void OnBackPressed() { if (Cancelable) Cancel(); }
+
+        public partial class DialogKeyEventArgs : EventArgs
+        {
+            public DialogKeyEventArgs(bool handled, Android.Views.Keycode keyCode, Android.Views.KeyEvent e) { Handled = handled; KeyCode = keyCode; Event = e; }
+            public bool Handled { get; set; }
+            public Android.Views.Keycode KeyCode { get; }
+            public Android.Views.KeyEvent Event { get; }
+        }
         public Dialog(Context context) { Context = context; }
         public Dialog(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Context Context { get; }
@@ -177,14 +298,24 @@ namespace Android.App
             if (IsShowing) return;
             IsShowing = true;
             lock (Instrumentation.showing) Instrumentation.showing.Add(this);
+            ShowEvent?.Invoke(this, EventArgs.Empty);
         }
         public virtual void Dismiss()
         {
             if (!IsShowing) return;
             IsShowing = false;
             lock (Instrumentation.showing) Instrumentation.showing.Remove(this);
+            DismissEvent?.Invoke(this, EventArgs.Empty);
+            var m = dismissMessage;
+            if (m != null) m.SendToTarget();
         }
-        public void Cancel() => Dismiss();
+        public void Cancel()
+        {
+            if (!IsShowing) return;
+            CancelEvent?.Invoke(this, EventArgs.Empty);
+            cancelMessage?.SendToTarget();
+            Dismiss();
+        }
         public void Hide() => Dismiss();
     }
 
@@ -217,5 +348,262 @@ namespace Android.App
             }
             public AlertDialog Show() { var d = Create(); d.Show(); return d; }
         }
+    }
+
+    /// <summary>The window of an activity or dialog: its flags, soft input mode, size and the focused view.</summary>
+    public partial class Window : Java.Lang.Object
+    {
+        internal Window(Context context) { Context = context; }
+        public Context Context { get; }
+        public Android.Views.WindowManagerFlags Flags { get; private set; }
+        public void AddFlags(Android.Views.WindowManagerFlags flags) => Flags |= flags;
+        public void ClearFlags(Android.Views.WindowManagerFlags flags) => Flags &= ~flags;
+        public void SetFlags(Android.Views.WindowManagerFlags flags, Android.Views.WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
+        public Android.Views.SoftInput SoftInputMode { get; private set; }
+        public void SetSoftInputMode(Android.Views.SoftInput mode) => SoftInputMode = mode;
+        public int Width { get; private set; } = -1;
+        public int Height { get; private set; } = -2;
+        public void SetLayout(int width, int height) { Width = width; Height = height; }
+        public Android.Graphics.Drawables.Drawable BackgroundDrawable { get; private set; }
+        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) => BackgroundDrawable = drawable;
+        public void SetBackgroundDrawableResource(int resId) => BackgroundDrawable = Android.Graphics.Drawables.Drawable.FromResource(Context, resId);
+        public void SetGravity(Android.Widget.GravityFlags gravity) { }
+        /// <summary>The view that has the focus now, in this process.</summary>
+        public Android.Views.View CurrentFocus => Android.Views.View.Focused;
+        public Android.Views.View DecorView => decorView ??= new Android.Widget.FrameLayout(Context);
+        Android.Views.View decorView;
+    }
+
+    [Flags] public enum ActionBarDisplayOptions { UseLogo = 1, ShowHome = 2, HomeAsUp = 4, ShowTitle = 8, ShowCustom = 16 }
+    public enum ActionBarNavigationMode { Standard = 0, List = 1, Tabs = 2 }
+
+    public partial class ActionBar : Java.Lang.Object
+    {
+        public string Title { get; set; }
+        public string Subtitle { get; set; }
+        public bool IsShowing { get; private set; } = true;
+        public void Show() => IsShowing = true;
+        public void Hide() => IsShowing = false;
+        public bool HomeAsUp { get; private set; }
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => HomeAsUp = showHomeAsUp;
+        public void SetHomeButtonEnabled(bool enabled) { }
+        public void SetDisplayShowHomeEnabled(bool showHome) { }
+        public void SetDisplayShowTitleEnabled(bool showTitle) { }
+        public void SetDisplayShowCustomEnabled(bool showCustom) { }
+        public void SetIcon(int resId) { }
+        public void SetLogo(int resId) { }
+        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
+        public Android.Views.View CustomView { get; set; }
+        public ActionBarDisplayOptions DisplayOptions { get; set; }
+        public ActionBarNavigationMode NavigationMode { get; set; }
+    }
+
+    /// <summary>A part of an activity's screen with its own lifecycle, run by the activity's FragmentManager.</summary>
+    [Register("android/app/Fragment", DoNotGenerateAcw = true)]
+    public partial class Fragment : Java.Lang.Object
+    {
+        public Fragment() { }
+        public Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public Activity Activity { get; internal set; }
+        public Context Context => Activity;
+        public FragmentManager FragmentManager => Activity?.FragmentManager;
+        public FragmentManager ChildFragmentManager => childManager ??= new FragmentManager(Activity);
+        FragmentManager childManager;
+        public Bundle Arguments { get; set; }
+        public bool RetainInstance { get; set; }
+        public string Tag { get; internal set; }
+        public int Id { get; internal set; }
+        public bool IsAdded { get; internal set; }
+        public bool IsVisible => IsAdded && View != null;
+        public bool IsResumed { get; internal set; }
+        public bool IsDetached => !IsAdded;
+        public bool IsRemoving { get; internal set; }
+        public Android.Views.View View { get; internal set; }
+        public Android.Content.Res.Resources Resources => Activity?.Resources ?? Application.Context.Resources;
+        public string GetString(int resId) => Resources.GetString(resId);
+        public bool HasOptionsMenu { get; private set; }
+        public void SetHasOptionsMenu(bool hasMenu) => HasOptionsMenu = hasMenu;
+        public virtual void OnAttach(Activity activity) { }
+        public virtual void OnAttach(Context context) { }
+        public virtual void OnCreate(Bundle savedInstanceState) { }
+        public virtual Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Bundle savedInstanceState) => null;
+        public virtual void OnViewCreated(Android.Views.View view, Bundle savedInstanceState) { }
+        public virtual void OnActivityCreated(Bundle savedInstanceState) { }
+        public virtual void OnStart() { }
+        public virtual void OnResume() { }
+        public virtual void OnPause() { }
+        public virtual void OnStop() { }
+        public virtual void OnDestroyView() { }
+        public virtual void OnDestroy() { }
+        public virtual void OnDetach() { }
+        public virtual void OnSaveInstanceState(Bundle outState) { }
+        public virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        public virtual void OnCreateOptionsMenu(Android.Views.IMenu menu, Android.Views.MenuInflater inflater) { }
+        public virtual bool OnOptionsItemSelected(Android.Views.IMenuItem item) => false;
+        public void StartActivity(Intent intent) => Activity.StartActivity(intent);
+        public void StartActivityForResult(Intent intent, int requestCode) => Activity.StartActivityForResult(intent, requestCode);
+
+        /// <summary>Runs the lifecycle up to resumed (used by FragmentManager).</summary>
+        internal virtual void PerformAdd(Activity activity, Android.Views.ViewGroup container)
+        {
+            Activity = activity;
+            IsAdded = true;
+            OnAttach(activity);
+            OnAttach((Context)activity);
+            OnCreate(null);
+            View = OnCreateView(new Android.Views.LayoutInflater(activity), container, null);
+            if (View != null) { OnViewCreated(View, null); if (container != null) { View.Parent?.RemoveView(View); container.AddView(View); } }
+            OnActivityCreated(null);
+            OnStart();
+            OnResume();
+            IsResumed = true;
+        }
+        internal virtual void PerformRemove()
+        {
+            if (!IsAdded) return;
+            IsRemoving = true;
+            if (IsResumed) { OnPause(); IsResumed = false; }
+            OnStop();
+            if (View != null) { OnDestroyView(); View.Parent?.RemoveView(View); View = null; }
+            OnDestroy();
+            OnDetach();
+            IsAdded = false;
+            IsRemoving = false;
+        }
+    }
+
+    /// <summary>A fragment shown as a dialog: OnCreateDialog makes it, Show adds it, Dismiss (or the dialog's own dismissal) removes it.</summary>
+    [Register("android/app/DialogFragment", DoNotGenerateAcw = true)]
+    public partial class DialogFragment : Fragment, IDialogInterface
+    {
+        public DialogFragment() { }
+        public DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public Dialog Dialog { get; private set; }
+        public bool Cancelable { get; set; } = true;
+        public bool ShowsDialog { get; set; } = true;
+        public int Theme { get; private set; }
+        public void SetStyle(DialogFragmentStyle style, int theme) => Theme = theme;
+        bool dismissing;
+        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
+        public virtual void OnDismiss(IDialogInterface dialog) { if (!dismissing) Dismiss(); }
+        public virtual void OnCancel(IDialogInterface dialog) { }
+        public void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
+        public int Show(FragmentTransaction transaction, string tag) => transaction.Add(this, tag).Commit();
+        public void Dismiss()
+        {
+            if (dismissing) return;
+            dismissing = true;
+            try
+            {
+                Dialog?.Dismiss();
+                if (IsAdded) FragmentManager?.BeginTransaction().Remove(this).Commit();
+            }
+            finally { dismissing = false; }
+        }
+        public void DismissAllowingStateLoss() => Dismiss();
+        internal override void PerformAdd(Activity activity, Android.Views.ViewGroup container)
+        {
+            Activity = activity;
+            IsAdded = true;
+            OnAttach(activity);
+            OnAttach((Context)activity);
+            OnCreate(null);
+            Dialog = OnCreateDialog(null);
+            View = OnCreateView(new Android.Views.LayoutInflater(activity), null, null);
+            if (View != null && Dialog != null) { Dialog.SetContentView(View); OnViewCreated(View, null); }
+            OnActivityCreated(null);
+            if (Dialog != null)
+            {
+                Dialog.SetCancelable(Cancelable);
+                Dialog.CancelEvent += (s, e) => OnCancel(Dialog);
+                Dialog.DismissEvent += (s, e) => OnDismiss(Dialog);
+                Dialog.Show();
+            }
+            OnStart();
+            OnResume();
+            IsResumed = true;
+        }
+        internal override void PerformRemove()
+        {
+            base.PerformRemove();
+            if (!RetainInstance) Dialog = null;
+        }
+        void IDialogInterface.Cancel() => Dialog?.Cancel();
+        void IDialogInterface.Dismiss() => Dismiss();
+    }
+
+    public enum DialogFragmentStyle { Normal = 0, NoTitle = 1, NoFrame = 2, NoInput = 3 }
+
+    /// <summary>The fragments of an activity, by tag and id.</summary>
+    public partial class FragmentManager : Java.Lang.Object
+    {
+        readonly Activity activity;
+        internal readonly List<Fragment> fragments = new List<Fragment>();
+        internal FragmentManager(Activity activity) { this.activity = activity; }
+        public IReadOnlyList<Fragment> Fragments => fragments;
+        public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
+        public Fragment FindFragmentByTag(string tag) => fragments.LastOrDefault(f => f.Tag == tag);
+        public Fragment FindFragmentById(int id) => fragments.LastOrDefault(f => f.Id == id);
+        public bool ExecutePendingTransactions() => false;
+        public void PopBackStack() { var f = fragments.LastOrDefault(); if (f != null) Remove(f); }
+        public int BackStackEntryCount => 0;
+        internal void Add(Fragment f, int containerId, string tag)
+        {
+            f.Tag = tag;
+            f.Id = containerId;
+            fragments.Add(f);
+            var container = containerId != 0 ? activity.FindViewById<Android.Views.ViewGroup>(containerId) : null;
+            f.PerformAdd(activity, container);
+        }
+        internal void Remove(Fragment f)
+        {
+            if (!fragments.Remove(f)) return;
+            f.PerformRemove();
+        }
+    }
+
+    public partial class FragmentTransaction : Java.Lang.Object
+    {
+        readonly FragmentManager manager;
+        readonly List<Action> ops = new List<Action>();
+        bool committed;
+        internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
+        public FragmentTransaction Add(Fragment fragment, string tag) { ops.Add(() => manager.Add(fragment, 0, tag)); return this; }
+        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Add(containerViewId, fragment, null);
+        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { ops.Add(() => manager.Add(fragment, containerViewId, tag)); return this; }
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Replace(containerViewId, fragment, null);
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag)
+        {
+            ops.Add(() =>
+            {
+                foreach (var f in manager.fragments.Where(f => f.Id == containerViewId).ToList()) manager.Remove(f);
+                manager.Add(fragment, containerViewId, tag);
+            });
+            return this;
+        }
+        public FragmentTransaction Remove(Fragment fragment) { ops.Add(() => manager.Remove(fragment)); return this; }
+        public FragmentTransaction Show(Fragment fragment) => this;
+        public FragmentTransaction Hide(Fragment fragment) => this;
+        public FragmentTransaction AddToBackStack(string name) => this;
+        public FragmentTransaction SetTransition(FragmentTransit transit) => this;
+        /// <summary>Runs the operations at once, in order.</summary>
+        public int Commit()
+        {
+            if (committed) throw new Java.Lang.IllegalStateException("commit already called");
+            committed = true;
+            foreach (var op in ops) op();
+            return 0;
+        }
+        public int CommitAllowingStateLoss() => Commit();
+    }
+
+    public enum FragmentTransit { None = 0, FragmentOpen = 4097, FragmentClose = 8194, FragmentFade = 4099 }
+
+    /// <summary>An activity whose screen is a TabHost.</summary>
+    public partial class TabActivity : Activity
+    {
+        public TabActivity() { }
+        public Android.Widget.TabHost TabHost => tabHost ??= new Android.Widget.TabHost(this);
+        Android.Widget.TabHost tabHost;
     }
 }

@@ -133,6 +133,8 @@ namespace Android.Content
                         ConnectivityService => new Android.Net.ConnectivityManager(),
                         UsbService => new Android.Hardware.Usb.UsbManager(),
                         LocationService => new Android.Locations.LocationManager(),
+                        InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
+                        LayoutInflaterService => new Android.Views.LayoutInflater(this),
                         _ => null,
                     };
                     if (s != null) services[name] = s;

@@ -178,6 +178,21 @@ namespace Android.OS
         }
         public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) => PostDelayed(r.Run, delayMillis);
         public void RemoveCallbacksAndMessages(Java.Lang.Object token) { }
+        public virtual void HandleMessage(Message msg) { }
+        public bool SendMessage(Message msg) { msg.Target = this; return Post(() => HandleMessage(msg)); }
+        public Message ObtainMessage(int what) => Message.Obtain(this, what);
+    }
+
+    public sealed partial class Message : Java.Lang.Object
+    {
+        public int What { get; set; }
+        public int Arg1 { get; set; }
+        public int Arg2 { get; set; }
+        public Java.Lang.Object Obj { get; set; }
+        public Handler Target { get; set; }
+        public static Message Obtain() => new Message();
+        public static Message Obtain(Handler h, int what) => new Message { Target = h, What = what };
+        public void SendToTarget() => Target?.SendMessage(this);
     }
 
     /// <summary>A key/value bundle.</summary>

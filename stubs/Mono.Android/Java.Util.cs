@@ -1,4 +1,4 @@
-// Stands in for the Java runtime's java.util (Java.Util): UUID hands on to System.Guid.
+// Stands in for the Java runtime's java.util (Java.Util): UUID hands on to System.Guid, Locale to CultureInfo.
 using System;
 
 namespace Java.Util
@@ -12,5 +12,21 @@ namespace Java.Util
         public override string ToString() => guid.ToString();
         public override bool Equals(object obj) => obj is UUID u && u.guid == guid;
         public override int GetHashCode() => guid.GetHashCode();
+    }
+
+    public sealed partial class Locale : Java.Lang.Object
+    {
+        readonly System.Globalization.CultureInfo culture;
+        Locale(System.Globalization.CultureInfo culture) { this.culture = culture; }
+        public Locale(string language) : this(new System.Globalization.CultureInfo(language)) { }
+        public Locale(string language, string country) : this(new System.Globalization.CultureInfo(language + "-" + country)) { }
+        public static Locale Default => new Locale(System.Globalization.CultureInfo.CurrentCulture);
+        public static Locale English => new Locale("en");
+        public static Locale Us => new Locale("en", "US");
+        public string Language => culture.TwoLetterISOLanguageName;
+        public string Country => culture.Name.Contains('-') ? culture.Name.Substring(culture.Name.IndexOf('-') + 1) : "";
+        public string DisplayName => culture.DisplayName;
+        public System.Globalization.CultureInfo Culture => culture;
+        public override string ToString() => culture.Name.Replace('-', '_');
     }
 }

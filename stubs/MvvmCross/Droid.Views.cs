@@ -3,6 +3,8 @@
 using System;
 using Android.App;
 using Android.OS;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Core;
@@ -10,7 +12,7 @@ using MvvmCross.Platform.Droid.Views;
 
 namespace MvvmCross.Droid.FullFragging.Views
 {
-    public abstract class MvxActivity<TViewModel> : Activity, IMvxEventSourceActivity where TViewModel : class, IMvxViewModel
+    public abstract class MvxActivity<TViewModel> : Activity, IMvxEventSourceActivity, IMvxBindingContextOwner where TViewModel : class, IMvxViewModel
     {
         public event EventHandler<MvxValueEventArgs<Bundle>> CreateCalled;
         public event EventHandler ResumeCalled;
@@ -18,7 +20,12 @@ namespace MvvmCross.Droid.FullFragging.Views
         public event EventHandler StopCalled;
         public event EventHandler DestroyCalled;
 
-        public TViewModel ViewModel { get; set; }
+        private TViewModel m_viewModel;
+        public TViewModel ViewModel
+        {
+            get { return m_viewModel; }
+            set { m_viewModel = value; if (BindingContext != null) BindingContext.DataContext = value; }
+        }
 
         public object DataContext
         {
@@ -26,9 +33,13 @@ namespace MvvmCross.Droid.FullFragging.Views
             set { ViewModel = (TViewModel)value; }
         }
 
+        /// <summary>The binding context on the view model (its layouts inflate empty: see MvxAndroidBindingContext).</summary>
+        public IMvxBindingContext BindingContext { get; set; }
+
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
+            BindingContext ??= new MvxAndroidBindingContext(this, ViewModel);
             if (ViewModel == null && Mvx.TryResolve(out IMvxViewModelLoader loader))
                 ViewModel = (TViewModel)loader.LoadViewModel(new MvxViewModelRequest(typeof(TViewModel), null, null, MvxRequestedBy.Unknown), null);
             ViewModel?.ViewCreated();
