@@ -13,7 +13,7 @@ namespace Android.App
     /// FILES (app data folder), STORAGE (external storage root), NETWORK (0 = down),
     /// MANUFACTURER, DEVICE, MODEL, SDK.
     /// </summary>
-    public static class StandInSettings
+    public static partial class StandInSettings
     {
         public static string Get(string name, string defaultValue)
         {
@@ -28,17 +28,17 @@ namespace Android.App
         }
     }
 
-    public class StandInContext : ContextWrapper
+    public partial class StandInContext : ContextWrapper
     {
         public StandInContext() : base(null) { }
     }
 
     [Register("android/app/Application", DoNotGenerateAcw = true)]
-    public class Application : ContextWrapper
+    public partial class Application : ContextWrapper
     {
         static Context context;
-        public Application() : base(null) { }
-        public Application(IntPtr javaReference, JniHandleOwnership transfer) : base(null) { }
+        public Application() : base(null) { context ??= this; }
+        public Application(IntPtr javaReference, JniHandleOwnership transfer) : base(null) { context ??= this; }
         /// <summary>The application context; the first Application object made sets it, else a plain one.</summary>
         public static Context Context
         {
@@ -51,8 +51,31 @@ namespace Android.App
 
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
 
+    /// <summary>
+    /// Drives activities the way the OS does: makes an activity from an intent and calls its
+    /// lifecycle methods. ActivityStarted tells the host of the stand-in about each StartActivity.
+    /// </summary>
+    public partial class Instrumentation : Java.Lang.Object
+    {
+        public static event Action<Intent> ActivityStarted;
+        internal static void OnActivityStarted(Intent intent) => ActivityStarted?.Invoke(intent);
+
+        public Activity NewActivity(Type activityType, Intent intent)
+        {
+            var a = (Activity)Activator.CreateInstance(activityType, true);
+            a.Intent = intent ?? new Intent();
+            return a;
+        }
+        public void CallActivityOnCreate(Activity activity, Bundle icicle) => activity.PerformCreate(icicle);
+        public void CallActivityOnStart(Activity activity) => activity.PerformStart();
+        public void CallActivityOnResume(Activity activity) => activity.PerformResume();
+        public void CallActivityOnPause(Activity activity) => activity.PerformPause();
+        public void CallActivityOnStop(Activity activity) => activity.PerformStop();
+        public void CallActivityOnDestroy(Activity activity) => activity.PerformDestroy();
+    }
+
     [Register("android/app/Activity", DoNotGenerateAcw = true)]
-    public class Activity : ContextWrapper
+    public partial class Activity : ContextWrapper
     {
         public Activity() : base(Application.Context) { }
         public Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(Application.Context) { }
@@ -70,11 +93,17 @@ namespace Android.App
         public virtual void Finish() { IsFinishing = true; }
         public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
-        public override void StartActivity(Intent intent) => base.StartActivity(intent);
+        public override void StartActivity(Intent intent) { base.StartActivity(intent); Instrumentation.OnActivityStarted(intent); }
+        internal void PerformCreate(Bundle b) => OnCreate(b);
+        internal void PerformStart() => OnStart();
+        internal void PerformResume() => OnResume();
+        internal void PerformPause() => OnPause();
+        internal void PerformStop() => OnStop();
+        internal void PerformDestroy() => OnDestroy();
     }
 
     [Register("android/app/Service", DoNotGenerateAcw = true)]
-    public abstract class Service : ContextWrapper
+    public abstract partial class Service : ContextWrapper
     {
         protected Service() : base(Application.Context) { }
         protected Service(IntPtr javaReference, JniHandleOwnership transfer) : base(Application.Context) { }
@@ -89,7 +118,7 @@ namespace Android.App
     [Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ActivityAttribute : Attribute
+    public sealed partial class ActivityAttribute : Attribute
     {
         public string Label { get; set; }
         public string Icon { get; set; }
@@ -105,7 +134,7 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ServiceAttribute : Attribute
+    public sealed partial class ServiceAttribute : Attribute
     {
         public string Name { get; set; }
         public string Label { get; set; }
@@ -115,7 +144,7 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ApplicationAttribute : Attribute
+    public sealed partial class ApplicationAttribute : Attribute
     {
         public string Label { get; set; }
         public string Icon { get; set; }
