@@ -74,6 +74,11 @@ namespace ALRINOR.Renvirio.Framework
 			}
 		}				
 
+		/// <summary>
+		/// The per-user settings manager, if the program sets one; it is not part of the settings file.
+		/// </summary>
+		public ISettingsManager UserSettings { get; set; }
+
 		#endregion Properties
 		
 		#region ISystemSettings Members
