@@ -19,6 +19,16 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// </summary>
 		alrinorTransformReverse = 1,
 
+		/// <summary>
+		/// Name used by the GNSS utilities: WGS84 (datum 1) to the local datum, the forward direction
+		/// </summary>
+		alrinorTransform_GeocentricToLocal = alrinorTransformForward,
+
+		/// <summary>
+		/// Name used by the GNSS utilities: the local datum to WGS84 (datum 1), the reverse direction
+		/// </summary>
+		alrinorTransform_LocalToGeocentric = alrinorTransformReverse,
+
 		/// <summary>From the device datum (WGS 84, Datum1) to the local datum (Datum2): name of another version</summary>
 		alrinorTransformationDirection_FromDevice = alrinorTransformForward,
 	}
