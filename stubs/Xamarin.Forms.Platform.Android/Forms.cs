@@ -1,5 +1,7 @@
-// Stand-in for Xamarin.Forms.Platform.Android: Forms.Init (installs the platform services and device info on the main looper)
-// and FormsAppCompatActivity (hosts the Xamarin.Forms Application in an activity and forwards its lifecycle).
+// Stands in for Xamarin.Forms.Forms of Xamarin.Forms.Platform.Android (Forms.Init, Forms.Context,
+// Forms.IsInitialized): Init hands Xamarin.Forms the platform services (PlatformServices.cs) on the
+// Android stand-in's main looper, so that Device (main thread, timers, platform name) and
+// DependencyService work on net10.
 using System;
 using Android.Content;
 using Android.OS;
@@ -10,67 +12,38 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
-
+        /// <summary>The context (activity) given to Init.</summary>
         public static Context Context { get; private set; }
+
+        public static bool IsInitialized { get; private set; }
 
         public static void Init(Context activity, Bundle bundle)
         {
             Context = activity;
             if (IsInitialized)
                 return;
-            var handler = new Handler(Looper.MainLooper);
-            AndroidPlatformServices.MainThreadPost = action => handler.Post(action);
-            AndroidPlatformServices.IsMainThread = () => Looper.MyLooper() != null;
+            // The stand-in's main looper is the UI thread; the app's files are its private files folder.
+            AndroidPlatformServices.MainThreadPost = action => new Handler(Looper.MainLooper).Post(action);
+            AndroidPlatformServices.AppDataFolder = global::Android.App.Application.Context.FilesDir.AbsolutePath;
             Device.PlatformServices = new AndroidPlatformServices();
+            Device.SetIdiom(TargetIdiom.Phone);
             Device.Info = new AndroidDeviceInfo();
             IsInitialized = true;
-        }
-
-        private class AndroidDeviceInfo : DeviceInfo
-        {
-            public override Size PixelScreenSize => new Size(1080, 1920);
-            public override Size ScaledScreenSize => new Size(360, 640);
-            public override double ScalingFactor => 3;
         }
     }
 }
 
 namespace Xamarin.Forms.Platform.Android
 {
-    public class FormsAppCompatActivity : global::Android.App.Activity
+    /// <summary>A phone screen in portrait; the size comes from the stand-in settings.</summary>
+    internal class AndroidDeviceInfo : DeviceInfo
     {
-        private Xamarin.Forms.Application m_application;
+        public override Size PixelScreenSize =>
+            new Size(double.Parse(global::Android.App.StandInSettings.Get("SCREEN_WIDTH", "1080"), System.Globalization.CultureInfo.InvariantCulture),
+                     double.Parse(global::Android.App.StandInSettings.Get("SCREEN_HEIGHT", "1920"), System.Globalization.CultureInfo.InvariantCulture));
 
-        protected void LoadApplication(Xamarin.Forms.Application application)
-        {
-            m_application = application ?? throw new ArgumentNullException(nameof(application));
-            Xamarin.Forms.Application.SetCurrentApplication(application);
-        }
+        public override Size ScaledScreenSize => new Size(PixelScreenSize.Width / ScalingFactor, PixelScreenSize.Height / ScalingFactor);
 
-        protected override void OnStart()
-        {
-            base.OnStart();
-            m_application?.SendStart();
-        }
-
-        protected override void OnResume()
-        {
-            base.OnResume();
-            m_application?.SendResume();
-        }
-
-        protected override void OnStop()
-        {
-            base.OnStop();
-            m_application?.SendSleep();
-        }
-
-        public override void OnBackPressed()
-        {
-            if (m_application?.MainPage?.SendBackButtonPressed() ?? false)
-                return;
-            base.OnBackPressed();
-        }
+        public override double ScalingFactor => ContextExtensions.Density;
     }
 }
