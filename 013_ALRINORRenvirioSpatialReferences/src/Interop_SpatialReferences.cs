@@ -1112,6 +1112,16 @@ namespace ALRINOR.Renvirio.SpatialReferences
 
         alrinorPointTypeProjectedOrthometric = 17,
 
+        alrinorGeocentric = alrinorPointTypeCartesian,
+
+        alrinorGridCoords = alrinorPointTypeProjected,
+
+        alrinorGeodetic = alrinorPointTypeGeographic,
+
+        alrinorEllipsoidHeight = alrinorPointTypeEllipsoidalHeight,
+
+        alrinorOrthometricHeight = alrinorPointTypeOrthometricHeight,
+
     }
 
 

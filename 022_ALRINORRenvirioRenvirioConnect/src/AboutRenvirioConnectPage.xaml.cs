@@ -5,8 +5,6 @@
 using System;
 
 using Xamarin.Forms;
-using ALRINOR.Renvirio.RenvirioConnect.ViewModels;
-using ALRINOR.Renvirio.XForms.Services;
 using ALRINOR.Renvirio.XForms.Interfaces;
 
 namespace ALRINOR.Renvirio.RenvirioConnect

@@ -1,5 +1,4 @@
 using ALRINOR.Renvirio.AppCore;
-using ALRINOR.Renvirio.FieldBook;
 using ALRINOR.Renvirio.Framework;
 using MvvmCross.Core.ViewModels;
 using System;

@@ -5,7 +5,6 @@
  */
 using System;
 using Xamarin.Forms;
-using ALRINOR.Renvirio.RenvirioConnect.ViewModels;
 using ALRINOR.Renvirio.XForms.Interfaces;
 using ALRINOR.Renvirio.XForms.Services;
 using ALRINOR.Renvirio.UIControls;

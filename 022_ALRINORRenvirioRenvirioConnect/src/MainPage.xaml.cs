@@ -6,14 +6,8 @@
 using System;
 using ALRINOR.Renvirio.XForms.Interfaces;
 using ALRINOR.Renvirio.SpatialReferences;
-using ALRINOR.Renvirio.XForms.Events;
 using Xamarin.Forms;
 using ALRINOR.Renvirio.Geometry;
-using ALRINOR.Renvirio.RenvirioConnect.ViewModels;
-using ALRINOR.Renvirio.SpatialReferences.Serialization;
-using ALRINOR.System.Log4Net;
-using ALRINOR.Renvirio.Utilities.Helpers;
-using ALRINOR.Renvirio.XForms.Services;
 using ALRINOR.Renvirio.UIControls;
 using ALRINOR.Renvirio.SurveyEngines;
 using ALRINOR.Renvirio.Framework;
@@ -38,7 +32,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             
             // Runs on every appearance, so the item set is applied again when returning from
             // another screen; only UWP gets the widget item.
-            if (Device.RuntimePlatform == Device.UWP)
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.UWP)
             {
                 this.ShowItems(new string[] { "settings", "widget" });
             }

@@ -4,10 +4,8 @@ using ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Devices;
 using ALRINOR.Renvirio.SpatialReferences;
-using ALRINOR.Renvirio.UIControls.BaseControls;
 using ALRINOR.Renvirio.Utilities;
 using ALRINOR.Renvirio.XForms;
-using ALRINOR.Renvirio.XForms.Base;
 using log4net;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
@@ -20,7 +18,6 @@ using System.Linq;
 using System.Text;
 using Xamarin.Forms;
 using ALRINOR.Renvirio.SurveyEngines;
-using ALRINOR.Renvirio.Utilities.Geometry;
 using ALRINOR.SystemUtilities;
 
 namespace ALRINOR.Renvirio.RenvirioConnect

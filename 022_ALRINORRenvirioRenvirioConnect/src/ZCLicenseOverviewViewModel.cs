@@ -193,11 +193,11 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 		/// </summary>
 		private void EnterLicenseKey ()
 		{
-			LicenseKeyEditViewModel lDlg = new LicenseKeyEditViewModel ();
+			SurveyEngines.LicenseKeyEditViewModel lDlg = new SurveyEngines.LicenseKeyEditViewModel ();
 
 		    PerformActionAnimated(() => 
 		        {
-		            ShowPopup<LicenseKeyEditViewModel>(lDlg);
+		            ShowPopup<SurveyEngines.LicenseKeyEditViewModel>(lDlg);
 		        }, 
 		            () => 
 		            {
@@ -229,13 +229,13 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 					var bundle = new MvxBundle();
 
 					bundle.Data.Add("ProductType",
-						ALRINOR.Renvirio.Framework.ProductType.RENVIRIO_CONNECT.ToString());
+						ALRINOR.Renvirio.ProductType.RENVIRIO_CONNECT.ToString());
 
 					bundle.Data.Add("ComponentName",
 						ALRINOR.Renvirio.Framework.UpdateCode.DDVExport.ToString());
 
 					bundle.Data.Add("ApplicationVersion",
-						Product.Info(ALRINOR.Renvirio.Framework.ProductType.RENVIRIO_CONNECT).Version);
+						Product.Info(ALRINOR.Renvirio.ProductType.RENVIRIO_CONNECT).Version);
 
 					bundle.Data.Add("EquipmentNumber",
 						m_sysInfo.GetEquipmentNumber().ToString());
@@ -332,7 +332,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 					// valid license, dismiss this view model
 
 					// close popup window when open
-					Device.BeginInvokeOnMainThread(async () =>
+					Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
 					{
 						await Close();
 						await Close();
@@ -346,7 +346,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 						ShowViewModel(m_successViewModel);
 					}
 
-					licenceManager.OnLicenseAdded -= LicenseAdded;
+					(licenceManager as ILicenseManagerEvents).OnLicenseAdded -= LicenseAdded;
 				}
 				else
 				{
@@ -360,7 +360,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 		{
 			try
 			{
-			    licenceManager.OnLicenseAdded += LicenseAdded;
+			    (licenceManager as ILicenseManagerEvents).OnLicenseAdded += LicenseAdded;
 				Entries = new ObservableCollection<TwoLineListViewItem> ();                
 
 				// get license online

@@ -162,7 +162,8 @@ namespace ALRINOR.SystemUtilities
         ReloadSettings,
         RestoreSettings,
         SettingsImported,
-        SettingsExported
+        SettingsExported,
+        BusySettingChanged
     }
 
   public interface ITrfSetImportService

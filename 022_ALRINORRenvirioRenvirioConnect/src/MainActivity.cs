@@ -1,0 +1,75 @@
+/*
+ * The launcher activity of Renvirio Connect. Before the app is made (a DependencyService lookup
+ * that finds nothing keeps that null), it registers the app's own implementations: in MvvmCross's
+ * IoC the main thread dispatcher, the messenger, the view model loader, the navigation (as view
+ * dispatcher), the notification manager and the string provider; in DependencyService the one
+ * application object (for IApplication and IRenvirioApplication alike), the navigation, the
+ * notification manager, the system info, the coordinate utilities and the engine settings. It starts
+ * the location service (which starts the survey engine), then Forms and the app. The back key goes
+ * to the top popup first.
+ */
+using System;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using ALRINOR.Renvirio.AppCore;
+using ALRINOR.Renvirio.Framework;
+using ALRINOR.Renvirio.Utilities;
+using ALRINOR.Renvirio.XForms.Services;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
+using MvvmCross.Platform;
+using MvvmCross.Platform.Core;
+using MvvmCross.Plugins.Messenger;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace ALRINOR.Renvirio.RenvirioConnect
+{
+    [Activity(Label = "Renvirio Connect", MainLauncher = true)]
+    public class MainActivity : FormsAppCompatActivity
+    {
+        // The survey engine and the location service of part 017 are not in the build yet; they are
+        // found by their names (as Android finds the service an intent names) until they are.
+        private static readonly Type s_surveyEngineType = Type.GetType("ALRINOR.Renvirio.GNSS.GNSSSurveyEngine");
+        private static readonly Type s_locationServiceType = Type.GetType("ALRINOR.Renvirio.AlrinorLocationService");
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            Forms.Init(this, savedInstanceState);
+            Rg.Plugins.Popup.Popup.Init(this, savedInstanceState);
+
+            var navigation = new RenvirioNavigation();
+            Mvx.RegisterSingleton<IMvxMainThreadDispatcher>(new MvxDelegateMainThreadDispatcher(
+                action => Xamarin.Forms.Device.BeginInvokeOnMainThread(action), () => Looper.MyLooper() != null));
+            Mvx.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
+            Mvx.RegisterSingleton<IMvxViewModelLoader>(new MvxViewModelLoader());
+            Mvx.RegisterSingleton<IMvxViewDispatcher>(navigation);
+            Mvx.RegisterSingleton<INotificationManager>(Framework.NotificationManager.GetInstance());
+            Mvx.RegisterSingleton<IStringValueProvider>(new StaticStringValueProvider());
+
+            var surveyEngine = (ISurveyEngine3)s_surveyEngineType?.GetMethod("GetInstance").Invoke(null, null);
+            var app = new RenvirioConnectApp(this, surveyEngine);
+            RenvirioApp.Register(app);
+            DependencyService.RegisterSingleton<IApplication>(app);
+            DependencyService.RegisterSingleton<IRenvirioApplication>(app);
+            DependencyService.RegisterSingleton<IRenvirioNavigation>(navigation);
+            DependencyService.RegisterSingleton<INotificationManager>(Framework.NotificationManager.GetInstance());
+            DependencyService.RegisterSingleton<ISystemInfo>(new SystemInfo());
+            DependencyService.RegisterSingleton<ICoordinateUtilities>(new CoordUtil());
+            if (surveyEngine is ISurveyEngineSettings engineSettings)
+                DependencyService.RegisterSingleton<ISurveyEngineSettings>(engineSettings);
+
+            if (s_locationServiceType != null)
+                StartService(new Intent(this, s_locationServiceType));
+
+            LoadApplication(new App());
+        }
+
+        public override void OnBackPressed()
+        {
+            Rg.Plugins.Popup.Popup.SendBackPressed(base.OnBackPressed);
+        }
+    }
+}

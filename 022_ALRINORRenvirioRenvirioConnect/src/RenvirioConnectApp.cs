@@ -1,0 +1,51 @@
+/*
+ * The application object of Renvirio Connect (IRenvirioApplication, and so IApplication; the
+ * instance that RenvirioApp.GetInstance() returns once MainActivity has registered it): the survey
+ * engine, the system settings of the app (kept in the app's files folder), the product, the
+ * antenna file, and the network state as Android reports it.
+ */
+using System.IO;
+using Android.Content;
+using Android.Net;
+using ALRINOR.Renvirio.Framework;
+using ALRINOR.Renvirio.GNSS;
+
+namespace ALRINOR.Renvirio.RenvirioConnect
+{
+    public class RenvirioConnectApp : RenvirioApp, IRenvirioApplication
+    {
+        private readonly Context m_context;
+        private readonly ISurveyEngine3 m_surveyEngine;
+        private readonly SystemSettingsManager m_systemSettings = new SystemSettingsManager();
+
+        public RenvirioConnectApp(Context context, ISurveyEngine3 surveyEngine)
+        {
+            m_context = context;
+            m_surveyEngine = surveyEngine;
+            m_systemSettings.File = Path.Combine(context.FilesDir.AbsolutePath, "SystemSettings.dat");
+            m_systemSettings.Load();
+        }
+
+        public ISurveyEngine3 SurveyEngine => m_surveyEngine;
+
+        public ISystemSettings SystemSettings => m_systemSettings;
+
+        public ProductType Product => ProductType.RenvirioConnect;
+
+        public IGNSSAntennaFile GetAntennaFile()
+        {
+            return new GNSSAntennaFile(Path.Combine(m_context.FilesDir.AbsolutePath, "Antennas.mdb"));
+        }
+
+        public bool FileExists(string path)
+        {
+            return File.Exists(path);
+        }
+
+        public bool IsNetworkAvailable()
+        {
+            var connectivity = (ConnectivityManager)m_context.GetSystemService(Context.ConnectivityService);
+            return connectivity.ActiveNetworkInfo?.IsConnected == true;
+        }
+    }
+}
