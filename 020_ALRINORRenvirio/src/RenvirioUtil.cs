@@ -11,6 +11,7 @@ using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using Path = System.IO.Path;
 
 namespace ALRINOR.Renvirio
 {

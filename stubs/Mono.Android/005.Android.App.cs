@@ -7,59 +7,9 @@ using Android.OS;
 
 namespace Android.App
 {
-    public partial class Activity
-    {
-        private FragmentManager m_fragmentManager;
-        public FragmentManager FragmentManager => m_fragmentManager ?? (m_fragmentManager = new FragmentManager(this));
-    }
 
-    public class FragmentManager : Java.Lang.Object
-    {
-        internal readonly List<Fragment> Added = new List<Fragment>();
-        internal FragmentManager(Activity activity) { Activity = activity; }
-        internal Activity Activity { get; }
-        public Fragment FindFragmentByTag(string tag) { lock (Added) return Added.Find(f => f.Tag == tag); }
-    }
 
-    public class Fragment : Java.Lang.Object
-    {
-        public Activity Activity { get; internal set; }
-        public string Tag { get; internal set; }
-        public virtual void OnCreate(Bundle savedInstanceState) { }
-        public virtual void OnDestroyView() { }
-        public virtual void OnDestroy() { }
-    }
 
-    public class DialogFragment : Fragment
-    {
-        private FragmentManager m_manager;
-        public Dialog Dialog { get; private set; }
-        public bool Cancelable { get; set; } = true;
-
-        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
-
-        /// <summary>Adds the fragment to the activity's manager, creates its dialog and shows the dialog.</summary>
-        public void Show(FragmentManager manager, string tag)
-        {
-            m_manager = manager;
-            Activity = manager.Activity;
-            Tag = tag;
-            lock (manager.Added) manager.Added.Add(this);
-            OnCreate(null);
-            Dialog = OnCreateDialog(null);
-            Dialog.SetCancelable(Cancelable);
-            Dialog.Show();
-        }
-
-        public virtual void Dismiss()
-        {
-            Dialog?.Dismiss();
-            OnDestroyView();
-            OnDestroy();
-            if (m_manager != null)
-                lock (m_manager.Added) m_manager.Added.Remove(this);
-        }
-    }
 
     public enum NotificationImportance { None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
 

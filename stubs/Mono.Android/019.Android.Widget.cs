@@ -12,83 +12,14 @@ namespace Android.Widget
         public int ImageAlpha { get; set; } = 255;
     }
 
-    public class TextView : View
-    {
-        public TextView(Context context) : base(context) { }
-        public string Text { get; set; }
-        public GravityFlags Gravity { get; set; } = GravityFlags.Top | GravityFlags.Start;
-    }
 
-    public class Button : TextView
-    {
-        public Button(Context context) : base(context) { }
-    }
 
-    public abstract class CompoundButton : Button
-    {
-        bool m_checked;
 
-        protected CompoundButton(Context context) : base(context) { }
 
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-
-        public bool Checked
-        {
-            get => m_checked;
-            set
-            {
-                if (m_checked == value)
-                    return;
-                m_checked = value;
-                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
-            }
-        }
-
-        public virtual void Toggle() => Checked = !Checked;
-
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-            public bool IsChecked { get; }
-        }
-    }
-
-    public class RadioButton : CompoundButton
-    {
-        public RadioButton(Context context) : base(context) { }
-
-        /// <summary>A checked radio button stays checked when touched again.</summary>
-        public override void Toggle()
-        {
-            if (!Checked)
-                Checked = true;
-        }
-    }
-
-    public class Switch : CompoundButton
-    {
-        public Switch(Context context) : base(context) { }
-    }
 }
 
 namespace Android.Widget
 {
     using Android.Text;
 
-    /// <summary>An editable text; edits pass its input filters.</summary>
-    public class EditText : TextView
-    {
-        Android.Text.IInputFilter[] m_filters = new Android.Text.IInputFilter[0];
-
-        public EditText(Context context) : base(context) { }
-
-        public InputTypes InputType { get; set; } = InputTypes.ClassText;
-        public Android.Text.Method.IKeyListener KeyListener { get; set; }
-        public Android.Graphics.Typeface Typeface { get; set; }
-        public bool SingleLine { get; private set; }
-
-        public void SetFilters(Android.Text.IInputFilter[] filters) => m_filters = filters ?? new Android.Text.IInputFilter[0];
-        public Android.Text.IInputFilter[] GetFilters() => m_filters;
-        public void SetSingleLine(bool singleLine) => SingleLine = singleLine;
-    }
 }

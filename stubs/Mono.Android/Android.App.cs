@@ -367,7 +367,7 @@ namespace Android.App
         public Android.Graphics.Drawables.Drawable BackgroundDrawable { get; private set; }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) => BackgroundDrawable = drawable;
         public void SetBackgroundDrawableResource(int resId) => BackgroundDrawable = Android.Graphics.Drawables.Drawable.FromResource(Context, resId);
-        public void SetGravity(Android.Widget.GravityFlags gravity) { }
+        public void SetGravity(Android.Views.GravityFlags gravity) { }
         /// <summary>The view that has the focus now, in this process.</summary>
         public Android.Views.View CurrentFocus => Android.Views.View.Focused;
         public Android.Views.View DecorView => decorView ??= new Android.Widget.FrameLayout(Context);

@@ -71,7 +71,7 @@ namespace Android.Widget
         }
     }
 
-    [Flags] public enum GravityFlags { NoGravity = 0, CenterHorizontal = 1, Left = 3, Right = 5, CenterVertical = 16, Top = 48, Bottom = 80, Center = 17, FillHorizontal = 7, FillVertical = 112, Fill = 119, Start = 8388611, End = 8388613 }
+
 
     public enum Orientation { Horizontal = 0, Vertical = 1 }
 
