@@ -27,18 +27,35 @@ namespace Android.Graphics
 
 namespace Android.Graphics
 {
-    // Stands in for Android.Graphics.Typeface (a font), added for part 019: a font is the asset file it came from.
-    public sealed class Typeface : Java.Lang.Object
+}
+
+namespace Android.Graphics
+{
+    using System.IO;
+    using System.IO.Compression;
+
+    // Stands in for the Bitmap operations of part 020's RenvirioUtil (scale, copy, pixel arrays, PNG out)
+    // and for BitmapFactory (PNG in: 8-bit RGB or RGBA, not interlaced; other data gives null, as on Android).
+    public sealed partial class Bitmap
     {
-        Typeface(string assetPath) { AssetPath = assetPath; }
-
-        public string AssetPath { get; }
-
-        /// <summary>A font from the app's assets; a missing asset throws, as on Android.</summary>
-        public static Typeface CreateFromAsset(Android.Content.Res.AssetManager mgr, string path)
+        public void GetPixels(int[] pixels, int offset, int stride, int x, int y, int width, int height)
         {
-            using (mgr.Open(path)) { }
-            return new Typeface(path);
+            for (int row = 0; row < height; row++)
+                Array.Copy(Pixels, (y + row) * Width + x, pixels, offset + row * stride, width);
         }
+
+        public void SetPixels(int[] pixels, int offset, int stride, int x, int y, int width, int height)
+        {
+            for (int row = 0; row < height; row++)
+                Array.Copy(pixels, offset + row * stride, Pixels, (y + row) * Width + x, width);
+        }
+
+
     }
+
+
+}
+
+namespace Android.Content.Res
+{
 }
