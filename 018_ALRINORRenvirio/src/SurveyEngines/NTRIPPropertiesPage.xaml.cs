@@ -1,14 +1,11 @@
 using ALRINOR.Renvirio.AppCore;
-using ALRINOR.Renvirio.AppCore.PCL.XForms.Pages.Views;
-using ALRINOR.Renvirio.AppCore.XForms;
 using MvvmCross.Platform;
 using System.CodeDom.Compiler;
 using Xamarin.Forms.Xaml;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {
-    [XamlFilePath("XForms\\Pages\\NTRIPPropertiesPage.xaml")]
-    public class NTRIPPropertiesPage : ContentPageWithToolbar
+    public partial class NTRIPPropertiesPage : ContentPageWithToolbar
     {
         private NTRIPPropertiesViewModel ViewModel
         {
@@ -51,11 +48,6 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     ShowItems(new string[] { "Add" });
                 }
             }
-        }
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private void InitializeComponent()
-        {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(NTRIPPropertiesPage));
         }
     }
 }
