@@ -178,7 +178,7 @@ namespace ALRINOR.Renvirio.GNSS
 
         public string ProgressInfoTitle => AppCore.Strings.SetLicenseTitle;
 
-        public int IconId { get { return Resource.Drawable.ic_licensing_light; } }
+        public int IconId { get { return SurveyEngines.Resource.Drawable.ic_licensing_light; } }
 
         public string[] GetFilesToDelete(string path)
         {
