@@ -18,6 +18,18 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             m_mdbObs = mdbObs;
         }
 
+        /// <summary>The converter is its own record type: it reads one kind of record only.</summary>
+        public override MeasurementDataConverter Type
+        {
+            get { return this; }
+        }
+
+        /// <summary>The converter only reads observation records; writing them is not supported.</summary>
+        public override void Save(Stream stm)
+        {
+            throw new NotSupportedException();
+        }
+
         public override void Load(Stream stm)
         {
             m_stm = stm;

@@ -3,7 +3,6 @@ using System.Linq;
 using ALRINOR.Renvirio.Ports;
 
 using ALRINOR.Renvirio.SpatialReferences;
-using ALRINOR.Renvirio.SpatialReferences.Reference3D;
 using ALRINOR.Renvirio.Geometry;
 
 #region Logging

@@ -9,9 +9,6 @@
  * background task so the device gets bonded. GetValue and GetValues read the dictionary built from
  * the latest complete line.
  */
-using ALRINOR.System.Log4Net;
-using ALRINOR.System.Utilities;
-using ALRINOR.Renvirio.App;
 using ALRINOR.Renvirio.Devices;
 using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.Geometry;

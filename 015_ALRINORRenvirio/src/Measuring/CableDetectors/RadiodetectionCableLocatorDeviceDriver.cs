@@ -3,9 +3,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors {
     using System;
     using System.Reflection;
 
-    using ALRINOR.Renvirio.RFProduction;
 
-    using ALRINOR.Renvirio.AppCore.Localization;
 
     using ALRINOR.Renvirio.Ports;
     /// <summary>

@@ -1,11 +1,8 @@
 using System;
 using ALRINOR.Renvirio.AppCore;
-using ALRINOR.Renvirio.CableDetectors;
 using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.Geometry;
-using ALRINOR.Renvirio.Localization;
 using ALRINOR.Renvirio.Ports;
-using ALRINOR.Renvirio.Models;
 using log4net;
 namespace ALRINOR.Renvirio.Measuring.CableDetectors
 {

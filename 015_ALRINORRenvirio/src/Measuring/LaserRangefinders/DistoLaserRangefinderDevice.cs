@@ -13,7 +13,7 @@ using CH.Alrinor.Sdk.Commands;
 using CH.Alrinor.Sdk.Devices;
 using CH.Alrinor.Sdk.ErrorHandling;
 using CH.Alrinor.Sdk.Listeners;
-using CH.Alrinor.Sdk.Types;
+using static CH.Alrinor.Sdk.Types;
 using log4net;
 using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.Ports;
@@ -29,7 +29,7 @@ using static ALRINOR.Renvirio.Measuring.MeasuringDeviceEvents;
 namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
 {
     [Serializable]
-    public class DistoLaserRangefinderDevice : Java.Lang.Object, ISerializable, IMeasuringDevice, Device.IConnectionListener, IErrorListener
+    public class DistoLaserRangefinderDevice : Java.Lang.Object, ISerializable, IMeasuringDevice, CH.Alrinor.Sdk.Devices.Device.IConnectionListener, IErrorListener
     {
         #region Events
         public event OnConnectedHandler OnConnected;
@@ -81,7 +81,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
         /// The SDK device picked by Connect; it stays null until a device with a matching name has
         /// been found.
         /// </summary>
-        private Device m_currentDevice = null;
+        private CH.Alrinor.Sdk.Devices.Device m_currentDevice = null;
         #endregion
         #endregion
 
@@ -585,7 +585,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                     // When the device is already connected, no state-change callback will come, so
                     // OnConnected is raised here. Otherwise the SDK connects, and the result
                     // arrives through OnConnectionStateChanged.
-                    if (this.m_currentDevice.GetConnectionState() == Device.ConnectionState.Connected || m_bConnected)
+                    if (this.m_currentDevice.GetConnectionState() == CH.Alrinor.Sdk.Devices.Device.ConnectionState.Connected || m_bConnected)
                     {
                         m_bConnected = true;
                         InvokeOnConnected();
@@ -681,7 +681,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
         /// An SDK error logs its message and goes through Disconnect. Because that clears the flag
         /// first, the error raises OnDisconnected once and does not start automatic rediscovery.
         /// </summary>
-        public void OnError(ErrorObject p0, Device p1)
+        public void OnError(ErrorObject p0, CH.Alrinor.Sdk.Devices.Device p1)
         {
             try
             {
@@ -694,7 +694,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
             }
         }
 
-        public void OnConnectionStateChanged(Device p0, Device.ConnectionState p1)
+        public void OnConnectionStateChanged(CH.Alrinor.Sdk.Devices.Device p0, CH.Alrinor.Sdk.Devices.Device.ConnectionState p1)
         {
             try
             {
@@ -705,13 +705,13 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                 if (m_currentDevice == null || m_currentDevice.DeviceName != p0.DeviceName)
                     return;
 
-                if (m_currentDevice.GetConnectionState() == Device.ConnectionState.Connected)
+                if (m_currentDevice.GetConnectionState() == CH.Alrinor.Sdk.Devices.Device.ConnectionState.Connected)
                 {
                     m_bConnected = true;
                     m_currentDevice.ReceiveData += OnDataReceived;
                     InvokeOnConnected();
                 }
-                else if (m_currentDevice.GetConnectionState() == Device.ConnectionState.Disconnected && m_bConnected)
+                else if (m_currentDevice.GetConnectionState() == CH.Alrinor.Sdk.Devices.Device.ConnectionState.Disconnected && m_bConnected)
                 {
                     m_bConnected = false;
                     m_currentDevice.ReceiveData -= OnDataReceived;

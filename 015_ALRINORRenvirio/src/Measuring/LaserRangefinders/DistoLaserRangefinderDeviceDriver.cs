@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ALRINOR.Renvirio.Vsa.Properties;
-using ALRINOR.System.Utilities;
 using ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.Ports;
 using ALRINOR.Renvirio.SpatialReferences;
 using ALRINOR.Renvirio.Utilities;
-using ALRINOR.Renvirio.Utilities.Translations;
 using log4net;
-using Page = ALRINOR.Renvirio.Utilities.Translations.Page;
-using ALRINOR.Renvirio.DistoDevices;
-using ALRINOR.System.DeviceService;
 using CH.Alrinor.Sdk;
 using CH.Alrinor.Sdk.Devices;
 
@@ -54,7 +48,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
         private static IMeasuringSystem m_measSystem;
         private static IMeasuringDeviceDriver s_Instance;
         private static ILog log = LogManager.GetLogger(global::System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
-        private static List<Device> m_availableDevices;
+        private static List<CH.Alrinor.Sdk.Devices.Device> m_availableDevices;
 
         #endregion
 
@@ -68,7 +62,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
             get { return m_deviceManager; }
         }
 
-        public static List<Device> AvailableDevices
+        public static List<CH.Alrinor.Sdk.Devices.Device> AvailableDevices
         {
             get { return m_availableDevices; }
         }
@@ -105,7 +99,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
 
 
                     m_deviceManager = DeviceManager.GetInstance(Android.App.Application.Context);
-                    m_availableDevices = new List<Device>(m_deviceManager.ConnectedDevices);
+                    m_availableDevices = new List<CH.Alrinor.Sdk.Devices.Device>(m_deviceManager.ConnectedDevices);
 
 
                     m_deviceManager.RegisterReceivers(Android.App.Application.Context);

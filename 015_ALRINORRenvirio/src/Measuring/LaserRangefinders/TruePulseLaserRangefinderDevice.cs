@@ -245,14 +245,14 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                     {
                         if (arrResults[3] == "F")
                         {
-                            dbValue = Utilities.ConvertValue(dbValue, MeasurementUnit.Feet, MeasurementUnit.Meter);
+                            dbValue = ALRINOR.Renvirio.Devices.Utilities.ConvertValue(dbValue, MeasurementUnit.Feet, MeasurementUnit.Meter);
                         }
                         else if (arrResults[3] == "Y")
                         {
                             // Yards are first turned into feet and then reuse the feet-to-metre
                             // conversion; for example, 10 Y becomes 30 feet before ConvertValue.
                             dbValue = dbValue * 3;
-                            dbValue = Utilities.ConvertValue(dbValue, MeasurementUnit.Feet, MeasurementUnit.Meter);
+                            dbValue = ALRINOR.Renvirio.Devices.Utilities.ConvertValue(dbValue, MeasurementUnit.Feet, MeasurementUnit.Meter);
                         }
                     }
                     IReadingDefinition readingDef = Model.Capabilities.SupportedValues.Single(v => v.Name == "Horizontal Distance");
@@ -311,12 +311,12 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                     {
                         if (arrResults[9] == "F")
                         {
-                            dbValue = Utilities.ConvertValue(dbValue, MeasurementUnit.Feet, MeasurementUnit.Meter);
+                            dbValue = ALRINOR.Renvirio.Devices.Utilities.ConvertValue(dbValue, MeasurementUnit.Feet, MeasurementUnit.Meter);
                         }
                         else if (arrResults[9] == "Y")
                         {
                             dbValue = dbValue * 3;
-                            dbValue = Utilities.ConvertValue(dbValue, MeasurementUnit.Feet, MeasurementUnit.Meter);
+                            dbValue = ALRINOR.Renvirio.Devices.Utilities.ConvertValue(dbValue, MeasurementUnit.Feet, MeasurementUnit.Meter);
                         }
                     }
 

@@ -1,15 +1,11 @@
 using System;
 using System.Linq;
-using ALRINOR.Renvirio.Vsa.Properties;
-using ALRINOR.System.Utilities;
 using ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.Ports;
 using ALRINOR.Renvirio.SpatialReferences;
 using ALRINOR.Renvirio.Utilities;
-using ALRINOR.Renvirio.Utilities.Translations;
 using log4net;
 using Xamarin.Forms;
-using Page= ALRINOR.Renvirio.Utilities.Translations.Page;
 
 namespace ALRINOR.Renvirio.Measuring.LaserRangefinders {
 	/// <summary>
