@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using ALRINOR.Renvirio.Measuring;
+using ALRINOR.Renvirio.Measuring.LaserRangefinders;
+using ALRINOR.Renvirio.Utilities;
+using Xunit;
+
+namespace RenvirioConnect.Tests
+{
+    public class MeasuringDevicesTests
+    {
+        static void Feed(TruePulseLaserRangefinderDevice device, string line)
+        {
+            MethodInfo process = typeof(TruePulseLaserRangefinderDevice).GetMethod("ProcessReading", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (char c in line)
+                process.Invoke(device, new object[] { (int)c });
+        }
+
+        [Fact]
+        public void TruePulseLineBecomesDistanceAzimuthInclinationAndSlope()
+        {
+            var device = new TruePulseLaserRangefinderDevice();
+            int changed = 0;
+            device.OnValuesChanged += () => changed++;
+
+            Feed(device, "$PLTIT,HV,12.50,M,90.0,D,-45.0,D,17.68,M*6F" + Environment.NewLine);
+
+            Assert.Equal(1, changed);
+            Assert.Equal(12.5, (double)device.GetValue("Horizontal Distance").Value);
+            Assert.Equal(Math.PI / 2, (double)device.GetValue("Azimuth").Value, 10);
+            Assert.Equal(-Math.PI / 4, (double)device.GetValue("Inclination").Value, 10);
+            Assert.Equal(17.68, (double)device.GetValue("Slope").Value);
+            Assert.Equal(MeasurementUnit.Radian, device.GetValue("Azimuth").Definition.MeasurementUnit);
+            Assert.Equal(4, device.GetValues().Count());
+        }
+
+        [Fact]
+        public void TruePulseLineWithoutChecksumMarkIsDropped()
+        {
+            var device = new TruePulseLaserRangefinderDevice();
+            Feed(device, "$PLTIT,HV,12.50,M,90.0,D,-45.0,D,17.68,M" + Environment.NewLine);
+            Assert.Null(device.GetValue("Horizontal Distance"));
+        }
+
+        public class Station
+        {
+            public string Name;
+            public int Port;
+            public double Height;
+            public DayOfWeek Day;
+            public List<int> Channels;
+        }
+
+        [Fact]
+        public void XmlFormatterReadsBackWhatItWrote()
+        {
+            Guid id = Guid.NewGuid();
+            var list = new SortedList<Guid, Station>
+            {
+                { id, new Station { Name = "Base A", Port = 2101, Height = 1.25, Day = DayOfWeek.Friday, Channels = new List<int> { 3, 7 } } }
+            };
+
+            var stream = new MemoryStream();
+            using (var writer = new XmlFormatter(XmlFormatter.CreateWriter(stream)))
+                writer.Serialize("Stations", list);
+
+            Type[] types = { typeof(SortedList<Guid, Station>), typeof(KeyValuePair<Guid, Station>), typeof(Station) };
+            SortedList<Guid, Station> read;
+            using (var reader = new XmlFormatter(XmlFormatter.CreateReader(new MemoryStream(stream.ToArray()))))
+                read = (SortedList<Guid, Station>)reader.Deserialize("Stations", types);
+
+            Assert.NotNull(read);
+            Station s = Assert.Single(read.Values);
+            Assert.Equal(id, read.Keys[0]);
+            Assert.Equal("Base A", s.Name);
+            Assert.Equal(2101, s.Port);
+            Assert.Equal(1.25, s.Height);
+            Assert.Equal(DayOfWeek.Friday, s.Day);
+            Assert.Equal(new List<int> { 3, 7 }, s.Channels);
+        }
+    }
+}
