@@ -2,152 +2,249 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Xml;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 
 namespace ALRINOR.Renvirio.Utilities
 {
+	/// <summary>
+	/// The reading half of XmlFormatter: rebuilds what SerializeObject wrote. An element with a
+	/// "Type" attribute is an object (its fields as child elements named by XmlElement or by the
+	/// field name) or a collection (its items as "Item"/"ItemN" children); an element without it is
+	/// a value. The "Type" attribute holds the XmlType name (namespace.TypeName, nested types as
+	/// Outer+Inner, generic arguments lost), so it is matched against the expected type, the types
+	/// the caller names, then the types of the assembly named in "Assembly".
+	/// </summary>
 	partial class XmlFormatter
 	{
-		/// <summary>
-		/// Reads the element the reader stands on, as SerializeObject wrote it: an element with
-		/// Type (and Count, Assembly) attributes holds fields or items; an element without them
-		/// holds a value of tDeclared. The type named in the Type attribute is looked up in
-		/// objTypes first (generic types are written without their arguments), then in tDeclared,
-		/// then by name and assembly. objInstance, when given, is filled instead of a new object.
-		/// </summary>
-		private object DeserializeObject(Type tDeclared, Type[] objTypes, object objInstance)
+		private static readonly Dictionary<Assembly, Dictionary<string, Type>> s_dicXmlTypes =
+			new Dictionary<Assembly, Dictionary<string, Type>>();
+
+		private object DeserializeObject(string strObjectTag, Type[] objTypes, Type tExpected)
 		{
-			m_xmlReader.MoveToContent();
-			string strType = m_xmlReader.GetAttribute("Type");
-			string strCount = m_xmlReader.GetAttribute("Count");
-			string strAssembly = m_xmlReader.GetAttribute("Assembly");
-
-			if (strType == null)
-			{
-				Type tValue = tDeclared == null ? null : (Nullable.GetUnderlyingType(tDeclared) ?? tDeclared);
-				if (m_xmlReader.IsEmptyElement)
-				{
-					m_xmlReader.Read();
-					return tValue == typeof(string) ? string.Empty : null;
-				}
-				string strValue = m_xmlReader.ReadElementContentAsString();
-				return tValue == null ? strValue : m_Binder.ChangeType(strValue, tValue, CultureInfo.InvariantCulture);
-			}
-
-			if (objInstance == null)
-			{
-				Type tInst = null;
-				foreach (Type t in objTypes ?? Type.EmptyTypes)
-					if (GetXmlTypeName(t) == strType) { tInst = t; break; }
-				if (tInst == null && tDeclared != null && GetXmlTypeName(tDeclared) == strType)
-					tInst = tDeclared;
-
-				if (tInst == null)
-					objInstance = CreateObject(strType, strCount, strAssembly);
-				else if (tInst.IsArray)
-					objInstance = Array.CreateInstance(tInst.GetElementType(), Convert.ToInt32(strCount));
-				else
-					objInstance = Activator.CreateInstance(tInst, true);
-
-				if (objInstance == null)
-				{
-					m_xmlReader.Skip();
-					return null;
-				}
-			}
-
-			if (m_xmlReader.IsEmptyElement)
-			{
+			if (m_xmlReader.ReadState == ReadState.Initial)
 				m_xmlReader.Read();
-				return objInstance;
-			}
-			m_xmlReader.ReadStartElement();
+			if (strObjectTag != null)
+				m_xmlReader.ReadToFollowing(strObjectTag);
+			if (m_xmlReader.MoveToContent() != XmlNodeType.Element)
+				return null;
 
-			if (objInstance is IEnumerable)
-			{
-				Type tItem = GetItemType(objInstance.GetType());
-				int nIndex = 0;
-				while (m_xmlReader.MoveToContent() == XmlNodeType.Element)
-				{
-					object item = DeserializeObject(tItem, objTypes, null);
-					if (objInstance is Array)
-						((Array)objInstance).SetValue(item, nIndex++);
-					else if (objInstance is IDictionary && item != null)
-						((IDictionary)objInstance).Add(item.GetType().GetProperty("Key").GetValue(item), item.GetType().GetProperty("Value").GetValue(item));
-					else if (objInstance is IList)
-						((IList)objInstance).Add(item);
-					else if (item != null)
-						objInstance.GetType().GetMethod("Add", new Type[] { tItem ?? item.GetType() }).Invoke(objInstance, new object[] { item });
-				}
-				m_xmlReader.ReadEndElement();
-				return objInstance;
-			}
-
-			List<FieldInfo[]> lstInfos = new List<FieldInfo[]>();
-			GetFieldInfo(objInstance.GetType(), lstInfos);
-			HashSet<FieldInfo> setRead = new HashSet<FieldInfo>();
-
-			while (m_xmlReader.MoveToContent() == XmlNodeType.Element)
-			{
-				FieldInfo field = FindField(lstInfos, m_xmlReader.LocalName, setRead);
-				if (field == null)
-				{
-					m_xmlReader.Skip();
-					continue;
-				}
-				setRead.Add(field);
-				object val = DeserializeObject(field.FieldType, objTypes, null);
-				if (val != null || !field.FieldType.IsValueType)
-					field.SetValue(objInstance, val);
-			}
-			m_xmlReader.ReadEndElement();
-			return objInstance;
+			XElement element = (XElement)XNode.ReadFrom(m_xmlReader);
+			return ReadObject(element, objTypes ?? new Type[0], tExpected);
 		}
 
-		/// <summary>The field written under strTag (its XmlElement name or its own name) and not read yet.</summary>
-		private static FieldInfo FindField(List<FieldInfo[]> lstInfos, string strTag, HashSet<FieldInfo> setRead)
+		/// <summary>
+		/// The name SerializeTypeInfo writes for a type.
+		/// </summary>
+		private static string GetXmlTypeName(Type objType)
 		{
-			foreach (FieldInfo[] infos in lstInfos)
-				foreach (FieldInfo info in infos)
+			string[] strNamespaces = new string[2];
+			string[] strTypenames = new string[2];
+
+			XmlTypeAttribute attr = objType.GetCustomAttributes(typeof(XmlTypeAttribute), false).OfType<XmlTypeAttribute>().FirstOrDefault();
+			if (attr != null)
+			{
+				strTypenames[1] = attr.TypeName;
+				strNamespaces[1] = attr.Namespace;
+			}
+			if (string.IsNullOrEmpty(strTypenames[1]))
+				strTypenames[1] = objType.Name;
+			if (string.IsNullOrEmpty(strNamespaces[1]))
+				strNamespaces[1] = objType.Namespace;
+			if (objType.IsNestedPrivate || objType.IsNestedPublic)
+			{
+				attr = objType.DeclaringType.GetCustomAttributes(typeof(XmlTypeAttribute), false).OfType<XmlTypeAttribute>().FirstOrDefault();
+				if (attr != null)
 				{
-					XmlElementAttribute attr = (XmlElementAttribute)Attribute.GetCustomAttribute(info, typeof(XmlElementAttribute), false);
-					string strFieldTag = attr != null && attr.ElementName != null ? attr.ElementName : info.Name;
-					if (strFieldTag == strTag && !setRead.Contains(info))
-						return info;
+					strTypenames[0] = attr.TypeName;
+					strNamespaces[0] = attr.Namespace;
 				}
-			return null;
+				if (string.IsNullOrEmpty(strTypenames[0]))
+					strTypenames[0] = objType.DeclaringType.Name;
+				if (string.IsNullOrEmpty(strNamespaces[0]))
+					strNamespaces[0] = objType.Namespace;
+				return string.Format("{0}.{1}+{2}", strNamespaces[0], strTypenames[0], strTypenames[1]);
+			}
+			return string.Format("{0}.{1}", strNamespaces[1], strTypenames[1]);
 		}
 
-		/// <summary>The item type of a collection: the element type, KeyValuePair of a dictionary, or T of IEnumerable&lt;T&gt;.</summary>
+		private Type ResolveType(string strType, string strAssembly, Type[] objTypes, Type tExpected)
+		{
+			if (tExpected != null && GetXmlTypeName(tExpected) == strType)
+				return tExpected;
+			foreach (Type t in objTypes)
+			{
+				if (t != null && GetXmlTypeName(t) == strType)
+					return t;
+			}
+
+			Assembly assembly = LoadAssembly(strAssembly) ?? tExpected?.Assembly;
+			if (assembly != null)
+			{
+				Dictionary<string, Type> dicTypes;
+				lock (s_dicXmlTypes)
+				{
+					if (!s_dicXmlTypes.TryGetValue(assembly, out dicTypes))
+					{
+						dicTypes = new Dictionary<string, Type>();
+						Type[] types;
+						try { types = assembly.GetTypes(); }
+						catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+						foreach (Type t in types)
+						{
+							if (t.ContainsGenericParameters)
+								continue;
+							string strName = GetXmlTypeName(t);
+							if (!dicTypes.ContainsKey(strName))
+								dicTypes.Add(strName, t);
+						}
+						s_dicXmlTypes.Add(assembly, dicTypes);
+					}
+				}
+				Type tFound;
+				if (dicTypes.TryGetValue(strType, out tFound))
+					return tFound;
+			}
+			return LoadType(strType, strAssembly);
+		}
+
 		private static Type GetItemType(Type tCollection)
 		{
 			if (tCollection.IsArray)
 				return tCollection.GetElementType();
-			foreach (Type tInterface in tCollection.GetInterfaces())
-				if (tInterface.IsGenericType && tInterface.GetGenericTypeDefinition() == typeof(IDictionary<,>))
-					return typeof(KeyValuePair<,>).MakeGenericType(tInterface.GetGenericArguments());
-			foreach (Type tInterface in tCollection.GetInterfaces())
-				if (tInterface.IsGenericType && tInterface.GetGenericTypeDefinition() == typeof(IEnumerable<>))
-					return tInterface.GetGenericArguments()[0];
-			return null;
+			Type tEnumerable = tCollection.GetInterfaces().Concat(new[] { tCollection })
+				.FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+			return tEnumerable != null ? tEnumerable.GetGenericArguments()[0] : typeof(object);
 		}
 
-		/// <summary>The name SerializeTypeInfo writes in the Type attribute for a type.</summary>
-		private static string GetXmlTypeName(Type t)
+		private object ReadObject(XElement element, Type[] objTypes, Type tExpected)
 		{
-			XmlTypeAttribute attr = (XmlTypeAttribute)Attribute.GetCustomAttribute(t, typeof(XmlTypeAttribute), false);
-			string strName = attr != null && !string.IsNullOrEmpty(attr.TypeName) ? attr.TypeName : t.Name;
-			string strNamespace = attr != null && !string.IsNullOrEmpty(attr.Namespace) ? attr.Namespace : t.Namespace;
-			if (t.IsNestedPrivate || t.IsNestedPublic)
+			string strType = (string)element.Attribute("Type");
+			Type t = strType != null
+				? ResolveType(strType, (string)element.Attribute("Assembly"), objTypes, tExpected)
+				: tExpected;
+			if (t == null)
+				return null;
+
+			// A string in a list is written as an object whose items are its characters.
+			if (t == typeof(string))
+				return element.HasElements ? string.Concat(element.Elements().Select(e => e.Value)) : element.Value;
+
+			if (t.IsArray)
 			{
-				XmlTypeAttribute attrDecl = (XmlTypeAttribute)Attribute.GetCustomAttribute(t.DeclaringType, typeof(XmlTypeAttribute), false);
-				string strDeclName = attrDecl != null && !string.IsNullOrEmpty(attrDecl.TypeName) ? attrDecl.TypeName : t.DeclaringType.Name;
-				string strDeclNamespace = attrDecl != null && !string.IsNullOrEmpty(attrDecl.Namespace) ? attrDecl.Namespace : t.Namespace;
-				return string.Format("{0}.{1}+{2}", strDeclNamespace, strDeclName, strName);
+				Type tItem = t.GetElementType();
+				List<XElement> items = element.Elements().ToList();
+				int nCount = element.Attribute("Count") != null ? (int)element.Attribute("Count") : items.Count;
+				Array array = Array.CreateInstance(tItem, nCount);
+				for (int i = 0; i < items.Count; i++)
+				{
+					string strName = items[i].Name.LocalName;
+					int nIndex;
+					if (!strName.StartsWith("Item") || !int.TryParse(strName.Substring(4), out nIndex))
+						nIndex = i;
+					if (nIndex < nCount)
+						array.SetValue(ReadItem(items[i], objTypes, tItem), nIndex);
+				}
+				return array;
 			}
-			return string.Format("{0}.{1}", strNamespace, strName);
+
+			object instance = t.IsValueType ? Activator.CreateInstance(t) : Activator.CreateInstance(t, true);
+
+			if (instance is IEnumerable)
+			{
+				Type tItem = GetItemType(t);
+				foreach (XElement item in element.Elements())
+				{
+					object value = ReadItem(item, objTypes, tItem);
+					if (instance is IDictionary && value != null)
+					{
+						Type tPair = value.GetType();
+						((IDictionary)instance)[tPair.GetProperty("Key").GetValue(value)] = tPair.GetProperty("Value").GetValue(value);
+					}
+					else if (instance is IList)
+						((IList)instance).Add(value);
+					else
+						t.GetMethod("Add", new[] { tItem })?.Invoke(instance, new[] { value });
+				}
+				return instance;
+			}
+
+			// The fields in the order SerializeObject wrote them; a tag written twice (a field
+			// hidden by one of the same name) is read in the same order.
+			List<FieldInfo[]> lstInfos = new List<FieldInfo[]>();
+			GetFieldInfo(t, lstInfos);
+			Dictionary<string, Queue<XElement>> dicChildren = new Dictionary<string, Queue<XElement>>();
+			foreach (XElement child in element.Elements())
+			{
+				Queue<XElement> queue;
+				if (!dicChildren.TryGetValue(child.Name.LocalName, out queue))
+					dicChildren.Add(child.Name.LocalName, queue = new Queue<XElement>());
+				queue.Enqueue(child);
+			}
+
+			foreach (FieldInfo[] infos in lstInfos)
+			{
+				foreach (FieldInfo info in infos)
+				{
+					if (info.FieldType.BaseType == typeof(MulticastDelegate))
+						continue;
+					string strFieldTag = null;
+					bool bSkip = false;
+					foreach (object attribute in info.GetCustomAttributes(false))
+					{
+						if (attribute is XmlElementAttribute)
+							strFieldTag = ((XmlElementAttribute)attribute).ElementName;
+						else if (attribute is XmlIgnoreAttribute || attribute is NonSerializedAttribute)
+							bSkip = true;
+					}
+					if (bSkip)
+						continue;
+					if (string.IsNullOrEmpty(strFieldTag))
+						strFieldTag = info.Name;
+
+					Queue<XElement> queue;
+					if (!dicChildren.TryGetValue(strFieldTag, out queue) || queue.Count == 0)
+						continue;
+					XElement child = queue.Dequeue();
+					try
+					{
+						info.SetValue(instance, ReadItem(child, objTypes, info.FieldType));
+					}
+					catch (Exception)
+					{
+						// A value that does not fit the field keeps the constructor's value.
+					}
+				}
+			}
+			return instance;
+		}
+
+		private object ReadItem(XElement element, Type[] objTypes, Type tItem)
+		{
+			if (element.Attribute("Type") != null || (element.HasElements && tItem != typeof(string)))
+				return ReadObject(element, objTypes, tItem);
+			return ConvertValue(element.Value, tItem);
+		}
+
+		private static object ConvertValue(string strValue, Type t)
+		{
+			Type tUnderlying = Nullable.GetUnderlyingType(t);
+			if (tUnderlying != null)
+				t = tUnderlying;
+			if (t == typeof(string) || t == typeof(object))
+				return strValue;
+			if (t.IsEnum)
+				return Enum.Parse(t, strValue);
+			if (t == typeof(Guid))
+				return new Guid(strValue);
+			if (t == typeof(TimeSpan))
+				return TimeSpan.Parse(strValue, CultureInfo.InvariantCulture);
+			if (t == typeof(DateTime))
+				return DateTime.Parse(strValue, CultureInfo.InvariantCulture);
+			return Convert.ChangeType(strValue, t, CultureInfo.InvariantCulture);
 		}
 	}
 }
