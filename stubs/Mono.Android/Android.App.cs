@@ -184,6 +184,10 @@ namespace Android.App
         public abstract IBinder OnBind(Intent intent);
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public void StopSelf() => OnDestroy();
+        /// <summary>Shows the notification (the host of the stand-in lists it) while the service runs in the foreground.</summary>
+        public void StartForeground(int id, Notification notification) => ((NotificationManager)GetSystemService(NotificationService)).Notify(id, notification);
+        public void StopForeground(bool removeNotification) { }
+        public virtual void OnTaskRemoved(Intent rootIntent) { }
     }
 
     public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
@@ -367,11 +371,17 @@ namespace Android.App
         public Android.Graphics.Drawables.Drawable BackgroundDrawable { get; private set; }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) => BackgroundDrawable = drawable;
         public void SetBackgroundDrawableResource(int resId) => BackgroundDrawable = Android.Graphics.Drawables.Drawable.FromResource(Context, resId);
-        public void SetGravity(Android.Widget.GravityFlags gravity) { }
+        public void SetGravity(Android.Views.GravityFlags gravity) { }
         /// <summary>The view that has the focus now, in this process.</summary>
         public Android.Views.View CurrentFocus => Android.Views.View.Focused;
         public Android.Views.View DecorView => decorView ??= new Android.Widget.FrameLayout(Context);
-        Android.Views.View decorView;
+        Android.Widget.FrameLayout decorView;
+        internal void SetContent(Android.Views.View content)
+        {
+            var d = (Android.Widget.FrameLayout)DecorView;
+            d.RemoveAllViews();
+            if (content != null) { content.Parent?.RemoveView(content); d.AddView(content); }
+        }
     }
 
     [Flags] public enum ActionBarDisplayOptions { UseLogo = 1, ShowHome = 2, HomeAsUp = 4, ShowTitle = 8, ShowCustom = 16 }
@@ -605,5 +615,109 @@ namespace Android.App
         public TabActivity() { }
         public Android.Widget.TabHost TabHost => tabHost ??= new Android.Widget.TabHost(this);
         Android.Widget.TabHost tabHost;
+    }
+
+    public enum NotificationImportance { None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
+
+    public partial class NotificationChannel : Java.Lang.Object
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
+        public string Id { get; }
+        public string Name { get; }
+        public NotificationImportance Importance { get; }
+        public string Description { get; set; }
+    }
+
+    /// <summary>A notification as built (title, text, icon, views, intent).</summary>
+    public partial class Notification : Java.Lang.Object
+    {
+        public string ChannelId { get; internal set; }
+        public string Title { get; internal set; }
+        public string Text { get; internal set; }
+        public string Ticker { get; internal set; }
+        public int SmallIcon { get; internal set; }
+        public Android.Widget.RemoteViews ContentView { get; internal set; }
+        public PendingIntent ContentIntent { get; internal set; }
+        public bool Ongoing { get; internal set; }
+        public bool AutoCancel { get; internal set; }
+        public long When { get; internal set; }
+        public string Category { get; internal set; }
+        public int Progress { get; internal set; }
+        public int ProgressMax { get; internal set; }
+    }
+
+    /// <summary>The notifications now shown, by id (for the host of the stand-in).</summary>
+    public partial class NotificationManager : Java.Lang.Object
+    {
+        static readonly Dictionary<int, Notification> shown = new Dictionary<int, Notification>();
+        static readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel>();
+        public static IReadOnlyDictionary<int, Notification> Shown { get { lock (shown) return new Dictionary<int, Notification>(shown); } }
+        public void Notify(int id, Notification notification) { lock (shown) shown[id] = notification; }
+        public void Cancel(int id) { lock (shown) shown.Remove(id); }
+        public void CancelAll() { lock (shown) shown.Clear(); }
+        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) channels[channel.Id] = channel; }
+        public NotificationChannel GetNotificationChannel(string channelId) { lock (channels) return channels.TryGetValue(channelId, out var c) ? c : null; }
+    }
+
+    [Flags] public enum PendingIntentFlags { OneShot = 1073741824, NoCreate = 536870912, CancelCurrent = 268435456, UpdateCurrent = 134217728, Immutable = 67108864, Mutable = 33554432 }
+
+    /// <summary>An intent to start an activity or send a broadcast later, on Send (a tap on a notification).</summary>
+    public partial class PendingIntent : Java.Lang.Object
+    {
+        readonly Context context;
+        readonly bool broadcast;
+        PendingIntent(Context context, Intent intent, bool broadcast) { this.context = context; Intent = intent; this.broadcast = broadcast; }
+        public Intent Intent { get; }
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, false);
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, true);
+        public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, false);
+        public void Send()
+        {
+            if (broadcast) context.SendBroadcast(Intent);
+            else context.StartActivity(Intent);
+        }
+        public void Cancel() { }
+    }
+
+    /// <summary>Runs activities inside another (tabs): each is made and driven through its lifecycle.</summary>
+    public partial class LocalActivityManager : Java.Lang.Object
+    {
+        readonly Activity parent;
+        readonly Dictionary<string, Activity> activities = new Dictionary<string, Activity>();
+        public LocalActivityManager(Activity parent, bool singleMode) { this.parent = parent; }
+        public Activity CurrentActivity { get; private set; }
+        public string CurrentId { get; private set; }
+        public void DispatchCreate(Bundle state) { }
+        public void DispatchResume() { CurrentActivity?.PerformResume(); }
+        public void DispatchPause(bool finishing) { CurrentActivity?.PerformPause(); }
+        public void DispatchStop() { CurrentActivity?.PerformStop(); }
+        public void DispatchDestroy(bool finishing) { foreach (var a in activities.Values) a.PerformDestroy(); activities.Clear(); CurrentActivity = null; }
+        public Activity GetActivity(string id) => activities.TryGetValue(id, out var a) ? a : null;
+        /// <summary>Makes (once) and resumes the activity the intent names; its window holds its content view.</summary>
+        public Window StartActivity(string id, Intent intent)
+        {
+            if (!activities.TryGetValue(id, out var a))
+            {
+                var i = new Instrumentation();
+                a = i.NewActivity(intent.TargetType, intent);
+                activities[id] = a;
+                a.PerformCreate(null);
+                a.PerformStart();
+            }
+            if (CurrentActivity != null && CurrentActivity != a) CurrentActivity.PerformPause();
+            CurrentActivity = a;
+            CurrentId = id;
+            a.PerformResume();
+            a.Window.SetContent(a.ContentView);
+            return a.Window;
+        }
+        public Window DestroyActivity(string id, bool finish)
+        {
+            if (!activities.TryGetValue(id, out var a)) return null;
+            activities.Remove(id);
+            a.PerformDestroy();
+            if (CurrentActivity == a) CurrentActivity = null;
+            return a.Window;
+        }
     }
 }

@@ -67,4 +67,12 @@ namespace Android.Content.Res
         public Orientation Orientation { get; set; } = Orientation.Portrait;
         public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
     }
+
+    public partial class AssetFileDescriptor : Java.Lang.Object
+    {
+        public AssetFileDescriptor(Java.IO.FileDescriptor fd) { FileDescriptor = fd; }
+        public Java.IO.FileDescriptor FileDescriptor { get; }
+        public long Length => new FileInfo(FileDescriptor.Path).Length;
+        public void Close() { }
+    }
 }

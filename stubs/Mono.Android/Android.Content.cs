@@ -134,6 +134,7 @@ namespace Android.Content
                         UsbService => new Android.Hardware.Usb.UsbManager(),
                         LocationService => new Android.Locations.LocationManager(),
                         InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
+                        NotificationService => new Android.App.NotificationManager(),
                         LayoutInflaterService => new Android.Views.LayoutInflater(this),
                         _ => null,
                     };
@@ -171,6 +172,8 @@ namespace Android.Content
     public partial class Intent : Java.Lang.Object
     {
         public const string ActionView = "android.intent.action.VIEW";
+        public const string CategoryDefault = "android.intent.category.DEFAULT";
+        public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionScreenOn = "android.intent.action.SCREEN_ON";
         public const string ActionScreenOff = "android.intent.action.SCREEN_OFF";
@@ -222,6 +225,24 @@ namespace Android.Content
         protected BroadcastReceiver() { }
         protected BroadcastReceiver(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public abstract void OnReceive(Context context, Intent intent);
+    }
+
+    /// <summary>The manifest's intent filter of an activity (the stand-in reads no manifest).</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed partial class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions) { Actions = actions; }
+        public string[] Actions { get; }
+        public string[] Categories { get; set; }
+        public string DataScheme { get; set; }
+        public string DataHost { get; set; }
+        public string DataPath { get; set; }
+        public string DataPathPrefix { get; set; }
+        public string DataMimeType { get; set; }
+        public string[] DataSchemes { get; set; }
+        public string[] DataHosts { get; set; }
+        public string Label { get; set; }
+        public int Priority { get; set; }
     }
 
     public partial class IntentFilter : Java.Lang.Object
@@ -334,5 +355,10 @@ namespace Android.Content
             return new FileStream(p, FileMode.Create, FileAccess.Write);
         }
         public Stream OpenOutputStream(Android.Net.Uri uri, string mode) => OpenOutputStream(uri);
+        public Android.Content.Res.AssetFileDescriptor OpenAssetFileDescriptor(Android.Net.Uri uri, string mode)
+        {
+            if (!File.Exists(uri.LocalPath)) throw new Java.IO.FileNotFoundException(uri.LocalPath);
+            return new Android.Content.Res.AssetFileDescriptor(new Java.IO.FileDescriptor(uri.LocalPath));
+        }
     }
 }

@@ -36,6 +36,18 @@ namespace Android.Views
         public int MeasuredWidth => Width;
         public int MeasuredHeight => Height;
         public float Alpha { get; set; } = 1f;
+        public int Left { get; set; }
+        public int Top { get; set; }
+        public int Right => Left + Width;
+        public int Bottom => Top + Height;
+        public float TranslationX { get; set; }
+        public float TranslationY { get; set; }
+        public float ScaleX { get; set; } = 1f;
+        public float ScaleY { get; set; } = 1f;
+        public float Rotation { get; set; }
+        public void GetLocationOnScreen(int[] location) { location[0] = Left; location[1] = Top; }
+        public void GetLocationInWindow(int[] location) { location[0] = Left; location[1] = Top; }
+        public Android.Content.Res.Resources Resources => Context?.Resources ?? Android.App.Application.Context.Resources;
         public bool Selected { get; set; }
         public bool Activated { get; set; }
         public bool Clickable { get; set; }
@@ -107,6 +119,10 @@ namespace Android.Views
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
         protected void SetMeasuredDimension(int measuredWidth, int measuredHeight) { }
+        public Android.Views.Animations.Animation Animation { get; set; }
+        /// <summary>Runs the animation at once (nothing moves): its start and end are told on the main looper.</summary>
+        public void StartAnimation(Android.Views.Animations.Animation animation) { Animation = animation; animation?.Run(); }
+        public void ClearAnimation() => Animation = null;
         public bool Post(Action action) { new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { new Android.OS.Handler(Android.OS.Looper.MainLooper).PostDelayed(action, delayMillis); return true; }
 
@@ -516,6 +532,8 @@ namespace Android.Views
             public virtual bool OnSingleTapConfirmed(MotionEvent e) => false;
         }
     }
+
+[Flags] public enum GravityFlags { NoGravity = 0, CenterHorizontal = 1, Left = 3, Right = 5, CenterVertical = 16, Top = 48, Bottom = 80, Center = 17, FillHorizontal = 7, FillVertical = 112, Fill = 119, Start = 8388611, End = 8388613 }
 
     public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1, Rotation180 = 2, Rotation270 = 3 }
 

@@ -71,8 +71,6 @@ namespace Android.Widget
         }
     }
 
-    [Flags] public enum GravityFlags { NoGravity = 0, CenterHorizontal = 1, Left = 3, Right = 5, CenterVertical = 16, Top = 48, Bottom = 80, Center = 17, FillHorizontal = 7, FillVertical = 112, Fill = 119, Start = 8388611, End = 8388613 }
-
     public enum Orientation { Horizontal = 0, Vertical = 1 }
 
     public partial class LinearLayout : ViewGroup
@@ -643,5 +641,45 @@ namespace Android.Widget
         public TabWidget(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int TabCount => ChildCount;
         public View GetChildTabViewAt(int index) => GetChildAt(index);
+    }
+
+    public partial class SeekBar : ProgressBar
+    {
+        public SeekBar(Context context) : base(context) { }
+        public SeekBar(Context context, Android.Util.IAttributeSet attrs) : base(context, attrs) { }
+        public SeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
+        /// <summary>Sets the progress as the user would (fromUser) and tells the ProgressChanged handlers.</summary>
+        public void SetProgressFromUser(int progress)
+        {
+            Progress = progress;
+            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, progress, true));
+        }
+        public partial class ProgressChangedEventArgs : EventArgs
+        {
+            public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser) { SeekBar = seekBar; Progress = progress; FromUser = fromUser; }
+            public SeekBar SeekBar { get; }
+            public int Progress { get; }
+            public bool FromUser { get; }
+        }
+    }
+
+    /// <summary>The views of a notification as set by id (text, bitmaps, click intents); nothing is drawn.</summary>
+    public partial class RemoteViews : Java.Lang.Object
+    {
+        public RemoteViews(string packageName, int layoutId) { Package = packageName; LayoutId = layoutId; }
+        public string Package { get; }
+        public int LayoutId { get; }
+        public System.Collections.Generic.Dictionary<int, string> Texts { get; } = new System.Collections.Generic.Dictionary<int, string>();
+        public System.Collections.Generic.Dictionary<int, Android.Graphics.Bitmap> Bitmaps { get; } = new System.Collections.Generic.Dictionary<int, Android.Graphics.Bitmap>();
+        public System.Collections.Generic.Dictionary<int, Android.App.PendingIntent> ClickIntents { get; } = new System.Collections.Generic.Dictionary<int, Android.App.PendingIntent>();
+        public System.Collections.Generic.Dictionary<int, ViewStates> Visibilities { get; } = new System.Collections.Generic.Dictionary<int, ViewStates>();
+        public void SetTextViewText(int viewId, string text) => Texts[viewId] = text;
+        public void SetTextViewText(int viewId, Java.Lang.ICharSequence text) => Texts[viewId] = text?.ToString();
+        public void SetImageViewBitmap(int viewId, Android.Graphics.Bitmap bitmap) => Bitmaps[viewId] = bitmap;
+        public void SetImageViewResource(int viewId, int srcId) { }
+        public void SetOnClickPendingIntent(int viewId, Android.App.PendingIntent pendingIntent) => ClickIntents[viewId] = pendingIntent;
+        public void SetViewVisibility(int viewId, ViewStates visibility) => Visibilities[viewId] = visibility;
+        public void SetTextColor(int viewId, Android.Graphics.Color color) { }
     }
 }

@@ -64,4 +64,12 @@ namespace Java.IO
         public FileNotFoundException() { }
         public FileNotFoundException(string message) : base(message) { }
     }
+
+    /// <summary>An open file, by its path.</summary>
+    public sealed partial class FileDescriptor : Java.Lang.Object
+    {
+        public FileDescriptor(string path) { Path = path; }
+        public string Path { get; }
+        public bool Valid() => System.IO.File.Exists(Path);
+    }
 }

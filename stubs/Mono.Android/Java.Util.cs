@@ -29,4 +29,27 @@ namespace Java.Util
         public System.Globalization.CultureInfo Culture => culture;
         public override string ToString() => culture.Name.Replace('-', '_');
     }
+
+    public partial interface IEnumeration : Android.Runtime.IJavaObject
+    {
+        bool HasMoreElements { get; }
+        Java.Lang.Object NextElement();
+    }
+
+    public partial class Enumeration : Java.Lang.Object, IEnumeration
+    {
+        readonly System.Collections.Generic.IEnumerator<Java.Lang.Object> items;
+        bool has;
+        public Enumeration(System.Collections.Generic.IEnumerable<Java.Lang.Object> items) { this.items = items.GetEnumerator(); has = this.items.MoveNext(); }
+        public bool HasMoreElements => has;
+        public Java.Lang.Object NextElement()
+        {
+            if (!has) throw new Java.Util.NoSuchElementException();
+            var r = items.Current;
+            has = items.MoveNext();
+            return r;
+        }
+    }
+
+    public partial class NoSuchElementException : Java.Lang.RuntimeException { }
 }
