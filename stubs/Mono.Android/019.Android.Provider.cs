@@ -14,10 +14,12 @@ namespace Android.Provider
         {
             public const string LocationMode = "location_mode";
             public const string LocationProvidersAllowed = "location_providers_allowed";
+            public const string AndroidId = "android_id";
 
             static string Default(string name) =>
                 name == LocationMode ? ((int)SecurityLocationMode.HighAccuracy).ToString() :
-                name == LocationProvidersAllowed ? "gps,network" : null;
+                name == LocationProvidersAllowed ? "gps,network" :
+                name == AndroidId ? "0123456789abcdef" : null;
 
             public static string GetString(ContentResolver resolver, string name) =>
                 Android.App.StandInSettings.Get("SECURE_" + name.ToUpperInvariant(), Default(name));

@@ -113,6 +113,7 @@ namespace Android.App
         public Android.Views.LayoutInflater LayoutInflater => new Android.Views.LayoutInflater(this);
         public Android.Views.MenuInflater MenuInflater => new Android.Views.MenuInflater(this);
         public Window Window => window ??= new Window(this);
+        public Android.Views.IWindowManager WindowManager { get; } = new Android.Views.StandInWindowManager();
         Window window;
         public ActionBar ActionBar { get; } = new ActionBar();
         public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager(this);
@@ -182,6 +183,7 @@ namespace Android.App
         public virtual void OnCreate() { }
         public virtual void OnDestroy() { }
         public abstract IBinder OnBind(Intent intent);
+        public virtual bool OnUnbind(Intent intent) => false;
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public void StopSelf() => OnDestroy();
         /// <summary>Shows the notification (the host of the stand-in lists it) while the service runs in the foreground.</summary>
@@ -719,5 +721,18 @@ namespace Android.App
             if (CurrentActivity == a) CurrentActivity = null;
             return a.Window;
         }
+    }
+
+    public enum AppOpsManagerMode { Allowed = 0, Ignored = 1, Errored = 2, Default = 3 }
+
+    /// <summary>App operations: the mock location op is allowed unless ANDROID_STANDIN_MOCKLOCATION is 0 (the app is not the chosen mock location app).</summary>
+    public partial class AppOpsManager : Java.Lang.Object
+    {
+        public const string OpstrMockLocation = "android:mock_location";
+        public const string OpstrFineLocation = "android:fine_location";
+        public AppOpsManagerMode CheckOp(string op, int uid, string packageName) =>
+            op == OpstrMockLocation && StandInSettings.Get("MOCKLOCATION", "1") == "0" ? AppOpsManagerMode.Errored : AppOpsManagerMode.Allowed;
+        public AppOpsManagerMode CheckOpNoThrow(string op, int uid, string packageName) => CheckOp(op, uid, packageName);
+        public AppOpsManagerMode UnsafeCheckOpNoThrow(string op, int uid, string packageName) => CheckOp(op, uid, packageName);
     }
 }

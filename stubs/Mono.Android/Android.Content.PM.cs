@@ -23,4 +23,11 @@ namespace Android.Content.PM
     public enum ConfigChanges { Mcc = 1, Mnc = 2, Locale = 4, Touchscreen = 8, Keyboard = 16, KeyboardHidden = 32, Navigation = 64, Orientation = 128, ScreenLayout = 256, UiMode = 512, ScreenSize = 1024, SmallestScreenSize = 2048 }
 
     public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+
+    public partial class ApplicationInfo : Java.Lang.Object
+    {
+        public string PackageName { get; set; }
+        public int Uid { get; set; }
+        public string DataDir { get; set; }
+    }
 }

@@ -41,6 +41,8 @@ namespace Android.Content
         public abstract Java.IO.File[] GetExternalFilesDirs(string type);
         public abstract string PackageName { get; }
         public abstract Context ApplicationContext { get; }
+        public abstract Android.Content.PM.ApplicationInfo ApplicationInfo { get; }
+        public const string AppOpsService = "appops";
         public virtual void StartActivity(Intent intent) => ContextWrapper.Started.Add(intent);
         /// <summary>Creates the service class the intent names (once) and runs OnStartCommand.</summary>
         public virtual ComponentName StartService(Intent service)
@@ -135,6 +137,9 @@ namespace Android.Content
                         LocationService => new Android.Locations.LocationManager(),
                         InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
                         NotificationService => new Android.App.NotificationManager(),
+                        AppOpsService => new Android.App.AppOpsManager(),
+                        SensorService => new Android.Hardware.SensorManager(),
+                        WindowService => new Android.Views.StandInWindowManager(),
                         LayoutInflaterService => new Android.Views.LayoutInflater(this),
                         _ => null,
                     };
@@ -152,6 +157,7 @@ namespace Android.Content
         public override Java.IO.File[] GetExternalFilesDirs(string type) => new[] { GetExternalFilesDir(type) };
         public override string PackageName => Android.App.StandInSettings.Get("PACKAGE", "app.standin");
         public override Context ApplicationContext => Android.App.Application.Context;
+        public override Android.Content.PM.ApplicationInfo ApplicationInfo => new Android.Content.PM.ApplicationInfo { PackageName = PackageName, Uid = 10000 + Math.Abs(PackageName.GetHashCode() % 10000) };
 
         static Java.IO.File Dir(string path)
         {
@@ -182,12 +188,23 @@ namespace Android.Content
         readonly Bundle extras = new Bundle();
         public Intent() { }
         public Intent(string action) { Action = action; }
+        public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
+        public string DataString => Data?.ToString();
+        public string Type { get; private set; }
+        public string Package { get; private set; }
+        public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
+        public Intent SetType(string type) { Type = type; return this; }
+        public Intent SetPackage(string packageName) { Package = packageName; return this; }
+        public Intent SetComponent(ComponentName component) { Component = component; TargetType = FindType(component?.ClassName); return this; }
+        public Intent SetClass(Context packageContext, Type cls) { Component = new ComponentName(packageContext, cls); TargetType = cls; return this; }
+        public Intent SetClassName(string packageName, string className) => SetComponent(new ComponentName(packageName, className));
+        static Type FindType(string name) => name == null ? null : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(t => t != null);
         public Intent(Context context, Type type) { Component = new ComponentName(context, type); TargetType = type; }
         public Intent(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public string Action { get; set; }
         public ComponentName Component { get; set; }
         /// <summary>The managed class the intent starts (for the host of the stand-in).</summary>
-        public Type TargetType { get; }
+        public Type TargetType { get; private set; }
         public Android.Net.Uri Data { get; set; }
         public ActivityFlags Flags { get; private set; }
         public Bundle Extras => extras;
@@ -355,6 +372,17 @@ namespace Android.Content
             return new FileStream(p, FileMode.Create, FileAccess.Write);
         }
         public Stream OpenOutputStream(Android.Net.Uri uri, string mode) => OpenOutputStream(uri);
+        readonly List<(Android.Net.Uri uri, bool descendants, Android.Database.ContentObserver observer)> observers = new List<(Android.Net.Uri, bool, Android.Database.ContentObserver)>();
+        public void RegisterContentObserver(Android.Net.Uri uri, bool notifyForDescendants, Android.Database.ContentObserver observer) { lock (observers) observers.Add((uri, notifyForDescendants, observer)); }
+        public void UnregisterContentObserver(Android.Database.ContentObserver observer) { lock (observers) observers.RemoveAll(o => o.observer == observer); }
+        /// <summary>Tells the observers of the uri (or of a parent, when they asked for descendants).</summary>
+        public void NotifyChange(Android.Net.Uri uri, Android.Database.ContentObserver observer)
+        {
+            List<Android.Database.ContentObserver> targets;
+            var u = uri?.ToString() ?? "";
+            lock (observers) targets = observers.Where(o => o.uri?.ToString() == u || (o.descendants && u.StartsWith(o.uri?.ToString() ?? "\0"))).Select(o => o.observer).ToList();
+            foreach (var o in targets) o.DispatchChange(false, uri);
+        }
         public Android.Content.Res.AssetFileDescriptor OpenAssetFileDescriptor(Android.Net.Uri uri, string mode)
         {
             if (!File.Exists(uri.LocalPath)) throw new Java.IO.FileNotFoundException(uri.LocalPath);

@@ -13,8 +13,15 @@ namespace Android.Graphics.Drawables
         public virtual int IntrinsicHeight => -1;
         public int Alpha { get; set; } = 255;
         public ColorFilter ColorFilter { get; private set; }
-        public void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
-        public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
+        public virtual void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
+        public virtual void SetAlpha(int alpha) => Alpha = alpha;
+        public virtual int Opacity => -3;
+        public virtual bool IsStateful => false;
+        protected virtual bool OnStateChange(int[] state) => false;
+        int[] state = new int[0];
+        public bool SetState(int[] stateSet) { state = stateSet; return OnStateChange(stateSet); }
+        public int[] GetState() => state;
+        public void SetColorFilter(Color color, PorterDuff.Mode mode) => SetColorFilter(new PorterDuffColorFilter(color, mode));
         public void ClearColorFilter() => ColorFilter = null;
         public virtual void Draw(Canvas canvas) { }
         public Drawable Mutate() => this;

@@ -30,6 +30,14 @@ namespace Android.Locations
     {
         double altitude; float accuracy;
         public Location(string provider) { Provider = provider; }
+        public Location(Location l)
+        {
+            Provider = l.Provider; Latitude = l.Latitude; Longitude = l.Longitude;
+            if (l.HasAltitude) Altitude = l.Altitude;
+            if (l.HasAccuracy) Accuracy = l.Accuracy;
+            VerticalAccuracyMeters = l.VerticalAccuracyMeters; Speed = l.Speed; Bearing = l.Bearing; Time = l.Time;
+            ElapsedRealtimeNanos = l.ElapsedRealtimeNanos; Extras = l.Extras; IsFromMockProvider = l.IsFromMockProvider;
+        }
         public Location(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public string Provider { get; set; }
         public double Latitude { get; set; }
@@ -88,6 +96,12 @@ namespace Android.Locations
                 return testProviders.TryGetValue(provider, out var on) ? on : provider == GpsProvider && Fixes().Count > 0;
         }
 
+        /// <summary>The provider of the name: gps, network and passive exist on the stand-in phone, and the test providers added.</summary>
+        public LocationProvider GetProvider(string name)
+        {
+            lock (sync)
+                return name == GpsProvider || name == NetworkProvider || name == PassiveProvider || testProviders.ContainsKey(name) ? new LocationProvider(name) : null;
+        }
         public Location GetLastKnownLocation(string provider) { lock (sync) return last.TryGetValue(provider, out var l) ? l : null; }
 
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener, Looper looper)
@@ -146,5 +160,11 @@ namespace Android.Locations
             }
             foreach (var l in targets) new Handler(Looper.MainLooper).Post(() => l.OnLocationChanged(loc));
         }
+    }
+
+    public partial class LocationProvider : Java.Lang.Object
+    {
+        internal LocationProvider(string name) { Name = name; }
+        public string Name { get; }
     }
 }

@@ -158,6 +158,12 @@ namespace Android.OS
         public static Looper MainLooper => main.Value;
         public static Looper MyLooper() => main.IsValueCreated && Thread.CurrentThread == main.Value.thread ? main.Value : null;
         public static void Prepare() { }
+        /// <summary>On a thread other than the main one: runs nothing (its handlers post to the main looper) and, as on Android, does not return.</summary>
+        public static void Loop()
+        {
+            if (MyLooper() != null) return;
+            System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+        }
         public Thread Thread => thread;
     }
 

@@ -100,6 +100,16 @@ namespace Android.Text
     {
         public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
         public static bool IsEmpty(ICharSequence str) => str == null || str.Length() == 0;
+        public sealed partial class TruncateAt : Java.Lang.Object
+        {
+            TruncateAt(string name) { this.name = name; }
+            readonly string name;
+            public static TruncateAt Start { get; } = new TruncateAt("START");
+            public static TruncateAt Middle { get; } = new TruncateAt("MIDDLE");
+            public static TruncateAt End { get; } = new TruncateAt("END");
+            public static TruncateAt Marquee { get; } = new TruncateAt("MARQUEE");
+            public override string ToString() => name;
+        }
     }
 
     [Flags] public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }

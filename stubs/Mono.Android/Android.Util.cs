@@ -34,6 +34,8 @@ namespace Android.Util
         string GetAttributeName(int index);
         string GetAttributeValue(int index);
         string GetAttributeValue(string namespaceUri, string name);
+        int GetAttributeIntValue(string namespaceUri, string attribute, int defaultValue);
+        bool GetAttributeBooleanValue(string namespaceUri, string attribute, bool defaultValue);
     }
 
     /// <summary>The screen of the stand-in: ANDROID_STANDIN_SCREEN "widthxheight@density" (default 1080x1920@2.625).</summary>

@@ -19,9 +19,49 @@ namespace Android.Views
     public partial class View : Java.Lang.Object
     {
         public View(Context context) { Context = context; }
+        public View(Context context, Android.Util.IAttributeSet attrs) : this(context) { }
+        public View(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : this(context) { }
         public View(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Context Context { get; }
-        public ViewStates Visibility { get; set; }
+        ViewStates visibility;
+        /// <summary>Setting it calls OnVisibilityChanged.</summary>
+        public ViewStates Visibility { get => visibility; set { if (visibility == value) return; visibility = value; OnVisibilityChanged(this, value); } }
+        protected virtual void OnVisibilityChanged(View changedView, ViewStates visibility) { }
+        public bool IsShown { get { for (View v = this; v != null; v = v.Parent) if (v.Visibility != ViewStates.Visible) return false; return true; } }
+        public bool IsFocused => HasFocus;
+        public virtual void OnAttachedToWindow() { }
+        protected virtual void OnDetachedFromWindow() { }
+        public float X { get => Left + TranslationX; set => TranslationX = value - Left; }
+        public float Y { get => Top + TranslationY; set => TranslationY = value - Top; }
+        public void SetX(float x) => X = x;
+        public void SetY(float y) => Y = y;
+        public int ScrollX { get; set; }
+        public int ScrollY { get; set; }
+        public void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
+        public bool HorizontalScrollBarEnabled { get; set; } = true;
+        public bool VerticalScrollBarEnabled { get; set; } = true;
+        public void SetLayerType(LayerType layerType, Android.Graphics.Paint paint) { }
+        /// <summary>Places the view (sets its size as its layout parameters).</summary>
+        public void Layout(int l, int t, int r, int b)
+        {
+            bool changed = l != Left || t != Top || r - l != Width || b - t != Height;
+            Left = l; Top = t;
+            LayoutParameters ??= new ViewGroup.LayoutParams(r - l, b - t);
+            LayoutParameters.Width = r - l; LayoutParameters.Height = b - t;
+            OnLayout(changed, l, t, r, b);
+        }
+        public void Draw(Android.Graphics.Canvas canvas) => OnDraw(canvas);
+        public void GetWindowVisibleDisplayFrame(Android.Graphics.Rect outRect)
+        {
+            var m = Resources.DisplayMetrics;
+            outRect.Set(0, 0, m.WidthPixels, m.HeightPixels);
+        }
+        public bool GetGlobalVisibleRect(Android.Graphics.Rect r)
+        {
+            r.Set(Left, Top, Left + Width, Top + Height);
+            return IsShown && Width > 0 && Height > 0;
+        }
+        public bool GetLocalVisibleRect(Android.Graphics.Rect r) { r.Set(0, 0, Width, Height); return IsShown; }
         public bool Enabled { get; set; } = true;
         public int Id { get; set; }
         public Java.Lang.Object Tag { get; set; }
@@ -204,6 +244,7 @@ namespace Android.Views
     public partial class ViewGroup : View
     {
         readonly List<View> children = new List<View>();
+        protected virtual void DispatchDraw(Android.Graphics.Canvas canvas) { foreach (var c in children) c.Draw(canvas); }
         public ViewGroup(Context context) : base(context) { }
         public ViewGroup(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -302,6 +343,9 @@ namespace Android.Views
         public float GetX() => X;
         public float GetY() => Y;
         public float GetX(int pointerIndex) => X;
+        public int GetPointerId(int pointerIndex) => 0;
+        public int FindPointerIndex(int pointerId) => pointerId == 0 ? 0 : -1;
+        public int ActionIndex => 0;
         public float GetY(int pointerIndex) => Y;
         public void SetLocation(float x, float y) { X = x; Y = y; }
         public void Recycle() { }
@@ -309,7 +353,7 @@ namespace Android.Views
 
     public enum KeyEventActions { Down = 0, Up = 1, Multiple = 2 }
 
-    public enum Keycode { Unknown = 0, Back = 4, Num0 = 7, Num1 = 8, Num2 = 9, Num3 = 10, Num4 = 11, Num5 = 12, Num6 = 13, Num7 = 14, Num8 = 15, Num9 = 16, DpadUp = 19, DpadDown = 20, DpadLeft = 21, DpadRight = 22, DpadCenter = 23, VolumeUp = 24, VolumeDown = 25, Camera = 27, Comma = 55, Period = 56, Tab = 61, Space = 62, Enter = 66, Del = 67, Minus = 69, Menu = 82, Search = 84, Escape = 111, ForwardDel = 112, NumpadEnter = 160 }
+    public enum Keycode { Unknown = 0, Back = 4, Num0 = 7, Num1 = 8, Num2 = 9, Num3 = 10, Num4 = 11, Num5 = 12, Num6 = 13, Num7 = 14, Num8 = 15, Num9 = 16, DpadUp = 19, DpadDown = 20, DpadLeft = 21, DpadRight = 22, DpadCenter = 23, VolumeUp = 24, VolumeDown = 25, Camera = 27, Comma = 55, Period = 56, Tab = 61, Space = 62, Enter = 66, Del = 67, Minus = 69, Menu = 82, Search = 84, Escape = 111, ForwardDel = 112, NumpadEnter = 160, F1 = 131, F2 = 132, F3 = 133, F4 = 134 }
 
     [Register("android/view/KeyEvent", DoNotGenerateAcw = true)]
     public partial class KeyEvent : Java.Lang.Object
@@ -352,11 +396,47 @@ namespace Android.Views
         IMenuItem Add(int groupId, int itemId, int order, string title);
         IMenuItem Add(int groupId, int itemId, int order, int titleRes);
         IMenuItem FindItem(int id);
+        ISubMenu AddSubMenu(string title);
+        ISubMenu AddSubMenu(int groupId, int itemId, int order, string title);
         IMenuItem GetItem(int index);
         int Size();
         bool HasVisibleItems { get; }
         void RemoveItem(int id);
         void Clear();
+    }
+
+    public partial interface ISubMenu : IMenu
+    {
+        IMenuItem Item { get; }
+        ISubMenu SetHeaderTitle(string title);
+        ISubMenu SetIcon(int iconRes);
+    }
+
+    public enum LayerType { None = 0, Software = 1, Hardware = 2 }
+
+    public partial interface IWindowManager : IJavaObject
+    {
+        Display DefaultDisplay { get; }
+    }
+
+    /// <summary>The screen (see DisplayMetrics).</summary>
+    public partial class Display : Java.Lang.Object
+    {
+        public void GetMetrics(Android.Util.DisplayMetrics outMetrics)
+        {
+            var m = new Android.Util.DisplayMetrics();
+            outMetrics.WidthPixels = m.WidthPixels; outMetrics.HeightPixels = m.HeightPixels; outMetrics.Density = m.Density;
+            outMetrics.ScaledDensity = m.ScaledDensity; outMetrics.DensityDpi = m.DensityDpi; outMetrics.Xdpi = m.Xdpi; outMetrics.Ydpi = m.Ydpi;
+        }
+        public void GetSize(Android.Graphics.Point outSize) { var m = new Android.Util.DisplayMetrics(); outSize.X = m.WidthPixels; outSize.Y = m.HeightPixels; }
+        public int Width => new Android.Util.DisplayMetrics().WidthPixels;
+        public int Height => new Android.Util.DisplayMetrics().HeightPixels;
+        public SurfaceOrientation Rotation => SurfaceOrientation.Rotation0;
+    }
+
+    public partial class StandInWindowManager : Java.Lang.Object, IWindowManager
+    {
+        public Display DefaultDisplay { get; } = new Display();
     }
 
     public static partial class MenuExtensions
@@ -382,7 +462,14 @@ namespace Android.Views
             return item;
         }
         public IMenuItem Add(int groupId, int itemId, int order, int titleRes) => Add(groupId, itemId, order, context?.GetString(titleRes));
-        public IMenuItem FindItem(int id) => items.FirstOrDefault(i => i.ItemId == id);
+        public IMenuItem FindItem(int id) => items.FirstOrDefault(i => i.ItemId == id) ?? items.Select(i => (i as StandInMenuItem)?.SubMenu?.FindItem(id)).FirstOrDefault(i => i != null);
+        public ISubMenu AddSubMenu(string title) => AddSubMenu(0, 0, 0, title);
+        public ISubMenu AddSubMenu(int groupId, int itemId, int order, string title)
+        {
+            var item = (StandInMenuItem)Add(groupId, itemId, order, title);
+            item.SubMenu = new StandInSubMenu(context, item) { ItemSelected = ItemSelected };
+            return item.SubMenu;
+        }
         public IMenuItem GetItem(int index) => items[index];
         public int Size() => items.Count;
         public bool HasVisibleItems => items.Any(i => i.IsVisible);
@@ -397,6 +484,14 @@ namespace Android.Views
         }
     }
 
+    public partial class StandInSubMenu : StandInMenu, ISubMenu
+    {
+        internal StandInSubMenu(Context context, IMenuItem item) : base(context) { Item = item; }
+        public IMenuItem Item { get; }
+        public ISubMenu SetHeaderTitle(string title) { Item.SetTitle(title); return this; }
+        public ISubMenu SetIcon(int iconRes) { Item.SetIcon(iconRes); return this; }
+    }
+
     public partial class StandInMenuItem : Java.Lang.Object, IMenuItem
     {
         internal StandInMenuItem(int groupId, int itemId, int order, string title) { GroupId = groupId; ItemId = itemId; Order = order; Title = title; }
@@ -406,6 +501,7 @@ namespace Android.Views
         public string Title { get; private set; }
         public Java.Lang.ICharSequence TitleFormatted => new Java.Lang.String(Title);
         internal IMenuItemOnMenuItemClickListener Listener { get; private set; }
+        public StandInSubMenu SubMenu { get; internal set; }
         public bool IsVisible { get; private set; } = true;
         public bool IsEnabled { get; private set; } = true;
         public bool IsCheckable { get; private set; }

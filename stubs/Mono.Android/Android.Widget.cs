@@ -19,7 +19,11 @@ namespace Android.Widget
         public int ImageResource { get; private set; }
         public void SetImageResource(int resId) { ImageResource = resId; Drawable = Android.Graphics.Drawables.Drawable.FromResource(Context, resId); Bitmap = (Drawable as Android.Graphics.Drawables.BitmapDrawable)?.Bitmap; }
         public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) { Drawable = drawable; Bitmap = (drawable as Android.Graphics.Drawables.BitmapDrawable)?.Bitmap; }
-        public void SetColorFilter(Android.Graphics.Color color) { }
+        public void SetColorFilter(Android.Graphics.Color color) => ColorFilter = new Android.Graphics.PorterDuffColorFilter(color, Android.Graphics.PorterDuff.Mode.SrcAtop);
+        public void SetColorFilter(Android.Graphics.ColorFilter cf) => ColorFilter = cf;
+        public void ClearColorFilter() => ColorFilter = null;
+        public Android.Graphics.ColorFilter ColorFilter { get; private set; }
+        public int ImageAlpha { get; set; } = 255;
         public ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Android.Graphics.Bitmap Bitmap { get; private set; }
         public void SetImageBitmap(Android.Graphics.Bitmap bm) { Bitmap = bm; Drawable = bm == null ? null : new Android.Graphics.Drawables.BitmapDrawable(bm); }
@@ -77,6 +81,7 @@ namespace Android.Widget
     {
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
+        public LinearLayout(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : base(context) { }
         public LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Orientation Orientation { get; set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
@@ -118,10 +123,8 @@ namespace Android.Widget
     {
         public ScrollView(Context context) : base(context) { }
         public ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
         public void FullScroll(FocusSearchDirection direction) { }
-        public int ScrollX { get; private set; }
-        public int ScrollY { get; private set; }
+        public bool FillViewport { get; set; }
     }
 
     public partial class HorizontalScrollView : FrameLayout
@@ -162,6 +165,7 @@ namespace Android.Widget
                 BeforeTextChanged?.Invoke(this, new Android.Text.TextChangedEventArgs(old, 0, old.Length, v.Length));
                 text = v;
                 var newSeq = new Java.Lang.String(v);
+                OnTextChanged(newSeq, 0, old.Length, v.Length);
                 foreach (var w in watchers.ToArray()) w.OnTextChanged(newSeq, 0, old.Length, v.Length);
                 TextChanged?.Invoke(this, new Android.Text.TextChangedEventArgs(v, 0, old.Length, v.Length));
                 var editable = new Android.Text.SpannableStringBuilder(v);
@@ -195,6 +199,10 @@ namespace Android.Widget
         public Android.Graphics.Typeface Typeface { get; set; }
         public GravityFlags Gravity { get; set; }
         public void SetSingleLine(bool singleLine) => SingleLine = singleLine;
+        public Android.Text.TextUtils.TruncateAt Ellipsize { get; set; }
+        public void SetAllCaps(bool allCaps) => AllCaps = allCaps;
+        public bool AllCaps { get; private set; }
+        protected virtual void OnTextChanged(Java.Lang.ICharSequence text, int start, int lengthBefore, int lengthAfter) { }
         public bool SingleLine { get; private set; }
         public void SetLines(int lines) { }
         public void SetMaxLines(int maxLines) { }
