@@ -120,6 +120,8 @@ namespace Android.App
         FragmentManager fragmentManager;
         public int ThemeResId { get; private set; }
         public virtual void SetTheme(int resid) => ThemeResId = resid;
+        public bool RequestWindowFeature(Android.Views.WindowFeatures featureId) => true;
+        public void SetProgressBarIndeterminateVisibility(bool visible) { }
         public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; } = Android.Content.PM.ScreenOrientation.Unspecified;
         public Android.Views.View CurrentFocus => Window.CurrentFocus;
         public virtual string TitleFormattedText => Title;

@@ -196,6 +196,7 @@ namespace Android.Content
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetPackage(string packageName) { Package = packageName; return this; }
         public Intent SetComponent(ComponentName component) { Component = component; TargetType = FindType(component?.ClassName); return this; }
+        public Intent SetClass(Context packageContext, Java.Lang.Class cls) => SetClass(packageContext, cls?.Type);
         public Intent SetClass(Context packageContext, Type cls) { Component = new ComponentName(packageContext, cls); TargetType = cls; return this; }
         public Intent SetClassName(string packageName, string className) => SetComponent(new ComponentName(packageName, className));
         static Type FindType(string name) => name == null ? null : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(t => t != null);

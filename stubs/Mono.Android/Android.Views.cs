@@ -412,6 +412,8 @@ namespace Android.Views
         ISubMenu SetIcon(int iconRes);
     }
 
+    public enum WindowFeatures { OptionsPanel = 0, NoTitle = 1, Progress = 2, LeftIcon = 3, RightIcon = 4, IndeterminateProgress = 5, ContextMenu = 6, CustomTitle = 7, ActionBar = 8, ActionBarOverlay = 9, ActionModeOverlay = 10 }
+
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
 
     public partial interface IWindowManager : IJavaObject

@@ -72,4 +72,31 @@ namespace Java.IO
         public string Path { get; }
         public bool Valid() => System.IO.File.Exists(Path);
     }
+
+    public abstract partial class Reader : Java.Lang.Object, ICloseable
+    {
+        internal System.IO.TextReader Text { get; set; }
+        public virtual void Close() => Text?.Dispose();
+        protected override void Dispose(bool disposing) { if (disposing) Close(); base.Dispose(disposing); }
+    }
+
+    public partial class FileReader : Reader
+    {
+        public FileReader(string fileName)
+        {
+            if (!System.IO.File.Exists(fileName)) throw new FileNotFoundException(fileName + " (No such file or directory)");
+            Text = new System.IO.StreamReader(fileName);
+        }
+    }
+
+    public partial class InputStreamReader : Reader
+    {
+        public InputStreamReader(System.IO.Stream stream) { Text = new System.IO.StreamReader(stream); }
+    }
+
+    public partial class BufferedReader : Reader
+    {
+        public BufferedReader(Reader reader) { Text = reader.Text; }
+        public string ReadLine() => Text.ReadLine();
+    }
 }

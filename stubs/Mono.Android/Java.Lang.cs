@@ -18,6 +18,8 @@ namespace Java.Lang
         public Object(IntPtr handle, JniHandleOwnership transfer) { if (handle != IntPtr.Zero) SetHandle(handle, transfer); }
 
         public IntPtr Handle => handle;
+        /// <summary>The class of the object (getClass()).</summary>
+        public Class Class => Class.FromType(GetType());
         public JniObjectReference PeerReference => new JniObjectReference(handle, JniObjectReferenceType.Global);
         public virtual JniPeerMembers JniPeerMembers => _members;
         protected virtual IntPtr ThresholdClass => _members.JniPeerType.PeerReference.Handle;
@@ -197,6 +199,10 @@ namespace Java.Lang
         public Boolean(bool value) { this.value = value; }
         public Boolean(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public bool BooleanValue() => value;
+        public static Boolean True { get; } = new Boolean(true);
+        public static Boolean False { get; } = new Boolean(false);
+        public override bool Equals(object obj) => obj is Boolean b && b.value == value;
+        public override int GetHashCode() => value.GetHashCode();
         public static explicit operator bool(Boolean value) => value.value;
         public override string ToString() => value ? "true" : "false";
     }
@@ -253,5 +259,78 @@ namespace Java.Lang
     {
         public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         public static long NanoTime() => System.Diagnostics.Stopwatch.GetTimestamp() * (1_000_000_000L / System.Diagnostics.Stopwatch.Frequency);
+    }
+
+    public static partial class Math
+    {
+        public const double Pi = System.Math.PI;
+        public static double Sin(double a) => System.Math.Sin(a);
+        public static double Cos(double a) => System.Math.Cos(a);
+        public static double Tan(double a) => System.Math.Tan(a);
+        public static double Atan(double a) => System.Math.Atan(a);
+        public static double Atan2(double y, double x) => System.Math.Atan2(y, x);
+        public static double Sqrt(double a) => System.Math.Sqrt(a);
+        public static double Abs(double a) => System.Math.Abs(a);
+        public static double Pow(double a, double b) => System.Math.Pow(a, b);
+        public static double ToRadians(double angdeg) => angdeg / 180.0 * System.Math.PI;
+        public static double ToDegrees(double angrad) => angrad * 180.0 / System.Math.PI;
+    }
+
+    public sealed partial class StringBuilder : Object, ICharSequence
+    {
+        readonly System.Text.StringBuilder sb;
+        public StringBuilder() { sb = new System.Text.StringBuilder(); }
+        public StringBuilder(string str) { sb = new System.Text.StringBuilder(str ?? ""); }
+        public StringBuilder Append(string str) { sb.Append(str); return this; }
+        public int Length() => sb.Length;
+        public char CharAt(int index) => sb[index];
+        public System.Collections.Generic.IEnumerator<char> GetEnumerator() => sb.ToString().GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+        public override string ToString() => sb.ToString();
+    }
+
+    /// <summary>A class: hands on to the managed type; its methods are the type's public methods, named as in Java (first letter lower case).</summary>
+    public sealed partial class Class : Object
+    {
+        Class(Type type) { Type = type; }
+        public Type Type { get; }
+        public static Class FromType(Type type) => type == null ? null : new Class(type);
+        public string Name => Type.FullName;
+        public string SimpleName => Type.Name;
+        public Java.Lang.Reflect.Method[] GetDeclaredMethods() =>
+            Type.GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.DeclaredOnly)
+                .Where(m => !m.IsSpecialName).Select(m => new Java.Lang.Reflect.Method(m)).ToArray();
+        public Java.Lang.Reflect.Method[] GetMethods() =>
+            Type.GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static)
+                .Where(m => !m.IsSpecialName).Select(m => new Java.Lang.Reflect.Method(m)).ToArray();
+        public override string ToString() => "class " + Name;
+    }
+}
+
+namespace Java.Lang.Reflect
+{
+    public sealed partial class Method : Java.Lang.Object
+    {
+        readonly System.Reflection.MethodInfo method;
+        internal Method(System.Reflection.MethodInfo method) { this.method = method; }
+        public string Name => char.ToLowerInvariant(method.Name[0]) + method.Name.Substring(1);
+        public bool Accessible { get; set; }
+        /// <summary>Calls the method; a bool result comes back as java.lang.Boolean, other values as they are (or wrapped as a string).</summary>
+        public Java.Lang.Object Invoke(Java.Lang.Object receiver, params Java.Lang.Object[] args)
+        {
+            var pars = method.GetParameters();
+            var values = new object[pars.Length];
+            for (int i = 0; i < pars.Length && i < (args?.Length ?? 0); i++)
+                values[i] = args[i] is Java.Lang.Boolean b && pars[i].ParameterType == typeof(bool) ? (bool)b : (object)args[i];
+            object r;
+            try { r = method.Invoke(method.IsStatic ? null : receiver, values); }
+            catch (System.Reflection.TargetInvocationException e) { throw new InvocationTargetException(e.InnerException); }
+            return r switch { null => null, Java.Lang.Object o => o, bool v => v ? Java.Lang.Boolean.True : Java.Lang.Boolean.False, _ => new Java.Lang.String(r.ToString()) };
+        }
+    }
+
+    public partial class InvocationTargetException : Java.Lang.Exception
+    {
+        public InvocationTargetException(System.Exception cause) : base(cause?.Message) { }
     }
 }

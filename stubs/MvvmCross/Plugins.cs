@@ -20,3 +20,12 @@ namespace MvvmCross.Plugins.DownloadCache
         public void EnsureLoaded() => IsLoaded = true;
     }
 }
+
+namespace MvvmCross.Plugins.File.Droid
+{
+    /// <summary>The Android part of the File plugin: loading it loads the plugin.</summary>
+    public class Plugin
+    {
+        public void Load() => MvvmCross.Plugins.File.PluginLoader.Instance.EnsureLoaded();
+    }
+}
