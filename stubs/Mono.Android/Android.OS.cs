@@ -101,11 +101,11 @@ namespace Android.OS
         public bool Transact(int code, Parcel data, Parcel reply, TransactionFlags flags)
         {
             data?.SetDataPosition(0);
-            var r = OnTransact(code, data, reply, flags);
+            var r = OnTransact(code, data, reply, (int)flags);
             reply?.SetDataPosition(0);
             return r;
         }
-        protected virtual bool OnTransact(int code, Parcel data, Parcel reply, TransactionFlags flags) => false;
+        protected virtual bool OnTransact(int code, Parcel data, Parcel reply, int flags) => false;
         public static int CallingPid => System.Environment.ProcessId;
         public static int CallingUid => 0;
     }

@@ -535,6 +535,19 @@ namespace Android.Widget
         public int CheckedItemCount => checkedItems.Count;
         public void ClearChoices() => checkedItems.Clear();
         public void SmoothScrollToPosition(int position) { }
+        public void SmoothScrollBy(int distance, int duration) => ScrollY += distance;
+        /// <summary>Makes the row views again.</summary>
+        public void InvalidateViews() => Refresh();
+        /// <summary>The position of the row whose bounds hold the point, or InvalidPosition.</summary>
+        public int PointToPosition(int x, int y)
+        {
+            for (int i = 0; i < ChildCount; i++)
+            {
+                var c = GetChildAt(i);
+                if (x >= c.Left && x < c.Right && y >= c.Top && y < c.Bottom) return i;
+            }
+            return InvalidPosition;
+        }
         public bool FastScrollEnabled { get; set; }
         public void SetSelector(int resID) { }
     }

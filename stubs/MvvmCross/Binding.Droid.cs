@@ -374,27 +374,18 @@ namespace MvvmCross.Binding.Droid.Views
         public override string ToString() => Object?.ToString();
     }
 
-    /// <summary>A list view over an MvxAdapter; a tap on a row runs ItemClick with the row's item.</summary>
+    /// <summary>A list view over an MvxAdapter (rows bound to the items of ItemsSource).</summary>
     public class MvxListView : ListView
     {
         public MvxListView(Context context, Android.Util.IAttributeSet attrs) : this(context, attrs, new MvxAdapter(context)) { }
         public MvxListView(Context context, Android.Util.IAttributeSet attrs, IMvxAdapter adapter) : base(context, attrs)
         {
             Adapter = adapter;
-            base.ItemClick += (s, e) => ExecuteCommand(ItemClick, e.Position);
-            base.ItemLongClick += (s, e) => { if (ItemLongClick != null) { ExecuteCommand(ItemLongClick, e.Position); e.Handled = true; } else e.Handled = false; };
         }
         public MvxListView(Context context) : this(context, null) { }
         public new IMvxAdapter Adapter { get => base.Adapter as IMvxAdapter; set => base.Adapter = value; }
         public IEnumerable ItemsSource { get => Adapter?.ItemsSource; set => Adapter.ItemsSource = value; }
         public int ItemTemplateId { get => Adapter?.ItemTemplateId ?? 0; set => Adapter.ItemTemplateId = value; }
-        public new System.Windows.Input.ICommand ItemClick { get; set; }
-        public new System.Windows.Input.ICommand ItemLongClick { get; set; }
-        private void ExecuteCommand(System.Windows.Input.ICommand command, int position)
-        {
-            var item = Adapter?.GetRawItem(position);
-            if (command != null && command.CanExecute(item)) command.Execute(item);
-        }
     }
 
     /// <summary>A linear layout whose children are the adapter's rows.</summary>
