@@ -659,7 +659,9 @@ namespace Android.App
         public void Notify(int id, Notification notification) { lock (shown) shown[id] = notification; }
         public void Cancel(int id) { lock (shown) shown.Remove(id); }
         public void CancelAll() { lock (shown) shown.Clear(); }
-        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) channels[channel.Id] = channel; }
+        public static NotificationManager FromContext(Context context) => (NotificationManager)context.GetSystemService(Context.NotificationService);
+        /// <summary>An id already created keeps its first channel, as on Android.</summary>
+        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) if (!channels.ContainsKey(channel.Id)) channels[channel.Id] = channel; }
         public NotificationChannel GetNotificationChannel(string channelId) { lock (channels) return channels.TryGetValue(channelId, out var c) ? c : null; }
     }
 

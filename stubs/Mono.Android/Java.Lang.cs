@@ -298,7 +298,7 @@ namespace Java.Lang
         public string Name => Type.FullName;
         public string SimpleName => Type.Name;
         public Java.Lang.Reflect.Method[] GetDeclaredMethods() =>
-            Type.GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.DeclaredOnly)
+            Type.GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.DeclaredOnly)
                 .Where(m => !m.IsSpecialName).Select(m => new Java.Lang.Reflect.Method(m)).ToArray();
         public Java.Lang.Reflect.Method[] GetMethods() =>
             Type.GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static)
@@ -316,12 +316,13 @@ namespace Java.Lang.Reflect
         public string Name => char.ToLowerInvariant(method.Name[0]) + method.Name.Substring(1);
         public bool Accessible { get; set; }
         /// <summary>Calls the method; a bool result comes back as java.lang.Boolean, other values as they are (or wrapped as a string).</summary>
-        public Java.Lang.Object Invoke(Java.Lang.Object receiver, params Java.Lang.Object[] args)
+        public Java.Lang.Object Invoke(Java.Lang.Object receiver, params object[] args)
         {
             var pars = method.GetParameters();
             var values = new object[pars.Length];
             for (int i = 0; i < pars.Length && i < (args?.Length ?? 0); i++)
-                values[i] = args[i] is Java.Lang.Boolean b && pars[i].ParameterType == typeof(bool) ? (bool)b : (object)args[i];
+                values[i] = args[i] is Java.Lang.Boolean b && pars[i].ParameterType == typeof(bool) ? (bool)b
+                    : args[i] is IConvertible && !pars[i].ParameterType.IsInstanceOfType(args[i]) ? Convert.ChangeType(args[i], pars[i].ParameterType) : args[i];
             object r;
             try { r = method.Invoke(method.IsStatic ? null : receiver, values); }
             catch (System.Reflection.TargetInvocationException e) { throw new InvocationTargetException(e.InnerException); }

@@ -10,9 +10,7 @@
  */
 using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.Framework;
-using ALRINOR.Renvirio.Graphics;
 using ALRINOR.Renvirio.SpatialReferences;
-using ALRINOR.Renvirio.SpatialReferences.Entry;
 using log4net;
 using MvvmCross.Plugins.Messenger;
 using Plugin.FilePicker.Abstractions;
@@ -109,7 +107,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         {
                             // Marshalled to the main thread because DataItems is bound to the
                             // view.
-                            Device.BeginInvokeOnMainThread(() =>
+                            Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                             {
                                 // Takes the first local file path that contains the downloaded
                                 // name. The item built from it must have a Name equal to arg.Name
@@ -132,7 +130,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         };
 
                         var dlgSelection = new ListDataExplorerViewModel(managerDataList);
-                        ShowView(dlgSelection);
+                        ShowView<ListDataExplorerViewModel>(dlgSelection);
                     }
                     else
                     {
@@ -307,7 +305,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     PerformActionAnimated(() =>
                     {
-                        ShowPopup(cdlg);
+                        ShowPopup<CompositeDialogViewModel>(cdlg);
                     }
                     , () =>
                     {
@@ -511,7 +509,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         ClearGeoidsSelection();
                     }
                 };
-                ShowPopup(confimationDialog);
+                ShowPopup<ConfirmationDialogViewModel>(confimationDialog);
             }
             catch (Exception ex)
             {
@@ -631,7 +629,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     geoidClass.DefineEx(Path.GetFileNameWithoutExtension(item.Description), geoidModel);
                 }
                 // Null here leaves the datum without a geoid.
-                SpatialReference.Datum.Geoid = geoidClass;
+                ((IVerticalDatum)SpatialReference.Datum).Geoid = geoidClass;
 
                 if (RenvirioApp.Product.Equals(ProductType.ProductTypeZV))
                 {
