@@ -13,7 +13,8 @@ namespace Android.App
     /// <summary>
     /// What the Android stand-in reports, from environment variables ANDROID_STANDIN_&lt;NAME&gt;:
     /// FILES (app data folder), STORAGE (external storage root), NETWORK (0 = down),
-    /// MANUFACTURER, DEVICE, MODEL, SDK.
+    /// MANUFACTURER, DEVICE, MODEL, SDK, RES (the app's resource files, &lt;type&gt;/&lt;name&gt;.&lt;ext&gt;),
+    /// WLAN (the interface reported as wlan0), MOCKLOCATION (0 = the app is not the mock location app).
     /// </summary>
     public static partial class StandInSettings
     {
@@ -478,7 +479,8 @@ namespace Android.App
             IsRemoving = true;
             if (IsResumed) { OnPause(); IsResumed = false; }
             OnStop();
-            if (View != null) { OnDestroyView(); View.Parent?.RemoveView(View); View = null; }
+            OnDestroyView();
+            if (View != null) { View.Parent?.RemoveView(View); View = null; }
             OnDestroy();
             OnDetach();
             IsAdded = false;
