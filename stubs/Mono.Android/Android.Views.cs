@@ -98,6 +98,7 @@ namespace Android.Views
         public void SetBackgroundColor(Android.Graphics.Color color) => Background = new Android.Graphics.Drawables.ColorDrawable(color);
         public void SetBackgroundResource(int resid) => Background = Android.Graphics.Drawables.Drawable.FromResource(Context, resid);
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) => Background = d;
+        public void SetBackground(Android.Graphics.Drawables.Drawable background) => Background = background;
         public int PaddingLeft { get; private set; }
         public int PaddingTop { get; private set; }
         public int PaddingRight { get; private set; }
