@@ -76,6 +76,22 @@ namespace Android.App
             a.Intent = intent ?? new Intent();
             return a;
         }
+        /// <summary>Types the text into the focused view (an edit text gets it appended).</summary>
+        public void SendStringSync(string text)
+        {
+            if (Android.Views.View.Focused is Android.Widget.TextView tv) tv.Text = tv.Text + text;
+        }
+        /// <summary>A key press (down and up): to the newest showing dialog, else to the focused view.</summary>
+        public void SendKeyDownUpSync(Android.Views.Keycode key)
+        {
+            var dialog = ShowingDialogs.LastOrDefault();
+            foreach (var action in new[] { Android.Views.KeyEventActions.Down, Android.Views.KeyEventActions.Up })
+            {
+                var e = new Android.Views.KeyEvent(action, key);
+                if (dialog != null) dialog.DispatchKeyEvent(e);
+                else Android.Views.View.Focused?.DispatchKeyEvent(e);
+            }
+        }
         public void CallActivityOnCreate(Activity activity, Bundle icicle) => activity.PerformCreate(icicle);
         public void CallActivityOnStart(Activity activity) => activity.PerformStart();
         public void CallActivityOnResume(Activity activity) => activity.PerformResume();
@@ -231,28 +247,6 @@ namespace Android.App
         public string Icon { get; set; }
         public string Theme { get; set; }
         public bool Debuggable { get; set; }
-    }
-
-    public partial interface IDialogInterface : IJavaObject
-    {
-        void Cancel();
-        void Dismiss();
-    }
-
-    public partial interface IDialogInterfaceOnKeyListener : IJavaObject
-    {
-        bool OnKey(IDialogInterface dialog, Android.Views.Keycode keyCode, Android.Views.KeyEvent e);
-    }
-
-    public partial interface IDialogInterfaceOnClickListener : IJavaObject
-    {
-        void OnClick(IDialogInterface dialog, int which);
-    }
-
-    public partial class DialogClickEventArgs : EventArgs
-    {
-        public DialogClickEventArgs(int which) { Which = which; }
-        public int Which { get; }
     }
 
     [Register("android/app/Dialog", DoNotGenerateAcw = true)]

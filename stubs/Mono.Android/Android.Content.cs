@@ -390,4 +390,26 @@ namespace Android.Content
             return new Android.Content.Res.AssetFileDescriptor(new Java.IO.FileDescriptor(uri.LocalPath));
         }
     }
+
+    public partial interface IDialogInterface : IJavaObject
+    {
+        void Cancel();
+        void Dismiss();
+    }
+
+    public partial interface IDialogInterfaceOnKeyListener : IJavaObject
+    {
+        bool OnKey(IDialogInterface dialog, Android.Views.Keycode keyCode, Android.Views.KeyEvent e);
+    }
+
+    public partial interface IDialogInterfaceOnClickListener : IJavaObject
+    {
+        void OnClick(IDialogInterface dialog, int which);
+    }
+
+    public partial class DialogClickEventArgs : EventArgs
+    {
+        public DialogClickEventArgs(int which) { Which = which; }
+        public int Which { get; }
+    }
 }
