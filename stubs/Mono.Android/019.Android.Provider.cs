@@ -10,6 +10,18 @@ namespace Android.Provider
 
     public static class Settings
     {
+        public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
+
+        /// <summary>The system settings: a setting "name" is read from ANDROID_STANDIN_SYSTEM_&lt;NAME&gt;.</summary>
+        public static class System
+        {
+            public const string AccelerometerRotation = "accelerometer_rotation";
+            public static Android.Net.Uri GetUriFor(string name) => Android.Net.Uri.Parse("content://settings/system/" + name);
+            public static int GetInt(ContentResolver resolver, string name, int def) =>
+                int.TryParse(Android.App.StandInSettings.Get("SYSTEM_" + name.ToUpperInvariant(), null), out var v) ? v : def;
+            public static string GetString(ContentResolver resolver, string name) => Android.App.StandInSettings.Get("SYSTEM_" + name.ToUpperInvariant(), null);
+        }
+
         public static class Secure
         {
             public const string LocationMode = "location_mode";

@@ -138,6 +138,7 @@ namespace Android.Content
                         InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
                         NotificationService => new Android.App.NotificationManager(),
                         AppOpsService => new Android.App.AppOpsManager(),
+                        WifiService => new Android.Net.Wifi.WifiManager(),
                         SensorService => new Android.Hardware.SensorManager(),
                         WindowService => new Android.Views.StandInWindowManager(),
                         LayoutInflaterService => new Android.Views.LayoutInflater(this),

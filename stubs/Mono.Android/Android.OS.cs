@@ -18,6 +18,14 @@ namespace Android.OS
         public static string Product => Android.App.StandInSettings.Get("PRODUCT", "generic");
         public static string Serial => Android.App.StandInSettings.Get("SERIAL", "unknown");
         public static string Display => Android.App.StandInSettings.Get("DISPLAY", "stand-in");
+        /// <summary>The instruction set of this machine, named as Android names it.</summary>
+        public static string CpuAbi => System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture switch
+        {
+            System.Runtime.InteropServices.Architecture.Arm64 => "arm64-v8a",
+            System.Runtime.InteropServices.Architecture.Arm => "armeabi-v7a",
+            System.Runtime.InteropServices.Architecture.X86 => "x86",
+            _ => "x86_64",
+        };
         public static partial class VERSION
         {
             public static BuildVersionCodes SdkInt => (BuildVersionCodes)int.Parse(Android.App.StandInSettings.Get("SDK", "28"));
@@ -64,6 +72,7 @@ namespace Android.OS
         /// <summary>Milliseconds since boot.</summary>
         public static long ElapsedRealtime() => System.Environment.TickCount64;
         public static long UptimeMillis() => System.Environment.TickCount64;
+        public static long ElapsedRealtimeNanos() => System.Environment.TickCount64 * 1000000L;
         public static void Sleep(long ms) => Thread.Sleep(TimeSpan.FromMilliseconds(ms));
     }
 

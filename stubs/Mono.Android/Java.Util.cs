@@ -52,4 +52,14 @@ namespace Java.Util
     }
 
     public partial class NoSuchElementException : Java.Lang.RuntimeException { }
+
+    public partial class BitSet : Java.Lang.Object
+    {
+        readonly System.Collections.Generic.HashSet<int> bits = new System.Collections.Generic.HashSet<int>();
+        public void Set(int bitIndex) => bits.Add(bitIndex);
+        public void Clear(int bitIndex) => bits.Remove(bitIndex);
+        public void Clear() => bits.Clear();
+        public bool Get(int bitIndex) => bits.Contains(bitIndex);
+        public int Cardinality() => bits.Count;
+    }
 }
