@@ -50,6 +50,28 @@ namespace Android.App
         }
         public virtual void OnCreate() { }
         public virtual void OnTerminate() { }
+
+        static readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks>();
+        /// <summary>The callbacks hear of every activity's lifecycle in the process.</summary>
+        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Add(callback); }
+        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Remove(callback); }
+        internal static void Tell(Action<IActivityLifecycleCallbacks> call)
+        {
+            IActivityLifecycleCallbacks[] all;
+            lock (lifecycleCallbacks) all = lifecycleCallbacks.ToArray();
+            foreach (var c in all) call(c);
+        }
+
+        public partial interface IActivityLifecycleCallbacks : IJavaObject
+        {
+            void OnActivityCreated(Activity activity, Bundle savedInstanceState);
+            void OnActivityStarted(Activity activity);
+            void OnActivityResumed(Activity activity);
+            void OnActivityPaused(Activity activity);
+            void OnActivityStopped(Activity activity);
+            void OnActivitySaveInstanceState(Activity activity, Bundle outState);
+            void OnActivityDestroyed(Activity activity);
+        }
     }
 
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
@@ -186,12 +208,12 @@ namespace Android.App
         internal void PerformNewIntent(Intent intent) { Intent = intent; OnNewIntent(intent); }
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public override void StartActivity(Intent intent) { base.StartActivity(intent); Instrumentation.OnActivityStarted(intent); }
-        internal void PerformCreate(Bundle b) => OnCreate(b);
-        internal void PerformStart() => OnStart();
-        internal void PerformResume() => OnResume();
-        internal void PerformPause() => OnPause();
-        internal void PerformStop() => OnStop();
-        internal void PerformDestroy() => OnDestroy();
+        internal void PerformCreate(Bundle b) { OnCreate(b); Application.Tell(c => c.OnActivityCreated(this, b)); }
+        internal void PerformStart() { OnStart(); Application.Tell(c => c.OnActivityStarted(this)); }
+        internal void PerformResume() { OnResume(); Application.Tell(c => c.OnActivityResumed(this)); }
+        internal void PerformPause() { OnPause(); Application.Tell(c => c.OnActivityPaused(this)); }
+        internal void PerformStop() { OnStop(); Application.Tell(c => c.OnActivityStopped(this)); }
+        internal void PerformDestroy() { OnDestroy(); Application.Tell(c => c.OnActivityDestroyed(this)); }
     }
 
     [Register("android/app/Service", DoNotGenerateAcw = true)]

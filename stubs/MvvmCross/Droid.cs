@@ -20,6 +20,22 @@ namespace MvvmCross.Platform.Droid.Platform
     {
         Activity Activity { get; }
     }
+
+    /// <summary>The activity last resumed (and not yet destroyed), from the application's activity lifecycle callbacks.</summary>
+    public class MvxAndroidLifetimeMonitor : Java.Lang.Object, Application.IActivityLifecycleCallbacks, IMvxAndroidCurrentTopActivity
+    {
+        private Activity m_activity;
+        public MvxAndroidLifetimeMonitor() : this(Application.Context as Application ?? new Application()) { }
+        public MvxAndroidLifetimeMonitor(Application application) { application.RegisterActivityLifecycleCallbacks(this); }
+        public Activity Activity => m_activity;
+        public void OnActivityCreated(Activity activity, Bundle savedInstanceState) => m_activity = activity;
+        public void OnActivityStarted(Activity activity) { }
+        public void OnActivityResumed(Activity activity) => m_activity = activity;
+        public void OnActivityPaused(Activity activity) { }
+        public void OnActivityStopped(Activity activity) { }
+        public void OnActivitySaveInstanceState(Activity activity, Bundle outState) { }
+        public void OnActivityDestroyed(Activity activity) { if (m_activity == activity) m_activity = null; }
+    }
 }
 
 namespace MvvmCross.Platform.Droid.Views
