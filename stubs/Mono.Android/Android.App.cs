@@ -13,7 +13,8 @@ namespace Android.App
     /// <summary>
     /// What the Android stand-in reports, from environment variables ANDROID_STANDIN_&lt;NAME&gt;:
     /// FILES (app data folder), STORAGE (external storage root), NETWORK (0 = down),
-    /// MANUFACTURER, DEVICE, MODEL, SDK.
+    /// MANUFACTURER, DEVICE, MODEL, SDK, RES (the app's resource files, &lt;type&gt;/&lt;name&gt;.&lt;ext&gt;),
+    /// WLAN (the interface reported as wlan0), MOCKLOCATION (0 = the app is not the mock location app).
     /// </summary>
     public static partial class StandInSettings
     {
@@ -49,6 +50,28 @@ namespace Android.App
         }
         public virtual void OnCreate() { }
         public virtual void OnTerminate() { }
+
+        static readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks>();
+        /// <summary>The callbacks hear of every activity's lifecycle in the process.</summary>
+        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Add(callback); }
+        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Remove(callback); }
+        internal static void Tell(Action<IActivityLifecycleCallbacks> call)
+        {
+            IActivityLifecycleCallbacks[] all;
+            lock (lifecycleCallbacks) all = lifecycleCallbacks.ToArray();
+            foreach (var c in all) call(c);
+        }
+
+        public partial interface IActivityLifecycleCallbacks : IJavaObject
+        {
+            void OnActivityCreated(Activity activity, Bundle savedInstanceState);
+            void OnActivityStarted(Activity activity);
+            void OnActivityResumed(Activity activity);
+            void OnActivityPaused(Activity activity);
+            void OnActivityStopped(Activity activity);
+            void OnActivitySaveInstanceState(Activity activity, Bundle outState);
+            void OnActivityDestroyed(Activity activity);
+        }
     }
 
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
@@ -74,6 +97,22 @@ namespace Android.App
             var a = (Activity)Activator.CreateInstance(activityType, true);
             a.Intent = intent ?? new Intent();
             return a;
+        }
+        /// <summary>Types the text into the focused view (an edit text gets it appended).</summary>
+        public void SendStringSync(string text)
+        {
+            if (Android.Views.View.Focused is Android.Widget.TextView tv) tv.Text = tv.Text + text;
+        }
+        /// <summary>A key press (down and up): to the newest showing dialog, else to the focused view.</summary>
+        public void SendKeyDownUpSync(Android.Views.Keycode key)
+        {
+            var dialog = ShowingDialogs.LastOrDefault();
+            foreach (var action in new[] { Android.Views.KeyEventActions.Down, Android.Views.KeyEventActions.Up })
+            {
+                var e = new Android.Views.KeyEvent(action, key);
+                if (dialog != null) dialog.DispatchKeyEvent(e);
+                else Android.Views.View.Focused?.DispatchKeyEvent(e);
+            }
         }
         public void CallActivityOnCreate(Activity activity, Bundle icicle) => activity.PerformCreate(icicle);
         public void CallActivityOnStart(Activity activity) => activity.PerformStart();
@@ -113,12 +152,15 @@ namespace Android.App
         public Android.Views.LayoutInflater LayoutInflater => new Android.Views.LayoutInflater(this);
         public Android.Views.MenuInflater MenuInflater => new Android.Views.MenuInflater(this);
         public Window Window => window ??= new Window(this);
+        public Android.Views.IWindowManager WindowManager { get; } = new Android.Views.StandInWindowManager();
         Window window;
         public ActionBar ActionBar { get; } = new ActionBar();
         public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager(this);
         FragmentManager fragmentManager;
         public int ThemeResId { get; private set; }
         public virtual void SetTheme(int resid) => ThemeResId = resid;
+        public bool RequestWindowFeature(Android.Views.WindowFeatures featureId) => true;
+        public void SetProgressBarIndeterminateVisibility(bool visible) { }
         public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; } = Android.Content.PM.ScreenOrientation.Unspecified;
         public Android.Views.View CurrentFocus => Window.CurrentFocus;
         public virtual string TitleFormattedText => Title;
@@ -166,12 +208,12 @@ namespace Android.App
         internal void PerformNewIntent(Intent intent) { Intent = intent; OnNewIntent(intent); }
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public override void StartActivity(Intent intent) { base.StartActivity(intent); Instrumentation.OnActivityStarted(intent); }
-        internal void PerformCreate(Bundle b) => OnCreate(b);
-        internal void PerformStart() => OnStart();
-        internal void PerformResume() => OnResume();
-        internal void PerformPause() => OnPause();
-        internal void PerformStop() => OnStop();
-        internal void PerformDestroy() => OnDestroy();
+        internal void PerformCreate(Bundle b) { OnCreate(b); Application.Tell(c => c.OnActivityCreated(this, b)); }
+        internal void PerformStart() { OnStart(); Application.Tell(c => c.OnActivityStarted(this)); }
+        internal void PerformResume() { OnResume(); Application.Tell(c => c.OnActivityResumed(this)); }
+        internal void PerformPause() { OnPause(); Application.Tell(c => c.OnActivityPaused(this)); }
+        internal void PerformStop() { OnStop(); Application.Tell(c => c.OnActivityStopped(this)); }
+        internal void PerformDestroy() { OnDestroy(); Application.Tell(c => c.OnActivityDestroyed(this)); }
     }
 
     [Register("android/app/Service", DoNotGenerateAcw = true)]
@@ -182,8 +224,13 @@ namespace Android.App
         public virtual void OnCreate() { }
         public virtual void OnDestroy() { }
         public abstract IBinder OnBind(Intent intent);
+        public virtual bool OnUnbind(Intent intent) => false;
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public void StopSelf() => OnDestroy();
+        /// <summary>Shows the notification (the host of the stand-in lists it) while the service runs in the foreground.</summary>
+        public void StartForeground(int id, Notification notification) => ((NotificationManager)GetSystemService(NotificationService)).Notify(id, notification);
+        public void StopForeground(bool removeNotification) { }
+        public virtual void OnTaskRemoved(Intent rootIntent) { }
     }
 
     public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
@@ -222,28 +269,6 @@ namespace Android.App
         public string Icon { get; set; }
         public string Theme { get; set; }
         public bool Debuggable { get; set; }
-    }
-
-    public partial interface IDialogInterface : IJavaObject
-    {
-        void Cancel();
-        void Dismiss();
-    }
-
-    public partial interface IDialogInterfaceOnKeyListener : IJavaObject
-    {
-        bool OnKey(IDialogInterface dialog, Android.Views.Keycode keyCode, Android.Views.KeyEvent e);
-    }
-
-    public partial interface IDialogInterfaceOnClickListener : IJavaObject
-    {
-        void OnClick(IDialogInterface dialog, int which);
-    }
-
-    public partial class DialogClickEventArgs : EventArgs
-    {
-        public DialogClickEventArgs(int which) { Which = which; }
-        public int Which { get; }
     }
 
     [Register("android/app/Dialog", DoNotGenerateAcw = true)]
@@ -371,7 +396,13 @@ namespace Android.App
         /// <summary>The view that has the focus now, in this process.</summary>
         public Android.Views.View CurrentFocus => Android.Views.View.Focused;
         public Android.Views.View DecorView => decorView ??= new Android.Widget.FrameLayout(Context);
-        Android.Views.View decorView;
+        Android.Widget.FrameLayout decorView;
+        internal void SetContent(Android.Views.View content)
+        {
+            var d = (Android.Widget.FrameLayout)DecorView;
+            d.RemoveAllViews();
+            if (content != null) { content.Parent?.RemoveView(content); d.AddView(content); }
+        }
     }
 
     [Flags] public enum ActionBarDisplayOptions { UseLogo = 1, ShowHome = 2, HomeAsUp = 4, ShowTitle = 8, ShowCustom = 16 }
@@ -464,7 +495,8 @@ namespace Android.App
             IsRemoving = true;
             if (IsResumed) { OnPause(); IsResumed = false; }
             OnStop();
-            if (View != null) { OnDestroyView(); View.Parent?.RemoveView(View); View = null; }
+            OnDestroyView();
+            if (View != null) { View.Parent?.RemoveView(View); View = null; }
             OnDestroy();
             OnDetach();
             IsAdded = false;
@@ -605,5 +637,124 @@ namespace Android.App
         public TabActivity() { }
         public Android.Widget.TabHost TabHost => tabHost ??= new Android.Widget.TabHost(this);
         Android.Widget.TabHost tabHost;
+    }
+
+    public enum NotificationImportance { None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
+
+    public partial class NotificationChannel : Java.Lang.Object
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
+        public string Id { get; }
+        public string Name { get; }
+        public NotificationImportance Importance { get; }
+        public string Description { get; set; }
+    }
+
+    /// <summary>A notification as built (title, text, icon, views, intent).</summary>
+    public partial class Notification : Java.Lang.Object
+    {
+        public string ChannelId { get; internal set; }
+        public string Title { get; internal set; }
+        public string Text { get; internal set; }
+        public string Ticker { get; internal set; }
+        public int SmallIcon { get; internal set; }
+        public Android.Widget.RemoteViews ContentView { get; internal set; }
+        public PendingIntent ContentIntent { get; internal set; }
+        public bool Ongoing { get; internal set; }
+        public bool AutoCancel { get; internal set; }
+        public long When { get; internal set; }
+        public string Category { get; internal set; }
+        public int Progress { get; internal set; }
+        public int ProgressMax { get; internal set; }
+    }
+
+    /// <summary>The notifications now shown, by id (for the host of the stand-in).</summary>
+    public partial class NotificationManager : Java.Lang.Object
+    {
+        static readonly Dictionary<int, Notification> shown = new Dictionary<int, Notification>();
+        static readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel>();
+        public static IReadOnlyDictionary<int, Notification> Shown { get { lock (shown) return new Dictionary<int, Notification>(shown); } }
+        public void Notify(int id, Notification notification) { lock (shown) shown[id] = notification; }
+        public void Cancel(int id) { lock (shown) shown.Remove(id); }
+        public void CancelAll() { lock (shown) shown.Clear(); }
+        public static NotificationManager FromContext(Context context) => (NotificationManager)context.GetSystemService(Context.NotificationService);
+        /// <summary>An id already created keeps its first channel, as on Android.</summary>
+        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) if (!channels.ContainsKey(channel.Id)) channels[channel.Id] = channel; }
+        public NotificationChannel GetNotificationChannel(string channelId) { lock (channels) return channels.TryGetValue(channelId, out var c) ? c : null; }
+    }
+
+    [Flags] public enum PendingIntentFlags { OneShot = 1073741824, NoCreate = 536870912, CancelCurrent = 268435456, UpdateCurrent = 134217728, Immutable = 67108864, Mutable = 33554432 }
+
+    /// <summary>An intent to start an activity or send a broadcast later, on Send (a tap on a notification).</summary>
+    public partial class PendingIntent : Java.Lang.Object
+    {
+        readonly Context context;
+        readonly bool broadcast;
+        PendingIntent(Context context, Intent intent, bool broadcast) { this.context = context; Intent = intent; this.broadcast = broadcast; }
+        public Intent Intent { get; }
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, false);
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, true);
+        public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, false);
+        public void Send()
+        {
+            if (broadcast) context.SendBroadcast(Intent);
+            else context.StartActivity(Intent);
+        }
+        public void Cancel() { }
+    }
+
+    /// <summary>Runs activities inside another (tabs): each is made and driven through its lifecycle.</summary>
+    public partial class LocalActivityManager : Java.Lang.Object
+    {
+        readonly Activity parent;
+        readonly Dictionary<string, Activity> activities = new Dictionary<string, Activity>();
+        public LocalActivityManager(Activity parent, bool singleMode) { this.parent = parent; }
+        public Activity CurrentActivity { get; private set; }
+        public string CurrentId { get; private set; }
+        public void DispatchCreate(Bundle state) { }
+        public void DispatchResume() { CurrentActivity?.PerformResume(); }
+        public void DispatchPause(bool finishing) { CurrentActivity?.PerformPause(); }
+        public void DispatchStop() { CurrentActivity?.PerformStop(); }
+        public void DispatchDestroy(bool finishing) { foreach (var a in activities.Values) a.PerformDestroy(); activities.Clear(); CurrentActivity = null; }
+        public Activity GetActivity(string id) => activities.TryGetValue(id, out var a) ? a : null;
+        /// <summary>Makes (once) and resumes the activity the intent names; its window holds its content view.</summary>
+        public Window StartActivity(string id, Intent intent)
+        {
+            if (!activities.TryGetValue(id, out var a))
+            {
+                var i = new Instrumentation();
+                a = i.NewActivity(intent.TargetType, intent);
+                activities[id] = a;
+                a.PerformCreate(null);
+                a.PerformStart();
+            }
+            if (CurrentActivity != null && CurrentActivity != a) CurrentActivity.PerformPause();
+            CurrentActivity = a;
+            CurrentId = id;
+            a.PerformResume();
+            a.Window.SetContent(a.ContentView);
+            return a.Window;
+        }
+        public Window DestroyActivity(string id, bool finish)
+        {
+            if (!activities.TryGetValue(id, out var a)) return null;
+            activities.Remove(id);
+            a.PerformDestroy();
+            if (CurrentActivity == a) CurrentActivity = null;
+            return a.Window;
+        }
+    }
+
+    public enum AppOpsManagerMode { Allowed = 0, Ignored = 1, Errored = 2, Default = 3 }
+
+    /// <summary>App operations: the mock location op is allowed unless ANDROID_STANDIN_MOCKLOCATION is 0 (the app is not the chosen mock location app).</summary>
+    public partial class AppOpsManager : Java.Lang.Object
+    {
+        public const string OpstrMockLocation = "android:mock_location";
+        public const string OpstrFineLocation = "android:fine_location";
+        public AppOpsManagerMode CheckOp(string op, int uid, string packageName) =>
+            op == OpstrMockLocation && StandInSettings.Get("MOCKLOCATION", "1") == "0" ? AppOpsManagerMode.Errored : AppOpsManagerMode.Allowed;
+        public AppOpsManagerMode CheckOpNoThrow(string op, int uid, string packageName) => CheckOp(op, uid, packageName);
+        public AppOpsManagerMode UnsafeCheckOpNoThrow(string op, int uid, string packageName) => CheckOp(op, uid, packageName);
     }
 }
