@@ -177,6 +177,14 @@ namespace ALRINOR.Renvirio.SpatialReferences
 	}
 
 	/// <summary>
+	/// Scalar types by the names of another version (values of alrinorScalarReferenceType)
+	/// </summary>
+	public enum alrinorScalarType
+	{
+		AlrinorDistanceMeter = alrinorScalarReferenceType.alrinorUnitMeters,
+	}
+
+	/// <summary>
 	/// Lists the possible scalar reference types supported by the system
 	/// </summary>
 	[Guid("3FAE717C-6253-4E5C-BD1D-0593B2334FA7")]

@@ -1002,6 +1002,11 @@ namespace ALRINOR.Renvirio.SpatialReferences
         alrinorGeoidModelTypeAverageGeoidSeparation = alrinorGeoidModelTypeOffset,
         alrinorGeoidModelTypeRaster = alrinorGeoidModelTypeModel,
         alrinorGeoidModelTypeGeoidModel = alrinorGeoidModelTypeModel,
+        // a geoid model file, and a user's own (constant separation) geoid
+        alrinorGeoidModelFile = alrinorGeoidModelTypeModel,
+        alrinorHgtFile = alrinorGeoidModelTypeModel,
+        alrinorGeoidModelCustom = alrinorGeoidModelTypeOffset,
+        alrinorCustomGeoidModel = alrinorGeoidModelTypeOffset,
     }
 
 
@@ -1042,6 +1047,13 @@ namespace ALRINOR.Renvirio.SpatialReferences
         alrinorElipsoidalHeight = alrinorHeightKindEllipsoidal,
         alrinorHeightKindEllipsoidalHeight = alrinorHeightKindEllipsoidal,
         alrinorHeightKindEllipsoidFixHeight = alrinorHeightKindEllipsoidal,
+        alrinorEllipsoidal = alrinorHeightKindEllipsoidal,
+        alrinorEllipsoidalHeight = alrinorHeightKindEllipsoidal,
+        HeightKindBaseEllipsoidal = alrinorHeightKindEllipsoidal,
+        alrinorMsl = alrinorHeightKindOrthometric,
+        alrinorOrthometricHeight = alrinorHeightKindOrthometric,
+        alrinorOrthometricHeightKind = alrinorHeightKindOrthometric,
+        Orthometric = alrinorHeightKindOrthometric,
     }
 
 
@@ -1121,6 +1133,17 @@ namespace ALRINOR.Renvirio.SpatialReferences
         alrinorEllipsoidHeight = alrinorPointTypeEllipsoidalHeight,
 
         alrinorOrthometricHeight = alrinorPointTypeOrthometricHeight,
+
+        // names of other versions: the kind of coordinates (geographic, projected) and of height
+        // (with height: orthometric, above the geoid; without: ellipsoidal)
+        alrinorGeographicPointType = alrinorPointTypeGeographic,
+        alrinorProjectedPointType = alrinorPointTypeProjected,
+        alrinorWithHeightPointType = alrinorPointTypeOrthometricHeight,
+        alrinorWithoutHeightPointType = alrinorPointTypeEllipsoidalHeight,
+        AlrinorPointTypeGeographic = alrinorPointTypeGeographic,
+        AlrinorPointType2DCart = alrinorPointTypeProjected,
+        AlrinorPointType3DSimple = alrinorPointTypeEllipsoidalHeight,
+        AlrinorPointType3DOrtho = alrinorPointTypeOrthometricHeight,
 
     }
 

@@ -7,7 +7,7 @@ namespace ALRINOR.Renvirio.Ports
     [Guid("F615D90E-5152-4d0a-9FB3-8F3842229C41")]
     [ComVisible(true)]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IVirtualPort
+    public interface IVirtualPort : IVirtualPortEvents
     {
         string PortName { get; set; }
         string Logfile { get; set; }

@@ -613,6 +613,20 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
         }
 
+        private void EnableSBAS(Boolean bEnable)
+        {
+            SetValue("GPS.SBAS", bEnable ? "ENABLE" : "DISABLE", COMMAND_RESPONSE_TIMEOUT);
+        }
+
+        public void ApplyConfiguration()
+        {
+            // Corrections reach the receiver through RealtimeDevice; SBAS is on while a realtime format is set
+            if (IsConnected() && m_bSupportsSBAS)
+            {
+                EnableSBAS(RealtimeDataFormat != RTKDataFormat.Invalid);
+            }
+        }
+
         private void SetPhaseCenterOffsets()
         {
             try

@@ -668,9 +668,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                         m_ComPort2.Open();
                 }
 
-                if (m_RealtimeDevice != null) m_RealtimeDevice.OnCorrectionDataReceived -= m_evhCorrectionDataReceived;
+                if (m_RealtimeDevice != null) ((ALRINOR.Renvirio.GNSS.Realtime.IRealtimeDeviceEvents)m_RealtimeDevice).OnCorrectionDataReceived -= m_evhCorrectionDataReceived;
                 m_RealtimeDevice = realtime;
-                if (m_RealtimeDevice != null) m_RealtimeDevice.OnCorrectionDataReceived += m_evhCorrectionDataReceived;
+                if (m_RealtimeDevice != null) ((ALRINOR.Renvirio.GNSS.Realtime.IRealtimeDeviceEvents)m_RealtimeDevice).OnCorrectionDataReceived += m_evhCorrectionDataReceived;
             }
         }
 

@@ -924,18 +924,17 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                         if (double.IsNaN(posHWGS84[0]) || double.IsNaN(posHWGS84[1]))
                                             throw new Exception("no position");
 
-                                        // The output type is geographic for LLK/LLQ and 2D
-                                        // Cartesian otherwise. The height part is simple 3D for
-                                        // ellipsoidal height or a custom/file geoid, and
-                                        // orthometric 3D otherwise.
-                                        SpatialReferences.alrinorPointType type = (m_bLogLLKMsg || m_bLogLLQMsg ? SpatialReferences.alrinorPointType.AlrinorPointTypeGeographic : SpatialReferences.alrinorPointType.AlrinorPointType2DCart);
-                                        type |= (((m_eTrfHeightKind == alrinorHeightKind.HeightKindBaseEllipsoidal) || m_eGeoidModelType == GeoidModelType.GeoidModelCustom || m_eGeoidModelType == GeoidModelType.GeoidModelFile) ? alrinorPointType.AlrinorPointType3DSimple : alrinorPointType.AlrinorPointType3DOrtho);
+                                        // The output type is projected (grid) for LLK/LLQ and
+                                        // geographic otherwise. The height is orthometric for an
+                                        // orthometric transformation or a custom/file geoid, and
+                                        // ellipsoidal otherwise.
+                                        SpatialReferences.alrinorPointType type = (m_bLogLLKMsg || m_bLogLLQMsg ? SpatialReferences.alrinorPointType.AlrinorPointType2DCart : SpatialReferences.alrinorPointType.AlrinorPointTypeGeographic);
+                                        type |= (((m_eTrfHeightKind != alrinorHeightKind.HeightKindBaseEllipsoidal) || m_eGeoidModelType == GeoidModelType.GeoidModelCustom || m_eGeoidModelType == GeoidModelType.GeoidModelFile) ? alrinorPointType.AlrinorPointType3DOrtho : alrinorPointType.AlrinorPointType3DSimple);
 
                                         // The WGS84 input is given as longitude, latitude and
-                                        // ellipsoidal height, in that order. Its type is fixed to
-                                        // 2D Cartesian with orthometric height whatever output is
-                                        // chosen.
-                                        m_CrdSysWGS84.Project(alrinorPointType.AlrinorPointType2DCart | alrinorPointType.AlrinorPointType3DOrtho, type,
+                                        // ellipsoidal height, in that order: geographic with
+                                        // ellipsoidal height whatever output is chosen.
+                                        m_CrdSysWGS84.Project(alrinorPointType.AlrinorPointTypeGeographic | alrinorPointType.AlrinorPointType3DSimple, type,
                                                               m_SpatialReference, m_DatumTransformation, posHWGS84, outPoint);
 
                                         if (m_bLogLLKMsg || m_bLogLLQMsg)
@@ -987,7 +986,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
                                         // The GGA is rewritten for every projected case, not only
                                         // when LLK/LLQ are logged.
-                                        if (m_eTrfHeightKind == alrinorHeightKind.HeightKindBaseEllipsoidal || m_eGeoidModelType == GeoidModelType.GeoidModelCustom || m_eGeoidModelType == GeoidModelType.GeoidModelFile)
+                                        if (m_eTrfHeightKind != alrinorHeightKind.HeightKindBaseEllipsoidal || m_eGeoidModelType == GeoidModelType.GeoidModelCustom || m_eGeoidModelType == GeoidModelType.GeoidModelFile)
                                         {
                                             msgGGA.Height = outPoint[2];
                                             // The custom model stores its average separation.
