@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Support.V4.Content;
 using ALRINOR.Renvirio.Framework;
-using ALRINOR.Renvirio.Framework.UpdateManagerEvents;
+using static ALRINOR.Renvirio.Framework.UpdateManagerEvents;
 using Java.IO;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform.Core;

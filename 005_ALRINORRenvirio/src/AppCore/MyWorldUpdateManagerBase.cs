@@ -24,10 +24,14 @@ namespace ALRINOR.Renvirio.AppCore
         protected static log4net.ILog log = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private int downloadedSizeInMB = 0;
-        protected static string DOC_URL = "https://portal.example/ws/swupdate/docurl";
-        protected static string KEY_URL = "https://portal.example/ws/swupdate/keys";
-        protected static string UPDATE_URL = "https://portal.example/ws/swupdate/updtst";
-        protected static string LICREQ_URL = "https://portal.example/ws/byod/zenomobile";
+        /// <summary>
+        /// Base address of the licence and update server; a run sets it to point at another server.
+        /// </summary>
+        public static string ServerAddress { get; set; } = "https://portal.example/ws";
+        protected static string DOC_URL => ServerAddress + "/swupdate/docurl";
+        protected static string KEY_URL => ServerAddress + "/swupdate/keys";
+        protected static string UPDATE_URL => ServerAddress + "/swupdate/updtst";
+        protected static string LICREQ_URL => ServerAddress + "/byod/zenomobile";
         protected readonly Dictionary<string, string> m_queryParameter = new Dictionary<string, string>();
         private volatile System.Threading.Timer m_updateTimer;
         private bool m_isUpdateThreadRunning;

@@ -12,12 +12,14 @@ namespace ALRINOR.Renvirio.Framework
     /// values of its properties.
     /// </summary>
     [Serializable]
-    public class PropertySet : IPropertySet, IPropertySetEvents, ISerializable
+    public class PropertySet : IPropertySet, IPropertySetEvents, ISerializable, IDeserializationCallback
     {
         [NonSerialized] protected object m_objLock = new object();
         protected List<IProperty> m_lstProperties = new List<IProperty>();
         [NonSerialized] private IPropertySet m_parent;
         private string m_strName;
+        [NonSerialized] private string[] m_arrNames;
+        [NonSerialized] private object[] m_arrValues;
 
         [field: NonSerialized] public event PropertySetEvents.OnPropertyAdded OnPropertyAdded;
         [field: NonSerialized] public event PropertySetEvents.OnPropertyChanged OnPropertyChanged;
@@ -29,12 +31,28 @@ namespace ALRINOR.Renvirio.Framework
         protected PropertySet(SerializationInfo info, StreamingContext context)
         {
             m_strName = info.GetString("Name");
-            string[] names = (string[])info.GetValue("Names", typeof(string[]));
-            object[] values = (object[])info.GetValue("Values", typeof(object[]));
-            for (int i = 0; i < names.Length; i++)
+            m_arrNames = (string[])info.GetValue("Names", typeof(string[]));
+            m_arrValues = (object[])info.GetValue("Values", typeof(object[]));
+        }
+
+        /// <summary>
+        /// The stored values are complete only once the whole graph is read, so the properties are
+        /// built here and not in the deserialization constructor.
+        /// </summary>
+        public virtual void OnDeserialization(object sender)
+        {
+            if (m_arrNames == null)
+                return;
+            for (int i = 0; i < m_arrNames.Length; i++)
             {
-                m_lstProperties.Add(new Property(names[i], values[i], this));
+                m_lstProperties.Add(new Property(m_arrNames[i], m_arrValues[i], this));
+                if (m_arrValues[i] is PropertySet child)
+                {
+                    child.m_parent = this;
+                }
             }
+            m_arrNames = null;
+            m_arrValues = null;
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
