@@ -1,7 +1,4 @@
-using ALRINOR.Renvirio.Framework.Measurements;
 using ALRINOR.Renvirio.Framework;
-using ALRINOR.Renvirio.Framework.PlaneHeightCalculation;
-using ALRINOR.Renvirio.Licensing;
 using System.Collections.Generic;
 
 namespace ALRINOR.Renvirio.AppCore

@@ -1,7 +1,6 @@
 using System;
 using Android.Graphics;
 using ALRINOR.Renvirio.CommonToolSet;
-using ALRINOR.Renvirio.ModelCore;
 using ALRINOR.Renvirio.Utilities;
 
 namespace ALRINOR.Renvirio.Framework

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Android.Graphics;
 using ALRINOR.Renvirio.CommonToolSet;
-using ALRINOR.Renvirio.ModelCore;
 using ALRINOR.Renvirio.Utilities;
 
 namespace ALRINOR.Renvirio.Framework

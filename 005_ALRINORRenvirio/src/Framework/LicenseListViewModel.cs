@@ -4,8 +4,6 @@
  * subscribes to the controller's events so the menu bar hides while licenses are being added and
  * the dialog closes once they are added.
  */
-using ALRINOR.StationSetup.Licensing;
-using ALRINOR.Renvirio.Base;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 using MvvmCross.Platform;

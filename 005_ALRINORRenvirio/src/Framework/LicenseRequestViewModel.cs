@@ -7,7 +7,6 @@
  * with Positive only when every step passes, while Cancel closes the view and raises Negative.
  */
 using log4net;
-using ALRINOR.System.Utilities;
 using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.DataExchange;
 using MvvmCross.Core.ViewModels;

@@ -7,7 +7,6 @@
  * flag once, in OnDestroy.
  */
 using log4net;
-using ALRINOR.System.Utilities;
 using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.CloudStorage;
 using ALRINOR.Renvirio.DataExchange.ArcGISOnline;

@@ -14,7 +14,6 @@ using Android.Support.V4.App;
 using MvvmCross.Core.ViewModels;
 using ALRINOR.Renvirio.CoreServices;
 using Android.Widget;
-using ALRINOR.Renvirio.ModelCore;
 using MvvmCross.Droid.FullFragging.Views;
 
 namespace ALRINOR.Renvirio.Framework

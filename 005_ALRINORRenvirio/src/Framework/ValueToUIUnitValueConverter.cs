@@ -11,7 +11,6 @@ using MvvmCross.Platform.Converters;
 using System;
 using System.Globalization;
 using System.Reflection;
-using ALRINOR.Renvirio.Geometry.PCL;
 
 namespace ALRINOR.Renvirio.Framework
 {

@@ -19,7 +19,6 @@ using System.Linq;
 
 using Newtonsoft.Json;
 
-using ALRINOR.System.Utilities;
 using ALRINOR.Renvirio;
 using ALRINOR.Renvirio.Geometry;
 using ALRINOR.Renvirio.GeometryComputations;

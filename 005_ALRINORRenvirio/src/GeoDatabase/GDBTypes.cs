@@ -3,7 +3,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using ZGV = ALRINOR.Renvirio.Survey.SyncState;
 using ZGT = ALRINOR.Renvirio.Survey.SyncType;
-using ALRINOR.Renvirio.Model.GeoDatabase;
 using ALRINOR.Renvirio.Geometry;
 using System.Xml.Serialization;
 
