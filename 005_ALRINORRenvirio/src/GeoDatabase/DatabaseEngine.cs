@@ -155,7 +155,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         {
             if (m_uglyInstance != null)
             {
-                SQLitePCL.Ugly.ugly.close(m_uglyInstance);
+                SQLitePCL.raw.sqlite3_close(m_uglyInstance);
             }
             base.Close();
         }
@@ -182,10 +182,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
             if (m_uglyInstance == null)
             {
                 SQLitePCL.Batteries_V2.Init();
-                m_uglyInstance = SQLitePCL.Ugly.ugly.open(base.DatabasePath);
+                SQLitePCL.raw.sqlite3_open(base.DatabasePath, out m_uglyInstance);
                 // acc3d is registered with exactly two arguments, so SQL that calls it with any
                 // other count fails on this handle.
-                SQLitePCL.Ugly.ugly.create_function(m_uglyInstance, "acc3d", 2, null, new SQLitePCL.delegate_function_scalar(Compute3DAccuracy));
+                SQLitePCL.raw.sqlite3_create_function(m_uglyInstance, "acc3d", 2, null, new SQLitePCL.delegate_function_scalar(Compute3DAccuracy));
             }
             return m_uglyInstance;
         }
