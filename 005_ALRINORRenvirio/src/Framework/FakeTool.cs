@@ -1,6 +1,5 @@
 using System;
 using Android.Graphics;
-using ALRINOR.Renvirio.CommonToolSet;
 using ALRINOR.Renvirio.Utilities;
 
 namespace ALRINOR.Renvirio.Framework

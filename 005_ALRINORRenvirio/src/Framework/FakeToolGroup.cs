@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Android.Graphics;
-using ALRINOR.Renvirio.CommonToolSet;
 using ALRINOR.Renvirio.Utilities;
 
 namespace ALRINOR.Renvirio.Framework
