@@ -28,7 +28,6 @@ namespace ALRINOR.Renvirio.Framework
         int NumberOfTools { get; }
         IEnumerable<ITool> Tools { get; set; }
         ITool GetTool(int index);
-        ITool FindTool(Guid ID);
         void AddTool(ITool Tool);
         void InsertTool(int Index, ITool Tool);
         void RemoveTool(int Index);

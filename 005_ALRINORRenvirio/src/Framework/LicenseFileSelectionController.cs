@@ -182,7 +182,7 @@ namespace ALRINOR.Renvirio.Framework
         {
             get
             {
-                return Resource.Drawable.ic_licensing_light;
+                return AppCore.Resource.Drawable.ic_licensing_light;
             }
         }
 

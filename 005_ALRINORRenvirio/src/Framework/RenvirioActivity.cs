@@ -12,7 +12,6 @@ using Android.Text;
 using Android.Content.PM;
 using Android.Support.V4.App;
 using MvvmCross.Core.ViewModels;
-using ALRINOR.Renvirio.CoreServices;
 using Android.Widget;
 using MvvmCross.Droid.FullFragging.Views;
 
