@@ -12,9 +12,7 @@ using Android.Text;
 using Android.Content.PM;
 using Android.Support.V4.App;
 using MvvmCross.Core.ViewModels;
-using ALRINOR.Renvirio.CoreServices;
 using Android.Widget;
-using ALRINOR.Renvirio.ModelCore;
 using MvvmCross.Droid.FullFragging.Views;
 
 namespace ALRINOR.Renvirio.Framework
