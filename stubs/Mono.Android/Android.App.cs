@@ -13,7 +13,8 @@ namespace Android.App
     /// <summary>
     /// What the Android stand-in reports, from environment variables ANDROID_STANDIN_&lt;NAME&gt;:
     /// FILES (app data folder), STORAGE (external storage root), NETWORK (0 = down),
-    /// MANUFACTURER, DEVICE, MODEL, SDK.
+    /// MANUFACTURER, DEVICE, MODEL, SDK, RES (the app's resource files, &lt;type&gt;/&lt;name&gt;.&lt;ext&gt;),
+    /// WLAN (the interface reported as wlan0), MOCKLOCATION (0 = the app is not the mock location app).
     /// </summary>
     public static partial class StandInSettings
     {
@@ -49,6 +50,28 @@ namespace Android.App
         }
         public virtual void OnCreate() { }
         public virtual void OnTerminate() { }
+
+        static readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks>();
+        /// <summary>The callbacks hear of every activity's lifecycle in the process.</summary>
+        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Add(callback); }
+        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Remove(callback); }
+        internal static void Tell(Action<IActivityLifecycleCallbacks> call)
+        {
+            IActivityLifecycleCallbacks[] all;
+            lock (lifecycleCallbacks) all = lifecycleCallbacks.ToArray();
+            foreach (var c in all) call(c);
+        }
+
+        public partial interface IActivityLifecycleCallbacks : IJavaObject
+        {
+            void OnActivityCreated(Activity activity, Bundle savedInstanceState);
+            void OnActivityStarted(Activity activity);
+            void OnActivityResumed(Activity activity);
+            void OnActivityPaused(Activity activity);
+            void OnActivityStopped(Activity activity);
+            void OnActivitySaveInstanceState(Activity activity, Bundle outState);
+            void OnActivityDestroyed(Activity activity);
+        }
     }
 
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
@@ -74,6 +97,22 @@ namespace Android.App
             var a = (Activity)Activator.CreateInstance(activityType, true);
             a.Intent = intent ?? new Intent();
             return a;
+        }
+        /// <summary>Types the text into the focused view (an edit text gets it appended).</summary>
+        public void SendStringSync(string text)
+        {
+            if (Android.Views.View.Focused is Android.Widget.TextView tv) tv.Text = tv.Text + text;
+        }
+        /// <summary>A key press (down and up): to the newest showing dialog, else to the focused view.</summary>
+        public void SendKeyDownUpSync(Android.Views.Keycode key)
+        {
+            var dialog = ShowingDialogs.LastOrDefault();
+            foreach (var action in new[] { Android.Views.KeyEventActions.Down, Android.Views.KeyEventActions.Up })
+            {
+                var e = new Android.Views.KeyEvent(action, key);
+                if (dialog != null) dialog.DispatchKeyEvent(e);
+                else Android.Views.View.Focused?.DispatchKeyEvent(e);
+            }
         }
         public void CallActivityOnCreate(Activity activity, Bundle icicle) => activity.PerformCreate(icicle);
         public void CallActivityOnStart(Activity activity) => activity.PerformStart();
@@ -113,12 +152,15 @@ namespace Android.App
         public Android.Views.LayoutInflater LayoutInflater => new Android.Views.LayoutInflater(this);
         public Android.Views.MenuInflater MenuInflater => new Android.Views.MenuInflater(this);
         public Window Window => window ??= new Window(this);
+        public Android.Views.IWindowManager WindowManager { get; } = new Android.Views.StandInWindowManager();
         Window window;
         public ActionBar ActionBar { get; } = new ActionBar();
         public FragmentManager FragmentManager => fragmentManager ??= new FragmentManager(this);
         FragmentManager fragmentManager;
         public int ThemeResId { get; private set; }
         public virtual void SetTheme(int resid) => ThemeResId = resid;
+        public bool RequestWindowFeature(Android.Views.WindowFeatures featureId) => true;
+        public void SetProgressBarIndeterminateVisibility(bool visible) { }
         public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; } = Android.Content.PM.ScreenOrientation.Unspecified;
         public Android.Views.View CurrentFocus => Window.CurrentFocus;
         public virtual string TitleFormattedText => Title;
@@ -166,12 +208,12 @@ namespace Android.App
         internal void PerformNewIntent(Intent intent) { Intent = intent; OnNewIntent(intent); }
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public override void StartActivity(Intent intent) { base.StartActivity(intent); Instrumentation.OnActivityStarted(intent); }
-        internal void PerformCreate(Bundle b) => OnCreate(b);
-        internal void PerformStart() => OnStart();
-        internal void PerformResume() => OnResume();
-        internal void PerformPause() => OnPause();
-        internal void PerformStop() => OnStop();
-        internal void PerformDestroy() => OnDestroy();
+        internal void PerformCreate(Bundle b) { OnCreate(b); Application.Tell(c => c.OnActivityCreated(this, b)); }
+        internal void PerformStart() { OnStart(); Application.Tell(c => c.OnActivityStarted(this)); }
+        internal void PerformResume() { OnResume(); Application.Tell(c => c.OnActivityResumed(this)); }
+        internal void PerformPause() { OnPause(); Application.Tell(c => c.OnActivityPaused(this)); }
+        internal void PerformStop() { OnStop(); Application.Tell(c => c.OnActivityStopped(this)); }
+        internal void PerformDestroy() { OnDestroy(); Application.Tell(c => c.OnActivityDestroyed(this)); }
     }
 
     [Register("android/app/Service", DoNotGenerateAcw = true)]
@@ -182,6 +224,7 @@ namespace Android.App
         public virtual void OnCreate() { }
         public virtual void OnDestroy() { }
         public abstract IBinder OnBind(Intent intent);
+        public virtual bool OnUnbind(Intent intent) => false;
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public void StopSelf() => OnDestroy();
         /// <summary>Shows the notification (the host of the stand-in lists it) while the service runs in the foreground.</summary>
@@ -226,28 +269,6 @@ namespace Android.App
         public string Icon { get; set; }
         public string Theme { get; set; }
         public bool Debuggable { get; set; }
-    }
-
-    public partial interface IDialogInterface : IJavaObject
-    {
-        void Cancel();
-        void Dismiss();
-    }
-
-    public partial interface IDialogInterfaceOnKeyListener : IJavaObject
-    {
-        bool OnKey(IDialogInterface dialog, Android.Views.Keycode keyCode, Android.Views.KeyEvent e);
-    }
-
-    public partial interface IDialogInterfaceOnClickListener : IJavaObject
-    {
-        void OnClick(IDialogInterface dialog, int which);
-    }
-
-    public partial class DialogClickEventArgs : EventArgs
-    {
-        public DialogClickEventArgs(int which) { Which = which; }
-        public int Which { get; }
     }
 
     [Register("android/app/Dialog", DoNotGenerateAcw = true)]
@@ -474,7 +495,8 @@ namespace Android.App
             IsRemoving = true;
             if (IsResumed) { OnPause(); IsResumed = false; }
             OnStop();
-            if (View != null) { OnDestroyView(); View.Parent?.RemoveView(View); View = null; }
+            OnDestroyView();
+            if (View != null) { View.Parent?.RemoveView(View); View = null; }
             OnDestroy();
             OnDetach();
             IsAdded = false;
@@ -655,7 +677,9 @@ namespace Android.App
         public void Notify(int id, Notification notification) { lock (shown) shown[id] = notification; }
         public void Cancel(int id) { lock (shown) shown.Remove(id); }
         public void CancelAll() { lock (shown) shown.Clear(); }
-        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) channels[channel.Id] = channel; }
+        public static NotificationManager FromContext(Context context) => (NotificationManager)context.GetSystemService(Context.NotificationService);
+        /// <summary>An id already created keeps its first channel, as on Android.</summary>
+        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) if (!channels.ContainsKey(channel.Id)) channels[channel.Id] = channel; }
         public NotificationChannel GetNotificationChannel(string channelId) { lock (channels) return channels.TryGetValue(channelId, out var c) ? c : null; }
     }
 
@@ -719,5 +743,18 @@ namespace Android.App
             if (CurrentActivity == a) CurrentActivity = null;
             return a.Window;
         }
+    }
+
+    public enum AppOpsManagerMode { Allowed = 0, Ignored = 1, Errored = 2, Default = 3 }
+
+    /// <summary>App operations: the mock location op is allowed unless ANDROID_STANDIN_MOCKLOCATION is 0 (the app is not the chosen mock location app).</summary>
+    public partial class AppOpsManager : Java.Lang.Object
+    {
+        public const string OpstrMockLocation = "android:mock_location";
+        public const string OpstrFineLocation = "android:fine_location";
+        public AppOpsManagerMode CheckOp(string op, int uid, string packageName) =>
+            op == OpstrMockLocation && StandInSettings.Get("MOCKLOCATION", "1") == "0" ? AppOpsManagerMode.Errored : AppOpsManagerMode.Allowed;
+        public AppOpsManagerMode CheckOpNoThrow(string op, int uid, string packageName) => CheckOp(op, uid, packageName);
+        public AppOpsManagerMode UnsafeCheckOpNoThrow(string op, int uid, string packageName) => CheckOp(op, uid, packageName);
     }
 }
