@@ -61,7 +61,9 @@ namespace ALRINOR.Renvirio.GNSS
         {
             GPSTime,
             UTCTime,
-            LocalTime
+            LocalTime,
+            // name of another version: the time the devices stamp positions with (GPS time, as the receivers' logs)
+            STANDARD_TIME = GPSTime
         };
         public void ConvertTo(Type eType, out DateTime dtDateTime)
         {

@@ -8,7 +8,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Java.Sql;
 using ALRINOR.Renvirio.GNSS.Utilities;
 using ALRINOR.Renvirio.GNSS;
 
