@@ -1,0 +1,292 @@
+// Shows the top of the screen as text and delivers touches to it. The top is an Android dialog, else
+// the top popup, else the top modal page, else the page the top activity's Forms app shows. A page is
+// printed as its title, then each visible element in order: label text, [button], [entry: value],
+// [switch: on|off], list rows ("- ..."), tappable rows ("> ..."), then its toolbar items. The platform
+// part of showing a page (appearing, disappearing) is done here, as Android's renderers do it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Input;
+using Android.App;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace Host
+{
+    internal sealed class Screen
+    {
+        readonly List<(string text, Action touch)> m_tappables = new List<(string, Action)>();
+        readonly List<Entry> m_entries = new List<Entry>();
+        Entry m_focused;
+        Page m_shown;
+        StringBuilder m_out;
+        string m_lastLabel;
+
+        public string Render(object top) => Program.OnMain(() => RenderOnMain(top));
+
+        string RenderOnMain(object top)
+        {
+            m_tappables.Clear();
+            m_entries.Clear();
+            m_out = new StringBuilder();
+            m_lastLabel = null;
+            if (top is AlertDialog alert)
+            {
+                Show(null);
+                m_out.AppendLine("== " + alert.TitleText + " ==");
+                if (!string.IsNullOrEmpty(alert.Message))
+                    m_out.AppendLine(alert.Message);
+                return m_out.ToString();
+            }
+            if (top is Dialog dialog)
+            {
+                Show(null);
+                m_out.AppendLine("== " + dialog.TitleText + " ==");
+                return m_out.ToString();
+            }
+            Page page = TopPage();
+            if (page == null)
+            {
+                m_out.AppendLine("== " + ((top as Activity)?.Title ?? "(nothing shown)") + " ==");
+                return m_out.ToString();
+            }
+            Show(page);
+            m_out.AppendLine("== " + page.Title + " ==");
+            Walk(page);
+            foreach (var item in page.ToolbarItems)
+            {
+                m_out.AppendLine("[toolbar: " + item.Text + "]");
+                var menuItem = item;
+                m_tappables.Add((item.Text, () => ((IMenuItemController)menuItem).Activate()));
+            }
+            if (m_focused != null && !m_entries.Contains(m_focused))
+                m_focused = null;
+            return m_out.ToString();
+        }
+
+        static Page TopPage()
+        {
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (popup != null)
+                return popup;
+            Page page = Xamarin.Forms.Application.Current?.MainPage;
+            if (page == null)
+                return null;
+            var modal = page.Navigation.ModalStack.LastOrDefault();
+            if (modal != null)
+                page = modal;
+            while (page is IPageContainer<Page> container && container.CurrentPage != null && container.CurrentPage != page)
+                page = container.CurrentPage;
+            return page;
+        }
+
+        /// <summary>The page on top gets Appearing; the one it covers gets Disappearing.</summary>
+        void Show(Page page)
+        {
+            if (page == m_shown)
+                return;
+            if (m_shown != null)
+                ((IPageController)m_shown).SendDisappearing();
+            m_shown = page;
+            if (page != null)
+                ((IPageController)page).SendAppearing();
+        }
+
+        void Line(string text)
+        {
+            m_out.AppendLine(text);
+        }
+
+        void Walk(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                return;
+            switch (element)
+            {
+                case Label label:
+                    string text = label.Text ?? label.FormattedText?.ToString();
+                    if (!string.IsNullOrEmpty(text))
+                    {
+                        Line(text);
+                        m_lastLabel = text;
+                    }
+                    return;
+                case Button button:
+                    Line("[" + button.Text + "]");
+                    m_tappables.Add((button.Text ?? "", () => ((IButtonController)button).SendClicked()));
+                    return;
+                case Entry entry:
+                    m_entries.Add(entry);
+                    Line("[entry: " + (entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text) + "]" + (entry == m_focused ? " <" : ""));
+                    m_tappables.Add((entry.Text ?? entry.Placeholder ?? m_lastLabel ?? "", () => m_focused = entry));
+                    return;
+                case Switch toggle:
+                    Line("[switch: " + (toggle.IsToggled ? "on" : "off") + "]");
+                    m_tappables.Add((m_lastLabel ?? "switch", () => toggle.IsToggled = !toggle.IsToggled));
+                    return;
+                case CheckBox check:
+                    Line("[check: " + (check.IsChecked ? "on" : "off") + "]");
+                    m_tappables.Add((m_lastLabel ?? "check", () => check.IsChecked = !check.IsChecked));
+                    return;
+                case ListView list:
+                    ListRows(list);
+                    return;
+                case View view when Touch(view) != null:
+                    var touch = Touch(view);
+                    string row = string.Join(" | ", Texts(view));
+                    Line("> " + row);
+                    m_tappables.Add((row, touch));
+                    return;
+            }
+            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+                Walk(child);
+        }
+
+        /// <summary>What a touch on the view does: its tap gestures, or its ClickCommand (the app's own tappable views).</summary>
+        static Action Touch(View view)
+        {
+            var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
+            if (taps.Count > 0)
+                return () =>
+                {
+                    foreach (var tap in taps)
+                    {
+                        if (tap.Command != null && tap.Command.CanExecute(tap.CommandParameter))
+                            tap.Command.Execute(tap.CommandParameter);
+                    }
+                };
+            var click = view.GetType().GetProperty("ClickCommand", BindingFlags.Public | BindingFlags.Instance);
+            if (click != null && typeof(ICommand).IsAssignableFrom(click.PropertyType))
+                return () =>
+                {
+                    var command = (ICommand)click.GetValue(view);
+                    if (command != null && command.CanExecute(view.BindingContext))
+                        command.Execute(view.BindingContext);
+                };
+            return null;
+        }
+
+        /// <summary>The visible texts inside an element, in order.</summary>
+        static IEnumerable<string> Texts(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                yield break;
+            switch (element)
+            {
+                case Label label when !string.IsNullOrEmpty(label.Text):
+                    yield return label.Text;
+                    yield break;
+                case Button button:
+                    yield return "[" + button.Text + "]";
+                    yield break;
+                case Entry entry:
+                    yield return "[entry: " + entry.Text + "]";
+                    yield break;
+                case Switch toggle:
+                    yield return "[switch: " + (toggle.IsToggled ? "on" : "off") + "]";
+                    yield break;
+            }
+            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+                foreach (var text in Texts(child))
+                    yield return text;
+        }
+
+        void ListRows(ListView list)
+        {
+            if (list.Header is string header)
+                Line(header);
+            if (list.ItemsSource == null)
+                return;
+            if (list.IsGroupingEnabled)
+            {
+                int g = 0;
+                foreach (var group in list.ItemsSource)
+                {
+                    Line(GroupName(list, group));
+                    int i = 0;
+                    foreach (var item in (group as IEnumerable) ?? Array.Empty<object>())
+                    {
+                        int gi = g, ii = i++;
+                        var cell = CellOf(list, item);
+                        Row(CellText(cell, item), () => list.NotifyRowTapped(gi, ii, cell));
+                    }
+                    g++;
+                }
+                return;
+            }
+            int index = 0;
+            foreach (var item in list.ItemsSource)
+            {
+                int n = index++;
+                var cell = CellOf(list, item);
+                Row(CellText(cell, item), () => list.NotifyRowTapped(n, cell));
+            }
+        }
+
+        void Row(string text, Action touch)
+        {
+            Line("- " + text);
+            m_tappables.Add((text, touch));
+        }
+
+        static string GroupName(ListView list, object group)
+        {
+            if (list.GroupDisplayBinding is Binding binding && binding.Path != null)
+                return group.GetType().GetProperty(binding.Path)?.GetValue(group)?.ToString() ?? "";
+            return group.ToString();
+        }
+
+        static Cell CellOf(ListView list, object item)
+        {
+            var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
+            var cell = template?.CreateContent() as Cell;
+            if (cell != null)
+            {
+                cell.BindingContext = item;
+                cell.Parent = list;
+            }
+            return cell;
+        }
+
+        static string CellText(Cell cell, object item)
+        {
+            switch (cell)
+            {
+                case TextCell text:
+                    return string.IsNullOrEmpty(text.Detail) ? text.Text : text.Text + " | " + text.Detail;
+                case SwitchCell toggle:
+                    return toggle.Text + " [switch: " + (toggle.On ? "on" : "off") + "]";
+                case EntryCell entry:
+                    return entry.Label + " [entry: " + entry.Text + "]";
+                case ViewCell view when view.View != null:
+                    return string.Join(" | ", Texts(view.View));
+            }
+            return item?.ToString() ?? "";
+        }
+
+        /// <summary>Touches the first tappable element whose text contains the given text.</summary>
+        public bool Tap(string text)
+        {
+            var target = m_tappables.FirstOrDefault(t => t.text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
+            if (target.touch == null)
+                return false;
+            target.touch();
+            return true;
+        }
+
+        /// <summary>Types into the focused entry (else the first entry on the screen).</summary>
+        public bool Type(string text)
+        {
+            var entry = m_focused ?? m_entries.FirstOrDefault();
+            if (entry == null)
+                return false;
+            m_focused = entry;
+            entry.Text = text;
+            return true;
+        }
+    }
+}
