@@ -43,6 +43,11 @@ namespace Host
             Report("NETWORK", settings.GetBool("network") ? "1" : "0");
             Report("GPS", settings.GetPath("gps"));
 
+            // The app's log goes to stderr, as Android's logcat (errors only).
+            var logcat = new log4net.Appender.ConsoleAppender { Target = "Console.Error", Threshold = log4net.Core.Level.Error, Layout = new log4net.Layout.PatternLayout("logcat %level %logger: %message%newline") };
+            logcat.ActivateOptions();
+            log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(Program).Assembly), logcat);
+
             Instrumentation.ActivityStarted += intent =>
             {
                 if (intent.TargetType != null && typeof(Activity).IsAssignableFrom(intent.TargetType))
