@@ -36,9 +36,10 @@ namespace Host
                 ["network"] = "true",
                 ["gps"] = "",
             });
-            string files = settings.Get("files");
-            Report("FILES", Path.GetFullPath(Path.Combine(settings.SettingsFolder, files)));
-            Report("STORAGE", Path.GetFullPath(Path.Combine(settings.SettingsFolder, files, "storage")));
+            // The app's data folder holds its files (and, beside them, its internal files and cache) and the storage.
+            string appData = Path.GetFullPath(Path.Combine(settings.SettingsFolder, settings.Get("files")));
+            Report("FILES", Path.Combine(appData, "files"));
+            Report("STORAGE", Path.Combine(appData, "storage"));
             Report("BT", settings.Get("bluetooth"));
             Report("NETWORK", settings.GetBool("network") ? "1" : "0");
             Report("GPS", settings.GetPath("gps"));

@@ -4,7 +4,8 @@
  * IoC the main thread dispatcher, the messenger, the view model loader, the navigation (as view
  * dispatcher), the notification manager and the string provider; in DependencyService the one
  * application object (for IApplication and IRenvirioApplication alike), the navigation, the
- * notification manager, the system info, the coordinate utilities and the engine settings. It starts
+ * notification manager, the system info, the coordinate utilities, the location manager, the
+ * settings export and import, and the engine settings. It starts
  * the location service (which starts the survey engine), then Forms and the app. The back key goes
  * to the top popup first.
  */
@@ -15,6 +16,8 @@ using Android.OS;
 using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.Utilities;
+using ALRINOR.Renvirio.XForms.Interfaces;
+using ALRINOR.SystemUtilities;
 using ALRINOR.Renvirio.XForms.Services;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
@@ -58,6 +61,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<INotificationManager>(Framework.NotificationManager.GetInstance());
             DependencyService.RegisterSingleton<ISystemInfo>(new SystemInfo());
             DependencyService.RegisterSingleton<ICoordinateUtilities>(new CoordUtil());
+            DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
+            DependencyService.RegisterSingleton<ISettingsManagementService>(new SettingsManagementService(FilesDir.AbsolutePath,
+                System.IO.Path.Combine(GetExternalFilesDir(null).AbsolutePath, "Settings"), (SystemSettingsManager)app.SystemSettings));
             if (surveyEngine is ISurveyEngineSettings engineSettings)
                 DependencyService.RegisterSingleton<ISurveyEngineSettings>(engineSettings);
 
