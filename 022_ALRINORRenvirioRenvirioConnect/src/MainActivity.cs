@@ -2,9 +2,10 @@
  * The launcher activity of Renvirio Connect. Before the app is made (a DependencyService lookup
  * that finds nothing keeps that null), it registers the app's own implementations: in MvvmCross's
  * IoC the main thread dispatcher, the messenger, the view model loader, the navigation (as view
- * dispatcher), the notification manager and the string provider; in DependencyService the one
- * application object (for IApplication and IRenvirioApplication alike), the navigation, the
- * notification manager, the system info, the coordinate utilities, the location manager, the
+ * dispatcher), the views container, the notification manager and the string provider; in
+ * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
+ * the navigation, the notification manager, the system info, the coordinate utilities, the
+ * Renvirio utilities, the Mvx extensions, the location manager, the
  * settings export and import, and the engine settings. It starts
  * the location service (which starts the survey engine), then Forms and the app. The back key goes
  * to the top popup first.
@@ -49,6 +50,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             Mvx.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
             Mvx.RegisterSingleton<IMvxViewModelLoader>(new MvxViewModelLoader());
             Mvx.RegisterSingleton<IMvxViewDispatcher>(navigation);
+            Mvx.RegisterSingleton<IMvxViewsContainer>(new MvxViewsContainer());
             Mvx.RegisterSingleton<INotificationManager>(Framework.NotificationManager.GetInstance());
             Mvx.RegisterSingleton<IStringValueProvider>(new StaticStringValueProvider());
 
@@ -61,6 +63,8 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<INotificationManager>(Framework.NotificationManager.GetInstance());
             DependencyService.RegisterSingleton<ISystemInfo>(new SystemInfo());
             DependencyService.RegisterSingleton<ICoordinateUtilities>(new CoordUtil());
+            DependencyService.RegisterSingleton<IRenvirioUtil>(new RenvirioUtil());
+            DependencyService.RegisterSingleton<IMvxExtensions>(new MvxExtensionsClass());
             DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
             DependencyService.RegisterSingleton<ISettingsManagementService>(new SettingsManagementService(FilesDir.AbsolutePath,
                 System.IO.Path.Combine(GetExternalFilesDir(null).AbsolutePath, "Settings"), (SystemSettingsManager)app.SystemSettings));
