@@ -122,7 +122,7 @@ namespace Host
                 case Entry entry:
                     m_entries.Add(entry);
                     Line("[entry: " + (entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text) + "]" + (entry == m_focused ? " <" : ""));
-                    m_tappables.Add((entry.Text ?? entry.Placeholder ?? m_lastLabel ?? "", () => m_focused = entry));
+                    m_tappables.Add((string.Join(" ", new[] { m_lastLabel, entry.Placeholder, entry.Text }.Where(t => !string.IsNullOrEmpty(t))), () => m_focused = entry));
                     return;
                 case Switch toggle:
                     Line("[switch: " + (toggle.IsToggled ? "on" : "off") + "]");
