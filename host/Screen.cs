@@ -170,6 +170,20 @@ namespace Host
             return null;
         }
 
+        /// <summary>The touch of the first tappable view inside a row (a row's own gestures get the tap too).</summary>
+        static Action InnerTouch(Element element)
+        {
+            if (element is View view && Touch(view) != null)
+                return Touch(view);
+            foreach (var child in element == null ? new List<Element>() : ((IElementController)element).LogicalChildren.ToList())
+            {
+                var touch = InnerTouch(child);
+                if (touch != null)
+                    return touch;
+            }
+            return null;
+        }
+
         /// <summary>The visible texts inside an element, in order.</summary>
         static IEnumerable<string> Texts(Element element)
         {
@@ -188,6 +202,9 @@ namespace Host
                     yield break;
                 case Switch toggle:
                     yield return "[switch: " + (toggle.IsToggled ? "on" : "off") + "]";
+                    yield break;
+                case CheckBox check:
+                    yield return "[check: " + (check.IsChecked ? "on" : "off") + "]";
                     yield break;
             }
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
@@ -212,7 +229,7 @@ namespace Host
                     {
                         int gi = g, ii = i++;
                         var cell = CellOf(list, item);
-                        Row(CellText(cell, item), () => list.NotifyRowTapped(gi, ii, cell));
+                        Row(CellText(cell, item), () => { list.NotifyRowTapped(gi, ii, cell); InnerTouch((cell as ViewCell)?.View)?.Invoke(); });
                     }
                     g++;
                 }
@@ -223,7 +240,7 @@ namespace Host
             {
                 int n = index++;
                 var cell = CellOf(list, item);
-                Row(CellText(cell, item), () => list.NotifyRowTapped(n, cell));
+                Row(CellText(cell, item), () => { list.NotifyRowTapped(n, cell); InnerTouch((cell as ViewCell)?.View)?.Invoke(); });
             }
         }
 
