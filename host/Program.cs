@@ -43,6 +43,8 @@ namespace Host
             Report("BT", settings.Get("bluetooth"));
             Report("NETWORK", settings.GetBool("network") ? "1" : "0");
             Report("GPS", settings.GetPath("gps"));
+            Console.Error.WriteLine("host: app data " + appData + "; paired Bluetooth \"" + settings.Get("bluetooth") + "\"; network " +
+                (settings.GetBool("network") ? "up" : "down") + "; GPS fixes " + settings.GetPath("gps"));
 
             // The app's log goes to stderr, as Android's logcat (errors only).
             var logcat = new log4net.Appender.ConsoleAppender { Target = "Console.Error", Threshold = log4net.Core.Level.Error, Layout = new log4net.Layout.PatternLayout("logcat %level %logger: %message%newline") };
