@@ -19,7 +19,11 @@ namespace Android.Widget
         public int ImageResource { get; private set; }
         public void SetImageResource(int resId) { ImageResource = resId; Drawable = Android.Graphics.Drawables.Drawable.FromResource(Context, resId); Bitmap = (Drawable as Android.Graphics.Drawables.BitmapDrawable)?.Bitmap; }
         public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) { Drawable = drawable; Bitmap = (drawable as Android.Graphics.Drawables.BitmapDrawable)?.Bitmap; }
-        public void SetColorFilter(Android.Graphics.Color color) { }
+        public void SetColorFilter(Android.Graphics.Color color) => ColorFilter = new Android.Graphics.PorterDuffColorFilter(color, Android.Graphics.PorterDuff.Mode.SrcAtop);
+        public void SetColorFilter(Android.Graphics.ColorFilter cf) => ColorFilter = cf;
+        public void ClearColorFilter() => ColorFilter = null;
+        public Android.Graphics.ColorFilter ColorFilter { get; private set; }
+        public int ImageAlpha { get; set; } = 255;
         public ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Android.Graphics.Bitmap Bitmap { get; private set; }
         public void SetImageBitmap(Android.Graphics.Bitmap bm) { Bitmap = bm; Drawable = bm == null ? null : new Android.Graphics.Drawables.BitmapDrawable(bm); }
@@ -71,14 +75,13 @@ namespace Android.Widget
         }
     }
 
-
-
     public enum Orientation { Horizontal = 0, Vertical = 1 }
 
     public partial class LinearLayout : ViewGroup
     {
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
+        public LinearLayout(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : base(context) { }
         public LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Orientation Orientation { get; set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
@@ -120,10 +123,8 @@ namespace Android.Widget
     {
         public ScrollView(Context context) : base(context) { }
         public ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
         public void FullScroll(FocusSearchDirection direction) { }
-        public int ScrollX { get; private set; }
-        public int ScrollY { get; private set; }
+        public bool FillViewport { get; set; }
     }
 
     public partial class HorizontalScrollView : FrameLayout
@@ -164,6 +165,7 @@ namespace Android.Widget
                 BeforeTextChanged?.Invoke(this, new Android.Text.TextChangedEventArgs(old, 0, old.Length, v.Length));
                 text = v;
                 var newSeq = new Java.Lang.String(v);
+                OnTextChanged(newSeq, 0, old.Length, v.Length);
                 foreach (var w in watchers.ToArray()) w.OnTextChanged(newSeq, 0, old.Length, v.Length);
                 TextChanged?.Invoke(this, new Android.Text.TextChangedEventArgs(v, 0, old.Length, v.Length));
                 var editable = new Android.Text.SpannableStringBuilder(v);
@@ -197,6 +199,10 @@ namespace Android.Widget
         public Android.Graphics.Typeface Typeface { get; set; }
         public GravityFlags Gravity { get; set; }
         public void SetSingleLine(bool singleLine) => SingleLine = singleLine;
+        public Android.Text.TextUtils.TruncateAt Ellipsize { get; set; }
+        public void SetAllCaps(bool allCaps) => AllCaps = allCaps;
+        public bool AllCaps { get; private set; }
+        protected virtual void OnTextChanged(Java.Lang.ICharSequence text, int start, int lengthBefore, int lengthAfter) { }
         public bool SingleLine { get; private set; }
         public void SetLines(int lines) { }
         public void SetMaxLines(int maxLines) { }
@@ -529,6 +535,19 @@ namespace Android.Widget
         public int CheckedItemCount => checkedItems.Count;
         public void ClearChoices() => checkedItems.Clear();
         public void SmoothScrollToPosition(int position) { }
+        public void SmoothScrollBy(int distance, int duration) => ScrollY += distance;
+        /// <summary>Makes the row views again.</summary>
+        public void InvalidateViews() => Refresh();
+        /// <summary>The position of the row whose bounds hold the point, or InvalidPosition.</summary>
+        public int PointToPosition(int x, int y)
+        {
+            for (int i = 0; i < ChildCount; i++)
+            {
+                var c = GetChildAt(i);
+                if (x >= c.Left && x < c.Right && y >= c.Top && y < c.Bottom) return i;
+            }
+            return InvalidPosition;
+        }
         public bool FastScrollEnabled { get; set; }
         public void SetSelector(int resID) { }
     }
@@ -643,5 +662,45 @@ namespace Android.Widget
         public TabWidget(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int TabCount => ChildCount;
         public View GetChildTabViewAt(int index) => GetChildAt(index);
+    }
+
+    public partial class SeekBar : ProgressBar
+    {
+        public SeekBar(Context context) : base(context) { }
+        public SeekBar(Context context, Android.Util.IAttributeSet attrs) : base(context, attrs) { }
+        public SeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
+        /// <summary>Sets the progress as the user would (fromUser) and tells the ProgressChanged handlers.</summary>
+        public void SetProgressFromUser(int progress)
+        {
+            Progress = progress;
+            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, progress, true));
+        }
+        public partial class ProgressChangedEventArgs : EventArgs
+        {
+            public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser) { SeekBar = seekBar; Progress = progress; FromUser = fromUser; }
+            public SeekBar SeekBar { get; }
+            public int Progress { get; }
+            public bool FromUser { get; }
+        }
+    }
+
+    /// <summary>The views of a notification as set by id (text, bitmaps, click intents); nothing is drawn.</summary>
+    public partial class RemoteViews : Java.Lang.Object
+    {
+        public RemoteViews(string packageName, int layoutId) { Package = packageName; LayoutId = layoutId; }
+        public string Package { get; }
+        public int LayoutId { get; }
+        public System.Collections.Generic.Dictionary<int, string> Texts { get; } = new System.Collections.Generic.Dictionary<int, string>();
+        public System.Collections.Generic.Dictionary<int, Android.Graphics.Bitmap> Bitmaps { get; } = new System.Collections.Generic.Dictionary<int, Android.Graphics.Bitmap>();
+        public System.Collections.Generic.Dictionary<int, Android.App.PendingIntent> ClickIntents { get; } = new System.Collections.Generic.Dictionary<int, Android.App.PendingIntent>();
+        public System.Collections.Generic.Dictionary<int, ViewStates> Visibilities { get; } = new System.Collections.Generic.Dictionary<int, ViewStates>();
+        public void SetTextViewText(int viewId, string text) => Texts[viewId] = text;
+        public void SetTextViewText(int viewId, Java.Lang.ICharSequence text) => Texts[viewId] = text?.ToString();
+        public void SetImageViewBitmap(int viewId, Android.Graphics.Bitmap bitmap) => Bitmaps[viewId] = bitmap;
+        public void SetImageViewResource(int viewId, int srcId) { }
+        public void SetOnClickPendingIntent(int viewId, Android.App.PendingIntent pendingIntent) => ClickIntents[viewId] = pendingIntent;
+        public void SetViewVisibility(int viewId, ViewStates visibility) => Visibilities[viewId] = visibility;
+        public void SetTextColor(int viewId, Android.Graphics.Color color) { }
     }
 }
