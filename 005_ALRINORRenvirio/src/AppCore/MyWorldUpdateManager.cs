@@ -67,7 +67,7 @@ namespace ALRINOR.Renvirio.AppCore
 
         private void OnDownloadFinished(string finishedfile)
         {
-            var nm = NotificationManager.FromContext(Application.Context);
+            var nm = Android.App.NotificationManager.FromContext(Application.Context);
             nm.Cancel(10011);
         }
 
@@ -104,7 +104,7 @@ namespace ALRINOR.Renvirio.AppCore
                                            .SetContentTitle(Strings.UpdateNotificationDownloadErrorMessage);
                     }
 
-                    var nm = NotificationManager.FromContext(Application.Context);
+                    var nm = Android.App.NotificationManager.FromContext(Application.Context);
                     nm.Notify(10011, notificationBuilder.Build());
                 }
                 catch (Exception e)
@@ -133,7 +133,7 @@ namespace ALRINOR.Renvirio.AppCore
             {
                 try
                 {
-                    var notificationBuilder = new Notification.Builder(Application.Context);
+                    var notificationBuilder = new Android.App.Notification.Builder(Application.Context);
                     notificationBuilder.SetSmallIcon(Resource.Drawable.renvirio_white_small)
                         .SetWhen(0)
                         .SetAutoCancel(true);
@@ -143,7 +143,7 @@ namespace ALRINOR.Renvirio.AppCore
                         notificationBuilder.SetChannelId("UpdateNotificationChannel");
                     }
 
-                    if (!product.IsLicenseValidForUpdate(updateInfo.Released))
+                    if (!BaseUtilities.IsLicenseValidForUpdate(product, updateInfo.Released))
                     {
                         notificationBuilder.SetContentTitle(string.Format(Strings.UpdateNotificationTitle, product.ToUiString()))
                                     .SetContentText(Strings.MyWorldMaintanceRenewRequiredMessage);
@@ -189,7 +189,7 @@ namespace ALRINOR.Renvirio.AppCore
                         });
                     }
 
-                    var nm = NotificationManager.FromContext(Application.Context);
+                    var nm = Android.App.NotificationManager.FromContext(Application.Context);
                     nm.Notify(10011, notificationBuilder.Build());
                 }
                 catch (Exception e)
@@ -218,7 +218,7 @@ namespace ALRINOR.Renvirio.AppCore
                         .SetContentTitle(string.Format(Strings.UpdateNotificationTitle, RenvirioApp.GetInstance().Product.ToUiString()))
                         .SetContentText(string.Format("{0} ({1} MB)", Strings.Loading, percent));
 
-                    var nm = NotificationManager.FromContext(Application.Context);
+                    var nm = Android.App.NotificationManager.FromContext(Application.Context);
                     nm.Notify(10011, notificationBuilder.Build());
                 }
                 catch (Exception e)

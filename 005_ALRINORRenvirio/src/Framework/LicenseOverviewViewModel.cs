@@ -91,7 +91,7 @@ namespace ALRINOR.Renvirio.Framework {
         private void EnterLicenseKey()
         {
             LicenseKeyEditViewModel vm = new LicenseKeyEditViewModel();
-            ShowPopup(vm);
+            ShowPopup<LicenseKeyEditViewModel>(vm);
         }
 
         private void GetLicenseOnline()
@@ -101,7 +101,7 @@ namespace ALRINOR.Renvirio.Framework {
             vm.AfterProgressInfo = Strings.MyWorldLicenseSearchingTitle;
             m_xf_dialog = new CompositeDialogViewModel();
             m_xf_dialog.Content = vm;
-            ShowPopup(m_xf_dialog);
+            ShowPopup<CompositeDialogViewModel>(m_xf_dialog);
 
             Task.Factory.StartNew(async () => {
                 try

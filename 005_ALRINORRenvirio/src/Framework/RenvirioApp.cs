@@ -145,7 +145,7 @@ namespace ALRINOR.Renvirio.Framework
         /// Either button is hidden when its text is null or empty. The result starts as Cancel and
         /// is replaced by whatever OnClosed reports.
         /// </summary>
-        public async static Task<DialogViewResult> ShowMessage(string strTitle, string strMessage, string strAcceptText,string strCancelText)
+        public async static Task<DialogViewResult> ShowMessage(string strTitle, string strMessage, string strAcceptText,string strCancelText = null)
         {
             DialogViewResult dlgResult = DialogViewResult.Cancel;
 
