@@ -15,7 +15,7 @@ namespace ALRINOR.Renvirio.Framework
 
             Title = Strings.InternetConnectionProblemTitle;
 
-            SetContentView(Resource.Layout.internet_connection_error_view);
+            SetContentView(AppCore.Resource.Layout.internet_connection_error_view);
         }
     }
 }
