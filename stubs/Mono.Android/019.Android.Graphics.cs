@@ -38,17 +38,6 @@ namespace Android.Graphics
     // and for BitmapFactory (PNG in: 8-bit RGB or RGBA, not interlaced; other data gives null, as on Android).
     public sealed partial class Bitmap
     {
-        public void GetPixels(int[] pixels, int offset, int stride, int x, int y, int width, int height)
-        {
-            for (int row = 0; row < height; row++)
-                Array.Copy(Pixels, (y + row) * Width + x, pixels, offset + row * stride, width);
-        }
-
-        public void SetPixels(int[] pixels, int offset, int stride, int x, int y, int width, int height)
-        {
-            for (int row = 0; row < height; row++)
-                Array.Copy(pixels, offset + row * stride, Pixels, (y + row) * Width + x, width);
-        }
 
 
     }

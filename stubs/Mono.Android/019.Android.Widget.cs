@@ -9,7 +9,6 @@ namespace Android.Widget
 {
     public partial class ImageView
     {
-        public int ImageAlpha { get; set; } = 255;
     }
 
 
