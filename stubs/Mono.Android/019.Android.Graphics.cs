@@ -24,27 +24,3 @@ namespace Android.Graphics
         }
     }
 }
-
-namespace Android.Graphics
-{
-}
-
-namespace Android.Graphics
-{
-    using System.IO;
-    using System.IO.Compression;
-
-    // Stands in for the Bitmap operations of part 020's RenvirioUtil (scale, copy, pixel arrays, PNG out)
-    // and for BitmapFactory (PNG in: 8-bit RGB or RGBA, not interlaced; other data gives null, as on Android).
-    public sealed partial class Bitmap
-    {
-
-
-    }
-
-
-}
-
-namespace Android.Content.Res
-{
-}

@@ -1,20 +1,2 @@
-// Stands in for Android touch input (Android.Views.MotionEvent, MotionEventActions, View.Touch,
-// View.DispatchTouchEvent), which this stand-in lacked (added for part 019's touch handling in its
-// renderers). Whoever plays the user delivers a touch with DispatchTouchEvent.
-using System;
-
-namespace Android.Views
-{
-
-}
-
-namespace Android.Views
-{
-}
-
-namespace Android.Views
-{
-    public partial class View
-    {
-    }
-}
+// Part 019's Android.Views pieces (MotionEvent, View.Touch, DispatchTouchEvent, GravityFlags, scroll bars)
+// are in Android.Views.cs, one copy of each.

@@ -120,6 +120,8 @@ namespace Android.App
         FragmentManager fragmentManager;
         public int ThemeResId { get; private set; }
         public virtual void SetTheme(int resid) => ThemeResId = resid;
+        public bool RequestWindowFeature(Android.Views.WindowFeatures featureId) => true;
+        public void SetProgressBarIndeterminateVisibility(bool visible) { }
         public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; } = Android.Content.PM.ScreenOrientation.Unspecified;
         public Android.Views.View CurrentFocus => Window.CurrentFocus;
         public virtual string TitleFormattedText => Title;
@@ -657,7 +659,9 @@ namespace Android.App
         public void Notify(int id, Notification notification) { lock (shown) shown[id] = notification; }
         public void Cancel(int id) { lock (shown) shown.Remove(id); }
         public void CancelAll() { lock (shown) shown.Clear(); }
-        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) channels[channel.Id] = channel; }
+        public static NotificationManager FromContext(Context context) => (NotificationManager)context.GetSystemService(Context.NotificationService);
+        /// <summary>An id already created keeps its first channel, as on Android.</summary>
+        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) if (!channels.ContainsKey(channel.Id)) channels[channel.Id] = channel; }
         public NotificationChannel GetNotificationChannel(string channelId) { lock (channels) return channels.TryGetValue(channelId, out var c) ? c : null; }
     }
 
