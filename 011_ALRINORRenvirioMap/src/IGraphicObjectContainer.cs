@@ -69,7 +69,23 @@ namespace ALRINOR.Renvirio.Map
         alrinorFillSymbolDiagonalLineUpSolid = 11,
         alrinorFillSymbolDiagonalLineUpDashed = 12,
         alrinorFillSymbolDiagonalLineDownSolid = 13,
-        alrinorFillSymbolDiagonalLineDownDashed = 14
+        alrinorFillSymbolDiagonalLineDownDashed = 14,
+        // The same values under the names 020's SymbolExtensions uses.
+        alrinorNullFillStyle = alrinorFillSymbolSolid,
+        alrinorChessFillStyle = alrinorFillSymbolChess,
+        alrinorGridFillStyle = alrinorFillSymbolSquare,
+        alrinorInvertedGridFillStyle = alrinorFillSymbolGrid,
+        alrinorCirclesFillStyle = alrinorFillSymbolCircle,
+        alrinorTrianglesFillStyle = alrinorFillSymbolTriangle,
+        alrinorDiamondsFillStyle = alrinorFillSymbolDiamond,
+        alrinorHorizontalLinesFillStyle = alrinorFillSymbolHorizontalLineSolid,
+        alrinorHorizontalDashedLinesFillStyle = alrinorFillSymbolHorizontalLineDashed,
+        alrinorVerticalLinesFillStyle = alrinorFillSymbolVerticalLineSolid,
+        alrinorVerticalDashedLinesFillStyle = alrinorFillSymbolVerticalLineDashed,
+        alrinorLinesUpFillStyle = alrinorFillSymbolDiagonalLineUpSolid,
+        alrinorLinesUpDashedFillStyle = alrinorFillSymbolDiagonalLineUpDashed,
+        alrinorLinesDownFillStyle = alrinorFillSymbolDiagonalLineDownSolid,
+        alrinorLinesDownDashedFillStyle = alrinorFillSymbolDiagonalLineDownDashed
     }
 
     [Guid("5AC9BBA3-419E-4359-9806-89A8D53654FC")]
