@@ -1,0 +1,33 @@
+using ALRINOR.Renvirio.UIControls;
+using Android.Views;
+using Xunit;
+
+namespace RenvirioConnect.Tests
+{
+    // Part 019: the scale bar's unit choice, and the bar hidden when it would stand for more than 2000 km.
+    public class UIControlsScaleBarTests
+    {
+        [Theory]
+        [InlineData(Units.MMUnit, 500, DisplayUnit.Meter, 500.0, "m")]
+        [InlineData(Units.MMUnit, 2000, DisplayUnit.Kilometer, 2.0, "km")]
+        [InlineData(Units.FTUnit, 5000, DisplayUnit.Foot, 5000.0, "ft")]
+        [InlineData(Units.FTUnit, 10560, DisplayUnit.Mile, 2.0, "mi")]
+        public void GetUIData_PicksTheLargerUnitFromOneKilometerOrMile(Units unit, int range, DisplayUnit expectedUnit, double expectedValue, string expectedText)
+        {
+            var data = Utilities.GetUIData(unit, range);
+            Assert.Equal(expectedUnit, data.Unit);
+            Assert.Equal(expectedValue, data.GetRoundedValue());
+            Assert.Equal(expectedText, Utilities.ToUIString(data.Unit));
+        }
+
+        [Fact]
+        public void SetMeterPerPixel_HidesABarOfMoreThan2000Kilometers()
+        {
+            var view = new ScaleBarView(null);
+            view.SetMeterPerPixel(0.5);
+            Assert.Equal(ViewStates.Visible, view.Visibility);
+            view.SetMeterPerPixel(100000);
+            Assert.Equal(ViewStates.Gone, view.Visibility);
+        }
+    }
+}
