@@ -138,6 +138,7 @@ namespace Android.Content
                         InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
                         NotificationService => new Android.App.NotificationManager(),
                         AppOpsService => new Android.App.AppOpsManager(),
+                        WifiService => new Android.Net.Wifi.WifiManager(),
                         SensorService => new Android.Hardware.SensorManager(),
                         WindowService => new Android.Views.StandInWindowManager(),
                         LayoutInflaterService => new Android.Views.LayoutInflater(this),
@@ -389,5 +390,27 @@ namespace Android.Content
             if (!File.Exists(uri.LocalPath)) throw new Java.IO.FileNotFoundException(uri.LocalPath);
             return new Android.Content.Res.AssetFileDescriptor(new Java.IO.FileDescriptor(uri.LocalPath));
         }
+    }
+
+    public partial interface IDialogInterface : IJavaObject
+    {
+        void Cancel();
+        void Dismiss();
+    }
+
+    public partial interface IDialogInterfaceOnKeyListener : IJavaObject
+    {
+        bool OnKey(IDialogInterface dialog, Android.Views.Keycode keyCode, Android.Views.KeyEvent e);
+    }
+
+    public partial interface IDialogInterfaceOnClickListener : IJavaObject
+    {
+        void OnClick(IDialogInterface dialog, int which);
+    }
+
+    public partial class DialogClickEventArgs : EventArgs
+    {
+        public DialogClickEventArgs(int which) { Which = which; }
+        public int Which { get; }
     }
 }
