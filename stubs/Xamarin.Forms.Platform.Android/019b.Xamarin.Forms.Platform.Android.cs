@@ -1,8 +1,6 @@
 // Stands in for FrameRenderer and ViewExtensions of Xamarin.Forms.Platform.Android: the renderer of a
-// Xamarin.Forms Frame (an Android view that follows the Frame), and setting an Android view's background.
+// Xamarin.Forms Frame (an Android view that follows the Frame); ViewExtensions is named by part 019 only.
 using Android.Content;
-using Android.Graphics.Drawables;
-using AView = Android.Views.View;
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -13,6 +11,5 @@ namespace Xamarin.Forms.Platform.Android
 
     public static class ViewExtensions
     {
-        public static void SetBackground(this AView view, Drawable drawable) => view.Background = drawable;
     }
 }
