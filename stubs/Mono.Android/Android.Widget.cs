@@ -613,18 +613,21 @@ namespace Android.Widget
         public TabHost(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public event EventHandler<TabChangeEventArgs> TabChanged;
         public TabWidget TabWidget { get; } = new TabWidget(null);
-        public int CurrentTab { get; private set; } = -1;
+        int currentTab = -1;
+        public int CurrentTab { get => currentTab; set => SetCurrentTab(value); }
         public string CurrentTabTag => CurrentTab >= 0 ? tabs[CurrentTab].Tag : null;
         public View CurrentView => CurrentTab >= 0 ? tabs[CurrentTab].ContentView : null;
+        public View CurrentTabView => CurrentTab >= 0 ? tabs[CurrentTab].IndicatorView : null;
         public IReadOnlyList<TabSpec> Tabs => tabs;
         public void Setup() { }
+        public void Setup(Android.App.LocalActivityManager activityGroup) { }
         public TabSpec NewTabSpec(string tag) => new TabSpec(this, tag);
         public void AddTab(TabSpec tabSpec) { tabs.Add(tabSpec); if (CurrentTab < 0) SetCurrentTab(0); }
-        public void ClearAllTabs() { tabs.Clear(); CurrentTab = -1; RemoveAllViews(); }
+        public void ClearAllTabs() { tabs.Clear(); currentTab = -1; RemoveAllViews(); }
         public void SetCurrentTab(int index)
         {
             if (index < 0 || index >= tabs.Count || index == CurrentTab) return;
-            CurrentTab = index;
+            currentTab = index;
             RemoveAllViews();
             var v = tabs[index].ContentView;
             if (v != null) { v.Parent?.RemoveView(v); AddView(v); }
