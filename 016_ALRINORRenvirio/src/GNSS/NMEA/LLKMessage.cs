@@ -1,5 +1,3 @@
-using System;
-
 namespace ALRINOR.Renvirio.GNSS.NMEA
 {
     /// <summary>
@@ -7,19 +5,11 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
     /// $--LLK,hhmmss.ss,mmddyy,eeeeee.eee,M,nnnnnnn.nnn,M,q,nn,g.g,h.hhh,M*hh
     /// (time, date, easting, M, northing, M, quality 0..3, used satellites, GDOP, height, M).
     /// </summary>
-    class LLKMessage : NMEAMessage, ILLKMessage
+    class LLKMessage : LocalGridMessage, ILLKMessage
     {
-        double m_dEasting = double.NaN;
-        double m_dNorthing = double.NaN;
-        double m_dHeight = double.NaN;
-        double m_dGDOP = double.NaN;
-        int m_nNumUsedSatellites;
-        Int64 m_nPositionQuality;
-        System.DateTime m_dtPositionTime;
-
         public LLKMessage(string strMsg)
+            : base(strMsg)
         {
-            Message = strMsg;
         }
 
         /// <summary>
@@ -27,11 +17,8 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
         /// coordinates follow with SetCoordinates.
         /// </summary>
         public LLKMessage(GGAMessage msgGGA)
+            : base(msgGGA)
         {
-            m_dHeight = msgGGA.Height;
-            m_nNumUsedSatellites = msgGGA.NumUsedSatellites;
-            m_dtPositionTime = msgGGA.PositionTime;
-            m_nPositionQuality = GGQMessage.SolutionToQuality(msgGGA.PositionSolution);
         }
 
         public LLKMessage()
@@ -40,105 +27,13 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
 
         public override NMEAMessageType MessageType
         {
-            get
-            {
-                return NMEAMessageType.LLK;
-            }
+            get { return NMEAMessageType.LLK; }
         }
 
-        public override bool IsValid(string strMsg)
-        {
-            bool bValid = true;
-
-            try
-            {
-                string[] arrSubstr = strMsg.Split(new Char[] { ',', '*' });
-
-                if (arrSubstr.Length < 13
-                    || !CheckMessageIdentifier(arrSubstr[0], MessageIdentifier)
-                    || !CheckChecksum(strMsg, arrSubstr[arrSubstr.Length - 1]))
-                {
-                    return false;
-                }
-
-                m_dtPositionTime = NMEAFields.ExtractDateTime(arrSubstr[1], arrSubstr[2]);
-                m_dEasting = NMEAFields.ParseDouble(arrSubstr[3]);
-                m_dNorthing = NMEAFields.ParseDouble(arrSubstr[5]);
-                m_nPositionQuality = arrSubstr[7] == "" ? 0 : Int64.Parse(arrSubstr[7], m_nfi);
-                m_nNumUsedSatellites = arrSubstr[8] == "" ? 0 : int.Parse(arrSubstr[8], m_nfi);
-                m_dGDOP = NMEAFields.ParseDouble(arrSubstr[9]);
-                m_dHeight = NMEAFields.ParseDouble(arrSubstr[10]);
-            }
-            catch (Exception)
-            {
-                bValid = false;
-            }
-
-            return bValid;
-        }
-
-        /// <summary>
-        /// Sets easting, northing and height (in this order, metres).
-        /// </summary>
-        public void SetCoordinates(ref double[] dCoord)
-        {
-            m_dEasting = dCoord[0];
-            m_dNorthing = dCoord[1];
-            m_dHeight = dCoord[2];
-            m_strNMEAMessage = null;
-        }
-
-        public double Easting
-        {
-            get { return m_dEasting; }
-        }
-        public double Northing
-        {
-            get { return m_dNorthing; }
-        }
-        public double Height
-        {
-            get { return m_dHeight; }
-            set { m_dHeight = value; m_strNMEAMessage = null; }
-        }
         public double GDOP
         {
-            get { return m_dGDOP; }
-            set { m_dGDOP = value; m_strNMEAMessage = null; }
-        }
-        public System.DateTime PositionTime
-        {
-            get { return m_dtPositionTime; }
-        }
-        public int NumUsedSatellites
-        {
-            get { return m_nNumUsedSatellites; }
-            set { m_nNumUsedSatellites = value; m_strNMEAMessage = null; }
-        }
-        public Int64 PositionQuality
-        {
-            get { return m_nPositionQuality; }
-        }
-        public override string Message
-        {
-            get
-            {
-                if (m_strNMEAMessage == null)
-                {
-                    m_strNMEAMessage = CreateMessage();
-                }
-                return m_strNMEAMessage;
-            }
-            set
-            {
-                base.Message = value;
-            }
-        }
-
-        public override void InvalidatePosition()
-        {
-            base.InvalidatePosition();
-            m_nPositionQuality = 0;
+            get { return NinthField; }
+            set { NinthField = value; }
         }
 
         public static string MessageIdentifier
@@ -146,24 +41,14 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
             get { return "LLK"; }
         }
 
-        #region Message creation
-        string CreateMessage()
+        protected override string SentenceIdentifier
         {
-            string strMsg = string.Format(m_nfi, "${0}LLK,{1},{2},{3},M,{4},M,{5},{6:00},{7},{8},M",
-                    m_strTalkerID,
-                    m_dtPositionTime.ToString("HHmmss.ff", m_nfi),
-                    m_dtPositionTime.ToString("MMddyy", m_nfi),
-                    NMEAFields.FormatDouble("{0:0.000}", m_dEasting),
-                    NMEAFields.FormatDouble("{0:0.000}", m_dNorthing),
-                    m_nPositionQuality,
-                    m_nNumUsedSatellites,
-                    NMEAFields.FormatDouble("{0:0.0}", m_dGDOP),
-                    NMEAFields.FormatDouble("{0:0.000}", m_dHeight));
-
-            NMEAMessage.AddChecksum(ref strMsg);
-
-            return strMsg;
+            get { return MessageIdentifier; }
         }
-        #endregion
+
+        protected override string NinthFieldFormat
+        {
+            get { return "{0:0.0}"; }
+        }
     }
 }
