@@ -1144,6 +1144,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         AlrinorPointType2DCart = alrinorPointTypeProjected,
         AlrinorPointType3DSimple = alrinorPointTypeEllipsoidalHeight,
         AlrinorPointType3DOrtho = alrinorPointTypeOrthometricHeight,
+        vAlrinorPoint3D = alrinorPointTypeGeographicEllipsoidal,
 
     }
 

@@ -689,7 +689,7 @@ namespace ALRINOR.Renvirio.GNSS
      InterfaceType(ComInterfaceType.InterfaceIsIUnknown),
      ComVisible(true)
    ]
-   public interface IGNSSPosition
+   public interface IGNSSPosition : IGNSSPositionQuality
    {
       /// <summary>
       /// Gets or sets the longitude of the position.

@@ -18,7 +18,7 @@ namespace ALRINOR.Renvirio.GNSS
         if (m_SpatialRefWGS84 == null)
         {
           SpatialReferenceFactoryClass factory = new SpatialReferenceFactoryClass();
-          IDatum datumWGS = (factory.GetDatumByType(ALRINOR.Renvirio.SpatialReferences.Datums.WGS84) as IClone).Clone() as IDatum;
+          IDatum datumWGS = (IDatum)((IClone)factory.GetDatumByType((int)ALRINOR.Renvirio.SpatialReferences.alrinorDatumType.alrinorDatumWGS1984)).Clone();
           m_SpatialRefWGS84 = factory.CreateGeographicCoordinateSystem("WGS 1984", datumWGS);
         }
         

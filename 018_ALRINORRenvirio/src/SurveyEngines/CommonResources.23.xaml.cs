@@ -3,22 +3,12 @@
 namespace ALRINOR.Renvirio.SurveyEngines
 {
     using System;
-    using Survey.Core.Definitions;
-    using Survey.Core.Survey;
     using Utilities;
-    using Utilities.Extensions;
-    using Utilities.Services.Localization;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CommonResources : ResourceDictionary
     {
-        public CommonResources()
-        {            
-            this.InitializeComponent();
-        }
-
         private void ConvertMethodCodeToDisplayString(object sender, ConvertCodeEventArgs e)
         {
             var root = this;
