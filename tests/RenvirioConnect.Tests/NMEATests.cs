@@ -27,6 +27,25 @@ namespace RenvirioConnect.Tests
         }
     
         [Fact]
+        public void VtgAndGstParseThroughCreateObject()
+        {
+            string vtg = "$GPVTG,054.7,T,034.4,M,005.5,N,010.2,K,D";
+            NMEAMessage.AddChecksum(ref vtg);
+            var v = (VTGMessage)NMEAMessage.CreateObject(vtg);
+            Assert.Equal(54.7, v.CourseOverGround, 9);
+            Assert.Equal(5.5, v.SpeedOverGround, 9);
+            Assert.Equal(NMEAPosSolutionType.Differential, v.PositionSolution);
+
+            string gst = "$GPGST,123519.00,0.8,1.2,0.9,45.0,0.010,0.012,0.020";
+            NMEAMessage.AddChecksum(ref gst);
+            var g = (GSTMessage)NMEAMessage.CreateObject(gst);
+            Assert.Equal(0.010, g.StdDevLat, 9);
+            Assert.Equal(0.012, g.StdDevLon, 9);
+            Assert.Equal(0.020, g.StdDevHeight, 9);
+            Assert.Equal(1.2, g.StdDevSemiMajorAxis, 9);
+        }
+
+        [Fact]
         public void PositionToGgaAndBackKeepsCoordinates()
         {
             var pos = new GNSSPosition();
