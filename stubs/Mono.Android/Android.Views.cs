@@ -636,5 +636,11 @@ namespace Android.Views
 
     public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1, Rotation180 = 2, Rotation270 = 3 }
 
-    [Flags] public enum WindowManagerFlags { KeepScreenOn = 128, Fullscreen = 1024 }
+    [Flags] public enum WindowManagerFlags { DimBehind = 2, KeepScreenOn = 128, Fullscreen = 1024 }
+
+    [Register("android/view/WindowManager$LayoutParams", DoNotGenerateAcw = true)]
+    public partial class WindowManagerLayoutParams : ViewGroup.LayoutParams
+    {
+        public WindowManagerLayoutParams() : base(MatchParent, MatchParent) { }
+    }
 }

@@ -16,7 +16,6 @@ namespace ALRINOR.Renvirio.Framework
     using Android.App;
     using Android.Content;
     using Android.OS;
-    using Android.Renderscripts;
     using Android.Runtime;
     using Android.Util;
     using Android.Views;
@@ -93,11 +92,11 @@ namespace ALRINOR.Renvirio.Framework
                 this.m_context = context;
 
                 // Inflate layout
-                var root = Inflate(context, Resource.Layout.validatable_edittext, this);
+                var root = Inflate(context, AppCore.Resource.Layout.validatable_edittext, this);
 
-                this.m_editText = root.FindViewById<EditText>(Resource.Id.textToValidate);
-                this.m_validationView = root.FindViewById<TextView>(Resource.Id.validationMessage);
-                this.m_errorMark = root.FindViewById<ImageView>(Resource.Id.errorMark);
+                this.m_editText = root.FindViewById<EditText>(AppCore.Resource.Id.textToValidate);
+                this.m_validationView = root.FindViewById<TextView>(AppCore.Resource.Id.validationMessage);
+                this.m_errorMark = root.FindViewById<ImageView>(AppCore.Resource.Id.errorMark);
 
                 // The field starts valid, which keeps the message and error icon hidden until a
                 // caller marks it invalid.
