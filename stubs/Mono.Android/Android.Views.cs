@@ -29,7 +29,7 @@ namespace Android.Views
         protected virtual void OnVisibilityChanged(View changedView, ViewStates visibility) { }
         public bool IsShown { get { for (View v = this; v != null; v = v.Parent) if (v.Visibility != ViewStates.Visible) return false; return true; } }
         public bool IsFocused => HasFocus;
-        public virtual void OnAttachedToWindow() { }
+        protected virtual void OnAttachedToWindow() { }
         protected virtual void OnDetachedFromWindow() { }
         public float X { get => Left + TranslationX; set => TranslationX = value - Left; }
         public float Y { get => Top + TranslationY; set => TranslationY = value - Top; }

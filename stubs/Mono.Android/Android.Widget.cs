@@ -26,7 +26,7 @@ namespace Android.Widget
         public int ImageAlpha { get; set; } = 255;
         public ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Android.Graphics.Bitmap Bitmap { get; private set; }
-        public void SetImageBitmap(Android.Graphics.Bitmap bm) { Bitmap = bm; Drawable = bm == null ? null : new Android.Graphics.Drawables.BitmapDrawable(bm); }
+        public virtual void SetImageBitmap(Android.Graphics.Bitmap bm) { Bitmap = bm; Drawable = bm == null ? null : new Android.Graphics.Drawables.BitmapDrawable(bm); }
         public void SetScaleType(ScaleType scaleType) => CurrentScaleType = scaleType;
         public ScaleType CurrentScaleType { get; private set; } = ScaleType.FitCenter;
 

@@ -40,6 +40,7 @@ namespace ALRINOR.Renvirio.Framework
     public interface IToolGroup : ITool, IToolContainer
     {
         ITool ActiveTool { get; set; }
+        ITool FindTool(Guid ID);
     }
 
     public interface IToolBar : IToolContainer

@@ -238,7 +238,12 @@ namespace ALRINOR.Renvirio.GeoDatabase
 		alrinorFieldTypeDate = 6,
 		alrinorFieldTypeBlob = 7,
 		alrinorFieldTypeObject = 8,
-		alrinorFieldTypeUnknown = 99
+		alrinorFieldTypeUnknown = 99,
+		alrinorFieldTypeSmallInt = alrinorFieldTypeShort,
+		alrinorFieldTypeSingle = alrinorFieldTypeFloat,
+		alrinorFieldTypeBoolean = 9,
+		alrinorFieldTypeTime = 10,
+		alrinorFieldTypeDateTime = 11
 	}
 
 	/// <summary>

@@ -1,34 +1,18 @@
 using System;
 using System.IO;
 using Android.Content;
-using ALRINOR.System.Log4Net;
 using Android.Util;
-using MvvmCross.Droid.Platform;
 using MvvmCross.Platform;
 using Android.Graphics;
 using ALRINOR.Renvirio.Survey;
-using ALRINOR.Renvirio.Graphics;
 using SQLite;
 using MvvmCross.Platform.Platform;
-using ALRINOR.Renvirio.Common;
 using ALRINOR.Renvirio.Geometry;
-using ALRINOR.Renvirio.Design;
 using System.Windows.Input;
-using ALRINOR.Renvirio.Survey.Strategies;
 using MvvmCross.Plugins.Messenger;
-using ALRINOR.System.DeviceService;
-using ALRINOR.Renvirio.ResourceManager.Strings;
-using ALRINOR.System.Utilities.PCL;
-using ALRINOR.Renvirio.Scripting;
 using MvvmCross.Droid;
 using MvvmCross.Plugins.File.Droid;
-using ALRINOR.Renvirio.ServerResource;
-using ALRINOR.Renvirio.Licensing;
 using Environment = Android.OS.Environment;
-using ALRINOR.Renvirio.Office2007.DataExchange;
-using ALRINOR.Renvirio.Survey.EDM;
-using ALRINOR.Renvirio.Survey.Strategies.PointPlacement;
-using ALRINOR.Renvirio.Sensors;
 
 namespace ALRINOR.Renvirio.SurveyEngines.Platform.Android
 {
