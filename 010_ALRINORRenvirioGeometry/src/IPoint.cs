@@ -31,5 +31,10 @@ namespace ALRINOR.Renvirio.Geometry
     {
       return i == null ? (IPoint) null : i.QueryInterface<IPoint>();
     }
+
+    public void SetStandardDeviations(double dStdDevX, double dStdDevY, double dStdDevZ)
+    {
+      ((IPositionQuality) this).SetStandardDeviations(dStdDevX, dStdDevY, dStdDevZ);
+    }
   }
 }

@@ -1145,6 +1145,8 @@ namespace ALRINOR.Renvirio.SpatialReferences
         AlrinorPointType3DSimple = alrinorPointTypeEllipsoidalHeight,
         AlrinorPointType3DOrtho = alrinorPointTypeOrthometricHeight,
         vAlrinorPoint3D = alrinorPointTypeGeographicEllipsoidal,
+        ALRINOR_POINTTYPE_GEOGRAPHIC_WITH_HEIGHT = alrinorPointTypeGeographicEllipsoidal,
+        ALRINOR_POINTTYPE_GEOGRAPHIC_2D = alrinorPointTypeGeographic,
 
     }
 

@@ -143,7 +143,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// checked here; CheckVersion is how the stored schema version is compared with the code.
         /// </summary>
         public DatabaseEngine(string databasePath, SQLiteOpenFlags openFlags)
-            : base(databasePath, openFlags, true, null)
+            : base(databasePath, openFlags, true)
         {
         }
 
@@ -1446,7 +1446,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
                     string strTable = typeof(GDB_FeatureSync).Name;
                     var sync = this.CreateCommand($"SELECT * FROM {strTable} WHERE FCID={ftClass.Id} AND FOID={feature.ObjId}")
                         .ExecuteQuery<GDB_FeatureSync>().FirstOrDefault<GDB_FeatureSync>();
-                    syncData.SetValues(sync.GFID, sync.SFID, sync.Date, sync.State);
+                    syncData.SetValues(sync.GFID, sync.SFID, sync.Date, (alrinorObjectSyncState)sync.State);
                     return true;
                 }
             }

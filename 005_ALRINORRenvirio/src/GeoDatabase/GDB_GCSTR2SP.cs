@@ -5,6 +5,11 @@ namespace ALRINOR.Renvirio.GeoDatabase
     [Table ( "GDB_GCSTR2SP" )]
     public class GDB_GCSTR2SP
     {
+        public enum PointUsageType
+        {
+            Unknown = 0,
+        }
+
         [Column ( "GCID" )]
         public int GCID { get; set; }
 
@@ -12,6 +17,6 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public int SPID { get; set; }
 
         [Column ( "Type" )]
-        public int Type { get; set; }
+        public PointUsageType Type { get; set; }
     }
 }
