@@ -44,6 +44,10 @@ namespace ALRINOR.Renvirio.Geometry
 		alrinorGeometryCircularArc   = 9,
 		alrinorGeometryRay   = 10,
 		alrinorGeometrySpline   = 11,
+		NONE = alrinorGeometryUnknown,
+		POINT = alrinorGeometryPoint,
+		POLYLINE = alrinorGeometryPolyline,
+		POLYGON = alrinorGeometryPolygon,
 	}
 
 	/// <summary>

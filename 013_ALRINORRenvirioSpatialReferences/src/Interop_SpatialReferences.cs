@@ -1145,6 +1145,9 @@ namespace ALRINOR.Renvirio.SpatialReferences
         AlrinorPointType3DSimple = alrinorPointTypeEllipsoidalHeight,
         AlrinorPointType3DOrtho = alrinorPointTypeOrthometricHeight,
         vAlrinorPoint3D = alrinorPointTypeGeographicEllipsoidal,
+        POINT_LatLon = alrinorPointTypeGeographic,
+        POINT_XY = alrinorPointTypeProjected,
+        POINT_Z = alrinorPointTypeEllipsoidalHeight,
 
     }
 

@@ -504,7 +504,7 @@ namespace ALRINOR.Renvirio.AppCore
         /// NotificationActionActivity.RegisterAction supplies the intent that is wrapped in an
         /// activity PendingIntent.
         /// </summary>
-        public static void SetOnClickListener(this Notification.Builder builder, Action action)
+        public static void SetOnClickListener(this Android.App.Notification.Builder builder, Action action)
         {
             // Request code 0 with CancelCurrent means a PendingIntent matching this intent is
             // cancelled and replaced, so an earlier registration of the same kind stops working
@@ -641,17 +641,33 @@ namespace ALRINOR.Renvirio.AppCore
         /// </summary>
         public static alrinorGeometryType GetShapeType(this IObjectClass objClass)
         {
-            if (objClass is IFeatureClass fc)
+            if (objClass.QueryInterfaceOrNull<IFeatureClass>() is IFeatureClass fc)
             {
                 return fc.ShapeType;
             }
 
-            if (objClass is ICadObjectClass cad)
+            if (objClass.QueryInterfaceOrNull<ICadObjectClass>() is ICadObjectClass cad)
             {
                 return cad.ShapeType;
             }
 
             return alrinorGeometryType.NONE;
+        }
+
+        /// <summary>
+        /// The wrapper of another interface of the same native object, or null when the object is
+        /// null or does not have that interface (as the "is"/"as" tests of this class expect).
+        /// </summary>
+        private static I QueryInterfaceOrNull<I>(this ComObjectRoot obj) where I : class
+        {
+            try
+            {
+                return obj?.QueryInterface<I>();
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
 
         #region Cloud Services
@@ -900,7 +916,7 @@ namespace ALRINOR.Renvirio.AppCore
                     var value = feature.GetValue(i);
                     // A field with a date-time domain is treated as a date whatever its storage
                     // type.
-                    if ((fld.Domain as IDateTimeDomain != null ? alrinorFieldType.DateTime : fld.Type) ==
+                    if ((fld.Domain.QueryInterfaceOrNull<IDateTimeDomain>() != null ? alrinorFieldType.DateTime : fld.Type) ==
                         alrinorFieldType.DateTime)
                     {
                         DateTime? dateTime = null;
@@ -967,7 +983,7 @@ namespace ALRINOR.Renvirio.AppCore
                 {
                     // The shape is projected into the service's spatial reference using a clone
                     // from Clone(), so Project is not called on feature.Shape itself.
-                    geom = (IGeometry)feature.Shape.Clone();
+                    geom = (IGeometry)((IClone)feature.Shape).Clone();
                     geom.Project(spatialRef, datumTrf);
                     var jObjFeatureGeometry = new JObject();
                     var geomType = geom.GeometryType;
@@ -1089,7 +1105,7 @@ namespace ALRINOR.Renvirio.AppCore
             {
                 var dsFC = project.GeoDatabase;
                 var fc = (IFeatureClass) feature.ObjectClass;
-                var fs = fc.Fields;
+                var fs = ((ITable)fc).Fields;
                 for (var i = 0; i < fs.NumFields; i++)
                 {
                     var fld = fs.GetField(i);
@@ -1100,7 +1116,7 @@ namespace ALRINOR.Renvirio.AppCore
                         StringComparison.OrdinalIgnoreCase);
                     // Only the types listed in this switch are accepted; any other field type
                     // throws and the method returns null, with fields before it already set.
-                    switch (fld.Domain as IDateTimeDomain != null ? alrinorFieldType.DateTime : fld.Type)
+                    switch (fld.Domain.QueryInterfaceOrNull<IDateTimeDomain>() != null ? alrinorFieldType.DateTime : fld.Type)
                     {
                         case alrinorFieldType.INT16:
                             // The nullable cast yields null for a JSON null and throws for text
@@ -1214,9 +1230,9 @@ namespace ALRINOR.Renvirio.AppCore
                         {
                             var m = (double?) jObjFeature["geometry"]["m"];
                             if (m != null)
-                                pt.SetCoordinates(spatialRefType, x, y, z, m.Value);
+                                ((IPoint2)pt).SetCoordinates(spatialRefType, x, y, z, m.Value);
                             else
-                                pt.SetCoordinates(spatialRefType, x, y, z, double.NaN);
+                                ((IPoint2)pt).SetCoordinates(spatialRefType, x, y, z, double.NaN);
                         }
 
                         geom = (IGeometry2)pt;
@@ -1232,7 +1248,7 @@ namespace ALRINOR.Renvirio.AppCore
                                 throw new Exception("Geometry Mismatch!");
                             }
 
-                            gc = new PolylineClass();
+                            gc = (IGeometryCollection)new PolylineClass();
                             pointCollections = (JArray) jObjFeature["geometry"]["paths"];
                         }
                         else if (geomType == alrinorGeometryType.POLYGON)
@@ -1242,7 +1258,7 @@ namespace ALRINOR.Renvirio.AppCore
                                 throw new Exception("Geometry Mismatch!");
                             }
 
-                            gc = new PolygonClass();
+                            gc = (IGeometryCollection)new PolygonClass();
                             pointCollections = (JArray) jObjFeature["geometry"]["rings"];
                         }
                         else
@@ -1263,9 +1279,9 @@ namespace ALRINOR.Renvirio.AppCore
                             var ptColl = pointCollections[i];
                             IPointCollection ptColl2 = null;
                             if (geomType == alrinorGeometryType.POLYLINE)
-                                ptColl2 = new PathClass();
+                                ptColl2 = (IPointCollection)new PathClass();
                             else
-                                ptColl2 = new RingClass();
+                                ptColl2 = (IPointCollection)new RingClass();
 
                             foreach (var pointOld in ((JArray) ptColl))
                             {
@@ -1288,9 +1304,9 @@ namespace ALRINOR.Renvirio.AppCore
                                 {
                                     var m = (double?) pointOld.Last;
                                     if (m != null)
-                                        pt.SetCoordinates(spatialRefType, x, y, z, m.Value);
+                                        ((IPoint2)pt).SetCoordinates(spatialRefType, x, y, z, m.Value);
                                     else
-                                        pt.SetCoordinates(spatialRefType, x, y, z, double.NaN);
+                                        ((IPoint2)pt).SetCoordinates(spatialRefType, x, y, z, double.NaN);
                                 }
 
                                 ptColl2.AddPoint(pt);
@@ -1313,7 +1329,7 @@ namespace ALRINOR.Renvirio.AppCore
                             gc.AddGeometry((IGeometry)ptColl2);
                         }
 
-                        geom = (IGeometry2)gc;
+                        geom = (IGeometry2)(IGeometry)gc;
                     }
 
                     // The geometry is first labelled with the service's spatial reference and
@@ -1443,7 +1459,7 @@ namespace ALRINOR.Renvirio.AppCore
                     // passed.
                     var strFieldName = hasReferenceTransformations ? fld.Name : MakeXmlCompatible(fld.AliasName);
                     var value = feature.GetValue(i);
-                    if ((fld.Domain as IDateTimeDomain != null ? alrinorFieldType.DateTime : fld.Type) ==
+                    if ((fld.Domain.QueryInterfaceOrNull<IDateTimeDomain>() != null ? alrinorFieldType.DateTime : fld.Type) ==
                         alrinorFieldType.DateTime)
                     {
                         DateTime? dateTime = null;
@@ -1496,7 +1512,7 @@ namespace ALRINOR.Renvirio.AppCore
 
                 // Shape is dereferenced here, so a feature without a shape throws and the helper
                 // returns null.
-                var geom =(IGeometry) feature.Shape.Clone();
+                var geom =(IGeometry) ((IClone)feature.Shape).Clone();
                 if (hasReferenceTransformations)
                 {
                     geom.Project(spatialRef, datumTrf);
@@ -1762,7 +1778,7 @@ namespace ALRINOR.Renvirio.AppCore
                 var userDefinedGeometryFieldName = geometryFieldName;
                 var hasDefaultCrs = defaultCRS != null;
                 var fc = (IFeatureClass) feature.ObjectClass;
-                var fs = fc.Fields;
+                var fs = ((ITable)fc).Fields;
                 for (var i = 0; i < fs.NumFields; i++)
                 {
                     var fld = fs.GetField(i);
@@ -1785,7 +1801,7 @@ namespace ALRINOR.Renvirio.AppCore
                     }
 
                     var value = xValue != null ? xValue.Value : null;
-                    switch (fld.Domain as IDateTimeDomain != null ? alrinorFieldType.DateTime : fld.Type)
+                    switch (fld.Domain.QueryInterfaceOrNull<IDateTimeDomain>() != null ? alrinorFieldType.DateTime : fld.Type)
                     {
                         case alrinorFieldType.INT16:
                             // Numbers are parsed with m_nfi and NumberStyles.Number, so "1,234.5"
@@ -2049,7 +2065,7 @@ namespace ALRINOR.Renvirio.AppCore
                         return null;
                     }
                     
-                    geom = (IGeometry2)gc;
+                    geom = (IGeometry2)(IGeometry)gc;
                 }
                 else if (geomType == alrinorGeometryType.POLYGON)
                 {
@@ -2172,7 +2188,7 @@ namespace ALRINOR.Renvirio.AppCore
                     if (gc.NumGeometries == 0) {
                         return null;
                     }                    
-                    geom = (IGeometry2)gc;
+                    geom = (IGeometry2)(IGeometry)gc;
                 }
                 else
                 {

@@ -19,5 +19,7 @@ namespace ALRINOR.Renvirio.Framework
     public interface IProject
     {
         string GetPath(ProjectPathType eType);
+
+        ALRINOR.Renvirio.GeoDatabase.IWorkspace GeoDatabase { get; }
     }
 }

@@ -149,6 +149,27 @@ namespace ALRINOR.Renvirio.Framework
             get { return m_cloudStorageClient.Authenticator.RedirectUrl; }
         }
 
+        /// <summary>
+        /// The browser reports each page it reaches through Url; reaching the redirect address
+        /// means the service signed the user in: this view model closes and the one that asked
+        /// for the sign-in opens with the remaining bundle entries.
+        /// </summary>
+        private void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName != nameof(Url) || m_cloudStorageClient == null || Url == null ||
+                !Url.StartsWith(RedirectUrl, StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+
+            this.m_bAuthenticated = true;
+            this.Close(this);
+            if (m_successType != null)
+            {
+                MvxExtensions.ShowViewModel(m_successType, m_bundleParameters);
+            }
+        }
+
         public void ConnectionError()
         {
             // The flag is cleared before the error screen is shown, so the callback invoked in

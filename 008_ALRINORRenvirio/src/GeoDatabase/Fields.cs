@@ -238,7 +238,14 @@ namespace ALRINOR.Renvirio.GeoDatabase
 		alrinorFieldTypeDate = 6,
 		alrinorFieldTypeBlob = 7,
 		alrinorFieldTypeObject = 8,
-		alrinorFieldTypeUnknown = 99
+		alrinorFieldTypeUnknown = 99,
+		INT16 = alrinorFieldTypeShort,
+		INT32 = alrinorFieldTypeInteger,
+		INT64 = alrinorFieldTypeLong,
+		FLOAT = alrinorFieldTypeFloat,
+		REAL64 = alrinorFieldTypeDouble,
+		TEXT = alrinorFieldTypeString,
+		DateTime = alrinorFieldTypeDate
 	}
 
 	/// <summary>

@@ -1,0 +1,13 @@
+namespace ALRINOR.Renvirio.Framework
+{
+    /// <summary>A controller that selects a folder (download, etc.) and can be cancelled.</summary>
+    public interface IFolderSelectionController
+    {
+        string ProgressInfoTitle
+        {
+            get;
+        }
+
+        void Cancel();
+    }
+}
