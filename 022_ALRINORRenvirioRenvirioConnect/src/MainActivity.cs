@@ -33,9 +33,8 @@ namespace ALRINOR.Renvirio.RenvirioConnect
     [Activity(Label = "Renvirio Connect", MainLauncher = true)]
     public class MainActivity : FormsAppCompatActivity
     {
-        // The survey engine and the location service of part 017 are not in the build yet; they are
-        // found by their names (as Android finds the service an intent names) until they are.
-        private static readonly Type s_surveyEngineType = Type.GetType("ALRINOR.Renvirio.GNSS.GNSSSurveyEngine");
+        // The location service of part 017 is not in the build yet; it is found by its name (as
+        // Android finds the service an intent names) until it is.
         private static readonly Type s_locationServiceType = Type.GetType("ALRINOR.Renvirio.AlrinorLocationService");
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -54,7 +53,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             Mvx.RegisterSingleton<INotificationManager>(Framework.NotificationManager.GetInstance());
             Mvx.RegisterSingleton<IStringValueProvider>(new StaticStringValueProvider());
 
-            var surveyEngine = (ISurveyEngine3)s_surveyEngineType?.GetMethod("GetInstance").Invoke(null, null);
+            var surveyEngine = (ISurveyEngine3)ALRINOR.Renvirio.GNSS.GNSSSurveyEngine.GetInstance();
             var app = new RenvirioConnectApp(this, surveyEngine);
             RenvirioApp.Register(app);
             DependencyService.RegisterSingleton<IApplication>(app);

@@ -7,6 +7,10 @@
  */
 #include "su.h"
 
+/* Setting up the licence store (the app's context, its key file, the device's manufacturing data):
+ * the stand-in keeps no store and reads no key file. */
+SU_EXPORT void Init(void *context, const char *licenseFile, void *data) { (void)context; (void)licenseFile; (void)data; }
+
 /* The type of a key: 0, no known type (1 would be a demo/production key). */
 SU_EXPORT int32_t GetLicenseType(const char *key) { (void)key; return 0; }
 
