@@ -1,6 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using ALRINOR.Renvirio;
 using ALRINOR.Renvirio.GNSS.Realtime;
 using Xunit;
@@ -92,6 +97,137 @@ namespace RenvirioConnect.Tests
             finally
             {
                 Directory.Delete(dir, true);
+            }
+        }
+
+        // A caster on localhost, in the test: "GET /" answers the source table; "GET /MP" with the
+        // right Basic credentials answers "ICY 200 OK" and then streams corrections, else 401.
+        private static TcpListener StartCaster(string user, string password, byte[] corrections)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var client = listener.AcceptTcpClient();
+                        new Thread(() => ServeCaster(client, user, password, corrections)) { IsBackground = true }.Start();
+                    }
+                }
+                catch (SocketException) { }
+                catch (ObjectDisposedException) { }
+            }) { IsBackground = true }.Start();
+            return listener;
+        }
+
+        private static void ServeCaster(TcpClient client, string user, string password, byte[] corrections)
+        {
+            try
+            {
+                using (client)
+                {
+                    var stream = client.GetStream();
+                    var head = new StringBuilder();
+                    int b;
+                    while (!head.ToString().EndsWith("\r\n\r\n") && (b = stream.ReadByte()) >= 0)
+                        head.Append((char)b);
+                    var lines = head.ToString().Replace("\r", "").Split('\n');
+                    string path = lines[0].Split(' ')[1];
+                    void Send(string s) { var bytes = Encoding.ASCII.GetBytes(s); stream.Write(bytes, 0, bytes.Length); }
+                    if (path == "/")
+                    {
+                        Send("SOURCETABLE 200 OK\r\nContent-Type: text/plain\r\n\r\n" +
+                             "STR;MP_ETRS;Ref;RTCM 3.2;1005(1);2;GPS;NET;CHE;47.38;8.54;0;0;sNTRIP;none;B;N;500;$CRS=ETRS89,more\r\n" +
+                             "STR;MP_PLAIN;Ref;RTCM 3.2;1005(1);2;GPS;NET;CHE;47.38;8.54;0;0;sNTRIP;none;B;N;500;misc\r\n" +
+                             "ENDSOURCETABLE\r\n");
+                        return;
+                    }
+                    string expected = "Authorization: Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes(user + ":" + password));
+                    if (!lines.Contains(expected))
+                    {
+                        Send("HTTP/1.1 401 Unauthorized\r\nConnection: close\r\n\r\n");
+                        Thread.Sleep(5000);
+                        return;
+                    }
+                    Send("ICY 200 OK\r\n\r\n");
+                    for (int i = 0; i < 40; i++)
+                    {
+                        Thread.Sleep(250);
+                        stream.Write(corrections, 0, corrections.Length);
+                    }
+                }
+            }
+            catch (System.IO.IOException) { }
+        }
+
+        // The client reads the caster's source table into mountpoints, with the CRS of the misc field.
+        [Fact]
+        public void NtripClientReadsTheSourceTable()
+        {
+            Environment.SetEnvironmentVariable("ANDROID_STANDIN_NETWORK", "1");
+            var caster = StartCaster("surveyor", "pw", new byte[] { 0xD3 });
+            try
+            {
+                int port = ((IPEndPoint)caster.LocalEndpoint).Port;
+                var mountpoints = new NTRIPClient("127.0.0.1", port, "surveyor", "pw").GetMountpoints().ToList();
+
+                Assert.Equal(new[] { "MP_ETRS", "MP_PLAIN" }, mountpoints.Select(m => m.Name));
+                Assert.Equal("ETRS89", mountpoints[0].CoorinateReferenceSystem);
+                Assert.Equal("", mountpoints[1].CoorinateReferenceSystem);
+            }
+            finally
+            {
+                caster.Stop();
+            }
+        }
+
+        // A wrong password is refused with the caster's 401; the right one gets the corrections passed on.
+        [Fact]
+        public void NtripClientStreamNeedsTheRightCredentials()
+        {
+            Environment.SetEnvironmentVariable("ANDROID_STANDIN_NETWORK", "1");
+            byte[] rtcm = { 0xD3, 0x00, 0x13, 0x3E, 0xD0 };
+            var caster = StartCaster("surveyor", "pw", rtcm);
+            try
+            {
+                int port = ((IPEndPoint)caster.LocalEndpoint).Port;
+
+                var refused = new NTRIPClient("127.0.0.1", port, "surveyor", "wrong");
+                string error = null;
+                int refusedBytes = 0;
+                refused.OnConnectionError += msg => error = msg;
+                refused.OnCorrectionDataReceived += (data, n) => refusedBytes += n;
+                var thrown = Assert.ThrowsAny<Exception>(() => refused.ConnectToMountpoint("MP_ETRS"));
+                Assert.Equal(ALRINOR.Renvirio.SurveyEngines.Strings.RTKConnectionNotAuthotizedMsg, thrown.Message);
+                Assert.Equal(thrown.Message, error);
+                Assert.Equal(0, refusedBytes);
+
+                var accepted = new NTRIPClient("127.0.0.1", port, "surveyor", "pw");
+                var received = new System.Collections.Generic.List<byte>();
+                string acceptedError = null;
+                bool? connected = null;
+                var got = new ManualResetEventSlim();
+                accepted.OnConnectedToMountpoint += (ok, err) => connected = ok;
+                accepted.OnConnectionError += msg => acceptedError = msg;
+                accepted.OnCorrectionDataReceived += (data, n) => { lock (received) received.AddRange(data.Take(n)); got.Set(); };
+                var run = Task.Run(() => accepted.ConnectToMountpoint("MP_ETRS"));
+                Assert.True(got.Wait(15000));
+                accepted.CloseConnection(5000);
+                Assert.True(run.Wait(15000));
+
+                Assert.True(connected);
+                Assert.Null(acceptedError);
+                lock (received)
+                {
+                    Assert.True(received.Count >= rtcm.Length);
+                    Assert.Equal(rtcm, received.Take(rtcm.Length));
+                }
+            }
+            finally
+            {
+                caster.Stop();
             }
         }
     }
