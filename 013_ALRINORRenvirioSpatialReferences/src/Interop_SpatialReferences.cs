@@ -1148,6 +1148,8 @@ namespace ALRINOR.Renvirio.SpatialReferences
         POINT_LatLon = alrinorPointTypeGeographic,
         POINT_XY = alrinorPointTypeProjected,
         POINT_Z = alrinorPointTypeEllipsoidalHeight,
+        ALRINOR_POINTTYPE_GEOGRAPHIC_WITH_HEIGHT = alrinorPointTypeGeographicEllipsoidal,
+        ALRINOR_POINTTYPE_GEOGRAPHIC_2D = alrinorPointTypeGeographic,
 
     }
 
