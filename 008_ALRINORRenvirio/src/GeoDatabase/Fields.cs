@@ -243,7 +243,14 @@ namespace ALRINOR.Renvirio.GeoDatabase
 		alrinorFieldTypeSingle = alrinorFieldTypeFloat,
 		alrinorFieldTypeBoolean = 9,
 		alrinorFieldTypeTime = 10,
-		alrinorFieldTypeDateTime = 11
+		alrinorFieldTypeDateTime = 11,
+		INT16 = alrinorFieldTypeShort,
+		INT32 = alrinorFieldTypeInteger,
+		INT64 = alrinorFieldTypeLong,
+		FLOAT = alrinorFieldTypeFloat,
+		REAL64 = alrinorFieldTypeDouble,
+		TEXT = alrinorFieldTypeString,
+		DateTime = alrinorFieldTypeDate
 	}
 
 	/// <summary>
