@@ -540,7 +540,7 @@ namespace Android.Views
             Menu = new StandInMenu(context) { ItemSelected = item => callback.OnActionItemClicked(this, item) };
         }
         public StandInMenu Menu { get; }
-        public string Title { get; private set; }
+        public string Title { get; set; }
         public void SetTitle(string title) => Title = title;
         public Java.Lang.Object Tag { get; set; }
         public bool IsFinished { get; private set; }

@@ -21,7 +21,6 @@ using ALRINOR.Renvirio.AppCore;
 using log4net;
 
 using MvvmCross.Binding;
-using MvvmCross.Binding.Binding;
 using MvvmCross.Binding.BindingContext;
 
 using MvvmCross.Binding.Droid.Views;
@@ -46,9 +45,9 @@ namespace ALRINOR.Renvirio.Framework
     /// The icons are protected fields, so subclasses can replace them before the action modes
     /// create their items.
     /// </summary>
-    protected int m_actionModeAddDataIcon = Resource.Drawable.action_add_dark;
-    protected int m_actionModeDeleteDataIcon = Resource.Drawable.action_delete_dark;
-    protected int m_actionModeDoneIcon = Resource.Drawable.ok_b;
+    protected int m_actionModeAddDataIcon = AppCore.Resource.Drawable.action_add_dark;
+    protected int m_actionModeDeleteDataIcon = AppCore.Resource.Drawable.action_delete_dark;
+    protected int m_actionModeDoneIcon = AppCore.Resource.Drawable.ok_b;
 
     #endregion
 
@@ -136,9 +135,9 @@ namespace ALRINOR.Renvirio.Framework
       {
         base.OnCreate(bundle);
 
-        SetContentView(Resource.Layout.datalist_view);
+        SetContentView(AppCore.Resource.Layout.datalist_view);
 
-        m_lvData = FindViewById<MvxListView>(Resource.Id.lvDataSources);
+        m_lvData = FindViewById<MvxListView>(AppCore.Resource.Id.lvDataSources);
 
         ViewModel.OnSelectionStarted += m_viewModel_OnSelectionStarted;
         ViewModel.OnSelectionChanged += m_viewModel_OnSelectionChanged;
@@ -209,7 +208,7 @@ namespace ALRINOR.Renvirio.Framework
               if (!isCloudDataView)
               {
                 var mniAdd = menu.Add(0, 1, 1, Strings.Add);
-                mniAdd.SetIcon(Resource.Drawable.addcontent_dark);
+                mniAdd.SetIcon(AppCore.Resource.Drawable.addcontent_dark);
                 mniAdd.SetOnMenuItemClickListener(new MenuItemOnMenuItemClickListener(item =>
                 {
                   ViewModel.AddFolderCommand.Execute(null);

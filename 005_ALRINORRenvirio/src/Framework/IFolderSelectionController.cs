@@ -9,5 +9,9 @@ namespace ALRINOR.Renvirio.Framework
         }
 
         void Cancel();
+
+        void Init(MvvmCross.Core.ViewModels.IMvxBundle bundle);
+
+        void OnFolderSelected(string folder);
     }
 }

@@ -87,10 +87,10 @@ namespace ALRINOR.Renvirio.Framework
                         }
                     };
 
-                    ((ILicenseFileControllerEvents)m_fileSelectionController).OnLicensesAddFinished += (Guid productId, ProductType type) => {
+                    ((ILicenseFileControllerEvents)m_fileSelectionController).OnLicensesAddFinished += licenseInfos => {
                         if (m_dialog != null)
                         {
-                            // The product id and type passed by the event are ignored, and
+                            // The added licences passed by the event are ignored, and
                             // finishing an add only requests that the dialog close.
                             m_dialog.TryCloseCommand.Execute();
                         }

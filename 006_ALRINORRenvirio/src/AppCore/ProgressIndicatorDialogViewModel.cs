@@ -233,6 +233,16 @@ namespace ALRINOR.Renvirio.AppCore
             get { return m_type == IndicatorType.Bar && m_eProgressBarVisibilty == RenvirioVisibility.Visible; }
         }
 
+        /// <summary>
+        /// Closes the dialog, as Close does.
+        /// </summary>
+        public IMvxCommand TryCloseCommand
+        {
+            get { return m_CmdTryClose ?? (m_CmdTryClose = new MvxCommand(Close)); }
+        }
+
+        IMvxCommand m_CmdTryClose;
+
         public void Close()
         {
             IsClosed = true;

@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
+using ALRINOR.Renvirio.DataExchange;
 
 namespace ALRINOR.Renvirio.CloudStorage.OneDrive
 {
     /// <summary>The OneDrive storage client; this version of the program has none: Instance is null and nothing derives from it.</summary>
-    public abstract class OneDriveStorageClient : ICloudStorageClient
+    public abstract class OneDriveStorageClient : ICloudStorageClient, IFileTransferClient
     {
         public static OneDriveStorageClient Instance
         {
@@ -16,5 +18,17 @@ namespace ALRINOR.Renvirio.CloudStorage.OneDrive
         }
 
         public abstract Task<bool> IsAuthenticated();
+
+        public abstract List<IFolder> GetFolders(string path);
+
+        public abstract List<IFile> GetFiles(string path);
+
+        public abstract bool DeleteFolder(string folder);
+
+        public abstract bool DeleteFile(string path);
+
+        public abstract IFileTransfer Download(string source, string targetDirectory, IFileTransferFilter filter);
+
+        public abstract IFileTransfer CombineDownloads(IFileTransfer fileTransfer, IFileTransfer download);
     }
 }
