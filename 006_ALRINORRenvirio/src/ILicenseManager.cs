@@ -16,5 +16,8 @@ namespace ALRINOR.Renvirio
 		bool AddLicense(string strLicenseKey);
 		ILicenseInfo GetInfoFromKey(string strKey);
 		ILicenseInfo QueryLicense(ProductType eProduct);
+		bool GetLicenseFile(uint unEquipmentId, out string strLicense, out string strErrorMsg);
+		System.Collections.Generic.List<string> ExtractKeys(ProductType eProduct, string strLicense);
+		bool CreateLicense(bool bTransferLicense, uint unEquipmentId, uint unSerialNumber, out string strErrorMsg);
 	}
 }

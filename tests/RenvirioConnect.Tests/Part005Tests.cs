@@ -13,10 +13,6 @@ namespace RenvirioConnect.Tests
     // server stand-in (stubs/licence-server) refuses them.
     public class Part005Tests
     {
-        private class UpdateManager : MyWorldUpdateManagerBase
-        {
-        }
-
         private static Process StartLicenceServer(int port)
         {
             // The stand-in is built next to the tests (tests/RenvirioConnect.Tests/bin/<Configuration>/net10.0).
@@ -41,9 +37,10 @@ namespace RenvirioConnect.Tests
                 try
                 {
                     MyWorldUpdateManagerBase.ServerAddress = $"http://127.0.0.1:{port}/ws";
-                    var manager = new UpdateManager { EquipmentNumber = "1234567" };
+                    var manager = new MyWorldUpdateManager { EquipmentNumber = "1234567" };
 
                     Assert.Throws<MyWorldEquipmentNotRegisteredException>(() => manager.IsUpdateAvailable());
+                    Assert.Throws<MyWorldEquipmentNotRegisteredException>(() => manager.GetLicenceFile(ALRINOR.Renvirio.ProductType.RenvirioCapture));
 
                     string message;
                     Assert.False(manager.CreateLicence(out message));

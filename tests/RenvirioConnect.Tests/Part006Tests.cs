@@ -40,6 +40,9 @@ namespace RenvirioConnect.Tests
             public bool AddLicense(string strLicenseKey) => false;
             public ILicenseInfo GetInfoFromKey(string strKey) => null;
             public ILicenseInfo QueryLicense(ProductType eProduct) => Info != null && Info.Product == eProduct ? Info : null;
+            public bool GetLicenseFile(uint unEquipmentId, out string strLicense, out string strErrorMsg) { strLicense = strErrorMsg = ""; return false; }
+            public System.Collections.Generic.List<string> ExtractKeys(ProductType eProduct, string strLicense) => new System.Collections.Generic.List<string>();
+            public bool CreateLicense(bool bTransferLicense, uint unEquipmentId, uint unSerialNumber, out string strErrorMsg) { strErrorMsg = ""; return false; }
         }
 
         private class FakeApplication : IApplication

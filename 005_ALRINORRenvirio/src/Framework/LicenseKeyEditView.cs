@@ -33,7 +33,7 @@ namespace ALRINOR.Renvirio.Framework
     /// </summary>
     private Dialog m_dialog; 
 
-    public LicenseKeyEditViewModel ViewModel { get { return base.ViewModel as LicenseKeyEditViewModel; } }
+    public SurveyEngines.LicenseKeyEditViewModel ViewModel { get { return base.ViewModel as SurveyEngines.LicenseKeyEditViewModel; } }
 
     #endregion
 
@@ -47,7 +47,7 @@ namespace ALRINOR.Renvirio.Framework
         EnsureBindingContextSet(savedInstanceState);
 
         var bindingContext = (BindingContext as MvxAndroidBindingContext);
-        var view = bindingContext.BindingInflate(Resource.Layout.license_key_edit, null);
+        var view = bindingContext.BindingInflate(AppCore.Resource.Layout.license_key_edit, null);
 
         m_dialog = new Dialog(Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity);
         m_dialog.SetContentView(view);

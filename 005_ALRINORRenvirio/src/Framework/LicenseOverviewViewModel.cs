@@ -90,8 +90,8 @@ namespace ALRINOR.Renvirio.Framework {
 
         private void EnterLicenseKey()
         {
-            LicenseKeyEditViewModel vm = new LicenseKeyEditViewModel();
-            ShowPopup<LicenseKeyEditViewModel>(vm);
+            SurveyEngines.LicenseKeyEditViewModel vm = new SurveyEngines.LicenseKeyEditViewModel();
+            ShowPopup<SurveyEngines.LicenseKeyEditViewModel>(vm);
         }
 
         private void GetLicenseOnline()
@@ -325,6 +325,18 @@ namespace ALRINOR.Renvirio.Framework {
         #endregion
 
         #region Processing
+
+        /// <summary>
+        /// After a licence file or key was processed: each refused key is told with the
+        /// controller's message, and the shown licence line is brought up to date.
+        /// </summary>
+        private void M_licenseFileController_OnLicensesAddFinished(System.Collections.Generic.IEnumerable<ILicenseAddInfo> licenseInfos) {
+            foreach (var info in licenseInfos) {
+                if (info.Error)
+                    ShowNotification(info.Message);
+            }
+            Refresh();
+        }
 
         private void ShowNotification (string message) {
             InvokeNotificationManager(message, "", false);

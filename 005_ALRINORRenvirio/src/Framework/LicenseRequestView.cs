@@ -11,7 +11,6 @@ using Android.OS;
 using Android.Views;
 using ALRINOR.Renvirio.AppCore;
 using log4net;
-using MvvmCross.Binding.Binding;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Core.ViewModels;
@@ -54,7 +53,7 @@ namespace ALRINOR.Renvirio.Framework
         EnsureBindingContextSet(savedInstanceState);
 
         var bindingContext = (BindingContext as MvxAndroidBindingContext);
-        var view = bindingContext.BindingInflate(Resource.Layout.license_request, null);
+        var view = bindingContext.BindingInflate(AppCore.Resource.Layout.license_request, null);
 
         ViewModel.OnClosed += Dialog_OnClosed;
         dlg = new Dialog(Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity);
