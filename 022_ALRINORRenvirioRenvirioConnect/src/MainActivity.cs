@@ -5,8 +5,8 @@
  * dispatcher), the views container, the notification manager and the string provider; in
  * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
  * the navigation, the notification manager, the system info, the coordinate utilities, the
- * Renvirio utilities, the Mvx extensions, the location manager, the
- * settings export and import, and the engine settings. It starts
+ * Renvirio utilities, the Mvx extensions, the location manager, the licence manager, the licence
+ * file controller, the update manager, the settings export and import, and the engine settings. It starts
  * the location service (which starts the survey engine), then Forms and the app. The back key goes
  * to the top popup first.
  */
@@ -65,6 +65,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<IRenvirioUtil>(new RenvirioUtil());
             DependencyService.RegisterSingleton<IMvxExtensions>(new MvxExtensionsClass());
             DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
+            DependencyService.RegisterSingleton<ILicenseManager>(new LicenseManager());
+            DependencyService.RegisterSingleton<ILicenseFileController>(new LicenseFileSelectionController());
+            DependencyService.RegisterSingleton<IUpdateManager>(new MyWorldUpdateManager());
             DependencyService.RegisterSingleton<ISettingsManagementService>(new SettingsManagementService(FilesDir.AbsolutePath,
                 System.IO.Path.Combine(GetExternalFilesDir(null).AbsolutePath, "Settings"), (SystemSettingsManager)app.SystemSettings));
             if (surveyEngine is ISurveyEngineSettings engineSettings)

@@ -1,5 +1,6 @@
 // Stands in for the Android OS notification builder (Android.App.Notification.Builder): it makes an
-// Android.App.Notification from what was set, like the support library's NotificationCompat.Builder.
+// Android.App.Notification from what was set, like the support library's NotificationCompat.Builder;
+// and for the activity's window progress (Activity.SetProgress, 0 to 10000).
 using Android.Content;
 
 namespace Android.App
@@ -25,5 +26,12 @@ namespace Android.App
                 ContentIntent = n.ContentIntent, AutoCancel = n.AutoCancel, When = n.When,
             };
         }
+    }
+
+    public partial class Activity
+    {
+        /// <summary>The window's progress, 0 to 10000, as last set.</summary>
+        public int WindowProgress { get; private set; }
+        public void SetProgress(int progress) { WindowProgress = progress; }
     }
 }

@@ -114,9 +114,9 @@ namespace ALRINOR.Renvirio.Framework
         {
           Title = Strings.CloudStorageAuthenticationTitle;
 
-          SetContentView(Resource.Layout.web_browser_view);
+          SetContentView(AppCore.Resource.Layout.web_browser_view);
 
-          m_webView = FindViewById<WebView>(Resource.Id.webbrowser);
+          m_webView = FindViewById<WebView>(AppCore.Resource.Id.webbrowser);
           m_webView.Settings.SavePassword = false;
 
           var RenvirioWebViewClient = new RenvirioWebViewClient();
