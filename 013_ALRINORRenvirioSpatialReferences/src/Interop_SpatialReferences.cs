@@ -1145,6 +1145,8 @@ namespace ALRINOR.Renvirio.SpatialReferences
         AlrinorPointType3DSimple = alrinorPointTypeEllipsoidalHeight,
         AlrinorPointType3DOrtho = alrinorPointTypeOrthometricHeight,
         vAlrinorPoint3D = alrinorPointTypeGeographicEllipsoidal,
+        // the base kind of the target system (geographic or projected), no kind bits of its own
+        alrinorPointTypeBase = alrinorPointTypeUnknown,
 
     }
 

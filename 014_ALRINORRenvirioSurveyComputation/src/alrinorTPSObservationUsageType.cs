@@ -21,7 +21,8 @@ namespace ALRINOR.Renvirio.SurveyComputations
         /// <summary>
         /// Observation used as side observation
         /// </summary>
-        alrinorTPSSideshotObservation		= 0	 // simple side shot
+        alrinorTPSSideshotObservation		= 0,	 // simple side shot
+        alrinorTPSObservationMeasuredTransformed = alrinorTPSSideshotObservation // a measured point (side shot), in other versions' names
 	}
 	#endregion // ALRINOR_TPSCalculationForms_H
 }

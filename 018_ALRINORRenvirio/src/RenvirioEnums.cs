@@ -33,7 +33,12 @@ namespace ALRINOR.Renvirio
     Unreliable = 0,
     AccuracyLow = 1,
     AccuracyMedium = 2,
-    AccuracyHigh = 3
+    AccuracyHigh = 3,
+    NoContact = NotInitialized,
+    HighAccuracy = AccuracyHigh,
+    MediumAccuracy = AccuracyMedium,
+    LowAccuracy = AccuracyLow,
+    NoAccuracy = Unreliable
   }
 
   enum AlrinorTransformationTypes

@@ -11,7 +11,8 @@ namespace ALRINOR.Renvirio.Framework
         Backward = Previous,
         Forward = Next,
         First,
-        Last
+        Last,
+        Goto
     }
 
     public interface IWizard

@@ -469,7 +469,7 @@ namespace ALRINOR.Renvirio.Disto
                     double dYOffset = (-1) * XOFFSET_DISTO_ON_POLE * SinAzi + YOFFSET_DISTO_ON_POLE * CosAzi;
 
                     //telescopic poles: always ZERO offsets!
-                    m_tpsSetup.SetOffsets(-dXOffset, -dYOffset, 0.000);
+                    ((ITPSSetupOffsets)m_tpsSetup).SetOffsets(-dXOffset, -dYOffset, 0.000);
                 }
 
             }

@@ -51,7 +51,7 @@ namespace ALRINOR.Renvirio.GNSS
             // be called first.
             base.OnCreate(bundle);
             Title = Strings.AntennaSettings;
-            SetContentView(Resource.Layout.antenna_settings_view);
+            SetContentView(SurveyEngines.Resource.Layout.antenna_settings_view);
         }
         #endregion Methods
     }

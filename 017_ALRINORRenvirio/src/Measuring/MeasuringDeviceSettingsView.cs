@@ -12,7 +12,7 @@ namespace ALRINOR.Renvirio.Measuring
         {
             base.OnCreate(bundle);
 			Title = Strings.SensorSettings;
-            SetContentView(Resource.Layout.generic_settings_view);
+            SetContentView(SurveyEngines.Resource.Layout.generic_settings_view);
         }
     }
 }

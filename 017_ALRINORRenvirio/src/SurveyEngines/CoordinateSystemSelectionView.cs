@@ -15,7 +15,6 @@ namespace ALRINOR.Renvirio.SurveyEngines
     using MvvmCross.Droid.FullFragging.Fragments;
     using System;
     using Framework;
-    using Framework.FileSystem;
     using MvvmCross.Platform;
     using MvvmCross.Platform.Droid.Platform;
     using Android.Content.PM;

@@ -129,7 +129,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 }
                 else
                 {
-                    DistoSettings ds = DistoMeasurementEngine.Settings;
+                    Disto.DistoSettings ds = DistoMeasurementEngine.Settings;
                     ds.General.SetupConfiguration = SelectedDeviceSetup.Configuration;
                     ds.Save();
                 }

@@ -103,7 +103,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             if (eType == PageNavigationType.Forward)
             {
-                DistoSettings ds = DistoMeasurementEngine.Settings;
+                Disto.DistoSettings ds = DistoMeasurementEngine.Settings;
                 ds.General.InstrumentHeight = Height;
                 ds.Save();
             }

@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using ALRINOR.Renvirio;
 using ALRINOR.Renvirio.Disto;
 using ALRINOR.Renvirio.Framework;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
+using WizardNavigationType = ALRINOR.Renvirio.Framework.PageNavigationType;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {
@@ -19,6 +21,12 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// The parameters.
         /// </value>
         public object[] Parameters { get; set; }
+
+        public string Title { get; set; }
+
+        public List<IWizardPage> Pages { get; } = new List<IWizardPage>();
+
+        public int Count { get { return Pages.Count; } }
 
         /// <summary>
         /// Navigates this wizard.
