@@ -1101,6 +1101,12 @@ namespace ALRINOR.Renvirio.SpatialReferences
     {
 
         alrinorPointTypeUnknown = 0,
+        // the base kind of the target system (geographic or projected), no kind bits of its own
+        alrinorPointTypeBase = alrinorPointTypeUnknown,
+        // names of other versions: projected coordinates (east, north), orthometric height, and both
+        alrinorPointTypeEN = alrinorPointTypeProjected,
+        alrinorPointTypeH = alrinorPointTypeOrthometricHeight,
+        alrinorPointTypePBH = alrinorPointTypeProjectedOrthometric,
 
         alrinorPointTypeOrthometricHeight = 1,
 
@@ -1145,8 +1151,6 @@ namespace ALRINOR.Renvirio.SpatialReferences
         AlrinorPointType3DSimple = alrinorPointTypeEllipsoidalHeight,
         AlrinorPointType3DOrtho = alrinorPointTypeOrthometricHeight,
         vAlrinorPoint3D = alrinorPointTypeGeographicEllipsoidal,
-        // the base kind of the target system (geographic or projected), no kind bits of its own
-        alrinorPointTypeBase = alrinorPointTypeUnknown,
 
     }
 

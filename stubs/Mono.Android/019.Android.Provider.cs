@@ -27,6 +27,7 @@ namespace Android.Provider
             public const string LocationMode = "location_mode";
             public const string LocationProvidersAllowed = "location_providers_allowed";
             public const string AndroidId = "android_id";
+            public const string AllowMockLocation = "mock_location";
 
             static string Default(string name) =>
                 name == LocationMode ? ((int)SecurityLocationMode.HighAccuracy).ToString() :

@@ -35,7 +35,7 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
-        Kitkat = 19, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31
+        JellyBean = 16, JellyBeanMr1 = 17, Kitkat = 19, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31
     }
 
     public static partial class Environment

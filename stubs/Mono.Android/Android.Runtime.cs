@@ -105,6 +105,7 @@ namespace Android.Runtime
         internal sealed partial class JavaInstance { public string ClassName; }
         public static IntPtr NewJavaObject(string jniClassName) => Register(new JavaInstance { ClassName = jniClassName });
         internal static IntPtr FindClassHandle(string jniName) => classes.GetOrAdd(jniName ?? "", n => Register(n));
+        public static IntPtr FindClass(string classname) => FindClassHandle(classname);
 
         static void Release(IntPtr handle, JniHandleOwnership transfer)
         {
