@@ -43,7 +43,7 @@ namespace ALRINOR.Renvirio
         private const string ActionShowGNSSAntennaSettings = "alrinor.renvirio.action.SHOW_GNSS_ANTENNA_SETTINGS";
 
         private bool m_bLimitsExceeded = false;
-        private int m_nServiceNotificationIcon = Resource.Drawable.renvirio_white_small;
+        private int m_nServiceNotificationIcon = SurveyEngines.Resource.Drawable.renvirio_white_small;
         private int m_nServiceEventToken = 1;
         private int[] m_arrPrn = null;
         private int[] m_arrNumSats = null;
@@ -201,7 +201,7 @@ namespace ALRINOR.Renvirio
                     builder.SetAutoCancel(false);
                     builder.SetWhen(SysUtil.JavaTimeInMilliseconds(DateTime.UtcNow));
                     builder.SetPriority(1);
-                    builder.SetSmallIcon(Resource.Drawable.renvirio_white_small);
+                    builder.SetSmallIcon(SurveyEngines.Resource.Drawable.renvirio_white_small);
                     builder.SetContent(m_ServiceNotificationView);
                     builder.SetCategory(NotificationCompat.CategoryStatus);
 
@@ -437,7 +437,7 @@ namespace ALRINOR.Renvirio
                         builder.SetAutoCancel(false);
                         builder.SetWhen(SysUtil.JavaTimeInMilliseconds(DateTime.UtcNow));
                         builder.SetPriority(1);
-                        builder.SetSmallIcon(Resource.Drawable.renvirio_white_small);
+                        builder.SetSmallIcon(SurveyEngines.Resource.Drawable.renvirio_white_small);
                         builder.SetContent(m_ServiceNotificationView);
                         builder.SetCategory(NotificationCompat.CategoryStatus);
 
@@ -512,7 +512,7 @@ namespace ALRINOR.Renvirio
             {
                 var notification = new NotificationCompat.Builder(Android.App.Application.Context, "SensorNotificationChannel");
                 notification.SetAutoCancel(true); // TRUE: Cancel notification after click
-                notification.SetSmallIcon(Resource.Drawable.renvirio_white_small);
+                notification.SetSmallIcon(SurveyEngines.Resource.Drawable.renvirio_white_small);
                 notificationIntent.SetFlags(ActivityFlags.ReorderToFront | ActivityFlags.ClearTop | ActivityFlags.NewTask);
                 notification.SetContentIntent(PendingIntent.GetActivity(this, 0, notificationIntent, PendingIntentFlags.Mutable));
                 notification.SetContentText(strMsg);
@@ -541,10 +541,10 @@ namespace ALRINOR.Renvirio
         {
             if (m_ServiceNotificationView == null)
             {
-                m_ServiceNotificationView = new RemoteViews(PackageName, Resource.Layout.location_service_notification);
-                m_ServiceNotificationView.SetOnClickPendingIntent(Resource.Id.btnRTK, PendingIntent.GetBroadcast(this, 0, new Intent(ActionConnectDisconnectRTK), PendingIntentFlags.Mutable));
-                m_ServiceNotificationView.SetOnClickPendingIntent(Resource.Id.btnRTK2, PendingIntent.GetBroadcast(this, 0, new Intent(ActionConnectDisconnectRTK), PendingIntentFlags.Mutable));
-                m_ServiceNotificationView.SetOnClickPendingIntent(Resource.Id.btnSettings, PendingIntent.GetBroadcast(this, 0, new Intent(ActionShowGNSSAntennaSettings), PendingIntentFlags.Mutable));
+                m_ServiceNotificationView = new RemoteViews(PackageName, SurveyEngines.Resource.Layout.location_service_notification);
+                m_ServiceNotificationView.SetOnClickPendingIntent(SurveyEngines.Resource.Id.btnRTK, PendingIntent.GetBroadcast(this, 0, new Intent(ActionConnectDisconnectRTK), PendingIntentFlags.Mutable));
+                m_ServiceNotificationView.SetOnClickPendingIntent(SurveyEngines.Resource.Id.btnRTK2, PendingIntent.GetBroadcast(this, 0, new Intent(ActionConnectDisconnectRTK), PendingIntentFlags.Mutable));
+                m_ServiceNotificationView.SetOnClickPendingIntent(SurveyEngines.Resource.Id.btnSettings, PendingIntent.GetBroadcast(this, 0, new Intent(ActionShowGNSSAntennaSettings), PendingIntentFlags.Mutable));
                 m_ServiceNotificationTimer = new Timer(5 * 1000);
                 m_ServiceNotificationTimer.Elapsed += new ElapsedEventHandler(ServiceNotificationTimerElapsed);
             }
@@ -762,7 +762,7 @@ namespace ALRINOR.Renvirio
                         if (m_lstSupportedSatelliteSystems != null && m_nIndexOfSatSysToDisplay >= 0 && m_nIndexOfSatSysToDisplay < m_lstSupportedSatelliteSystems.Count)
                         {
                             var type = m_lstSupportedSatelliteSystems[m_nIndexOfSatSysToDisplay];
-                            strChar = string.Format("{0}:", type.GetSatelliteSystemCharacter());
+                            strChar = string.Format("{0}:", AppUtilities.GetSatelliteSystemCharacter(type));
                             if (m_arrNumSats[(int)type - 1] > 0)
                             {
                                 strNum = string.Format("{0,2}", m_arrNumSats[(int)type - 1]);
@@ -773,7 +773,7 @@ namespace ALRINOR.Renvirio
                     if (m_bmpSatellites == null)
                     {
                         m_bmpSatellites = Bitmap.CreateBitmap(nSize, nSize, Bitmap.Config.Argb8888);
-                        m_ServiceNotificationView.SetImageViewBitmap(Resource.Id.ivSatellites, m_bmpSatellites);
+                        m_ServiceNotificationView.SetImageViewBitmap(SurveyEngines.Resource.Id.ivSatellites, m_bmpSatellites);
                     }
                     using (var surface = SKSurface.Create(nSize, nSize, SkiaSharp.SKColorType.Rgba8888, SKAlphaType.Premul, m_bmpSatellites.LockPixels(), nSize * 4))
                     {
@@ -837,7 +837,7 @@ namespace ALRINOR.Renvirio
                         m_paintAccuracy = new Paint();
                         m_paintAccuracy.AntiAlias = true;
                         m_paintAccuracy.SetTypeface(Typeface.DefaultBold);
-                        m_ServiceNotificationView.SetImageViewBitmap(Resource.Id.ivAccuracy, m_bmpAccuracy);
+                        m_ServiceNotificationView.SetImageViewBitmap(SurveyEngines.Resource.Id.ivAccuracy, m_bmpAccuracy);
                     }
                     m_canvasAccuracy.DrawColor(Color.Transparent, PorterDuff.Mode.Clear);
                     if (double.IsNaN(dPosAccuracy) == false)
@@ -875,7 +875,7 @@ namespace ALRINOR.Renvirio
                         m_paintPosType = new Paint();
                         m_bmpPosType = Bitmap.CreateBitmap(nSize, nSize, Bitmap.Config.Argb8888);
                         m_canvasPosType = new Canvas(m_bmpPosType);
-                        m_ServiceNotificationView.SetImageViewBitmap(Resource.Id.ivSolutionType, m_bmpPosType);
+                        m_ServiceNotificationView.SetImageViewBitmap(SurveyEngines.Resource.Id.ivSolutionType, m_bmpPosType);
                     }
                     m_canvasPosType.DrawColor(Color.Transparent, PorterDuff.Mode.Clear);
                     var nSolTypeBmpId = 0;
@@ -884,22 +884,22 @@ namespace ALRINOR.Renvirio
                         case GNSSSolutionType.NoPosition:
                             if (m_SurveyDevice != null && m_SurveyDevice.IsConnected())
                             {
-                                nSolTypeBmpId = Resource.Drawable.gnss_solution_type_nopos_black;
-                                m_nServiceNotificationIcon = Resource.Drawable.gnss_solution_type_nopos_s;
+                                nSolTypeBmpId = SurveyEngines.Resource.Drawable.gnss_solution_type_nopos_black;
+                                m_nServiceNotificationIcon = SurveyEngines.Resource.Drawable.gnss_solution_type_nopos_s;
                             }
                             break;
                         case GNSSSolutionType.Navigated:
-                            nSolTypeBmpId = Resource.Drawable.gnss_solution_type_navigated_black;
-                            m_nServiceNotificationIcon = Resource.Drawable.gnss_solution_type_navigated_s;
+                            nSolTypeBmpId = SurveyEngines.Resource.Drawable.gnss_solution_type_navigated_black;
+                            m_nServiceNotificationIcon = SurveyEngines.Resource.Drawable.gnss_solution_type_navigated_s;
                             break;
                         case GNSSSolutionType.Code:
-                            nSolTypeBmpId = Resource.Drawable.gnss_solution_type_code_black;
-                            m_nServiceNotificationIcon = Resource.Drawable.gnss_solution_type_code_s;
+                            nSolTypeBmpId = SurveyEngines.Resource.Drawable.gnss_solution_type_code_black;
+                            m_nServiceNotificationIcon = SurveyEngines.Resource.Drawable.gnss_solution_type_code_s;
                             break;
                         case GNSSSolutionType.Float:
                         case GNSSSolutionType.Fixed:
-                            nSolTypeBmpId = Resource.Drawable.gnss_solution_type_phase_black;
-                            m_nServiceNotificationIcon = Resource.Drawable.gnss_solution_type_phase_s;
+                            nSolTypeBmpId = SurveyEngines.Resource.Drawable.gnss_solution_type_phase_black;
+                            m_nServiceNotificationIcon = SurveyEngines.Resource.Drawable.gnss_solution_type_phase_s;
                             break;
                         default:
                             return;
@@ -996,8 +996,8 @@ namespace ALRINOR.Renvirio
                     m_bmpRTK2 = Bitmap.CreateBitmap(nSize, nSize, Bitmap.Config.Argb8888);
                     m_canvasRTK1 = new Canvas(m_bmpRTK1);
                     m_canvasRTK2 = new Canvas(m_bmpRTK2);
-                    m_ServiceNotificationView.SetImageViewBitmap(Resource.Id.btnRTK, m_bmpRTK1);
-                    m_ServiceNotificationView.SetImageViewBitmap(Resource.Id.btnRTK2, m_bmpRTK2);
+                    m_ServiceNotificationView.SetImageViewBitmap(SurveyEngines.Resource.Id.btnRTK, m_bmpRTK1);
+                    m_ServiceNotificationView.SetImageViewBitmap(SurveyEngines.Resource.Id.btnRTK2, m_bmpRTK2);
                 }
 
                 m_canvasRTK1.DrawColor(Color.Transparent, PorterDuff.Mode.Clear);
@@ -1006,16 +1006,16 @@ namespace ALRINOR.Renvirio
                 switch (eProfileType)
                 {
                     case RealtimeProfileType.SBAS:
-                        nBmpRTK1Id = Resource.Drawable.gnss_rtk_sbas;
+                        nBmpRTK1Id = SurveyEngines.Resource.Drawable.gnss_rtk_sbas;
                         break;
                     case RealtimeProfileType.Radio:
-                        nBmpRTK1Id = Resource.Drawable.gnss_rtk_radio;
+                        nBmpRTK1Id = SurveyEngines.Resource.Drawable.gnss_rtk_radio;
                         break;
                     case RealtimeProfileType.DialUp:
-                        nBmpRTK1Id = Resource.Drawable.gnss_rtk_dialup;
+                        nBmpRTK1Id = SurveyEngines.Resource.Drawable.gnss_rtk_dialup;
                         break;
                     case RealtimeProfileType.Network:
-                        nBmpRTK1Id = Resource.Drawable.gnss_rtk_internet;
+                        nBmpRTK1Id = SurveyEngines.Resource.Drawable.gnss_rtk_internet;
                         break;
                     default:
                         return;

@@ -25,7 +25,6 @@ using ALRINOR.Renvirio.SurveyEngines;
 
 using ALRINOR.Renvirio.GNSS.Devices;
 using ALRINOR.Renvirio.GNSS.Realtime;
-using ALRINOR.Renvirio.DataManagement;
 using System.Timers;
  
 namespace ALRINOR.Renvirio.GNSS
@@ -51,8 +50,8 @@ namespace ALRINOR.Renvirio.GNSS
     /// display density. For example, at density 2, dp2px(26) gives 52 and px2dp(52) gives 26. Both
     /// truncate toward zero.
     /// </summary>
-    int px2dp(int px) { return (int)((float)px / Resources.System.DisplayMetrics.Density); }
-    int dp2px(int dp) { return (int)((float)dp * Resources.System.DisplayMetrics.Density); }
+    int px2dp(int px) { return (int)((float)px / Android.Content.Res.Resources.System.DisplayMetrics.Density); }
+    int dp2px(int dp) { return (int)((float)dp * Android.Content.Res.Resources.System.DisplayMetrics.Density); }
     
     /// <summary>
     /// Loads the unit settings lazily on first read and attaches a handler at the same time. When
@@ -106,10 +105,10 @@ namespace ALRINOR.Renvirio.GNSS
         LayoutInflater inflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
         // Passing true attaches the inflated children to this layout, which lets the FindViewById
         // calls below and in the Update methods find them.
-        inflater.Inflate(Resource.Layout.survey_statusbar, this, true);
+        inflater.Inflate(SurveyEngines.Resource.Layout.survey_statusbar, this, true);
 
-        m_ivPosType = FindViewById<ImageView>(Resource.Id.ivSolutionType);
-        m_ivRTKType = FindViewById<ImageView>(Resource.Id.ivRTKConnectionType);
+        m_ivPosType = FindViewById<ImageView>(SurveyEngines.Resource.Id.ivSolutionType);
+        m_ivRTKType = FindViewById<ImageView>(SurveyEngines.Resource.Id.ivRTKConnectionType);
 
         m_SurveyEngine = GNSSSurveyEngine.GetInstance();
         m_SurveyDevice = m_SurveyEngine.Device;
@@ -355,7 +354,7 @@ namespace ALRINOR.Renvirio.GNSS
             {
               try
               {
-                TextView tvNumSats = this.FindViewById<TextView>(Resource.Id.tvSatCount);
+                TextView tvNumSats = this.FindViewById<TextView>(SurveyEngines.Resource.Id.tvSatCount);
                 tvNumSats.Text = strNumSats;
                 // White when connected, gray otherwise. The connection is read again on the UI
                 // thread when the action runs.
@@ -391,17 +390,17 @@ namespace ALRINOR.Renvirio.GNSS
       {
         try
         {
-          ivAnt = FindViewById<ImageView>(Resource.Id.ivActiveAntenna);
+          ivAnt = FindViewById<ImageView>(SurveyEngines.Resource.Id.ivActiveAntenna);
           ISurveyDeviceDriver driver = GNSSMeasurementEngine.GetSurveyDeviceDriver(m_SurveyDevice);
           // This is the fallback icon for any driver not matched below.
-          nResID = Resource.Drawable.status_external_antenna;
+          nResID = SurveyEngines.Resource.Drawable.status_external_antenna;
 
           // Format "B" gives the braced form of the ID, upper-cased so it can be compared with the
           // literal case labels.
           switch (driver.ID.ToString("B").ToUpper())
           {
             case "{D87528C6-A2B5-4517-B544-E70F65A8C6C9}": //specific rover antenna:
-              nResID = Resource.Drawable.status_external_antenna_gs18;
+              nResID = SurveyEngines.Resource.Drawable.status_external_antenna_gs18;
               break;
 
             case "{FEF0CA6C-33C3-4E5D-8793-B340D9D7D7E4}": //flex antenna:
@@ -411,13 +410,13 @@ namespace ALRINOR.Renvirio.GNSS
               switch (gnssDevice != null && gnssDevice.RoverAntenna != null ? gnssDevice.RoverAntenna.Usage : GNSSAntennaUsage.Undefined)
               {
                 case GNSSAntennaUsage.Pole:
-                  nResID = Resource.Drawable.status_external_antenna_flex100_Pole;
+                  nResID = SurveyEngines.Resource.Drawable.status_external_antenna_flex100_Pole;
                   break;
                 case GNSSAntennaUsage.Upright:
-                  nResID = Resource.Drawable.status_external_antenna_flex100_Upright;
+                  nResID = SurveyEngines.Resource.Drawable.status_external_antenna_flex100_Upright;
                   break;
                 case GNSSAntennaUsage.Undefined:
-                  nResID = Resource.Drawable.status_external_antenna_flex100_Handheld;
+                  nResID = SurveyEngines.Resource.Drawable.status_external_antenna_flex100_Handheld;
                   break;
               }
               break;
@@ -427,14 +426,14 @@ namespace ALRINOR.Renvirio.GNSS
           // is one of the two Internal codes. Any other code selects the external icon.
           if (driver.IsDeviceEmbedded())
           {
-            nResID = Resource.Drawable.status_internal_antenna_renvirio20;
+            nResID = SurveyEngines.Resource.Drawable.status_internal_antenna_renvirio20;
             switch (GNSSMeasurementEngine.Settings.Devices.GNSSSettings.LastUsedAntenna)
             {
               case GNSSAntennaCode.Internal_Default:
               case GNSSAntennaCode.Internal_Antenna:
                 break;
               default:
-                nResID = Resource.Drawable.status_external_renvirio20;
+                nResID = SurveyEngines.Resource.Drawable.status_external_renvirio20;
                 break;
             }
           }
@@ -528,16 +527,16 @@ namespace ALRINOR.Renvirio.GNSS
             switch (eProfileType)
             {
               case RealtimeProfileType.SBAS:
-                nResID = Resource.Drawable.gnss_rtk_sbas;
+                nResID = SurveyEngines.Resource.Drawable.gnss_rtk_sbas;
                 break;
               case RealtimeProfileType.Radio:
-                nResID = Resource.Drawable.gnss_rtk_radio;
+                nResID = SurveyEngines.Resource.Drawable.gnss_rtk_radio;
                 break;
               case RealtimeProfileType.Dialup:
-                nResID = Resource.Drawable.gnss_rtk_dialup;
+                nResID = SurveyEngines.Resource.Drawable.gnss_rtk_dialup;
                 break;
               case RealtimeProfileType.Internet:
-                nResID = Resource.Drawable.gnss_rtk_internet;
+                nResID = SurveyEngines.Resource.Drawable.gnss_rtk_internet;
                 break;
               // None and unknown types return right after the clear, without setting an image or a
               // filter.
@@ -584,7 +583,7 @@ namespace ALRINOR.Renvirio.GNSS
         {
           strPosAccuracy = "";
 
-          tvPosAccuracy = FindViewById<TextView>(Resource.Id.tvAccuracy);
+          tvPosAccuracy = FindViewById<TextView>(SurveyEngines.Resource.Id.tvAccuracy);
 
           if (!double.IsNaN(dPosAccuracy))
           {
@@ -679,7 +678,7 @@ namespace ALRINOR.Renvirio.GNSS
               try
               {
                 m_ivPosType.SetColorFilter(m_colorFilterEnabled);
-                m_ivPosType.SetImageResource(Resource.Drawable.gnss_solution_type_navigated_white);       
+                m_ivPosType.SetImageResource(SurveyEngines.Resource.Drawable.gnss_solution_type_navigated_white);       
               }
               catch (Exception e)
               {
@@ -701,16 +700,16 @@ namespace ALRINOR.Renvirio.GNSS
           {
             case GNSSSolutionType.Navigated:
             case GNSSSolutionType.Autonomous:
-              nResID = Resource.Drawable.gnss_solution_type_navigated_white;
+              nResID = SurveyEngines.Resource.Drawable.gnss_solution_type_navigated_white;
               break;
 
             case GNSSSolutionType.Code:
-              nResID = Resource.Drawable.gnss_solution_type_code_white;
+              nResID = SurveyEngines.Resource.Drawable.gnss_solution_type_code_white;
               break;
 
             case GNSSSolutionType.TBC:
             case GNSSSolutionType.RTK:
-              nResID = Resource.Drawable.gnss_solution_type_phase_white;
+              nResID = SurveyEngines.Resource.Drawable.gnss_solution_type_phase_white;
               break;
           }
 
