@@ -33,10 +33,6 @@ namespace ALRINOR.Renvirio.RenvirioConnect
     [Activity(Label = "Renvirio Connect", MainLauncher = true)]
     public class MainActivity : FormsAppCompatActivity
     {
-        // The location service of part 017 is not in the build yet; it is found by its name (as
-        // Android finds the service an intent names) until it is.
-        private static readonly Type s_locationServiceType = Type.GetType("ALRINOR.Renvirio.AlrinorLocationService");
-
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
@@ -70,8 +66,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             if (surveyEngine is ISurveyEngineSettings engineSettings)
                 DependencyService.RegisterSingleton<ISurveyEngineSettings>(engineSettings);
 
-            if (s_locationServiceType != null)
-                StartService(new Intent(this, s_locationServiceType));
+            StartService(new Intent(this, typeof(AlrinorLocationService)));
 
             LoadApplication(new App());
         }
