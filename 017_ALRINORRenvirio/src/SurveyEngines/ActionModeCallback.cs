@@ -1,16 +1,17 @@
-using System;
 using Android.Views;
 
 namespace ALRINOR.Renvirio.Framework
 {
     /// <summary>
-    /// Hands the creation and the end of a contextual action bar to its events; the items carry
-    /// their own click listeners.
+    /// Contextual action bar callback that hands the creation and the end of the mode to its events.
     /// </summary>
     public class ActionModeCallback : Java.Lang.Object, ActionMode.ICallback
     {
-        public event Action<ActionMode, IMenu> OnCreateActionModeEvent;
-        public event Action<ActionMode> OnDestroyActionModeEvent;
+        public delegate void OnCreateActionModeEventHandler(ActionMode mode, IMenu menu);
+        public delegate void OnDestroyActionModeEventHandler(ActionMode mode);
+
+        public event OnCreateActionModeEventHandler OnCreateActionModeEvent;
+        public event OnDestroyActionModeEventHandler OnDestroyActionModeEvent;
 
         public bool OnActionItemClicked(ActionMode mode, IMenuItem item)
         {
