@@ -35,6 +35,7 @@ namespace Host
                 ["bluetooth"] = "",
                 ["network"] = "true",
                 ["gps"] = "",
+                ["mocklocation"] = "false",
             });
             // The app's data folder holds its files (and, beside them, its internal files and cache) and the storage.
             string appData = Path.GetFullPath(Path.Combine(settings.SettingsFolder, settings.Get("files")));
@@ -43,6 +44,7 @@ namespace Host
             Report("BT", settings.Get("bluetooth"));
             Report("NETWORK", settings.GetBool("network") ? "1" : "0");
             Report("GPS", settings.GetPath("gps"));
+            Report("MOCKLOCATION", settings.GetBool("mocklocation") ? "1" : "0");
             Console.Error.WriteLine("host: app data " + appData + "; paired Bluetooth \"" + settings.Get("bluetooth") + "\"; network " +
                 (settings.GetBool("network") ? "up" : "down") + "; GPS fixes " + settings.GetPath("gps"));
 

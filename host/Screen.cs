@@ -1,6 +1,6 @@
 // Shows the top of the screen as text and delivers touches to it. The top is an Android dialog, else
 // the top popup, else the top modal page, else the page the top activity's Forms app shows. A page is
-// printed as its title, then each visible element in order: label text, [button], [entry: value],
+// printed as its title (after any notification just posted), then each visible element in order: label text, [button], [entry: value],
 // [switch: on|off], list rows ("- ..."), tappable rows ("> ..."), then its toolbar items. The platform
 // part of showing a page (appearing, disappearing) is done here, as Android's renderers do it.
 using System;
@@ -25,6 +25,7 @@ namespace Host
         Page m_shown;
         StringBuilder m_out;
         string m_lastLabel;
+        readonly HashSet<Notification> m_notified = new HashSet<Notification>();
 
         public string Render(object top) => Program.OnMain(() => RenderOnMain(top));
 
@@ -34,6 +35,9 @@ namespace Host
             m_entries.Clear();
             m_out = new StringBuilder();
             m_lastLabel = null;
+            // A notification the app posts with a title shows once, as Android's heads-up does.
+            foreach (var n in NotificationManager.Shown.Values.Where(n => !string.IsNullOrEmpty(n.Title) && m_notified.Add(n)))
+                m_out.AppendLine("(notification: " + n.Title + " | " + n.Text + ")");
             if (top is AlertDialog alert)
             {
                 Show(null);

@@ -6,7 +6,8 @@
  * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
  * the navigation, the notification manager, the system info, the coordinate utilities, the
  * Renvirio utilities, the Mvx extensions, the location manager, the licence manager, the licence
- * file controller, the update manager, the settings export and import, and the engine settings. It starts
+ * file controller, the update manager, the settings export and import, the antenna search (a new one
+ * per fetch) and the engine settings. It starts
  * the location service (which starts the survey engine), then Forms and the app. The back key goes
  * to the top popup first.
  */
@@ -66,6 +67,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<IUpdateManager>(new MyWorldUpdateManager());
             DependencyService.RegisterSingleton<ISettingsManagementService>(new SettingsManagementService(FilesDir.AbsolutePath,
                 System.IO.Path.Combine(GetExternalFilesDir(null).AbsolutePath, "Settings"), (SystemSettingsManager)app.SystemSettings));
+            DependencyService.Register<IAntennaManager, SurveyEngines.AntennaManager>();
             if (surveyEngine is ISurveyEngineSettings engineSettings)
                 DependencyService.RegisterSingleton<ISurveyEngineSettings>(engineSettings);
 

@@ -15,7 +15,7 @@ using ALRINOR.Renvirio.GNSS;
 namespace ALRINOR.Renvirio.GNSS.Devices
 {
     internal class GeneralLocationProvider : Java.Lang.Object, 
-                                             ILocationListener,IGNSSDevice, ISurveyDevice2, ISurveyDeviceEvents, IGNSSPositioningSystem, IGNSSPositioningSystemEvents
+                                             ILocationListener,IGNSSDevice, ISurveyDevice2, ISurveyDeviceEvents, IGNSSPositioningSystem, IGNSSPositioningSystemEvents, IGNSSSatelliteInfoSystem, IGNSSSatelliteInfoSystemEvents
 	#region	general location handler
     {
         private static log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
