@@ -150,11 +150,12 @@ namespace ALRINOR.Renvirio.Framework
         }
 
         /// <summary>
-        /// The browser reports each page it reaches through Url; reaching the redirect address
-        /// means the service signed the user in: this view model closes and the one that asked
-        /// for the sign-in opens with the remaining bundle entries.
+        /// The browser reports each page it reaches through Url. At the redirect address the
+        /// service has answered the sign-in; the client says whether it is now signed in. This
+        /// view model closes and the success or error view model opens with the remaining bundle
+        /// entries.
         /// </summary>
-        private void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private async void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName != nameof(Url) || m_cloudStorageClient == null || Url == null ||
                 !Url.StartsWith(RedirectUrl, StringComparison.OrdinalIgnoreCase))
@@ -162,11 +163,12 @@ namespace ALRINOR.Renvirio.Framework
                 return;
             }
 
-            this.m_bAuthenticated = true;
+            this.m_bAuthenticated = await m_cloudStorageClient.IsAuthenticated();
             this.Close(this);
-            if (m_successType != null)
+            var next = m_bAuthenticated ? m_successType : m_errorReturnType;
+            if (next != null)
             {
-                MvxExtensions.ShowViewModel(m_successType, m_bundleParameters);
+                MvxExtensions.ShowViewModel(next, m_bundleParameters);
             }
         }
 
