@@ -35,6 +35,7 @@ namespace Host
                 ["bluetooth"] = "",
                 ["network"] = "true",
                 ["gps"] = "",
+                ["licenceServer"] = "http://127.0.0.1:8085/ws",
             });
             // The app's data folder holds its files (and, beside them, its internal files and cache) and the storage.
             string appData = Path.GetFullPath(Path.Combine(settings.SettingsFolder, settings.Get("files")));
@@ -43,6 +44,9 @@ namespace Host
             Report("BT", settings.Get("bluetooth"));
             Report("NETWORK", settings.GetBool("network") ? "1" : "0");
             Report("GPS", settings.GetPath("gps"));
+            // Not Android's part: the base address of the maker's licence and update server, which the
+            // app takes as a setting, points at the licence server stand-in on this machine.
+            ALRINOR.Renvirio.AppCore.MyWorldUpdateManagerBase.ServerAddress = settings.Get("licenceServer");
             Console.Error.WriteLine("host: app data " + appData + "; paired Bluetooth \"" + settings.Get("bluetooth") + "\"; network " +
                 (settings.GetBool("network") ? "up" : "down") + "; GPS fixes " + settings.GetPath("gps"));
 
