@@ -160,7 +160,8 @@ namespace Host
                     }
                 };
             var click = view.GetType().GetProperty("ClickCommand", BindingFlags.Public | BindingFlags.Instance);
-            if (click != null && typeof(ICommand).IsAssignableFrom(click.PropertyType))
+            // A view whose ClickCommand is unset leaves the touch to the views inside it (as Android does).
+            if (click != null && typeof(ICommand).IsAssignableFrom(click.PropertyType) && click.GetValue(view) != null)
                 return () =>
                 {
                     var command = (ICommand)click.GetValue(view);

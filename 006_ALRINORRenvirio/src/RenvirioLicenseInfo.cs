@@ -38,6 +38,8 @@ namespace ALRINOR.Renvirio
 		Field = RenvirioField,
 		RENVIRIO_CONNECT = RenvirioConnect,
 		Mobile = RenvirioMobile,
+		RenvirioCapture = RenvirioConnect,		// its update component is UpdateCode.UPDZC_AD = RenvirioConnect_Android
+		RenvirioModelClassic = RenvirioMobile,	// UPDZM_AD = RenvirioMobile_Android
 		Core = 10,
 		Office,
 		Football,
@@ -58,8 +60,6 @@ namespace ALRINOR.Renvirio
 		PA2A,
 		Pegasus,
 		PegasusAndroid,
-		RenvirioCapture,
-		RenvirioModelClassic,
 		RenvirioTouch,
 		RenvirioTouchLite
 	}

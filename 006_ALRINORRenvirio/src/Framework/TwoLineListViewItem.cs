@@ -39,6 +39,9 @@ namespace ALRINOR.Renvirio.Framework
             get { return new MvxCommand(OnItemClick); }
         }
 
+        /// <summary>The command the row template (CommonResources "TwoLineListItem") binds its tap to.</summary>
+        public ICommand ClickCommand => ItemClickCommand;
+
         public void OnItemClick()
         {
             ItemClick?.Invoke(this);
