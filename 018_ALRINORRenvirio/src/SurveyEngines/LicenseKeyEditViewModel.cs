@@ -1,14 +1,22 @@
+using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.Framework;
+using Xamarin.Forms;
 
 namespace ALRINOR.Renvirio.SurveyEngines
 {
   /// <summary>
-  /// The dialog in which the user types a licence key; Ok hands the key to the licence file controller.
+  /// The dialog in which the user types a licence key (for the app's licence file controller unless given
+  /// another); Ok hands a key the controller validates to it, and tells of one it refuses.
   /// </summary>
   public class LicenseKeyEditViewModel : DialogViewModelBase
   {
     private ILicenseFileController m_licenseFileController;
     private string m_strLicenseKey;
+
+    public LicenseKeyEditViewModel()
+    {
+      LicenseFileController = DependencyService.Get<ILicenseFileController>();
+    }
 
     public ILicenseFileController LicenseFileController
     {
@@ -30,9 +38,12 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
     public override void OnOk()
     {
-      if (m_licenseFileController != null && !string.IsNullOrWhiteSpace(m_strLicenseKey))
-        m_licenseFileController.AddLicense(m_strLicenseKey.Trim());
-      base.OnOk();
+      string key = (m_strLicenseKey ?? "").Trim();
+      if (m_licenseFileController != null && !m_licenseFileController.Validate(key))
+        ShowPopup<ConfirmationDialogViewModel>(new ConfirmationDialogViewModel { Title = Title, Message = AppCore.Strings.LicenseKeyValidationMessage });
+      else if (m_licenseFileController != null)
+        m_licenseFileController.AddLicense(key);
+      Close("DialogAutoClose_NoCommand");
     }
   }
 }
