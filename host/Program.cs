@@ -55,6 +55,7 @@ namespace Host
             logcat.ActivateOptions();
             log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(Program).Assembly), logcat);
 
+            FileChooser.Install();
             Instrumentation.ActivityStarted += intent =>
             {
                 if (intent.TargetType != null && typeof(Activity).IsAssignableFrom(intent.TargetType))
@@ -144,6 +145,11 @@ namespace Host
         {
             OnMain(() =>
             {
+                if (FileChooser.Showing != null)
+                {
+                    FileChooser.Showing.Pick(null);
+                    return;
+                }
                 var dialog = Instrumentation.ShowingDialogs.LastOrDefault();
                 if (dialog != null)
                 {
@@ -178,7 +184,7 @@ namespace Host
             }
         }
 
-        static object Top() => Instrumentation.ShowingDialogs.LastOrDefault() ?? (object)s_activities.LastOrDefault();
+        static object Top() => (object)FileChooser.Showing ?? Instrumentation.ShowingDialogs.LastOrDefault() ?? (object)s_activities.LastOrDefault();
 
         /// <summary>Lets the app finish what a touch started: background work, then the main thread's queue.</summary>
         static void Settle()

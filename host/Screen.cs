@@ -34,6 +34,19 @@ namespace Host
             m_entries.Clear();
             m_out = new StringBuilder();
             m_lastLabel = null;
+            if (top is FileChooser chooser)
+            {
+                m_out.AppendLine("== Select a file ==");
+                foreach (string file in chooser.Files)
+                {
+                    string name = System.IO.Path.GetRelativePath(chooser.Root, file);
+                    m_out.AppendLine("> " + name);
+                    m_tappables.Add((name, () => chooser.Pick(file)));
+                }
+                m_out.AppendLine("[Cancel]");
+                m_tappables.Add(("Cancel", () => chooser.Pick(null)));
+                return m_out.ToString();
+            }
             if (top is AlertDialog alert)
             {
                 Show(null);

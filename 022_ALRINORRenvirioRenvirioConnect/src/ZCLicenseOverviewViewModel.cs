@@ -361,6 +361,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 			try
 			{
 			    (licenceManager as ILicenseManagerEvents).OnLicenseAdded += LicenseAdded;
+				AllowBackNavigation = !parameters.Data.ContainsKey(BundleParameters.AllowBackNavigation) || Convert.ToBoolean(parameters.Data[BundleParameters.AllowBackNavigation]);
 				Entries = new ObservableCollection<TwoLineListViewItem> ();                
 
 				// get license online
