@@ -27,6 +27,8 @@ namespace RenvirioConnect.Tests
         public void AKeyFileIsRefused_AndTheAppsProductIsNotLicensed()
         {
             Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            var previousManager = DependencyService.Get<ILicenseManager>();
+            var previousApp = DependencyService.Get<IApplication>();
             var manager = new LicenseManager();
             DependencyService.RegisterSingleton<ILicenseManager>(manager);
             DependencyService.RegisterSingleton<IApplication>(new App());
@@ -53,6 +55,11 @@ namespace RenvirioConnect.Tests
             finally
             {
                 File.Delete(file);
+                // Other test classes keep what they registered.
+                if (previousManager != null)
+                    DependencyService.RegisterSingleton(previousManager);
+                if (previousApp != null)
+                    DependencyService.RegisterSingleton(previousApp);
             }
         }
     }
