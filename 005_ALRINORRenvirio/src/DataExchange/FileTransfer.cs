@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ALRINOR.Renvirio.CloudStorage;
 
 namespace ALRINOR.Renvirio.DataExchange
 {
@@ -9,6 +10,7 @@ namespace ALRINOR.Renvirio.DataExchange
         string Name { get; }
         string FullName { get; }
         string Path { get; }
+        bool Delete();
     }
 
     /// <summary>A folder that a file transfer client lists.</summary>
@@ -16,6 +18,27 @@ namespace ALRINOR.Renvirio.DataExchange
     {
         string Name { get; }
         string Path { get; }
+        bool Delete();
+    }
+
+    /// <summary>A file that a file transfer client lists by name and path; deleting it asks that client.</summary>
+    public class File : IFile
+    {
+        public File(IFileTransferClient client)
+        {
+            m_client = client;
+        }
+
+        public string Name { get; set; }
+        public string FullName => Path;
+        public string Path { get; set; }
+
+        public bool Delete()
+        {
+            return m_client.DeleteFile(Path);
+        }
+
+        private readonly IFileTransferClient m_client;
     }
 
     /// <summary>Picks the files of a folder that a transfer takes.</summary>

@@ -452,7 +452,7 @@ namespace ALRINOR.Renvirio.Framework
 				// when a local .gml file with the same base name exists, because selecting that
 				// .gml file brings the .xsd along in OnFilesSelected.
 				files = files.Where(x => !x.FullName.EndsWith(".xsd", StringComparison.OrdinalIgnoreCase) || AppUtilities.IsXsdGmlCompatible(x.Path)).ToArray();
-				files = files.Where(x => !x.FullName.EndsWith(".xsd", StringComparison.OrdinalIgnoreCase) || !File.Exists(x.Path.Substring(0, x.Path.Length - 4) + ".gml")).ToArray();
+				files = files.Where(x => !x.FullName.EndsWith(".xsd", StringComparison.OrdinalIgnoreCase) || !System.IO.File.Exists(x.Path.Substring(0, x.Path.Length - 4) + ".gml")).ToArray();
 
 				foreach (var item in folders)
 				{
@@ -636,7 +636,7 @@ namespace ALRINOR.Renvirio.Framework
 						foreach (string item in files.Where(x => x.EndsWith(".gml", StringComparison.OrdinalIgnoreCase)).ToList())
 						{
 							string item2 = item.Substring(0, item.Length - 4) + ".xsd";
-							if (File.Exists(item2))
+							if (System.IO.File.Exists(item2))
 							{
 								files.Add(item2);
 							}
@@ -1119,6 +1119,7 @@ namespace ALRINOR.Renvirio.Framework
 			DeleteMultiSelect = 1 << 1,
 			Add = 1 << 2,
 			AddMultiSelect = 1 << 3,
+			ShowSelectFullFolder = 1 << 4,
 			All = Delete | DeleteMultiSelect | Add | AddMultiSelect
 		}
 		#endregion IMultiSelectionViewModel implementation

@@ -103,7 +103,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 while ((name = spatialReferences.Next()) != null)
                 {
                     ISpatialReference spatialRefFromLibrary = spatialRefSet.GetSpatialReferenceByName(name.Name);
-                    if (spatialRefFromLibrary.IsEqual(defaultSpatialRef))
+                    if (((IClone)spatialRefFromLibrary).IsEqual((IClone)defaultSpatialRef))
                     {
                         bMatch = true;
                         files.Insert(0,new ALRINOR.Renvirio.DataExchange.File(this) { Name = name.Name, Path = m_spatialRefFactory.SaveSpatialReferenceToString(spatialRefFromLibrary) });
@@ -134,7 +134,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             public bool DeleteFile(string path)
             {
                 ISpatialReference spatialRef = m_spatialRefFactory.LoadSpatialReferenceFromString(path);
-                if (!spatialRef.IsEqual(CoordUtil.GetGeographicCoordinateSystemForWGS84(true)))
+                if (!((IClone)spatialRef).IsEqual((IClone)CoordUtil.GetGeographicCoordinateSystemForWGS84(true)))
                     m_spatialRefFactory.GetSpatialReferenceSet("").DeleteSpatialReference(spatialRef.Name);
 
                 return true;

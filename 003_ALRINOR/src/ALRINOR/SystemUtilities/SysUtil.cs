@@ -465,6 +465,8 @@ namespace ALRINOR.SystemUtilities
     {
         Any = 0,
         SD_Card = 1,
-        USB_Storage = 2
+        USB_Storage = 2,
+        SDCARD = SD_Card,
+        USB = USB_Storage
     }
 }

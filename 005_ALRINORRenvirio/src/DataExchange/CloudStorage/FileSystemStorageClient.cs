@@ -35,7 +35,7 @@ namespace ALRINOR.Renvirio.DataExchange.CloudStorage
 
         public bool DeleteFile(string path)
         {
-            File.Delete(path);
+            System.IO.File.Delete(path);
             return true;
         }
 
@@ -64,6 +64,8 @@ namespace ALRINOR.Renvirio.DataExchange.CloudStorage
             public string Name => System.IO.Path.GetFileName(Path);
             public string FullName => Path;
             public string Path { get; }
+            bool IFile.Delete() => Instance.DeleteFile(Path);
+            bool IFolder.Delete() => Instance.DeleteFolder(Path);
         }
 
         /// <summary>Copies the files one after the other on a worker thread.</summary>
@@ -115,7 +117,7 @@ namespace ALRINOR.Renvirio.DataExchange.CloudStorage
                             }
                             DestinationPath = Items[m_nNext].Value;
                             Directory.CreateDirectory(Path.GetDirectoryName(DestinationPath));
-                            File.Copy(Items[m_nNext].Key, DestinationPath, true);
+                            System.IO.File.Copy(Items[m_nNext].Key, DestinationPath, true);
                             m_nBytesRead += new FileInfo(DestinationPath).Length;
                             OnTransferProgress?.Invoke(new FileTransferProgressEventArgs(this, m_nBytesRead));
                         }
