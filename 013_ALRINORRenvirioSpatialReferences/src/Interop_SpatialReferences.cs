@@ -1156,6 +1156,8 @@ namespace ALRINOR.Renvirio.SpatialReferences
         POINT_Z = alrinorPointTypeEllipsoidalHeight,
         ALRINOR_POINTTYPE_GEOGRAPHIC_WITH_HEIGHT = alrinorPointTypeGeographicEllipsoidal,
         ALRINOR_POINTTYPE_GEOGRAPHIC_2D = alrinorPointTypeGeographic,
+        // the map point of a view (projected map coordinates), name of another version
+        CoordinateSurveyPoint = alrinorPointTypeProjected,
 
     }
 

@@ -38,7 +38,8 @@ namespace ALRINOR.Renvirio
     HighAccuracy = AccuracyHigh,
     MediumAccuracy = AccuracyMedium,
     LowAccuracy = AccuracyLow,
-    NoAccuracy = Unreliable
+    NoAccuracy = Unreliable,
+    Minimum = AccuracyLow
   }
 
   enum AlrinorTransformationTypes

@@ -8,7 +8,7 @@ namespace ALRINOR.Renvirio.MapRenderEngine
     /// Descibes the display/view for rendering (a graphics container), this interface descripes functions active in all CG modes, volatile and perpetual modes.
     /// </summary>
     [Guid("336648C0-6A09-476C-9D78-167D93670F0D")]
-    public class IMapDisplay : ComObject<IMapDisplay>
+    public class IMapDisplay : ComObject<IMapDisplay>, ALRINOR.Renvirio.Map.IMapView
     {
         [DllImport ("RenderEngine", EntryPoint="IMapDisplay_get_Scale")]
         private static extern int IMapDisplay_get_Scale (IntPtr ipI, out double dScale);
