@@ -37,7 +37,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
     /// m_CurrentPosition, the satellite counts and m_lstCoordinates is protected so subclasses can
     /// fill it; this class only reads or clears it.
     /// </summary>
-    abstract class GNSSDevice : IGNSSDevice2
+    abstract class GNSSDevice : IGNSSDevice2, ISurveyDeviceEvents, IGNSSPositioningSystem, IGNSSPositioningSystemEvents, IGNSSSatelliteInfoSystem, IGNSSSatelliteInfoSystemEvents, ICoordinateSystemSupport, IGNSSDeviceEvents, ISurveyDeviceEvents2
     {
         #region Constants
 

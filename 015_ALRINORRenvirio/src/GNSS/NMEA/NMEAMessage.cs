@@ -64,6 +64,8 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     case "RMC": return new RMCMessage(strMsg);
                     case "VTG": return new VTGMessage(strMsg);
                     case "GGA": return new GGAMessage(strMsg);
+                    case "GSA": return new GSAMessage(strMsg);
+                    case "GSV": return new GSVMessage(strMsg);
                 }
             }
             catch (FormatException)
