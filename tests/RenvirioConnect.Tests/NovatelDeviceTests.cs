@@ -6,7 +6,9 @@ using System.Net.Sockets;
 using ALRINOR.Renvirio;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Devices;
+using ALRINOR.Renvirio.GNSS.Realtime;
 using ALRINOR.Renvirio.Ports;
+using ALRINOR.Renvirio.Utilities;
 using Xunit;
 
 namespace RenvirioConnect.Tests
@@ -102,6 +104,72 @@ namespace RenvirioConnect.Tests
             Assert.False(device.Port.IsOpen);
             Assert.False(device.IsConnected());
             Assert.False(bPosition);
+        }
+
+        /// <summary>A correction source as NTRIP, radio or phone are to the device: it only raises OnCorrectionDataReceived.</summary>
+        private class CorrectionSource : IRealtimeDevice, IRealtimeDeviceEvents
+        {
+            public string Name => "corrections";
+            public string Description => "";
+            public IRealtimeDeviceConnection DeviceConnection { get; set; }
+            public IRealtimeSourceConnection SourceConnection { get; set; }
+            public void Connect() { }
+            public void Disconnect() { }
+            public bool IsConnected() => true;
+            public event RealtimeDeviceEvents.OnConnectingEventHandler OnConnecting;
+            public event RealtimeDeviceEvents.OnConnectedEventHandler OnConnected;
+            public event RealtimeDeviceEvents.OnConnectionErrorEventHandler OnConnectionError;
+            public event RealtimeDeviceEvents.OnDisconnectingEventHandler OnDisconnecting;
+            public event RealtimeDeviceEvents.OnDisconnectedEventHandler OnDisconnected;
+            public event RealtimeDeviceEvents.OnCorrectionDataLostEventHandler OnCorrectionDataLost;
+            public event RealtimeDeviceEvents.OnCorrectionDataReceivedEventHandler OnCorrectionDataReceived;
+            public void Send(byte[] by) => OnCorrectionDataReceived(by, by.Length);
+        }
+
+        [Fact]
+        public void Rtcm3SplitInTwoChunksReachesThePortAsOneRtkDataMessage()
+        {
+            // RTCM3 message 1005 (the caster stand-in's first frame), CRC-24Q included
+            byte[] rtcm = Convert.FromHexString("D300133ED96D0389F6AC486C017F111B390ADFE7796EF8A726");
+            TcpListener listener = null;
+            for (var rnd = new Random(); listener == null; )
+            {
+                try { listener = new TcpListener(IPAddress.Loopback, rnd.Next(20000, 32000)); listener.Start(); }
+                catch (SocketException) { listener = null; }
+            }
+            var device = new GNSSNovatelDevice(GNSSSensorType.GNSSSensorGG04)
+            {
+                Port = new TcpIpPort(IPAddress.Loopback, (short)((IPEndPoint)listener.LocalEndpoint).Port)
+            };
+            try
+            {
+                // the port opened as for commands; no Connect, so no licence is needed or bypassed
+                device.Port.Open();
+                using (TcpClient antenna = listener.AcceptTcpClient())
+                {
+                    var source = new CorrectionSource();
+                    device.RealtimeDevice = source;
+                    source.Send(rtcm[..10]);
+                    source.Send(rtcm[10..]);
+
+                    byte[] got = new byte[28 + rtcm.Length + 4];
+                    antenna.ReceiveTimeout = 5000;
+                    for (int n = 0; n < got.Length; )
+                        n += antenna.GetStream().Read(got, n, got.Length - n);
+
+                    Assert.Equal(new byte[] { 0xAA, 0x44, 0x12, 28 }, got[..4]);
+                    Assert.Equal(776, BitConverter.ToUInt16(got, 4));           // RTKDATA RTCM3
+                    Assert.Equal(rtcm.Length, BitConverter.ToUInt16(got, 8));
+                    Assert.Equal(rtcm, got[28..^4]);
+                    Assert.Equal((uint)CRC32.ComputeCRCValue(got, 0, got.Length - 4), BitConverter.ToUInt32(got, got.Length - 4));
+                    Assert.Equal(0, antenna.Available);
+                }
+            }
+            finally
+            {
+                device.Port.Close();
+                listener.Stop();
+            }
         }
     }
 }
