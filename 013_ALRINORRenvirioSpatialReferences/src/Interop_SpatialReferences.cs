@@ -1145,6 +1145,11 @@ namespace ALRINOR.Renvirio.SpatialReferences
         AlrinorPointType3DSimple = alrinorPointTypeEllipsoidalHeight,
         AlrinorPointType3DOrtho = alrinorPointTypeOrthometricHeight,
         vAlrinorPoint3D = alrinorPointTypeGeographicEllipsoidal,
+        POINT_LatLon = alrinorPointTypeGeographic,
+        POINT_XY = alrinorPointTypeProjected,
+        POINT_Z = alrinorPointTypeEllipsoidalHeight,
+        ALRINOR_POINTTYPE_GEOGRAPHIC_WITH_HEIGHT = alrinorPointTypeGeographicEllipsoidal,
+        ALRINOR_POINTTYPE_GEOGRAPHIC_2D = alrinorPointTypeGeographic,
 
     }
 
