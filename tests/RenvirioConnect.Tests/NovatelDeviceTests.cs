@@ -116,12 +116,14 @@ namespace RenvirioConnect.Tests
             public void Connect() { }
             public void Disconnect() { }
             public bool IsConnected() => true;
+#pragma warning disable CS0067 // nobody connects it
             public event RealtimeDeviceEvents.OnConnectingEventHandler OnConnecting;
             public event RealtimeDeviceEvents.OnConnectedEventHandler OnConnected;
             public event RealtimeDeviceEvents.OnConnectionErrorEventHandler OnConnectionError;
             public event RealtimeDeviceEvents.OnDisconnectingEventHandler OnDisconnecting;
             public event RealtimeDeviceEvents.OnDisconnectedEventHandler OnDisconnected;
             public event RealtimeDeviceEvents.OnCorrectionDataLostEventHandler OnCorrectionDataLost;
+#pragma warning restore CS0067
             public event RealtimeDeviceEvents.OnCorrectionDataReceivedEventHandler OnCorrectionDataReceived;
             public void Send(byte[] by) => OnCorrectionDataReceived(by, by.Length);
         }

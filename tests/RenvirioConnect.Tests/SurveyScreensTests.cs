@@ -1,5 +1,12 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Realtime;
 using ALRINOR.Renvirio.SurveyEngines;
@@ -77,6 +84,62 @@ namespace RenvirioConnect.Tests
             Assert.True(templates.Count >= 37);
             foreach (var kv in templates)
                 Assert.NotNull(((DataTemplate)kv.Value).CreateContent());
+        }
+
+        private class Navigation : IRenvirioNavigation
+        {
+            public object Popup;
+            public object PopupInstance => Popup;
+            public object NavigationInstance { set { } }
+            public void ShowView<T>(object parameter = null) { }
+            public void ShowPopup<T>(object vm, bool animate = true) { Popup = vm; }
+            public void Close(bool animated = true) { }
+            public Task Close() => Task.CompletedTask;
+        }
+
+        [Fact]
+        public void Mountpoints_AreListedFromTheCastersSourceTable()
+        {
+            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            Environment.SetEnvironmentVariable("ANDROID_STANDIN_NETWORK", "1");
+            if (!MvvmCross.Platform.Mvx.CanResolve<MvvmCross.Plugins.Messenger.IMvxMessenger>())   // as MainActivity
+                MvvmCross.Platform.Mvx.RegisterSingleton<MvvmCross.Plugins.Messenger.IMvxMessenger>(new MvvmCross.Plugins.Messenger.MvxMessengerHub());
+            var caster = new TcpListener(IPAddress.Loopback, 0);
+            caster.Start();
+            Task.Run(() =>
+            {
+                using (TcpClient client = caster.AcceptTcpClient())
+                {
+                    var s = client.GetStream();
+                    var reader = new StreamReader(s, Encoding.ASCII);
+                    while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                    byte[] by = Encoding.ASCII.GetBytes("SOURCETABLE 200 OK\r\n\r\n" +
+                        "STR;MP_ETRS;Ref;RTCM 3.2;1005(1);2;GPS;NET;CHE;47.38;8.54;0;0;sNTRIP;none;B;N;500;$CRS=ETRS89,x\r\n" +
+                        "STR;MP_PLAIN;Ref;RTCM 3.2;1005(1);2;GPS;NET;CHE;47.38;8.54;0;0;sNTRIP;none;B;N;500;misc\r\nENDSOURCETABLE\r\n");
+                    s.Write(by, 0, by.Length);
+                }
+            });
+            var vm = new SelectMountpointViewModel();
+            var previous = vm.NavigationInstance;
+            var navigation = new Navigation();
+            vm.NavigationInstance = navigation;
+            try
+            {
+                int port = ((IPEndPoint)caster.LocalEndpoint).Port;
+                vm.Server = new RealtimeDataServer { Name = "caster", Address = "127.0.0.1", PortNumber = port, UserID = "u", Password = "p" };
+                vm.ShowSourceTable.Execute(null);
+                for (int i = 0; i < 200 && navigation.Popup == null; i++)
+                    Thread.Sleep(50);
+            }
+            finally
+            {
+                vm.NavigationInstance = previous;
+                caster.Stop();
+            }
+
+            var list = Assert.IsType<ALRINOR.Renvirio.AppCore.SelectionListDialogViewModel>(navigation.Popup);
+            Assert.Equal(new[] { "MP_ETRS", "MP_PLAIN" }, list.Items.Select(x => x.Name));
+            Assert.Equal(new object[] { "ETRS89", "" }, list.Items.Select(x => x.Value));
         }
     }
 }

@@ -1,3 +1,4 @@
+[assembly: Xamarin.Forms.Dependency(typeof(ALRINOR.Renvirio.GNSS.Realtime.NTRIPClient))] // SelectMountpointViewModel gets a new client from DependencyService
 namespace ALRINOR.Renvirio.GNSS.Realtime
 {
     internal class NTRIPClient : INTRIPClient
