@@ -141,5 +141,25 @@ namespace RenvirioConnect.Tests
             Assert.Equal(new[] { "MP_ETRS", "MP_PLAIN" }, list.Items.Select(x => x.Name));
             Assert.Equal(new object[] { "ETRS89", "" }, list.Items.Select(x => x.Value));
         }
+
+        // The geoid row switches the engine's geoid and saves the engine settings, which Startup loads again.
+        // (Switching a model file on needs AlrinorGeoidModelClass, which the native stand-in lacks.)
+        [Fact]
+        public void GeoidRowSwitchedOff_IsStoredInTheEngineSettingsFile()
+        {
+            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            var engine = GNSSSurveyEngine.GetInstance();
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.IRenvirioApplication>(new ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectApp(Android.App.Application.Context, engine));
+            string path = GNSSMeasurementEngine.Settings.Path;
+            Directory.CreateDirectory(path);   // as Startup does
+            File.Delete(Path.Combine(path, "GNSSSettings.xml"));
+
+            new GeoidSettingsItemViewModel().IsActive = false;
+
+            var stored = new GNSSSettings(path);
+            stored.Load();
+            Assert.Equal("WGS 1984", stored.CoordinateSystem.SpatialReference.Name);   // saved, as the row built it
+            Assert.Null(stored.CoordinateSystem.SpatialReference.Datum.Geoid?.GeoidModel);   // read back as off
+        }
     }
 }
