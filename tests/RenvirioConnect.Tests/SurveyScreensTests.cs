@@ -142,16 +142,68 @@ namespace RenvirioConnect.Tests
             Assert.Equal(new object[] { "ETRS89", "" }, list.Items.Select(x => x.Value));
         }
 
+        /// <summary>The app as MainActivity makes it, with the engine not started (Startup needs a licence).</summary>
+        private static GNSSSurveyEngine UseEngine()
+        {
+            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            if (!MvvmCross.Platform.Mvx.CanResolve<MvvmCross.Plugins.Messenger.IMvxMessenger>())
+                MvvmCross.Platform.Mvx.RegisterSingleton<MvvmCross.Plugins.Messenger.IMvxMessenger>(new MvvmCross.Plugins.Messenger.MvxMessengerHub());
+            var engine = GNSSSurveyEngine.GetInstance();
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.IRenvirioApplication>(new ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectApp(Android.App.Application.Context, engine));
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.ISystemInfo>(new ALRINOR.Renvirio.SystemInfo());
+            Directory.CreateDirectory(GNSSMeasurementEngine.Settings.Path);   // as Startup does
+            return engine;
+        }
+
+        [Fact]
+        public void NewRtkProfileWizard_GoesPageByPageAndRefusesEmptyNames()
+        {
+            UseEngine();
+            var wizard = new WizardViewModel();
+            var previous = wizard.NavigationInstance;
+            var navigation = new Navigation();
+            wizard.NavigationInstance = navigation;
+            try
+            {
+                var profile = Assert.IsType<NewProfileViewModel>(wizard.CurrentWizardPage);
+                wizard.GoToNext.Execute(null);
+                Assert.Same(profile, wizard.CurrentWizardPage);           // no profile name
+                profile.Name = "Caster " + Guid.NewGuid().ToString("N");
+                wizard.GoToNext.Execute(null);
+                Assert.IsType<SelectProfileTypeViewModel>(wizard.CurrentWizardPage);
+                wizard.GoToNext.Execute(null);                            // internet, the first type
+                var server = Assert.IsType<NTRIPServerViewModel>(wizard.CurrentWizardPage);
+                wizard.GoToNext.Execute(null);
+                Assert.Same(server, wizard.CurrentWizardPage);            // no server name
+                string strServer = "caster " + Guid.NewGuid().ToString("N");
+                server.Name = strServer;
+                server.Address = "127.0.0.1";
+                wizard.GoToNext.Execute(null);
+                var mountpoint = Assert.IsType<SelectMountpointViewModel>(wizard.CurrentWizardPage);
+                wizard.GoToNext.Execute(null);
+                Assert.Same(mountpoint, wizard.CurrentWizardPage);        // no mountpoint
+                mountpoint.Mountpoint = "MP1";
+                wizard.GoToNext.Execute(null);
+                Assert.IsType<InternetRTKDetailsViewModel>(wizard.CurrentWizardPage);
+
+                // what the pages stored into the new profile
+                var connection = (IInternetConnection)((IRealtimeProfile)wizard.Wizard.Parameters[1]).Device.SourceConnection;
+                Assert.Equal(strServer, connection.Server.Name);
+                Assert.Equal("MP1", connection.MountpointID);
+            }
+            finally
+            {
+                wizard.NavigationInstance = previous;
+            }
+        }
+
         // The geoid row switches the engine's geoid and saves the engine settings, which Startup loads again.
         // (Switching a model file on needs AlrinorGeoidModelClass, which the native stand-in lacks.)
         [Fact]
         public void GeoidRowSwitchedOff_IsStoredInTheEngineSettingsFile()
         {
-            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
-            var engine = GNSSSurveyEngine.GetInstance();
-            DependencyService.RegisterSingleton<ALRINOR.Renvirio.IRenvirioApplication>(new ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectApp(Android.App.Application.Context, engine));
+            var engine = UseEngine();
             string path = GNSSMeasurementEngine.Settings.Path;
-            Directory.CreateDirectory(path);   // as Startup does
             File.Delete(Path.Combine(path, "GNSSSettings.xml"));
 
             new GeoidSettingsItemViewModel().IsActive = false;

@@ -11,7 +11,7 @@ namespace ALRINOR.Renvirio.Framework
         Backward = Previous,
         Forward = Next,
         First,
-        Last
+        Last = Next,   // the wizard leaves a page with Forward; the pages check and store on Last
     }
 
     public interface IWizard

@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 using System.Net.Sockets;
 using System.Net;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ALRINOR.Renvirio.GNSS.Realtime.InternetConnectionActive))] // the wizard and server pages take new instances from DependencyService
 namespace ALRINOR.Renvirio.GNSS.Realtime {
   [Serializable]
   [XmlTypeAttribute(TypeName = "InternetConnectionActive", Namespace = "ALRINOR.Devices.GNSS.Realtime")]

@@ -26,6 +26,7 @@ using ALRINOR.Renvirio.GNSS.Devices;
 using ALRINOR.Renvirio.GNSS.NMEA;
 using ALRINOR.SystemUtilities;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ALRINOR.Renvirio.GNSS.Realtime.MobilePhone))] // the wizard and server pages take new instances from DependencyService
 namespace ALRINOR.Renvirio.GNSS.Realtime
 {
     /// <summary>

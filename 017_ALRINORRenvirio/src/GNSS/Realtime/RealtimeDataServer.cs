@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using System.Reflection;
 using log4net;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ALRINOR.Renvirio.GNSS.Realtime.RealtimeDataServer))] // the wizard and server pages take new instances from DependencyService
 namespace ALRINOR.Renvirio.GNSS.Realtime
 {
     [Serializable]
