@@ -100,10 +100,8 @@ namespace RenvirioConnect.Tests
         [Fact]
         public void Mountpoints_AreListedFromTheCastersSourceTable()
         {
-            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            UseEngine();
             Environment.SetEnvironmentVariable("ANDROID_STANDIN_NETWORK", "1");
-            if (!MvvmCross.Platform.Mvx.CanResolve<MvvmCross.Plugins.Messenger.IMvxMessenger>())   // as MainActivity
-                MvvmCross.Platform.Mvx.RegisterSingleton<MvvmCross.Plugins.Messenger.IMvxMessenger>(new MvvmCross.Plugins.Messenger.MvxMessengerHub());
             var caster = new TcpListener(IPAddress.Loopback, 0);
             caster.Start();
             Task.Run(() =>
@@ -146,7 +144,7 @@ namespace RenvirioConnect.Tests
         private static GNSSSurveyEngine UseEngine()
         {
             Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
-            if (!MvvmCross.Platform.Mvx.CanResolve<MvvmCross.Plugins.Messenger.IMvxMessenger>())
+            if (!MvvmCross.Platform.Mvx.CanResolve<MvvmCross.Plugins.Messenger.IMvxMessenger>())   // as MainActivity
                 MvvmCross.Platform.Mvx.RegisterSingleton<MvvmCross.Plugins.Messenger.IMvxMessenger>(new MvvmCross.Plugins.Messenger.MvxMessengerHub());
             var engine = GNSSSurveyEngine.GetInstance();
             DependencyService.RegisterSingleton<ALRINOR.Renvirio.IRenvirioApplication>(new ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectApp(Android.App.Application.Context, engine));
@@ -202,7 +200,7 @@ namespace RenvirioConnect.Tests
         [Fact]
         public void GeoidRowSwitchedOff_IsStoredInTheEngineSettingsFile()
         {
-            var engine = UseEngine();
+            UseEngine();
             string path = GNSSMeasurementEngine.Settings.Path;
             File.Delete(Path.Combine(path, "GNSSSettings.xml"));
 
