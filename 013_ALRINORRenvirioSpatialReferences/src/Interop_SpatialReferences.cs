@@ -1101,6 +1101,12 @@ namespace ALRINOR.Renvirio.SpatialReferences
     {
 
         alrinorPointTypeUnknown = 0,
+        // the base kind of the target system (geographic or projected), no kind bits of its own
+        alrinorPointTypeBase = alrinorPointTypeUnknown,
+        // names of other versions: projected coordinates (east, north), orthometric height, and both
+        alrinorPointTypeEN = alrinorPointTypeProjected,
+        alrinorPointTypeH = alrinorPointTypeOrthometricHeight,
+        alrinorPointTypePBH = alrinorPointTypeProjectedOrthometric,
 
         alrinorPointTypeOrthometricHeight = 1,
 
@@ -1150,6 +1156,8 @@ namespace ALRINOR.Renvirio.SpatialReferences
         POINT_Z = alrinorPointTypeEllipsoidalHeight,
         ALRINOR_POINTTYPE_GEOGRAPHIC_WITH_HEIGHT = alrinorPointTypeGeographicEllipsoidal,
         ALRINOR_POINTTYPE_GEOGRAPHIC_2D = alrinorPointTypeGeographic,
+        // the map point of a view (projected map coordinates), name of another version
+        CoordinateSurveyPoint = alrinorPointTypeProjected,
 
     }
 

@@ -5,8 +5,8 @@
  * dispatcher), the views container, the notification manager and the string provider; in
  * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
  * the navigation, the notification manager, the system info, the coordinate utilities, the
- * Renvirio utilities, the Mvx extensions, the location manager, the
- * settings export and import, and the engine settings. It starts
+ * Renvirio utilities, the Mvx extensions, the location manager, the licence manager, the licence
+ * file controller, the update manager, the settings export and import, and the engine settings. It starts
  * the location service (which starts the survey engine), then Forms and the app. The back key goes
  * to the top popup first.
  */
@@ -33,10 +33,6 @@ namespace ALRINOR.Renvirio.RenvirioConnect
     [Activity(Label = "Renvirio Connect", MainLauncher = true)]
     public class MainActivity : FormsAppCompatActivity
     {
-        // The location service of part 017 is not in the build yet; it is found by its name (as
-        // Android finds the service an intent names) until it is.
-        private static readonly Type s_locationServiceType = Type.GetType("ALRINOR.Renvirio.AlrinorLocationService");
-
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
@@ -65,13 +61,15 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<IRenvirioUtil>(new RenvirioUtil());
             DependencyService.RegisterSingleton<IMvxExtensions>(new MvxExtensionsClass());
             DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
+            DependencyService.RegisterSingleton<ILicenseManager>(new LicenseManager());
+            DependencyService.RegisterSingleton<ILicenseFileController>(new LicenseFileSelectionController());
+            DependencyService.RegisterSingleton<IUpdateManager>(new MyWorldUpdateManager());
             DependencyService.RegisterSingleton<ISettingsManagementService>(new SettingsManagementService(FilesDir.AbsolutePath,
                 System.IO.Path.Combine(GetExternalFilesDir(null).AbsolutePath, "Settings"), (SystemSettingsManager)app.SystemSettings));
             if (surveyEngine is ISurveyEngineSettings engineSettings)
                 DependencyService.RegisterSingleton<ISurveyEngineSettings>(engineSettings);
 
-            if (s_locationServiceType != null)
-                StartService(new Intent(this, s_locationServiceType));
+            StartService(new Intent(this, typeof(AlrinorLocationService)));
 
             LoadApplication(new App());
         }
