@@ -23,12 +23,20 @@ namespace RenvirioConnect.Tests
             public bool IsNetworkAvailable() => false;
         }
 
+        // What another test class registered; DependencyService throws when it finds only a registered
+        // sub-interface (IRenvirioApplication) without an instance for T itself.
+        private static T Registered<T>() where T : class
+        {
+            try { return DependencyService.Get<T>(); }
+            catch (System.MissingMethodException) { return null; }
+        }
+
         [Fact]
         public void AKeyFileIsRefused_AndTheAppsProductIsNotLicensed()
         {
             Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
-            var previousManager = DependencyService.Get<ILicenseManager>();
-            var previousApp = DependencyService.Get<IApplication>();
+            var previousManager = Registered<ILicenseManager>();
+            var previousApp = Registered<IApplication>();
             var manager = new LicenseManager();
             DependencyService.RegisterSingleton<ILicenseManager>(manager);
             DependencyService.RegisterSingleton<IApplication>(new App());
