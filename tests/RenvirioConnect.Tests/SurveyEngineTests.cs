@@ -2,12 +2,15 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using ALRINOR.Renvirio;
+using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Realtime;
+using ALRINOR.Renvirio.Ports;
 using Xunit;
 
 namespace RenvirioConnect.Tests
@@ -96,6 +99,90 @@ namespace RenvirioConnect.Tests
             }
             finally
             {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // An RTK profile as the app's new-profile wizard builds it (the phone's internet link to a
+        // caster) is saved to its file and read back by the profile manager, with its credentials,
+        // which the file holds only encrypted.
+        [Fact]
+        public void RtkProfileSavedAndReadBackWithItsCredentials()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "p017-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var server = new RealtimeDataServer { Name = "caster", Address = "localhost", PortNumber = 2101, MountpointID = "MP1", UseNTRIP = true };
+                server.UserID = "surveyor";
+                server.Password = "s3cret";
+                var manager = new RealtimeProfileManager(dir);
+                IRealtimeProfile profile = manager.CreateProfile();
+                profile.Name = "NTRIP";
+                profile.Device = new MobilePhone { SourceConnection = new InternetConnectionActive { Server = server } };
+                manager.AddProfile(profile);
+                profile.Save();
+                Assert.DoesNotContain("s3cret", File.ReadAllText(profile.FileName));
+
+                var loaded = new RealtimeProfileManager(dir);
+                loaded.LoadProfiles();
+                IRealtimeProfile back = loaded.QueryProfile(profile.ID);
+                Assert.Equal("NTRIP", back.Name);
+                Assert.IsType<MobilePhone>(back.Device);
+                var backServer = ((InternetConnection)back.Device.SourceConnection).Server;
+                Assert.Equal("localhost", backServer.Address);
+                Assert.Equal(2101, backServer.PortNumber);
+                Assert.Equal("MP1", backServer.MountpointID);
+                Assert.Equal("surveyor", backServer.UserID);
+                Assert.Equal("s3cret", backServer.Password);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // The engine started on a settings folder remembers the antenna the user picked: after a
+        // restart on the same folder it makes the device of the saved driver, on the saved port.
+        [Fact]
+        public void EngineStartedOnASettingsFolderPicksTheSavedDriver()
+        {
+            var fields = typeof(GNSSMeasurementEngine).GetFields(BindingFlags.Static | BindingFlags.NonPublic)
+                .Where(f => !f.IsInitOnly && !f.IsLiteral).ToList();
+            var saved = fields.ToDictionary(f => f, f => f.GetValue(null));
+            string dir = Path.Combine(Path.GetTempPath(), "p017-" + Guid.NewGuid().ToString("N"));
+            void Fresh()    // a new start of the app: nothing of the engine in memory but its settings folder
+            {
+                foreach (var f in fields.Where(f => f.Name == "m_GNSSSettings" || f.Name == "m_GNSSDevice" || f.Name.EndsWith("Manager")))
+                    f.SetValue(null, null);
+                typeof(GNSSMeasurementEngine).GetField("m_bGNSSDeviceSet", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+                typeof(GNSSMeasurementEngine).GetField("m_strSettingsPath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, dir);
+            }
+            var engine = GNSSSurveyEngine.GetInstance();
+            try
+            {
+                Fresh();
+                engine.Startup();
+                var driver = new SurveyDeviceDriverFactory().GetDriverByID(AlrinorSurveyDeviceDriverIDs.GNSS.GS07);
+                Assert.NotEqual(driver.ID, ((ISurveyDevice2)engine.Device).DriverID);
+                var picked = driver.CreateDevice();
+                picked.Port = new BluetoothPort("00:11:22:33:44:55", "1", BluetoothConnectionType.Uninitiated);
+                engine.Device = picked;
+                engine.Shutdown();
+                Assert.True(File.Exists(Path.Combine(dir, "GNSSSettings.xml")));
+
+                Fresh();
+                engine.Startup();
+                var device = engine.Device;
+                Assert.NotSame(picked, device);
+                Assert.Equal(driver.ID, ((ISurveyDevice2)device).DriverID);
+                Assert.Equal("00:11:22:33:44:55", ((BluetoothPort)device.Port).ConvertAddressToString());
+                engine.Shutdown();
+            }
+            finally
+            {
+                foreach (var f in fields)
+                    f.SetValue(null, saved[f]);
                 Directory.Delete(dir, true);
             }
         }
