@@ -2,7 +2,8 @@
  * The launcher activity of Renvirio Connect. Before the app is made (a DependencyService lookup
  * that finds nothing keeps that null), it registers the app's own implementations: in MvvmCross's
  * IoC the main thread dispatcher, the messenger, the view model loader, the navigation (as view
- * dispatcher), the views container, the notification manager and the string provider; in
+ * dispatcher), the views container, the current top activity (which the Mvx dialogs show on),
+ * the notification manager and the string provider; in
  * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
  * the navigation, the notification manager, the system info, the coordinate utilities, the
  * Renvirio utilities, the Mvx extensions, the location manager, the licence manager, the licence
@@ -24,6 +25,7 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Core;
+using MvvmCross.Platform.Droid.Platform;
 using MvvmCross.Plugins.Messenger;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -46,6 +48,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             Mvx.RegisterSingleton<IMvxViewModelLoader>(new MvxViewModelLoader());
             Mvx.RegisterSingleton<IMvxViewDispatcher>(navigation);
             Mvx.RegisterSingleton<IMvxViewsContainer>(new MvxViewsContainer());
+            Mvx.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new MvxAndroidLifetimeMonitor());
             Mvx.RegisterSingleton<INotificationManager>(Framework.NotificationManager.GetInstance());
             Mvx.RegisterSingleton<IStringValueProvider>(new StaticStringValueProvider());
 

@@ -15,7 +15,7 @@ namespace ALRINOR.Renvirio.AppCore
     /// dialog view model when a list of items is presented.
     /// you can then select one of the items
     /// </summary>
-    public class SelectionListDialogViewModel : DialogViewModelBase, ISelectionDialogViewModel
+    public class SelectionListDialogViewModel : DialogViewModelBase, ISelectionDialogViewModel, IDialogEvents
     {
         private string m_strMsg;
         private string m_strTitle;
