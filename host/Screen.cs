@@ -53,12 +53,14 @@ namespace Host
                 m_out.AppendLine("== " + alert.TitleText + " ==");
                 if (!string.IsNullOrEmpty(alert.Message))
                     m_out.AppendLine(alert.Message);
+                WalkAndroid(alert.ContentView);
                 return m_out.ToString();
             }
             if (top is Dialog dialog)
             {
                 Show(null);
                 m_out.AppendLine("== " + dialog.TitleText + " ==");
+                WalkAndroid(dialog.ContentView);
                 return m_out.ToString();
             }
             Page page = TopPage();
@@ -157,6 +159,45 @@ namespace Host
             }
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 Walk(child);
+        }
+
+        /// <summary>An Android dialog's views: text, [button], list rows ("- ..."); a tap clicks the button or the row.</summary>
+        void WalkAndroid(Android.Views.View view)
+        {
+            if (view == null || view.Visibility != Android.Views.ViewStates.Visible)
+                return;
+            switch (view)
+            {
+                case Android.Widget.Button button:
+                    Line("[" + button.Text + "]");
+                    m_tappables.Add((button.Text ?? "", () => button.PerformClick()));
+                    return;
+                case Android.Widget.TextView text:
+                    if (!string.IsNullOrEmpty(text.Text))
+                        Line(text.Text);
+                    return;
+                case Android.Widget.AdapterView list:
+                    for (int i = 0; i < list.ChildCount; i++)
+                    {
+                        var row = list.GetChildAt(i);
+                        int n = i;
+                        Row(string.Join(" | ", AndroidTexts(row)), () => list.PerformItemClick(row, n, n));
+                    }
+                    return;
+                case Android.Views.ViewGroup group:
+                    foreach (var child in group.Children.ToList())
+                        WalkAndroid(child);
+                    return;
+            }
+        }
+
+        static IEnumerable<string> AndroidTexts(Android.Views.View view)
+        {
+            if (view.Visibility != Android.Views.ViewStates.Visible)
+                return Enumerable.Empty<string>();
+            if (view is Android.Widget.TextView text)
+                return string.IsNullOrEmpty(text.Text) ? Enumerable.Empty<string>() : new[] { text.Text };
+            return view is Android.Views.ViewGroup group ? group.Children.SelectMany(AndroidTexts) : Enumerable.Empty<string>();
         }
 
         /// <summary>What a touch on the view does: its tap gestures, or its ClickCommand (the app's own tappable views).</summary>

@@ -63,6 +63,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<ICoordinateUtilities>(new CoordUtil());
             DependencyService.RegisterSingleton<IRenvirioUtil>(new RenvirioUtil());
             DependencyService.RegisterSingleton<IMvxExtensions>(new MvxExtensionsClass());
+            DependencyService.Register<ISystemLocationService, SystemLocationService>();
             DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
             DependencyService.RegisterSingleton<ILicenseManager>(new LicenseManager());
             DependencyService.RegisterSingleton<ILicenseFileController>(new LicenseFileSelectionController());

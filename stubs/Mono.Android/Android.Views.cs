@@ -1,7 +1,8 @@
 // Stands in for the Android OS view system (Android.Views): views as plain objects. A view holds its
 // children, text, visibility and handlers; the host of the stand-in taps it (PerformClick) and reads it.
-// There are no layout files: an inflated layout is an empty group that makes a view of the asked type
-// the first time code looks one up by its id (FindViewById<T>); nothing is drawn.
+// A layout with a file (res/layout, see LayoutInflater.InflateFile) is made of the views it declares; one
+// without a file is an empty group that makes a view of the asked type the first time code looks one up
+// by its id (FindViewById<T>); nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -306,7 +307,7 @@ namespace Android.Views
         }
     }
 
-    /// <summary>Makes views from layout ids. The layout files are not part of the stand-in: a layout is an empty group (see ViewGroup.IsInflatedLayout).</summary>
+    /// <summary>Makes views from layout ids: the views of the layout's file (see InflateFile); a layout without a file is an empty group (see ViewGroup.IsInflatedLayout).</summary>
     [Register("android/view/LayoutInflater", DoNotGenerateAcw = true)]
     public partial class LayoutInflater : Java.Lang.Object
     {
@@ -316,6 +317,13 @@ namespace Android.Views
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
         public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
+            var view = InflateFile(resource);
+            if (view != null)
+            {
+                if (root == null || !attachToRoot) return view;
+                root.AddView(view);
+                return root;
+            }
             if (root != null && attachToRoot)
             {
                 root.IsInflatedLayout = true;

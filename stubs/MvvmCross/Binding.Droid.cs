@@ -1,8 +1,8 @@
 // Stand-in for MvvmCross 5 data binding on Android (MvvmCross.Binding.BindingContext, .Bindings.Target,
 // .Droid.BindingContext, .Droid.Target, .Droid.Views): binding contexts that carry a data context, fluent
 // bindings that copy a source property to a target property (and back for two-way) on PropertyChanged,
-// target bindings, and list views whose rows are made by an adapter over ItemsSource. Layout files are not
-// part of the stand-in (see Android.Views.LayoutInflater), so BindingInflate binds nothing from them.
+// target bindings, and list views whose rows are made by an adapter over ItemsSource. BindingInflate binds
+// the MvxBind attributes of the layout files (see MvxLayoutBinder); a layout without a file binds nothing.
 using System;
 using System.Collections;
 using System.Collections.Specialized;
@@ -266,7 +266,7 @@ namespace MvvmCross.Binding.Droid.BindingContext
         View BindingInflate(int resourceId, ViewGroup viewGroup, bool attachToRoot);
     }
 
-    /// <summary>A binding context that inflates layouts (empty here: the layout files are not part of the stand-in).</summary>
+    /// <summary>A binding context that inflates layouts and binds their MvxBind attributes to its data context (see MvxLayoutBinder).</summary>
     public class MvxAndroidBindingContext : MvxBindingContext, IMvxAndroidBindingContext
     {
         private readonly Context m_context;
@@ -274,7 +274,7 @@ namespace MvvmCross.Binding.Droid.BindingContext
         public Context Context => m_context;
         public virtual View BindingInflate(int resourceId, ViewGroup viewGroup) => BindingInflate(resourceId, viewGroup, viewGroup != null);
         public virtual View BindingInflate(int resourceId, ViewGroup viewGroup, bool attachToRoot)
-            => new LayoutInflater(m_context ?? Android.App.Application.Context).Inflate(resourceId, viewGroup, attachToRoot);
+            => MvxLayoutBinder.Bind(this, new LayoutInflater(m_context ?? Android.App.Application.Context).Inflate(resourceId, viewGroup, attachToRoot));
     }
 }
 

@@ -1,5 +1,5 @@
 // The Android resource ids of part 005 (the class Xamarin.Android generates from the library's Resources folder),
-// one per name the code uses; the layout, drawable and style files themselves are not in the repo.
+// one per name the code uses and per layout file in 005_ALRINORRenvirio/Resources (the other layout, drawable and style files are not in the repo).
 #pragma warning disable 1591
 
 namespace ALRINOR.Renvirio.AppCore
@@ -51,6 +51,7 @@ namespace ALRINOR.Renvirio.AppCore
 			public const int placement_dialog = 0x7f03000a;
 			public const int progress_indicator_dialog = 0x7f03000b;
 			public const int project_backup_dialog = 0x7f03000c;
+			public const int selection_dialog_item = 0x7f030016;
 			public const int selection_dialog_view = 0x7f03000d;
 			public const int streaming_dialog = 0x7f03000e;
 			public const int tagview = 0x7f03000f;
