@@ -36,6 +36,7 @@ namespace Host
                 ["network"] = "true",
                 ["gps"] = "",
                 ["mocklocation"] = "false",
+                ["licenceServer"] = "http://127.0.0.1:8085/ws",
             });
             // The app's data folder holds its files (and, beside them, its internal files and cache) and the storage.
             string appData = Path.GetFullPath(Path.Combine(settings.SettingsFolder, settings.Get("files")));
@@ -45,6 +46,9 @@ namespace Host
             Report("NETWORK", settings.GetBool("network") ? "1" : "0");
             Report("GPS", settings.GetPath("gps"));
             Report("MOCKLOCATION", settings.GetBool("mocklocation") ? "1" : "0");
+            // Not Android's part: the base address of the maker's licence and update server, which the
+            // app takes as a setting, points at the licence server stand-in on this machine.
+            ALRINOR.Renvirio.AppCore.MyWorldUpdateManagerBase.ServerAddress = settings.Get("licenceServer");
             Console.Error.WriteLine("host: app data " + appData + "; paired Bluetooth \"" + settings.Get("bluetooth") + "\"; network " +
                 (settings.GetBool("network") ? "up" : "down") + "; GPS fixes " + settings.GetPath("gps"));
 
@@ -53,6 +57,7 @@ namespace Host
             logcat.ActivateOptions();
             log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(Program).Assembly), logcat);
 
+            FileChooser.Install();
             Instrumentation.ActivityStarted += intent =>
             {
                 if (intent.TargetType != null && typeof(Activity).IsAssignableFrom(intent.TargetType))
@@ -142,6 +147,11 @@ namespace Host
         {
             OnMain(() =>
             {
+                if (FileChooser.Showing != null)
+                {
+                    FileChooser.Showing.Pick(null);
+                    return;
+                }
                 var dialog = Instrumentation.ShowingDialogs.LastOrDefault();
                 if (dialog != null)
                 {
@@ -176,7 +186,7 @@ namespace Host
             }
         }
 
-        static object Top() => Instrumentation.ShowingDialogs.LastOrDefault() ?? (object)s_activities.LastOrDefault();
+        static object Top() => (object)FileChooser.Showing ?? Instrumentation.ShowingDialogs.LastOrDefault() ?? (object)s_activities.LastOrDefault();
 
         /// <summary>Lets the app finish what a touch started: background work, then the main thread's queue.</summary>
         static void Settle()

@@ -38,18 +38,33 @@ namespace Host
             // A notification the app posts with a title shows once, as Android's heads-up does.
             foreach (var n in NotificationManager.Shown.Values.Where(n => !string.IsNullOrEmpty(n.Title) && m_notified.Add(n)))
                 m_out.AppendLine("(notification: " + n.Title + " | " + n.Text + ")");
+            if (top is FileChooser chooser)
+            {
+                m_out.AppendLine("== Select a file ==");
+                foreach (string file in chooser.Files)
+                {
+                    string name = System.IO.Path.GetRelativePath(chooser.Root, file);
+                    m_out.AppendLine("> " + name);
+                    m_tappables.Add((name, () => chooser.Pick(file)));
+                }
+                m_out.AppendLine("[Cancel]");
+                m_tappables.Add(("Cancel", () => chooser.Pick(null)));
+                return m_out.ToString();
+            }
             if (top is AlertDialog alert)
             {
                 Show(null);
                 m_out.AppendLine("== " + alert.TitleText + " ==");
                 if (!string.IsNullOrEmpty(alert.Message))
                     m_out.AppendLine(alert.Message);
+                WalkAndroid(alert.ContentView);
                 return m_out.ToString();
             }
             if (top is Dialog dialog)
             {
                 Show(null);
                 m_out.AppendLine("== " + dialog.TitleText + " ==");
+                WalkAndroid(dialog.ContentView);
                 return m_out.ToString();
             }
             Page page = TopPage();
@@ -150,6 +165,45 @@ namespace Host
                 Walk(child);
         }
 
+        /// <summary>An Android dialog's views: text, [button], list rows ("- ..."); a tap clicks the button or the row.</summary>
+        void WalkAndroid(Android.Views.View view)
+        {
+            if (view == null || view.Visibility != Android.Views.ViewStates.Visible)
+                return;
+            switch (view)
+            {
+                case Android.Widget.Button button:
+                    Line("[" + button.Text + "]");
+                    m_tappables.Add((button.Text ?? "", () => button.PerformClick()));
+                    return;
+                case Android.Widget.TextView text:
+                    if (!string.IsNullOrEmpty(text.Text))
+                        Line(text.Text);
+                    return;
+                case Android.Widget.AdapterView list:
+                    for (int i = 0; i < list.ChildCount; i++)
+                    {
+                        var row = list.GetChildAt(i);
+                        int n = i;
+                        Row(string.Join(" | ", AndroidTexts(row)), () => list.PerformItemClick(row, n, n));
+                    }
+                    return;
+                case Android.Views.ViewGroup group:
+                    foreach (var child in group.Children.ToList())
+                        WalkAndroid(child);
+                    return;
+            }
+        }
+
+        static IEnumerable<string> AndroidTexts(Android.Views.View view)
+        {
+            if (view.Visibility != Android.Views.ViewStates.Visible)
+                return Enumerable.Empty<string>();
+            if (view is Android.Widget.TextView text)
+                return string.IsNullOrEmpty(text.Text) ? Enumerable.Empty<string>() : new[] { text.Text };
+            return view is Android.Views.ViewGroup group ? group.Children.SelectMany(AndroidTexts) : Enumerable.Empty<string>();
+        }
+
         /// <summary>What a touch on the view does: its tap gestures, or its ClickCommand (the app's own tappable views).</summary>
         static Action Touch(View view)
         {
@@ -164,7 +218,8 @@ namespace Host
                     }
                 };
             var click = view.GetType().GetProperty("ClickCommand", BindingFlags.Public | BindingFlags.Instance);
-            if (click != null && typeof(ICommand).IsAssignableFrom(click.PropertyType))
+            // A view whose ClickCommand is unset leaves the touch to the views inside it (as Android does).
+            if (click != null && typeof(ICommand).IsAssignableFrom(click.PropertyType) && click.GetValue(view) != null)
                 return () =>
                 {
                     var command = (ICommand)click.GetValue(view);

@@ -1,5 +1,12 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using ALRINOR.Renvirio.Framework;
 using ALRINOR.Renvirio.GNSS;
 using ALRINOR.Renvirio.GNSS.Realtime;
 using ALRINOR.Renvirio.SurveyEngines;
@@ -77,6 +84,132 @@ namespace RenvirioConnect.Tests
             Assert.True(templates.Count >= 37);
             foreach (var kv in templates)
                 Assert.NotNull(((DataTemplate)kv.Value).CreateContent());
+        }
+
+        private class Navigation : IRenvirioNavigation
+        {
+            public object Popup;
+            public object PopupInstance => Popup;
+            public object NavigationInstance { set { } }
+            public void ShowView<T>(object parameter = null) { }
+            public void ShowPopup<T>(object vm, bool animate = true) { Popup = vm; }
+            public void Close(bool animated = true) { }
+            public Task Close() => Task.CompletedTask;
+        }
+
+        [Fact]
+        public void Mountpoints_AreListedFromTheCastersSourceTable()
+        {
+            UseEngine();
+            Environment.SetEnvironmentVariable("ANDROID_STANDIN_NETWORK", "1");
+            var caster = new TcpListener(IPAddress.Loopback, 0);
+            caster.Start();
+            Task.Run(() =>
+            {
+                using (TcpClient client = caster.AcceptTcpClient())
+                {
+                    var s = client.GetStream();
+                    var reader = new StreamReader(s, Encoding.ASCII);
+                    while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                    byte[] by = Encoding.ASCII.GetBytes("SOURCETABLE 200 OK\r\n\r\n" +
+                        "STR;MP_ETRS;Ref;RTCM 3.2;1005(1);2;GPS;NET;CHE;47.38;8.54;0;0;sNTRIP;none;B;N;500;$CRS=ETRS89,x\r\n" +
+                        "STR;MP_PLAIN;Ref;RTCM 3.2;1005(1);2;GPS;NET;CHE;47.38;8.54;0;0;sNTRIP;none;B;N;500;misc\r\nENDSOURCETABLE\r\n");
+                    s.Write(by, 0, by.Length);
+                }
+            });
+            var vm = new SelectMountpointViewModel();
+            var previous = vm.NavigationInstance;
+            var navigation = new Navigation();
+            vm.NavigationInstance = navigation;
+            try
+            {
+                int port = ((IPEndPoint)caster.LocalEndpoint).Port;
+                vm.Server = new RealtimeDataServer { Name = "caster", Address = "127.0.0.1", PortNumber = port, UserID = "u", Password = "p" };
+                vm.ShowSourceTable.Execute(null);
+                for (int i = 0; i < 200 && navigation.Popup == null; i++)
+                    Thread.Sleep(50);
+            }
+            finally
+            {
+                vm.NavigationInstance = previous;
+                caster.Stop();
+            }
+
+            var list = Assert.IsType<ALRINOR.Renvirio.AppCore.SelectionListDialogViewModel>(navigation.Popup);
+            Assert.Equal(new[] { "MP_ETRS", "MP_PLAIN" }, list.Items.Select(x => x.Name));
+            Assert.Equal(new object[] { "ETRS89", "" }, list.Items.Select(x => x.Value));
+        }
+
+        /// <summary>The app as MainActivity makes it, with the engine not started (Startup needs a licence).</summary>
+        private static GNSSSurveyEngine UseEngine()
+        {
+            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            if (!MvvmCross.Platform.Mvx.CanResolve<MvvmCross.Plugins.Messenger.IMvxMessenger>())   // as MainActivity
+                MvvmCross.Platform.Mvx.RegisterSingleton<MvvmCross.Plugins.Messenger.IMvxMessenger>(new MvvmCross.Plugins.Messenger.MvxMessengerHub());
+            var engine = GNSSSurveyEngine.GetInstance();
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.IRenvirioApplication>(new ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectApp(Android.App.Application.Context, engine));
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.ISystemInfo>(new ALRINOR.Renvirio.SystemInfo());
+            Directory.CreateDirectory(GNSSMeasurementEngine.Settings.Path);   // as Startup does
+            return engine;
+        }
+
+        [Fact]
+        public void NewRtkProfileWizard_GoesPageByPageAndRefusesEmptyNames()
+        {
+            UseEngine();
+            var wizard = new WizardViewModel();
+            var previous = wizard.NavigationInstance;
+            var navigation = new Navigation();
+            wizard.NavigationInstance = navigation;
+            try
+            {
+                var profile = Assert.IsType<NewProfileViewModel>(wizard.CurrentWizardPage);
+                wizard.GoToNext.Execute(null);
+                Assert.Same(profile, wizard.CurrentWizardPage);           // no profile name
+                profile.Name = "Caster " + Guid.NewGuid().ToString("N");
+                wizard.GoToNext.Execute(null);
+                Assert.IsType<SelectProfileTypeViewModel>(wizard.CurrentWizardPage);
+                wizard.GoToNext.Execute(null);                            // internet, the first type
+                var server = Assert.IsType<NTRIPServerViewModel>(wizard.CurrentWizardPage);
+                wizard.GoToNext.Execute(null);
+                Assert.Same(server, wizard.CurrentWizardPage);            // no server name
+                string strServer = "caster " + Guid.NewGuid().ToString("N");
+                server.Name = strServer;
+                server.Address = "127.0.0.1";
+                wizard.GoToNext.Execute(null);
+                var mountpoint = Assert.IsType<SelectMountpointViewModel>(wizard.CurrentWizardPage);
+                wizard.GoToNext.Execute(null);
+                Assert.Same(mountpoint, wizard.CurrentWizardPage);        // no mountpoint
+                mountpoint.Mountpoint = "MP1";
+                wizard.GoToNext.Execute(null);
+                Assert.IsType<InternetRTKDetailsViewModel>(wizard.CurrentWizardPage);
+
+                // what the pages stored into the new profile
+                var connection = (IInternetConnection)((IRealtimeProfile)wizard.Wizard.Parameters[1]).Device.SourceConnection;
+                Assert.Equal(strServer, connection.Server.Name);
+                Assert.Equal("MP1", connection.MountpointID);
+            }
+            finally
+            {
+                wizard.NavigationInstance = previous;
+            }
+        }
+
+        // The geoid row switches the engine's geoid and saves the engine settings, which Startup loads again.
+        // (Switching a model file on needs AlrinorGeoidModelClass, which the native stand-in lacks.)
+        [Fact]
+        public void GeoidRowSwitchedOff_IsStoredInTheEngineSettingsFile()
+        {
+            UseEngine();
+            string path = GNSSMeasurementEngine.Settings.Path;
+            File.Delete(Path.Combine(path, "GNSSSettings.xml"));
+
+            new GeoidSettingsItemViewModel().IsActive = false;
+
+            var stored = new GNSSSettings(path);
+            stored.Load();
+            Assert.Equal("WGS 1984", stored.CoordinateSystem.SpatialReference.Name);   // saved, as the row built it
+            Assert.Null(stored.CoordinateSystem.SpatialReference.Datum.Geoid?.GeoidModel);   // read back as off
         }
     }
 }
