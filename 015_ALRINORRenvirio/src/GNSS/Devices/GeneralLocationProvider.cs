@@ -15,7 +15,7 @@ using ALRINOR.Renvirio.GNSS;
 namespace ALRINOR.Renvirio.GNSS.Devices
 {
     internal class GeneralLocationProvider : Java.Lang.Object, 
-                                             ILocationListener,IGNSSDevice, ISurveyDevice2, ISurveyDeviceEvents, IGNSSPositioningSystem, IGNSSPositioningSystemEvents
+                                             ILocationListener,IGNSSDevice, ISurveyDevice2, ISurveyDeviceEvents, IGNSSPositioningSystem, IGNSSPositioningSystemEvents, ICoordinateSystemSupport
 	#region	general location handler
     {
         private static log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
@@ -67,6 +67,12 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         List<GEOCOORD> m_lstCoordinates = new List<GEOCOORD>();
         System.Timers.Timer m_tmOccupyPt;
         
+        public bool UseSensorGeoidModel { get; set; }
+
+        public SpatialReferences.ISpatialReference SpatialReference { get; set; }
+
+        public SpatialReferences.IDatumTransformation DatumTransformation { get; set; }
+
         public string Name
         {
             get
