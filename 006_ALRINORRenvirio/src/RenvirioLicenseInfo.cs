@@ -38,9 +38,10 @@ namespace ALRINOR.Renvirio
 		Field = RenvirioField,
 		RENVIRIO_CONNECT = RenvirioConnect,
 		Mobile = RenvirioMobile,
+		// The coordinate system screens (018 SpatialReferenceViewModel) take their Forms page flow for this product.
+		Office = RenvirioConnect,
 		Core = 10,
-		Office,
-		Football,
+		Football = 12,
 		RenvirioController,
 		RenvirioSmartNetGPS,
 		Renvirio_AntennaSettings,

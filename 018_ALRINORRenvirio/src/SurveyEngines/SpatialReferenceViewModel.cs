@@ -320,7 +320,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     {
                         PerformActionAnimated(() => { ShowView<CoordinateSystemsViewModel>(null); },
                                               () => { return item.IsSelected; },
-                                              (val) => { item.IsSelected = val; });
+                                              (val) => { item.IsSelected = val; }, false);
                     }
                     else
                     {
@@ -372,7 +372,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                 ShowView<DatumTransformationSelectionViewModel>(dlgDatumTransSelection);
                             },
                                                   () => { return item.IsSelected; },
-                                                  (val) => { item.IsSelected = val; });
+                                                  (val) => { item.IsSelected = val; }, false);
                     }
                     else
                     {
@@ -526,7 +526,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                     PerformActionAnimated(() => { ShowView<DatumTransformationEditViewModel>(m_dlgEditTransformation); },
                                           () => { return m_itemDatumTrf.IsSettingsButtonHighlighted; },
-                                          (val) => { m_itemDatumTrf.IsSettingsButtonHighlighted = val; });
+                                          (val) => { m_itemDatumTrf.IsSettingsButtonHighlighted = val; }, false);
                 }
                 else
                 {
@@ -578,7 +578,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 PerformActionAnimated(() => { ShowView<GeoidsViewModel>(gVM); },
                                       () => { return m_itemGeoid.IsSelected; },
-                                      (val) => { m_itemGeoid.IsSelected = val; });
+                                      (val) => { m_itemGeoid.IsSelected = val; }, false);
             }
             catch (Exception ex)
             {
