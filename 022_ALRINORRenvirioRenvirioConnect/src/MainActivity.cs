@@ -7,8 +7,8 @@
  * the navigation, the notification manager, the system info, the coordinate utilities, the
  * Renvirio utilities, the Mvx extensions, the location manager, the licence manager, the licence
  * file controller, the update manager, the settings export and import, and the engine settings. It starts
- * the location service (which starts the survey engine; its coordinate system is WGS 84 until one is
- * chosen), then Forms and the app. The back key goes
+ * the location service (which starts the survey engine; its coordinate system is WGS 84 until one
+ * is chosen), then Forms and the app. The back key goes
  * to the top popup first.
  */
 using System;
@@ -51,8 +51,6 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             Mvx.RegisterSingleton<IStringValueProvider>(new StaticStringValueProvider());
 
             var surveyEngine = (ISurveyEngine3)ALRINOR.Renvirio.GNSS.GNSSSurveyEngine.GetInstance();
-            if (surveyEngine.SpatialReference == null)
-                surveyEngine.ChangeSpatialReference(CoordUtil.GetGeographicCoordinateSystemForWGS84(false), null);
             var app = new RenvirioConnectApp(this, surveyEngine);
             RenvirioApp.Register(app);
             DependencyService.RegisterSingleton<IApplication>(app);
@@ -73,6 +71,8 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                 DependencyService.RegisterSingleton<ISurveyEngineSettings>(engineSettings);
 
             StartService(new Intent(this, typeof(AlrinorLocationService)));
+            if (surveyEngine.SpatialReference == null)
+                surveyEngine.ChangeSpatialReference(CoordUtil.GetGeographicCoordinateSystemForWGS84(false), null);
 
             LoadApplication(new App());
         }
