@@ -52,6 +52,7 @@
 #define G_IDATUMTRF "8498BEBE-234A-417C-8EDF-9954A58FEAA6", "4E18829D-9183-43E0-ADC2-F99E1DE6C8AA", \
     "1D712652-5087-486E-B906-34D318BC3F86"
 #define G_IBURSAWOLF "6ADA43FA-A2B1-4C37-8C88-9431B4F9FFD0"
+#define G_IGRIDTRF "EB7B304C-1AC2-4A72-BB3E-9EEAB46CD17F"   /* IGridBasedTransformation: the CSCS grid of a transformation */
 
 /* ------------------------------------------------------------------ helpers */
 static char *xstrdup(const char *s) { return strdup(s ? s : ""); }
@@ -186,8 +187,8 @@ static const char *const iid_proj_utm[] = {G_IPROJ, G_IMERC, "3BC63787-CDF0-460F
 static const char *const iid_proj_web[] = {G_IPROJ, G_IMERC, "B779C13E-106D-45C9-AEB4-EC0746F36028", G_ICLONE, NULL};
 static const char *const iid_gcs[] = {G_ISR, G_IGCS, G_ICLONE, NULL};
 static const char *const iid_pcs[] = {G_ISR, G_IPCS, G_ICLONE, NULL};
-static const char *const iid_bw[] = {G_IDATUMTRF, G_IBURSAWOLF, G_ICLONE, NULL};
-static const char *const iid_mb[] = {G_IDATUMTRF, "2866E3C7-267C-4D3C-9B26-A4F4230AEAF6", G_ICLONE, NULL};
+static const char *const iid_bw[] = {G_IDATUMTRF, G_IBURSAWOLF, G_ICLONE, G_IGRIDTRF, NULL};
+static const char *const iid_mb[] = {G_IDATUMTRF, "2866E3C7-267C-4D3C-9B26-A4F4230AEAF6", G_ICLONE, G_IGRIDTRF, NULL};
 static const char *const iid_set[] = {"50FDF99B-AF59-4D66-8759-8450CE8BD5B8", NULL};
 static const char *const iid_enumname[] = {"27D1B24E-BDDD-4D94-8D83-20DE82CA3518", NULL};
 static const char *const iid_enumset[] = {"1AF44481-BD61-4ECE-A2E1-7F0A3A2D077B", NULL};
@@ -1417,6 +1418,9 @@ SU_EXPORT int32_t ISpatialReferenceFactory_GetDatumTransformationModels(void *ip
     SU_EXPORT int32_t IF##_GetModelByName(void *ip, const uint16_t *name, void **out) { if (!su_get_as(ip, &C) || !out) return E_POINTER; (void)name; *out = NULL; return E_INVALIDARG; }
 MODELS_API(IGeoidModels, C_GEOIDMODELS)
 MODELS_API(IGridBasedTransformationModels, C_GRIDMODELS)
+/* A transformation's grid model: none can be had (the collections above hold none), so it has none. */
+SU_EXPORT int32_t IGridBasedTransformation_putref_Model(void *ip, void *m) { if (!as_trf(ip)) return E_POINTER; return m ? E_NOTIMPL : S_OK; }
+SU_EXPORT int32_t IGridBasedTransformation_get_Model(void *ip, void **out) { if (!as_trf(ip) || !out) return E_POINTER; *out = NULL; return S_OK; }
 
 /* ------------------------------------------------------------------ definitions by EPSG code (PROJ's database) */
 SU_EXPORT int32_t ISpatialReferenceFactory2_GetSpatialReferenceDefinition(void *ip, int32_t epsg, int32_t type, uint16_t **out) {
