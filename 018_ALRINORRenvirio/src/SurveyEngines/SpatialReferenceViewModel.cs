@@ -639,7 +639,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 IVerticalDatum verticalDatum = geoCoordSys == null ? null : (geoCoordSys.Datum?.TryCast<IVerticalDatum>() == true ? (IVerticalDatum)geoCoordSys.Datum : null);
                 if ((verticalDatum != null) && (geoCoordSys.Datum.Geoid == null))
                 {
-                    verticalDatum.Geoid = (IGeoid)((IClone)CoordUtil.GetDefaultGeoid(spatialRef)).Clone();
+                    verticalDatum.Geoid = (IGeoid)((IClone)CoordUtil.GetDefaultGeoid(spatialRef))?.Clone();
                 }
 
                 SpatialReference = spatialRef;
