@@ -98,14 +98,15 @@ namespace ALRINOR.Renvirio.GNSS
             return MemberwiseClone();
         }
 
-        /// <summary>Projects the WGS 84 position (radians, ellipsoidal height) into SpatialRef; the result goes into Pt.</summary>
+        /// <summary>Projects the WGS 84 position (radians, ellipsoidal height) into SpatialRef; the result goes into Pt, which then belongs to SpatialRef.</summary>
         public void Project(alrinorPointType Type, ISpatialReference SpatialRef, IDatumTransformation Trf, IPoint Pt)
         {
             ISpatialReferenceFactory factory = new SpatialReferenceFactoryClass();
             ISpatialReference wgs84 = factory.CreateGeographicCoordinateSystem("WGS 1984", factory.GetDatumByType(6326));
-            double[] arrIn = new double[] { Longitude, Latitude, Height };
+            double[] arrIn = new double[] { Longitude * 180 / Math.PI, Latitude * 180 / Math.PI, Height };   // in the system's unit, degrees
             double[] arrOut = new double[3];
             wgs84.Project(alrinorPointType.alrinorPointTypeGeographicEllipsoidal, Type, SpatialRef, Trf, arrIn, arrOut);
+            Pt.SpatialReference = SpatialRef;
             Pt.SetCoordinates(Type, arrOut[0], arrOut[1], arrOut[2]);
         }
 
