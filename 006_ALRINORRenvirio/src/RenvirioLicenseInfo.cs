@@ -38,6 +38,8 @@ namespace ALRINOR.Renvirio
 		Field = RenvirioField,
 		RENVIRIO_CONNECT = RenvirioConnect,
 		Mobile = RenvirioMobile,
+		RenvirioCapture = RenvirioConnect,		// its update component is UpdateCode.UPDZC_AD = RenvirioConnect_Android
+		RenvirioModelClassic = RenvirioMobile,	// UPDZM_AD = RenvirioMobile_Android
 		// The coordinate system screens (018 SpatialReferenceViewModel) take their Forms page flow for this product.
 		Office = RenvirioConnect,
 		Core = 10,
@@ -59,8 +61,6 @@ namespace ALRINOR.Renvirio
 		PA2A,
 		Pegasus,
 		PegasusAndroid,
-		RenvirioCapture,
-		RenvirioModelClassic,
 		RenvirioTouch,
 		RenvirioTouchLite
 	}

@@ -11,8 +11,8 @@ namespace ALRINOR.Renvirio.Framework
         Backward = Previous,
         Forward = Next,
         First,
-        Last,
-        Goto
+        Goto,
+        Last = Next,   // the wizard leaves a page with Forward; the pages check and store on Last
     }
 
     public interface IWizard
