@@ -11,8 +11,8 @@ namespace RenvirioConnect.Tests
     /// <summary>
     /// The coordinate system job as a user does it, through host/ (own process, as StartTests): the main
     /// screen's Coordinate system row, the library list, a UTM zone, the main screen in grid coordinates,
-    /// a restart. The numbers: the position the main screen projects (GNSSPosition.Project, radians in),
-    /// against PROJ's cs2cs/cct run by hand on the host's first fix (47.3769 N, 8.5417 E, 408.2 m).
+    /// a restart, with the host's fixes (the last, 47.3771 N 8.5419 E 409.0 m, repeats). The numbers:
+    /// PROJ's cs2cs/cct run by hand (+proj=utm +zone=32 +datum=WGS84 gives 465418.5131 5247172.9773).
     /// </summary>
     public class CoordinateSystemJobTests
     {
@@ -31,6 +31,7 @@ namespace RenvirioConnect.Tests
                 WorkingDirectory = Path.GetDirectoryName(host),
             };
             start.Environment["HOST_FILES"] = files;
+            start.Environment["ANDROID_STANDIN_MOCKLOCATION"] = "0";   // a new phone: the app is no mock location app, the GPS fixes stay the phone's
             using (var process = Process.Start(start))
             {
                 process.StandardInput.Write(input);
@@ -47,7 +48,7 @@ namespace RenvirioConnect.Tests
         public void ChoosingAUtmZone_TitlesTheRowsEastingNorthing_AndSurvivesARestart()
         {
             string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
-            string output = Run(files, "tap Coordinate\nback\ntap Coordinate\ntap Geographic\ntap List\ntap World\ntap Zone 32N\ntap OK\nquit\n");
+            string output = Run(files, "tap Coordinate\nback\ntap Coordinate\ntap Geographic\ntap List\ntap World\ntap Zone 32N\ntap OK\nwait 3\nquit\n");
             string[] steps = output.Split("\n\n> ");
             Assert.Contains("> Coordinate system | WGS 1984", steps[0]);
             Assert.Contains("== Coordinate system ==\n> Geographic | WGS 1984", steps[1]);
@@ -57,9 +58,10 @@ namespace RenvirioConnect.Tests
             Assert.Contains("> Easting", steps[8]);
             Assert.Contains("> Northing", steps[8]);
             Assert.Contains("> Coordinate system | WGS 1984 UTM Zone 32N", steps[8]);
+            Assert.Contains("> Easting | 465418.513 m\n> Northing | 5247172.977 m\n> Height | 409.000 m", steps[9]);
 
-            string again = Run(files, "quit\n");
-            Assert.Contains("> Easting", again);
+            string again = Run(files, "wait 3\nquit\n");
+            Assert.Contains("> Easting | 465418.513 m\n> Northing | 5247172.977 m", again);
             Assert.Contains("> Coordinate system | WGS 1984 UTM Zone 32N", again);
         }
 
