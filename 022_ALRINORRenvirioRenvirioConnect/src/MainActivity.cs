@@ -4,7 +4,8 @@
  * IoC the main thread dispatcher, the messenger, the view model loader, the navigation (as view
  * dispatcher), the views container, the notification manager and the string provider; in
  * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
- * the navigation, the notification manager, the system info, the coordinate utilities, the
+ * the navigation, the notification manager, the system info, the coordinate utilities, the geoid and CSCS
+ * file manager, the
  * Renvirio utilities, the Mvx extensions, the location manager, the licence manager, the licence
  * file controller, the update manager, the settings export and import, and the engine settings. It starts
  * the location service (which starts the survey engine; its coordinate system is WGS 84 until one
@@ -59,6 +60,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<INotificationManager>(Framework.NotificationManager.GetInstance());
             DependencyService.RegisterSingleton<ISystemInfo>(new SystemInfo());
             DependencyService.RegisterSingleton<ICoordinateUtilities>(new CoordUtil());
+            var modelFiles = new ModelFileManager();
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.SurveyEngines.IGeoidFileManager>(modelFiles);
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.SurveyEngines.ICscsFileManager>(modelFiles);
             DependencyService.RegisterSingleton<IRenvirioUtil>(new RenvirioUtil());
             DependencyService.RegisterSingleton<IMvxExtensions>(new MvxExtensionsClass());
             DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
