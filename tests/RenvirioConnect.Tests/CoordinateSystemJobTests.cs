@@ -10,9 +10,9 @@ namespace RenvirioConnect.Tests
 {
     /// <summary>
     /// The coordinate system job as a user does it, through host/ (own process, as StartTests): the main
-    /// screen's Coordinate system row, the library list, a UTM zone, the main screen in grid coordinates,
-    /// a restart, with the host's fixes (the last, 47.3771 N 8.5419 E 409.0 m, repeats). The numbers:
-    /// PROJ's cs2cs/cct run by hand (+proj=utm +zone=32 +datum=WGS84 gives 465418.5131 5247172.9773).
+    /// screen's Coordinate system row, the library list, a UTM zone or a system on another datum with the
+    /// transformation typed in, the main screen in grid coordinates, a restart; with the host's fixes
+    /// (the last, 47.3771 N 8.5419 E 409.0 m, repeats). Expected numbers: PROJ's cs2cs/cct run by hand.
     /// </summary>
     public class CoordinateSystemJobTests
     {
@@ -66,7 +66,24 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
-        public void ThePositionProjects_ToUtm32_AndThroughADatumTransformation_ToGaussKrueger()
+        public void ASystemOnAnotherDatum_AsksForATransformation_AndShowsTheShiftedValues()
+        {
+            string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
+            string output = Run(files, "tap Coordinate\ntap Geographic\ntap List\ntap Europe\ntap DHDN\ntap OK\n" +
+                "tap X translation\ntype -598.1\ntap Y translation\ntype -73.7\ntap Z translation\ntype -418.2\n" +
+                "tap X rotation\ntype -0.202\ntap Y rotation\ntype -0.045\ntap Z rotation\ntype 2.455\ntap Scale\ntype -6.7\n" +
+                "tap OK\ntap OK\nwait 3\nquit\n");
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("This coordinate system needs a datum transformation", steps[5]);
+            Assert.Contains("== Create transformation ==", steps[6]);
+            Assert.Contains("> Transformation | Deutsches Hauptdreiecksnetz (1)", steps[21]);
+            // cct: cart WGS84, helmert as typed (position vector), inv cart bessel, tmerc lon_0=9 x_0=3500000
+            Assert.Contains("> Easting | 3465481.559 m\n> Northing | 5248832.047 m\n> Height | 354.583 m", steps[23]);
+            Assert.Contains("> Coordinate system | DHDN Gauss-Kruger Zone 3", steps[23]);
+        }
+
+        [Fact]
+        public void ThePhonePosition_ProjectsToUtm32_IntoAPointOfThatSystem()
         {
             var pos = new GNSSPosition { Latitude = 47.3769 * Math.PI / 180, Longitude = 8.5417 * Math.PI / 180, Height = 408.2 };
             var f = new SpatialReferenceFactoryClass();
@@ -81,18 +98,6 @@ namespace RenvirioConnect.Tests
             Assert.Equal(5247150.8394, pt.Y, 0.0005);
             Assert.Equal(408.2, pt.Z, 0.0005);
             Assert.Equal("WGS 1984 UTM Zone 32N", pt.SpatialReference.Name);
-
-            // DHDN Gauss-Krueger zone 3 with the transformation a user types (WGS 84 to DHDN, position vector)
-            var dhdn = f.LoadSpatialReferenceFromString("SR;kind=PCS;name=DHDN Gauss-Kruger Zone 3;code=0;pm=0;xy=101;z=101;datum=6314;dname=Deutsches Hauptdreiecksnetz;ell=7004;ename=Bessel 1841;a=6377397.155;f=0.0033427731821748059;tw=1;w=598.1,73.7,418.2,0.202,0.045,-2.455,6.7;geoid=0;ptype=2;pname=Transverse Mercator;zone=0;hem=0;sub=0;lon0=9;lat0=0;k0=1;x0=3500000;y0=0;lat1=0;lat2=0;angle=0;gname=Deutsches Hauptdreiecksnetz");
-            var bw = new BursaWolfTransformationClass();
-            bw.SetParameters(-598.1, -73.7, -418.2, -0.202, -0.045, 2.455, -6.7);
-            var trf = (IDatumTransformation)bw;
-            trf.Datum1 = wgs.Datum;
-            trf.Datum2 = dhdn.Datum;
-            pos.Project(grid, dhdn, trf, pt);
-            Assert.Equal(3465466.3248, pt.X, 0.0005);    // cct: cart WGS84, helmert (as typed), inv cart bessel, tmerc lon_0=9 x_0=3500000
-            Assert.Equal(5248809.8997, pt.Y, 0.0005);
-            Assert.Equal(353.7822, pt.Z, 0.0005);
         }
     }
 }
