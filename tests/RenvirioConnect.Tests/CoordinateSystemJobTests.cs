@@ -1,0 +1,106 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using ALRINOR.Renvirio.Geometry;
+using ALRINOR.Renvirio.GNSS;
+using ALRINOR.Renvirio.SpatialReferences;
+using Xunit;
+
+namespace RenvirioConnect.Tests
+{
+    /// <summary>
+    /// The coordinate system job as a user does it, through host/ (own process, as StartTests): the main
+    /// screen's Coordinate system row, the library list, a UTM zone or a system on another datum with the
+    /// transformation typed in, the main screen in grid coordinates, a restart; with the host's fixes
+    /// (the last, 47.3771 N 8.5419 E 409.0 m, repeats). Expected numbers: PROJ's cs2cs/cct run by hand.
+    /// </summary>
+    public class CoordinateSystemJobTests
+    {
+        static string Run(string files, string input)
+        {
+            string dir = AppContext.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "RenvirioConnect.sln")))
+                dir = Path.GetDirectoryName(dir);
+            string config = AppContext.BaseDirectory.Contains("Release") ? "Release" : "Debug";
+            string host = Path.Combine(dir, "host", "bin", config, "net10.0", "host.dll");
+            var start = new ProcessStartInfo("dotnet", "\"" + host + "\"")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                WorkingDirectory = Path.GetDirectoryName(host),
+            };
+            foreach (string key in new System.Collections.Generic.List<string>(start.Environment.Keys))
+                if (key.StartsWith("ANDROID_STANDIN_"))
+                    start.Environment.Remove(key);      // what other test classes set in this process: the host's settings say it
+            start.Environment["HOST_FILES"] = files;
+            start.Environment["ANDROID_STANDIN_MOCKLOCATION"] = "0";   // a new phone: the app is no mock location app, the GPS fixes stay the phone's
+            using (var process = Process.Start(start))
+            {
+                process.StandardInput.Write(input);
+                process.StandardInput.Close();
+                process.ErrorDataReceived += (s, e) => { };
+                process.BeginErrorReadLine();
+                string output = process.StandardOutput.ReadToEnd().Replace("\r", "");
+                Assert.True(process.WaitForExit(60000));
+                return output;
+            }
+        }
+
+        [Fact]
+        public void ChoosingAUtmZone_TitlesTheRowsEastingNorthing_AndSurvivesARestart()
+        {
+            string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
+            string output = Run(files, "tap Coordinate\nback\ntap Coordinate\ntap Geographic\ntap List\ntap World\ntap Zone 32N\ntap OK\nwait 3\nquit\n");
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("> Coordinate system | WGS 1984", steps[0]);
+            Assert.Contains("== Coordinate system ==\n> Geographic | WGS 1984", steps[1]);
+            Assert.Contains("> Latitude", steps[2]);                     // nothing chosen: still geographic
+            Assert.Contains("> WGS 1984 UTM Zone 32N", steps[6]);        // the library's World folder
+            Assert.Contains("> Projected | WGS 1984 UTM Zone 32N", steps[7]);
+            Assert.Contains("> Easting", steps[8]);
+            Assert.Contains("> Northing", steps[8]);
+            Assert.Contains("> Coordinate system | WGS 1984 UTM Zone 32N", steps[8]);
+            Assert.Contains("> Easting | 465418.513 m\n> Northing | 5247172.977 m\n> Height | 409.000 m", steps[9]);
+
+            string again = Run(files, "wait 3\nquit\n");
+            Assert.Contains("> Easting | 465418.513 m\n> Northing | 5247172.977 m", again);
+            Assert.Contains("> Coordinate system | WGS 1984 UTM Zone 32N", again);
+        }
+
+        [Fact]
+        public void ASystemOnAnotherDatum_AsksForATransformation_AndShowsTheShiftedValues()
+        {
+            string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
+            string output = Run(files, "tap Coordinate\ntap Geographic\ntap List\ntap Europe\ntap DHDN\ntap OK\n" +
+                "tap X translation\ntype -598.1\ntap Y translation\ntype -73.7\ntap Z translation\ntype -418.2\n" +
+                "tap X rotation\ntype -0.202\ntap Y rotation\ntype -0.045\ntap Z rotation\ntype 2.455\ntap Scale\ntype -6.7\n" +
+                "tap OK\ntap OK\nwait 3\nquit\n");
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("This coordinate system needs a datum transformation", steps[5]);
+            Assert.Contains("== Create transformation ==", steps[6]);
+            Assert.Contains("> Transformation | Deutsches Hauptdreiecksnetz (1)", steps[21]);
+            // cct: cart WGS84, helmert as typed (position vector), inv cart bessel, tmerc lon_0=9 x_0=3500000
+            Assert.Contains("> Easting | 3465481.559 m\n> Northing | 5248832.047 m\n> Height | 354.583 m", steps[23]);
+            Assert.Contains("> Coordinate system | DHDN Gauss-Kruger Zone 3", steps[23]);
+        }
+
+        [Fact]
+        public void ThePhonePosition_ProjectsToUtm32_IntoAPointOfThatSystem()
+        {
+            var pos = new GNSSPosition { Latitude = 47.3769 * Math.PI / 180, Longitude = 8.5417 * Math.PI / 180, Height = 408.2 };
+            var f = new SpatialReferenceFactoryClass();
+            var wgs = (IGeographicCoordinateSystem)f.CreateGeographicCoordinateSystem("WGS 1984", f.GetDatumByType(6326));
+            var utm = f.CreateProjectedCoordinateSystem("WGS 1984 UTM Zone 32N",
+                new UTMProjectionClass { ZoneNumber = 32, Hemisphere = alrinorHemisphere.alrinorNorthernHemisphere }, wgs);
+            const alrinorPointType grid = alrinorPointType.alrinorGridCoords | alrinorPointType.alrinorEllipsoidHeight;
+
+            var pt = new PointClass();
+            pos.Project(grid, utm, null, pt);
+            Assert.Equal(465403.2845, pt.X, 0.0005);     // cs2cs +proj=utm +zone=32 +datum=WGS84
+            Assert.Equal(5247150.8394, pt.Y, 0.0005);
+            Assert.Equal(408.2, pt.Z, 0.0005);
+            Assert.Equal("WGS 1984 UTM Zone 32N", pt.SpatialReference.Name);
+        }
+    }
+}
