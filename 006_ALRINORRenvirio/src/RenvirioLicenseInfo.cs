@@ -40,9 +40,10 @@ namespace ALRINOR.Renvirio
 		Mobile = RenvirioMobile,
 		RenvirioCapture = RenvirioConnect,		// its update component is UpdateCode.UPDZC_AD = RenvirioConnect_Android
 		RenvirioModelClassic = RenvirioMobile,	// UPDZM_AD = RenvirioMobile_Android
+		// The coordinate system screens (018 SpatialReferenceViewModel) take their Forms page flow for this product.
+		Office = RenvirioConnect,
 		Core = 10,
-		Office,
-		Football,
+		Football = 12,
 		RenvirioController,
 		RenvirioSmartNetGPS,
 		Renvirio_AntennaSettings,

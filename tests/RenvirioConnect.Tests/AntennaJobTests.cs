@@ -47,6 +47,9 @@ namespace RenvirioConnect.Tests
             string path = Path.Combine(m_strRoot, string.Format(dll, config));
             var psi = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Path.GetDirectoryName(path) };
             psi.ArgumentList.Add(path);
+            foreach (string key in new System.Collections.Generic.List<string>(psi.Environment.Keys))
+                if (key.StartsWith("ANDROID_STANDIN_"))
+                    psi.Environment.Remove(key);      // what other test classes set in this process
             foreach (var a in args)
                 psi.ArgumentList.Add(a);
             var p = Process.Start(psi);
