@@ -19,7 +19,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     ShowView<NMEASettingsViewModel>();
                 },
                 () => IsSelected,
-                (val) => IsSelected = val
+                (val) => IsSelected = val, false
                 );
         }
     }

@@ -65,7 +65,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 				ShowView<RTKProfilesViewModel>(null);
 			},
 			() => { return IsSelected; },
-			(val) => { IsSelected = val; });
+			(val) => { IsSelected = val; }, false);
 		}
 		#endregion
 	}
