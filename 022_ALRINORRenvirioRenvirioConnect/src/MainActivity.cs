@@ -5,7 +5,8 @@
  * dispatcher), the views container, the notification manager and the string provider; in
  * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
  * the navigation, the notification manager, the system info, the coordinate utilities, the
- * Renvirio utilities, the Mvx extensions, the location manager, the
+ * Renvirio utilities, the Mvx extensions, the realtime correction devices, connections, data
+ * server and NTRIP client (made new on each request), the location manager, the
  * settings export and import, and the engine settings. It starts
  * the location service (which starts the survey engine), then Forms and the app. The back key goes
  * to the top popup first.
@@ -64,6 +65,13 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<ICoordinateUtilities>(new CoordUtil());
             DependencyService.RegisterSingleton<IRenvirioUtil>(new RenvirioUtil());
             DependencyService.RegisterSingleton<IMvxExtensions>(new MvxExtensionsClass());
+            DependencyService.Register<GNSS.Realtime.INTRIPClient, GNSS.Realtime.NTRIPClient>();
+            DependencyService.Register<GNSS.Realtime.IRealtimeDataServer, GNSS.Realtime.RealtimeDataServer>();
+            DependencyService.Register<Devices.IMobilePhone, GNSS.Realtime.MobilePhone>();
+            DependencyService.Register<GNSS.Realtime.IInternetConnection, GNSS.Realtime.InternetConnectionActive>();
+            DependencyService.Register<Devices.IRadio, GNSS.Realtime.Radio>();
+            DependencyService.Register<GNSS.Realtime.IRadioConnection, GNSS.Realtime.RadioConnection>();
+            DependencyService.Register<Devices.IBeaconRadio, GNSS.Realtime.BeaconRadio>();
             DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
             DependencyService.RegisterSingleton<ISettingsManagementService>(new SettingsManagementService(FilesDir.AbsolutePath,
                 System.IO.Path.Combine(GetExternalFilesDir(null).AbsolutePath, "Settings"), (SystemSettingsManager)app.SystemSettings));

@@ -10,8 +10,8 @@ namespace ALRINOR.Renvirio.Framework
         Back = Previous,
         Backward = Previous,
         Forward = Next,
-        First,
-        Last
+        First = Previous,
+        Last = Next
     }
 
     public interface IWizard
