@@ -11,7 +11,8 @@ namespace ALRINOR.Renvirio.Framework
         Backward = Previous,
         Forward = Next,
         First = Previous,
-        Last = Next
+        Last = Next,
+        Goto = Cancel + 1
     }
 
     public interface IWizard
