@@ -1,6 +1,7 @@
 /*
  * Popup for a CompositeDialogViewModel: shows the view of its Content view model (the page named
- * like the view model, "XViewModel" -> "XPage" or "XView") between the title and the Ok/Cancel buttons.
+ * like the view model, "XViewModel" -> "XPage" or "XView", else the app's template keyed by the view
+ * model's type name) between the title and the Ok/Cancel buttons.
  */
 using System;
 using System.ComponentModel;
@@ -58,6 +59,12 @@ namespace ALRINOR.Renvirio.AppCore
                         page.Content = null;
                     }
                     view.BindingContext = content;
+                }
+                else if (Application.Current?.Resources.TryGetValue(content.GetType().Name, out object template) == true && template is DataTemplate)
+                {
+                    view = ((DataTemplate)template).CreateContent() as View;
+                    if (view != null)
+                        view.BindingContext = content;
                 }
             }
             ContentHost.Content = view;
