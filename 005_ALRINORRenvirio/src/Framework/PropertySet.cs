@@ -118,11 +118,18 @@ namespace ALRINOR.Renvirio.Framework
             }
         }
 
+        /// <summary>
+        /// The value stored under the name, or the default when there is none; a default that is a
+        /// property set (a child group, e.g. the position settings' Limits) is kept, so that what the
+        /// caller writes into it is stored.
+        /// </summary>
         public object Get(string strName, object obDefaultValue)
         {
             lock (m_objLock)
             {
                 IProperty prop = m_lstProperties.Find(x => x.Name == strName);
+                if (prop == null && obDefaultValue is PropertySet)
+                    Set(strName, obDefaultValue);
                 return prop != null ? prop.Value : obDefaultValue;
             }
         }
