@@ -6,9 +6,9 @@
  * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
  * the navigation, the notification manager, the system info, the coordinate utilities, the
  * Renvirio utilities, the Mvx extensions, the realtime correction devices, connections, data
- * server and NTRIP client (made new on each request), the location manager, the licence manager,
- * the licence file controller, the update manager, the settings export and import, and the engine
- * settings. It starts
+ * server, NTRIP client and the location switch check (made new on each request), the location
+ * manager, the licence manager, the licence file controller, the update manager, the settings
+ * export and import, and the engine settings. It starts
  * the location service (which starts the survey engine), then Forms and the app. The back key goes
  * to the top popup first.
  */
@@ -69,6 +69,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.Register<Devices.IRadio, GNSS.Realtime.Radio>();
             DependencyService.Register<GNSS.Realtime.IRadioConnection, GNSS.Realtime.RadioConnection>();
             DependencyService.Register<Devices.IBeaconRadio, GNSS.Realtime.BeaconRadio>();
+            DependencyService.Register<ISystemLocationService, SystemLocationService>();
             DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
             DependencyService.RegisterSingleton<ILicenseManager>(new LicenseManager());
             DependencyService.RegisterSingleton<ILicenseFileController>(new LicenseFileSelectionController());
