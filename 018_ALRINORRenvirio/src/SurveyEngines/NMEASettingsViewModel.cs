@@ -66,7 +66,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
 					Items = new List<LoggingRateItemViewModel>();
 
-					foreach (var message in Enum.GetValues(typeof(NMEAMessageType)))
+					foreach (var message in m_nmeaMsgSystem.GetLoggingInfo().Select(info => info.MessageType))
 					{
 						if (!m_ignoreList.Contains((NMEAMessageType)message))
 						{
