@@ -34,6 +34,19 @@ namespace Host
             m_entries.Clear();
             m_out = new StringBuilder();
             m_lastLabel = null;
+            if (top is FileChooser chooser)
+            {
+                m_out.AppendLine("== Select a file ==");
+                foreach (string file in chooser.Files)
+                {
+                    string name = System.IO.Path.GetRelativePath(chooser.Root, file);
+                    m_out.AppendLine("> " + name);
+                    m_tappables.Add((name, () => chooser.Pick(file)));
+                }
+                m_out.AppendLine("[Cancel]");
+                m_tappables.Add(("Cancel", () => chooser.Pick(null)));
+                return m_out.ToString();
+            }
             if (top is AlertDialog alert)
             {
                 Show(null);
@@ -160,7 +173,8 @@ namespace Host
                     }
                 };
             var click = view.GetType().GetProperty("ClickCommand", BindingFlags.Public | BindingFlags.Instance);
-            if (click != null && typeof(ICommand).IsAssignableFrom(click.PropertyType))
+            // A view whose ClickCommand is unset leaves the touch to the views inside it (as Android does).
+            if (click != null && typeof(ICommand).IsAssignableFrom(click.PropertyType) && click.GetValue(view) != null)
                 return () =>
                 {
                     var command = (ICommand)click.GetValue(view);

@@ -5,10 +5,10 @@
  * dispatcher), the views container, the notification manager and the string provider; in
  * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
  * the navigation, the notification manager, the system info, the coordinate utilities, the
- * Renvirio utilities, the Mvx extensions, the realtime correction devices, connections, data
- * server, NTRIP client and the location switch check (made new on each request), the location
- * manager, the licence manager, the licence file controller, the update manager, the settings
- * export and import, and the engine settings. It starts
+ * Renvirio utilities, the Mvx extensions, the radio correction devices and their connection and
+ * the location switch check (made new on each request; the internet ones are registered by their
+ * [assembly: Dependency]), the location manager, the licence manager, the licence file controller,
+ * the update manager, the settings export and import, and the engine settings. It starts
  * the location service (which starts the survey engine), then Forms and the app. The back key goes
  * to the top popup first.
  */
@@ -62,10 +62,6 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<ICoordinateUtilities>(new CoordUtil());
             DependencyService.RegisterSingleton<IRenvirioUtil>(new RenvirioUtil());
             DependencyService.RegisterSingleton<IMvxExtensions>(new MvxExtensionsClass());
-            DependencyService.Register<GNSS.Realtime.INTRIPClient, GNSS.Realtime.NTRIPClient>();
-            DependencyService.Register<GNSS.Realtime.IRealtimeDataServer, GNSS.Realtime.RealtimeDataServer>();
-            DependencyService.Register<Devices.IMobilePhone, GNSS.Realtime.MobilePhone>();
-            DependencyService.Register<GNSS.Realtime.IInternetConnection, GNSS.Realtime.InternetConnectionActive>();
             DependencyService.Register<Devices.IRadio, GNSS.Realtime.Radio>();
             DependencyService.Register<GNSS.Realtime.IRadioConnection, GNSS.Realtime.RadioConnection>();
             DependencyService.Register<Devices.IBeaconRadio, GNSS.Realtime.BeaconRadio>();

@@ -10,9 +10,9 @@ namespace ALRINOR.Renvirio.Framework
         Back = Previous,
         Backward = Previous,
         Forward = Next,
-        First = Previous,
-        Last = Next,
-        Goto = Cancel + 1
+        First,
+        Goto,
+        Last = Next,   // the wizard leaves a page with Forward; the pages check and store on Last
     }
 
     public interface IWizard
