@@ -5,13 +5,14 @@
  * dispatcher), the views container, the current top activity (which the Mvx dialogs show on),
  * the notification manager and the string provider; in
  * DependencyService the one application object (for IApplication and IRenvirioApplication alike),
- * the navigation, the notification manager, the system info, the coordinate utilities, the geoid and CSCS
- * file manager, the
- * Renvirio utilities, the Mvx extensions, the location manager, the licence manager, the licence
- * file controller, the update manager, the settings export and import, the antenna search (a new one
- * per fetch) and the engine settings. It starts
- * the location service (which starts the survey engine; its coordinate system is WGS 84 until one
- * is chosen), then Forms and the app. The back key goes
+ * the navigation, the notification manager, the system info, the coordinate utilities, the geoid
+ * and CSCS file manager, the Renvirio utilities, the Mvx extensions, the radio correction devices
+ * and their connection and the location switch check (made new on each request; the internet ones
+ * are registered by their [assembly: Dependency]), the location manager, the licence manager, the
+ * licence file controller, the update manager, the settings export and import, the antenna search
+ * (a new one per fetch) and the engine settings. It starts the location service (which starts the
+ * survey engine; its coordinate system is WGS 84 until one is chosen), then Forms and the app. The
+ * back key goes
  * to the top popup first.
  */
 using System;
@@ -69,6 +70,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<ALRINOR.Renvirio.SurveyEngines.ICscsFileManager>(modelFiles);
             DependencyService.RegisterSingleton<IRenvirioUtil>(new RenvirioUtil());
             DependencyService.RegisterSingleton<IMvxExtensions>(new MvxExtensionsClass());
+            DependencyService.Register<Devices.IRadio, GNSS.Realtime.Radio>();
+            DependencyService.Register<GNSS.Realtime.IRadioConnection, GNSS.Realtime.RadioConnection>();
+            DependencyService.Register<Devices.IBeaconRadio, GNSS.Realtime.BeaconRadio>();
             DependencyService.Register<ISystemLocationService, SystemLocationService>();
             DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
             DependencyService.RegisterSingleton<ILicenseManager>(new LicenseManager());
