@@ -34,7 +34,6 @@ namespace RenvirioConnect.Tests
                 if (key.StartsWith("ANDROID_STANDIN_"))
                     start.Environment.Remove(key);      // what other test classes set in this process: the host's settings say it
             start.Environment["HOST_FILES"] = files;
-            start.Environment["ANDROID_STANDIN_MOCKLOCATION"] = "0";   // a new phone: the app is no mock location app, the GPS fixes stay the phone's
             using (var process = Process.Start(start))
             {
                 process.StandardInput.Write(input);
