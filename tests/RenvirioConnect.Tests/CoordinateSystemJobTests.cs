@@ -16,41 +16,11 @@ namespace RenvirioConnect.Tests
     /// </summary>
     public class CoordinateSystemJobTests
     {
-        static string Run(string files, string input)
-        {
-            string dir = AppContext.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "RenvirioConnect.sln")))
-                dir = Path.GetDirectoryName(dir);
-            string config = AppContext.BaseDirectory.Contains("Release") ? "Release" : "Debug";
-            string host = Path.Combine(dir, "host", "bin", config, "net10.0", "host.dll");
-            var start = new ProcessStartInfo("dotnet", "\"" + host + "\"")
-            {
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-                WorkingDirectory = Path.GetDirectoryName(host),
-            };
-            foreach (string key in new System.Collections.Generic.List<string>(start.Environment.Keys))
-                if (key.StartsWith("ANDROID_STANDIN_"))
-                    start.Environment.Remove(key);      // what other test classes set in this process: the host's settings say it
-            start.Environment["HOST_FILES"] = files;
-            using (var process = Process.Start(start))
-            {
-                process.StandardInput.Write(input);
-                process.StandardInput.Close();
-                process.ErrorDataReceived += (s, e) => { };
-                process.BeginErrorReadLine();
-                string output = process.StandardOutput.ReadToEnd().Replace("\r", "");
-                Assert.True(process.WaitForExit(60000));
-                return output;
-            }
-        }
-
         [Fact]
         public void ChoosingAUtmZone_TitlesTheRowsEastingNorthing_AndSurvivesARestart()
         {
             string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
-            string output = Run(files, "tap Coordinate\nback\ntap Coordinate\ntap Geographic\ntap List\ntap World\ntap Zone 32N\ntap OK\nwait 3\nquit\n");
+            string output = StartTests.Run("tap Coordinate\nback\ntap Coordinate\ntap Geographic\ntap List\ntap World\ntap Zone 32N\ntap OK\nwait 3\nquit\n", files);
             string[] steps = output.Split("\n\n> ");
             Assert.Contains("> Coordinate system | WGS 1984", steps[0]);
             Assert.Contains("== Coordinate system ==\n> Geographic | WGS 1984", steps[1]);
@@ -62,7 +32,7 @@ namespace RenvirioConnect.Tests
             Assert.Contains("> Coordinate system | WGS 1984 UTM Zone 32N", steps[8]);
             Assert.Contains("> Easting | 465418.513 m\n> Northing | 5247172.977 m\n> Height | 409.000 m", steps[9]);
 
-            string again = Run(files, "wait 3\nquit\n");
+            string again = StartTests.Run("wait 3\nquit\n", files);
             Assert.Contains("> Easting | 465418.513 m\n> Northing | 5247172.977 m", again);
             Assert.Contains("> Coordinate system | WGS 1984 UTM Zone 32N", again);
         }
@@ -71,10 +41,10 @@ namespace RenvirioConnect.Tests
         public void ASystemOnAnotherDatum_AsksForATransformation_AndShowsTheShiftedValues()
         {
             string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
-            string output = Run(files, "tap Coordinate\ntap Geographic\ntap List\ntap Europe\ntap DHDN\ntap OK\n" +
+            string output = StartTests.Run("tap Coordinate\ntap Geographic\ntap List\ntap Europe\ntap DHDN\ntap OK\n" +
                 "tap X translation\ntype -598.1\ntap Y translation\ntype -73.7\ntap Z translation\ntype -418.2\n" +
                 "tap X rotation\ntype -0.202\ntap Y rotation\ntype -0.045\ntap Z rotation\ntype 2.455\ntap Scale\ntype -6.7\n" +
-                "tap OK\ntap OK\nwait 3\nquit\n");
+                "tap OK\ntap OK\nwait 3\nquit\n", files);
             string[] steps = output.Split("\n\n> ");
             Assert.Contains("This coordinate system needs a datum transformation", steps[5]);
             Assert.Contains("== Create transformation ==", steps[6]);

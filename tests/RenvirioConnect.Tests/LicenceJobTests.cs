@@ -16,24 +16,8 @@ namespace RenvirioConnect.Tests
         [Fact]
         public void About_OpensAndClosesTheLicences_AndTheLicenceOverviewRefusesAnEmptyKey()
         {
-            string dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "RenvirioConnect.sln")))
-                dir = Path.GetDirectoryName(dir);
-            string host = Path.Combine(dir, "host", "bin", AppContext.BaseDirectory.Contains("Release") ? "Release" : "Debug", "net10.0", "host.dll");
-            var start = new ProcessStartInfo("dotnet", "\"" + host + "\"") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = Path.GetDirectoryName(host) };
-            start.Environment["HOST_FILES"] = Path.Combine(Path.GetTempPath(), "licence-" + Path.GetRandomFileName());
-            start.Environment["ANDROID_STANDIN_MANUFACTURER"] = "Alrinor";
-            start.Environment["ANDROID_STANDIN_DEVICE"] = "RENVIRIO20";
-            string output;
-            using (var process = Process.Start(start))
-            {
-                process.StandardInput.Write("tap About\ntap Open source\ntap OK\nback\ntap Settings\ntap Licence\ntap Enter licence\ntap OK\nquit\n");
-                process.StandardInput.Close();
-                process.ErrorDataReceived += (s, e) => { };
-                process.BeginErrorReadLine();
-                output = process.StandardOutput.ReadToEnd().Replace("\r", "");
-                Assert.True(process.WaitForExit(60000));
-            }
+            string output = StartTests.Run("tap About\ntap Open source\ntap OK\nback\ntap Settings\ntap Licence\ntap Enter licence\ntap OK\nquit\n", null,
+                ("ANDROID_STANDIN_MANUFACTURER", "Alrinor"), ("ANDROID_STANDIN_DEVICE", "RENVIRIO20"));
 
             Product product = Product.Info(ProductType.RenvirioConnect);
             Assert.Contains("> Version | Renvirio Connect " + product.Version + "\n", output);
