@@ -35,7 +35,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         [DllImport("SpatialReferences")]
         private static extern int IGeoidModel_ToBeAppliedOnLocalEllipsoid(System.IntPtr ipI, out bool bApplyOnLocalEllipsoid);
         [DllImport("SpatialReferences")]
-        private static extern int IGeoidModel_InterpolateSeparation(System.IntPtr ipI, [MarshalAs(UnmanagedType.R8)] double[] arrXY, out double dSeparation);
+        private static extern int IGeoidModel_InterpolateSeparation(System.IntPtr ipI, [MarshalAs(UnmanagedType.LPArray)] double[] arrXY, out double dSeparation);
         public alrinorCoordinateSystemType CoordinateSystemType
         {
             get

@@ -117,6 +117,41 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
+        public void GeoidModelGivesOrthometricHeights_SurvivesSaveAndLoad_AndABrokenFileIsRefused()
+        {
+            // A GTX grid (big-endian header lat0 lon0 dlat dlon, rows cols; rows south to north): nodes at
+            // 46/47 N, 8/9/10 E. At 8.25 E 46.5 N by hand: (0.75*40 + 0.25*42 + 0.75*46 + 0.25*50) / 2 = 43.75.
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "geoid-" + Guid.NewGuid().ToString("N") + ".gem");
+            var bytes = new System.Collections.Generic.List<byte>();
+            foreach (double d in new[] { 46.0, 8.0, 1.0, 1.0 }) bytes.AddRange(BitConverter.GetBytes(System.Buffers.Binary.BinaryPrimitives.ReverseEndianness(BitConverter.DoubleToInt64Bits(d))));
+            foreach (int i in new[] { 2, 3 }) bytes.AddRange(BitConverter.GetBytes(System.Buffers.Binary.BinaryPrimitives.ReverseEndianness(i)));
+            foreach (float v in new[] { 40f, 42f, 44f, 46f, 50f, 52f }) bytes.AddRange(BitConverter.GetBytes(System.Buffers.Binary.BinaryPrimitives.ReverseEndianness(BitConverter.SingleToInt32Bits(v))));
+            System.IO.File.WriteAllBytes(file, bytes.ToArray());
+
+            var f = new SpatialReferenceFactoryClass();
+            var wgs = Wgs84(f);
+            IGeoidModel model = new AlrinorGeoidModelClass();
+            model.Dataset = file;
+            IGeoid geoid = new GeoidClass();
+            geoid.DefineEx(model.Name, model);
+            ((IVerticalDatum)wgs.Datum).Geoid = geoid;
+            var output = new double[3];
+            wgs.Project(Geo, alrinorPointType.alrinorPointTypeGeographicOrthometric, wgs, null, new[] { 8.25, 46.5, 500.0 }, output);
+            Assert.Equal(500.0 - 43.75, output[2], 1e-6);
+            model.InterpolateSeparation(new[] { 8.25, 46.5 }, out double separation);
+            Assert.Equal(43.75, separation, 1e-6);
+
+            var loaded = f.LoadSpatialReferenceFromString(f.SaveSpatialReferenceToString(wgs));
+            Assert.Equal(alrinorGeoidModelType.alrinorGeoidModelTypeGeoidModel, loaded.Datum.Geoid.Type);
+            Assert.Equal(file, loaded.Datum.Geoid.GeoidModel.Dataset);
+
+            System.IO.File.WriteAllBytes(file, bytes.GetRange(0, 50).ToArray());     // cut short
+            Assert.Throws<COMException>(() => new AlrinorGeoidModelClass().Dataset = file);
+            System.IO.File.Delete(file);
+            Assert.Throws<COMException>(() => new AlrinorGeoidModelClass().Dataset = file);
+        }
+
+        [Fact]
         public void WrappersSurviveGarbageCollection()
         {
             var f = new SpatialReferenceFactoryClass();

@@ -3,12 +3,14 @@
  * coordinate-system jobs reach through the part 013 wrappers): units and their conversion,
  * ellipsoids, datums, projections and their parameters, geographic and projected coordinate
  * systems, the saved coordinate-system library (a folder tree of files), save/load as a string,
- * Bursa-Wolf datum transformations, average-separation geoids, and ISpatialReference.Project.
+ * Bursa-Wolf datum transformations, geoids (an average separation or a geoid model: a grid file in
+ * the GTX layout, see below), and ISpatialReference.Project.
  * The units, ellipsoids and datums come from catalogue.txt next to this library. The coordinate
  * computations are handed on to PROJ (Debian libproj) as transformation pipelines.
  * Conventions of this stand-in: geographic X = longitude, Y = latitude; angles of projection
  * parameters in degrees; Bursa-Wolf rotations in arc-seconds (position-vector convention) and
- * scale in ppm; orthometric heights use the geoid's average separation (0 without a geoid).
+ * scale in ppm; orthometric height = ellipsoidal height - the geoid separation: the geoid model's
+ * separation interpolated at the point, else the geoid's average separation (0 without a geoid).
  */
 #define _GNU_SOURCE
 #include "su.h"
@@ -138,7 +140,10 @@ static const CatDatum *cat_datum(int code) { catalogue_load(); for (int i = 0; i
 /* ------------------------------------------------------------------ objects */
 typedef struct { SuObject h; int code; char *name, *abbr; int base; double factor, cycle; } Unit;
 typedef struct { SuObject h; int code; char *name; double a, f; } Ellipsoid;
-typedef struct { SuObject h; int code; char *name; double sep; } Geoid;
+typedef struct GeoidModel {                /* a geoid model: a grid file (see "geoid models" below) */
+    SuObject h; char *name, *dataset; double created, lat0, lon0, dlat, dlon; int rows, cols, ok; float *v;
+} GeoidModel;
+typedef struct { SuObject h; int code; char *name; double sep; GeoidModel *model; } Geoid;
 typedef struct { SuObject h; int code; char *name; Ellipsoid *ell; Geoid *geoid; int has_towgs84; double towgs84[7]; } Datum;
 typedef struct { SuObject h; int type, code; char *name; int zone, hemisphere, subtype;
                  double lon0, lat0, k0, x0, y0, lat1, lat2, angle; } Projection;
@@ -152,7 +157,7 @@ typedef struct { SuObject h; char *name, *path; } Name;
 
 static void unit_destroy(SuObject *o) { Unit *u = (Unit *)o; free(u->name); free(u->abbr); }
 static void ell_destroy(SuObject *o) { free(((Ellipsoid *)o)->name); }
-static void geoid_destroy(SuObject *o) { free(((Geoid *)o)->name); }
+static void geoid_destroy(SuObject *o) { free(((Geoid *)o)->name); su_release(((Geoid *)o)->model); }
 static void datum_destroy(SuObject *o) { Datum *d = (Datum *)o; free(d->name); su_release(d->ell); su_release(d->geoid); }
 static void proj_destroy_(SuObject *o) { free(((Projection *)o)->name); }
 static void sr_destroy(SuObject *o) { SR *s = (SR *)o; free(s->name); su_release(s->datum); su_release(s->proj); su_release(s->gcs); su_release(s->xy); su_release(s->z); }
@@ -220,6 +225,10 @@ static const SuClass C_NAME = {"Name", iid_name, name_destroy, NULL, NULL};
 static const SuClass C_PROJ_CASS = {"CassiniSoldnerProjection", iid_proj_cass, proj_destroy_, projection_clone, projection_equal};
 static const SuClass C_PROJ_LCC = {"LambertProjection", iid_proj_lcc, proj_destroy_, projection_clone, projection_equal};
 static const SuClass C_PROJ_PRE;
+static const SuClass C_GMODEL;
+static GeoidModel *model_new(void);
+static int model_set_dataset(GeoidModel *m, const char *path, int keep);
+static int model_sep(GeoidModel *m, double lon, double lat, double *n);
 static const SuClass C_PROJ_STEREO = {"StereographicProjection", iid_proj_stereo, proj_destroy_, projection_clone, projection_equal};
 
 static Unit *as_unit(void *p) { SuObject *o = su_get(p); return (o && (o->cls == &C_UNIT_LIN || o->cls == &C_UNIT_ANG || o->cls == &C_UNIT_SQ)) ? (Unit *)o : NULL; }
@@ -393,7 +402,7 @@ SU_EXPORT int32_t EllipsoidClass_CreateInstance(void **out) {
     return S_OK;
 }
 
-/* Geoid with an average separation (geoid-model files are not read by this stand-in). */
+/* Geoid: an average separation (Define), or a geoid model (DefineEx, GeoidModel). */
 SU_EXPORT int32_t GeoidClass_CreateInstance(void **out) {
     if (!out) return E_POINTER;
     Geoid *g = su_new(&C_GEOID, sizeof(Geoid)); g->name = xstrdup("");
@@ -634,6 +643,26 @@ static int is_wgs84_like(const Datum *d) {
     for (int i = 0; i < 7; i++) if (d->towgs84[i] != 0) return 0;
     return 1;
 }
+/* The inverse of a system's projection (metres -> radians), under g_proj_lock; NULL when not computed. */
+static PJ *inverse_projection(SR *s, Datum *d) {
+    char def[512], el[128], pl[768];
+    if (!s->proj || !projection_def(s->proj, def, sizeof def)) return NULL;
+    ellps_def(d, el, sizeof el);
+    snprintf(pl, sizeof pl, "+proj=pipeline +step +inv %s %s", def, el);
+    if (!g_ctx) g_ctx = proj_context_create();
+    return proj_create(g_ctx, pl);
+}
+/* The geoid separation at a point (radians; a projected point goes through inv first): the geoid
+ * model's interpolated separation, else the average separation, 0 without a geoid. 0 when found. */
+static int geoid_sep(Geoid *g, PJ *inv, double x, double y, double *sep) {
+    *sep = g && !g->model ? g->sep : 0;
+    if (!g || !g->model) return 0;
+    if (inv) {
+        PJ_COORD c = proj_trans(inv, PJ_FWD, proj_coord(x, y, 0, 0));
+        x = c.v[0]; y = c.v[1];
+    }
+    return model_sep(g->model, x * 180 / PI, y * 180 / PI, sep);
+}
 #define APPEND(...) do { size_t l_ = strlen(pl); snprintf(pl + l_, sizeof pl - l_, __VA_ARGS__); } while (0)
 
 /* eInType/eOutType: alrinorPointType flags (1 orthometric, 2 ellipsoidal, 4 geographic, 8 cartesian, 16 projected). */
@@ -681,21 +710,26 @@ static int32_t do_project(SR *src, int in_type, int out_type, SR *tgt, BursaWolf
     double *in = sin->pvData, *out = sout->pvData;
     double xyf = src->xy ? src->xy->factor : 1, zf = src->z ? src->z->factor : 1;
     double oxyf = tgt->xy ? tgt->xy->factor : 1, ozf = tgt->z ? tgt->z->factor : 1;
-    double sep_s = ds->geoid ? ds->geoid->sep : 0, sep_t = dt->geoid ? dt->geoid->sep : 0;
+    int ortho_in = in_kind != 8 && (in_type & 1), ortho_out = out_kind != 8 && (out_type & 1);
+    PJ *Gs = NULL, *Gt = NULL;                /* projected -> geographic, for a geoid model's separation */
+    if (ortho_in && in_kind == 16 && ds->geoid && ds->geoid->model) Gs = inverse_projection(src, ds);
+    if (ortho_out && out_kind == 16 && dt->geoid && dt->geoid->model) Gt = inverse_projection(tgt, dt);
     int32_t hr = S_OK;
     for (size_t i = 0; i < n; i++) {
-        double x = in[3 * i] * xyf, y = in[3 * i + 1] * xyf, z = in[3 * i + 2] * (in_kind == 8 ? xyf : zf);
-        if (in_kind == 4) { x += src->pm * PI / 180; if ((in_type & 1)) z += sep_s; }
-        if (in_kind == 16 && (in_type & 1)) z += sep_s;
+        double x = in[3 * i] * xyf, y = in[3 * i + 1] * xyf, z = in[3 * i + 2] * (in_kind == 8 ? xyf : zf), sep;
+        if (in_kind == 4) x += src->pm * PI / 180;
+        if (ortho_in) { if (geoid_sep(ds->geoid, Gs, x, y, &sep)) { hr = E_FAIL; break; } z += sep; }
         PJ_COORD c = proj_coord(x, y, z, 0);
         c = proj_trans(P, PJ_FWD, c);
         if (c.v[0] == HUGE_VAL || isnan(c.v[0]) || isnan(c.v[1])) { hr = E_FAIL; break; }
+        if (ortho_out) { if (geoid_sep(dt->geoid, Gt, c.v[0], c.v[1], &sep)) { hr = E_FAIL; break; } c.v[2] -= sep; }
         if (out_kind == 4) c.v[0] -= tgt->pm * PI / 180;
-        if (out_kind != 8 && (out_type & 1)) c.v[2] -= sep_t;
         out[3 * i] = c.v[0] / oxyf; out[3 * i + 1] = c.v[1] / oxyf;
         out[3 * i + 2] = c.v[2] / (out_kind == 8 ? oxyf : ozf);
     }
     proj_destroy(P);
+    if (Gs) proj_destroy(Gs);
+    if (Gt) proj_destroy(Gt);
     pthread_mutex_unlock(&g_proj_lock);
     return hr;
 }
@@ -713,6 +747,9 @@ static void datum_str(const Datum *d, char *buf, size_t n) {
              d->code, d->name, d->ell ? d->ell->code : 0, d->ell ? d->ell->name : "", d->ell ? d->ell->a : 0, d->ell ? d->ell->f : 0,
              d->has_towgs84, d->towgs84[0], d->towgs84[1], d->towgs84[2], d->towgs84[3], d->towgs84[4], d->towgs84[5], d->towgs84[6],
              d->geoid ? d->geoid->sep : 0);
+    size_t l = strlen(buf);
+    if (d->geoid) snprintf(buf + l, n - l, ";geoidname=%s%s%s", d->geoid->name ? d->geoid->name : "",
+                           d->geoid->model ? ";geoidmodel=" : "", d->geoid->model ? d->geoid->model->dataset : "");
 }
 static char *sr_to_string(SR *s) {
     char *buf = malloc(4096), d[1024] = "";
@@ -753,7 +790,12 @@ static Datum *datum_from_string(const char *s) {
     d->has_towgs84 = kvi(s, "tw");
     sscanf(w, "%lf,%lf,%lf,%lf,%lf,%lf,%lf", &d->towgs84[0], &d->towgs84[1], &d->towgs84[2], &d->towgs84[3], &d->towgs84[4], &d->towgs84[5], &d->towgs84[6]);
     double sep = kvd(s, "geoid");
-    if (sep != 0) { Geoid *g = su_new(&C_GEOID, sizeof(Geoid)); g->name = xstrdup(""); g->sep = sep; d->geoid = g; }
+    char gname[256] = "", gmodel[1024] = "";
+    int has_model = kv(s, "geoidmodel", gmodel, sizeof gmodel) && gmodel[0];
+    if (sep != 0 || has_model) {
+        Geoid *g = su_new(&C_GEOID, sizeof(Geoid)); kv(s, "geoidname", gname, sizeof gname); g->name = xstrdup(gname); g->sep = sep; d->geoid = g;
+        if (has_model) { g->model = model_new(); model_set_dataset(g->model, gmodel, 1); }   /* kept even when the file has gone: not valid */
+    }
     return d;
 }
 static SR *sr_from_string(const char *s) {
@@ -1237,8 +1279,20 @@ SU_EXPORT int32_t IGeoid_Define(void *ip, const uint16_t *name, double sep) {
     Geoid *g = AS(Geoid, C_GEOID, ip); if (!g) return E_POINTER;
     g->sep = sep; return put_str(&g->name, name);
 }
-SU_EXPORT int32_t IGeoid_DefineEx(void *ip, const uint16_t *name, void *model) { (void)ip; (void)name; (void)model; return E_NOTIMPL; }   /* geoid model files: not read */
-SU_EXPORT int32_t IGeoid_get_Type(void *ip, int32_t *v) { Geoid *g = AS(Geoid, C_GEOID, ip); if (!g || !v) return E_POINTER; *v = 1; return S_OK; }   /* alrinorGeoidModelTypeOffset */
+/* A geoid defined by a geoid model: its separation comes from the model, the average separation is 0. */
+SU_EXPORT int32_t IGeoid_DefineEx(void *ip, const uint16_t *name, void *model) {
+    Geoid *g = AS(Geoid, C_GEOID, ip); if (!g) return E_POINTER;
+    if (!AS(GeoidModel, C_GMODEL, model)) return E_INVALIDARG;
+    set_ref((void **)&g->model, model); g->sep = 0; return put_str(&g->name, name);
+}
+SU_EXPORT int32_t IGeoid_putref_GeoidModel(void *ip, void *model) {
+    Geoid *g = AS(Geoid, C_GEOID, ip); if (!g) return E_POINTER;
+    if (model && !AS(GeoidModel, C_GMODEL, model)) return E_INVALIDARG;
+    set_ref((void **)&g->model, model); return S_OK;
+}
+SU_EXPORT int32_t IGeoid_get_GeoidModel(void *ip, void **out) { Geoid *g = AS(Geoid, C_GEOID, ip); return g ? hand_out(g->model, out) : E_POINTER; }
+/* alrinorGeoidModelTypeModel with a geoid model, else alrinorGeoidModelTypeOffset (average separation). */
+SU_EXPORT int32_t IGeoid_get_Type(void *ip, int32_t *v) { Geoid *g = AS(Geoid, C_GEOID, ip); if (!g || !v) return E_POINTER; *v = g->model ? 2 : 1; return S_OK; }
 SU_EXPORT int32_t IVerticalDatum_putref_Geoid(void *ip, void *g) {
     Datum *d = AS(Datum, C_DATUM, ip); if (!d) return E_POINTER;
     if (g && !AS(Geoid, C_GEOID, g)) return E_INVALIDARG;
@@ -1249,7 +1303,12 @@ SU_EXPORT int32_t IVerticalDatum_Define(void *ip, const uint16_t *name, double s
     Geoid *g = su_new(&C_GEOID, sizeof(Geoid)); g->name = su_utf8(name); g->sep = sep;
     set_ref((void **)&d->geoid, g); su_release(g); return S_OK;
 }
-SU_EXPORT int32_t IVerticalDatum_DefineEx(void *ip, const uint16_t *name, void *model) { (void)ip; (void)name; (void)model; return E_NOTIMPL; }
+SU_EXPORT int32_t IVerticalDatum_DefineEx(void *ip, const uint16_t *name, void *model) {
+    Datum *d = AS(Datum, C_DATUM, ip); if (!d) return E_POINTER;
+    if (!AS(GeoidModel, C_GMODEL, model)) return E_INVALIDARG;
+    Geoid *g = su_new(&C_GEOID, sizeof(Geoid)); g->name = su_utf8(name); set_ref((void **)&g->model, model);
+    set_ref((void **)&d->geoid, g); su_release(g); return S_OK;
+}
 
 /* ------------------------------------------------------------------ datum transformation sets (kept for the process) */
 typedef struct { int code; double a, f; List *trfs; void *deflt; } TrfStore;
@@ -1397,14 +1456,146 @@ SU_EXPORT int32_t PredefinedProjectionClass_CreateInstance(void **out) {
 }
 PGET(IPredefinedProjection_get_PredefinedProjectionType, int32_t, p->subtype) PPUT(IPredefinedProjection_put_PredefinedProjectionType, int32_t, subtype)
 
+/* ------------------------------------------------------------------ geoid models (grid files) */
+/* The maker's geoid-model format is not known; a geoid model file (the app lists "*.gem" files of
+ * its GeoidModels folder) is read in the public GTX grid layout (NOAA VDatum .gtx): a 40-byte
+ * big-endian header lat0, lon0, dlat, dlon (doubles, degrees), rows, cols (int32), then rows*cols
+ * big-endian float32 geoid separations (metres, geoid above the ellipsoid), rows from south to
+ * north, each west to east; the longitude origin may be 0..360; -88.8888 = no data. PROJ's
+ * vgridshift opens such a grid only by a ".gtx" name, so the grid is read here. The separation
+ * at a point is interpolated bilinearly between the 4 nodes around it (longitudes wrap round on a
+ * world-wide grid). */
+static const char *const iid_gmodel[] = {"F6C7D99E-1811-404E-BA81-038CC8507227", NULL};
+static void gmodel_destroy(SuObject *o) { GeoidModel *m = (GeoidModel *)o; free(m->name); free(m->dataset); free(m->v); }
+static const SuClass C_GMODEL = {"AlrinorGeoidModel", iid_gmodel, gmodel_destroy, NULL, NULL};
+static pthread_mutex_t g_grid_lock = PTHREAD_MUTEX_INITIALIZER;
+static double be_double(const unsigned char *b) { uint64_t u = 0; for (int i = 0; i < 8; i++) u = u << 8 | b[i]; double d; memcpy(&d, &u, 8); return d; }
+static uint32_t be_u32(const unsigned char *b) { return (uint32_t)b[0] << 24 | (uint32_t)b[1] << 16 | (uint32_t)b[2] << 8 | b[3]; }
+static GeoidModel *model_new(void) {
+    GeoidModel *m = su_new(&C_GMODEL, sizeof(GeoidModel));
+    if (m) { m->name = xstrdup(""); m->dataset = xstrdup(""); }
+    return m;
+}
+/* Points the model at a grid file, reading its header; a file that is not a whole grid is refused
+ * (-1), unless keep: then the path is kept all the same and the model is not valid. */
+static int model_set_dataset(GeoidModel *m, const char *path, int keep) {
+    unsigned char h[40];
+    struct stat st;
+    FILE *f = path && *path ? fopen(path, "rb") : NULL;
+    int ok = f && fread(h, 1, 40, f) == 40 && !fstat(fileno(f), &st);
+    if (f) fclose(f);
+    double lat0 = ok ? be_double(h) : 0, lon0 = ok ? be_double(h + 8) : 0, dlat = ok ? be_double(h + 16) : 0, dlon = ok ? be_double(h + 24) : 0;
+    int32_t rows = ok ? (int32_t)be_u32(h + 32) : 0, cols = ok ? (int32_t)be_u32(h + 36) : 0;
+    ok = ok && dlat > 0 && dlon > 0 && rows >= 2 && cols >= 2 && lat0 >= -90 - 1e-9 && lat0 + (rows - 1) * dlat <= 90 + 1e-9 &&
+         fabs(lon0) <= 360 && (double)st.st_size == 40 + 4.0 * rows * cols;
+    if (!ok && !keep) return -1;
+    pthread_mutex_lock(&g_grid_lock);
+    free(m->v); m->v = NULL;
+    free(m->dataset); m->dataset = xstrdup(path);
+    const char *b = strrchr(m->dataset, '/'), *e;
+    b = b ? b + 1 : m->dataset; e = strrchr(b, '.');
+    free(m->name); m->name = strndup(b, e && e != b ? (size_t)(e - b) : strlen(b));
+    m->ok = ok; m->lat0 = lat0; m->lon0 = lon0; m->dlat = dlat; m->dlon = dlon; m->rows = rows; m->cols = cols;
+    m->created = ok ? st.st_mtime / 86400.0 + 25569 : 0;     /* OLE date of the file */
+    pthread_mutex_unlock(&g_grid_lock);
+    return ok ? 0 : -1;
+}
+/* The separation at (lon, lat) in degrees; -1 outside the grid, at no-data nodes or when the grid does not read. */
+static int model_sep(GeoidModel *m, double lon, double lat, double *n) {
+    pthread_mutex_lock(&g_grid_lock);
+    size_t count = m->ok ? (size_t)m->rows * m->cols : 0;
+    if (count && !m->v) {                                /* the nodes are read at the first use */
+        unsigned char *b = malloc(4 * count);
+        float *v = malloc(sizeof(float) * count);
+        FILE *f = fopen(m->dataset, "rb");
+        int ok = b && v && f && !fseek(f, 40, SEEK_SET) && fread(b, 4, count, f) == count;
+        if (f) fclose(f);
+        for (size_t i = 0; ok && i < count; i++) { uint32_t u = be_u32(b + 4 * i); memcpy(&v[i], &u, 4); }
+        free(b);
+        if (ok) m->v = v; else free(v);
+    }
+    int r = -1;
+    double fy = (lat - m->lat0) / m->dlat, fx = fmod(lon - m->lon0, 360.0);
+    if (fx < 0) fx += 360;
+    fx /= m->dlon;
+    int world = m->cols * m->dlon >= 360 - 1e-9;
+    if (m->v && fy >= -1e-9 && fy <= m->rows - 1 + 1e-9 && (world || fx <= m->cols - 1 + 1e-9)) {
+        int iy = fy < 0 ? 0 : (int)floor(fy), ix = (int)floor(fx);
+        if (iy > m->rows - 2) iy = m->rows - 2;
+        if (!world && ix > m->cols - 2) ix = m->cols - 2;
+        double ty = fy - iy, tx = fx - ix;
+        int ix1 = (ix + 1) % m->cols;
+        ix %= m->cols;
+        const float *s = m->v + (size_t)iy * m->cols, *t = s + m->cols;
+        float q[4] = {s[ix], s[ix1], t[ix], t[ix1]};
+        r = 0;
+        for (int i = 0; i < 4; i++) if (fabsf(q[i] + 88.8888f) < 1e-3f || isnan(q[i])) r = -1;
+        if (!r) *n = (1 - ty) * ((1 - tx) * q[0] + tx * q[1]) + ty * ((1 - tx) * q[2] + tx * q[3]);
+    }
+    pthread_mutex_unlock(&g_grid_lock);
+    return r;
+}
+SU_EXPORT int32_t AlrinorGeoidModelClass_CreateInstance(void **out) {
+    if (!out) return E_POINTER;
+    *out = model_new();
+    return *out ? S_OK : E_OUTOFMEMORY;
+}
+#define GMODEL(ip) GeoidModel *m = AS(GeoidModel, C_GMODEL, ip); if (!m) return E_POINTER
+#define GMODEL_GET(NAME, T, EXPR) SU_EXPORT int32_t NAME(void *ip, T *v) { GMODEL(ip); if (!v) return E_POINTER; *v = EXPR; return S_OK; }
+SU_EXPORT int32_t IGeoidModel_get_Name(void *ip, uint16_t **v) { GMODEL(ip); return get_str(m->name, v); }
+SU_EXPORT int32_t IGeoidModel_get_Dataset(void *ip, uint16_t **v) { GMODEL(ip); return get_str(m->dataset, v); }
+SU_EXPORT int32_t IGeoidModel_get_Description(void *ip, uint16_t **v) {
+    GMODEL(ip);
+    char d[160] = "";
+    if (m->ok) snprintf(d, sizeof d, "Geoid separation grid (GTX), %d x %d nodes, %g x %g degrees", m->rows, m->cols, m->dlat, m->dlon);
+    return get_str(d, v);
+}
+/* A file that does not read as a grid (missing, short, a wrong header) is refused: the model stays as it was. */
+SU_EXPORT int32_t IGeoidModel_put_Dataset(void *ip, const uint16_t *v) {
+    GMODEL(ip);
+    char *s = su_utf8(v);
+    int r = s ? model_set_dataset(m, s, 0) : -1;
+    free(s);
+    return r ? E_INVALIDARG : S_OK;
+}
+GMODEL_GET(IGeoidModel_get_Created, double, m->created)
+GMODEL_GET(IGeoidModel_get_CoordinateSystemType, int32_t, m->ok ? 2 : 0)      /* alrinorCoordinateSystemGeographic */
+GMODEL_GET(IGeoidModel_IsValid, int32_t, m->ok)
+GMODEL_GET(IGeoidModel_IsBasedOnLocalEllipsoid, int32_t, 0)                  /* a grid data set */
+GMODEL_GET(IGeoidModel_ToBeAppliedOnLocalEllipsoid, int32_t, m->ok)          /* its separation is applied */
+/* XY: longitude, latitude in degrees. */
+SU_EXPORT int32_t IGeoidModel_InterpolateSeparation(void *ip, const double *xy, double *sep) {
+    GMODEL(ip);
+    if (!xy || !sep) return E_POINTER;
+    return model_sep(m, xy[0], xy[1], sep) ? E_FAIL : S_OK;
+}
+
 /* ------------------------------------------------------------------ geoid and grid models */
-/* Model files (geoid models, CSCS/NADCON/HARN/NTv2 grids) are in the maker's own formats, which this
- * stand-in does not read: the collections it offers hold no model, and AddModel refuses. */
+/* The geoid models are the "*.gem" files of the app's GeoidModels folder that read as grids (above).
+ * Grid-transformation model files (CSCS/NADCON/HARN/NTv2) are in the maker's own formats, which this
+ * stand-in does not read: that collection holds no model. AddModel refuses. */
 static const char *const iid_geoidmodels[] = {"E23DAF9E-BA51-4159-9E3F-1C137CA6297A", NULL};
 static const char *const iid_gridmodels[] = {"BEE4DA4C-54AA-49F4-8975-FF5C8317BA86", NULL};
 static const SuClass C_GEOIDMODELS = {"GeoidModels", iid_geoidmodels, list_destroy, NULL, NULL};
 static const SuClass C_GRIDMODELS = {"GridBasedTransformationModels", iid_gridmodels, list_destroy, NULL, NULL};
-SU_EXPORT int32_t ISpatialReferenceFactory_GetGeoidModels(void *ip, void **out) { FACT(ip); if (!out) return E_POINTER; *out = list_new(&C_GEOIDMODELS); return S_OK; }
+SU_EXPORT int32_t ISpatialReferenceFactory_GetGeoidModels(void *ip, void **out) {
+    FACT(ip); if (!out) return E_POINTER;
+    List *l = list_new(&C_GEOIDMODELS);
+    char *dir = su_app_path(6);                          /* Sys.ApplicationPathType.GeoidModels */
+    DIR *d = dir ? opendir(dir) : NULL;
+    struct dirent *de;
+    while (d && (de = readdir(d))) {
+        size_t n = strlen(de->d_name);
+        if (de->d_name[0] == '.' || n < 5 || strcmp(de->d_name + n - 4, ".gem")) continue;
+        char *f = join(dir, de->d_name, "");
+        GeoidModel *m = model_new();
+        if (model_set_dataset(m, f, 0)) su_release(m); else list_add(l, m);
+        free(f);
+    }
+    if (d) closedir(d);
+    free(dir);
+    *out = l; return S_OK;
+}
 SU_EXPORT int32_t ISpatialReferenceFactory_GetDatumTransformationModels(void *ip, int32_t type, void **out) {
     FACT(ip); if (!out) return E_POINTER;
     (void)type;
