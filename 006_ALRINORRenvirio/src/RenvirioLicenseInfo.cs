@@ -56,8 +56,10 @@ namespace ALRINOR.Renvirio
 		Flexline,
 		Emlid,
 		Renvirio20,
-		ProductTypeZV,
-		LD350,
+		// The geoid list (018 GeoidsViewModel) edits and applies the engine's system for this product, as the Office flow
+		// of SpatialReferenceViewModel expects (it hands the list no system and reads the engine's back); later values kept.
+		ProductTypeZV = RenvirioConnect,
+		LD350 = Renvirio20 + 2,
 		PA2A,
 		Pegasus,
 		PegasusAndroid,

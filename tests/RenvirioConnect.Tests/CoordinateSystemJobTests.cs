@@ -55,6 +55,25 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
+        public void AGeoidModelFile_TurnsTheHeightOrthometric_AndSurvivesARestart()
+        {
+            // Debian proj-data's EGM96 grid (GTX) as a geoid model file of the app's GeoidModels folder.
+            string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(files, "GeoidModels"));
+            File.Copy("/usr/share/proj/egm96_15.gtx", Path.Combine(files, "GeoidModels", "EGM96_15.gem"));
+            string output = StartTests.Run("tap Coordinate\ntap Geoid\ntap EGM96\nback\ntap OK\nwait 3\nquit\n", files, ("RENVIRIO_APP_DATA", files));
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("> Height | 408.200 m", steps[0]);
+            Assert.Contains("| EGM96_15 | EGM96_15.gem", steps[2]);
+            Assert.Contains("> Geoid model | EGM96_15.gem", steps[4]);
+            // 409.0 - 47.3394: cct +proj=vgridshift +grids=egm96_15.gtx at 8.5419 E 47.3771 N
+            Assert.Contains("> Height | 361.661 m", steps[6]);
+
+            string again = StartTests.Run("wait 3\nquit\n", files, ("RENVIRIO_APP_DATA", files));
+            Assert.Contains("> Height | 361.661 m", again);
+        }
+
+        [Fact]
         public void ThePhonePosition_ProjectsToUtm32_IntoAPointOfThatSystem()
         {
             var pos = new GNSSPosition { Latitude = 47.3769 * Math.PI / 180, Longitude = 8.5417 * Math.PI / 180, Height = 408.2 };
