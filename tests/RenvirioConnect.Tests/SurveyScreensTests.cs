@@ -147,7 +147,10 @@ namespace RenvirioConnect.Tests
             if (!MvvmCross.Platform.Mvx.CanResolve<MvvmCross.Plugins.Messenger.IMvxMessenger>())   // as MainActivity
                 MvvmCross.Platform.Mvx.RegisterSingleton<MvvmCross.Plugins.Messenger.IMvxMessenger>(new MvvmCross.Plugins.Messenger.MvxMessengerHub());
             var engine = GNSSSurveyEngine.GetInstance();
-            DependencyService.RegisterSingleton<ALRINOR.Renvirio.IRenvirioApplication>(new ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectApp(Android.App.Application.Context, engine));
+            var app = new ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectApp(Android.App.Application.Context, engine);
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.IRenvirioApplication>(app);
+            DependencyService.RegisterSingleton<IApplication>(app);
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.ISurveyEngineSettings>(engine);
             DependencyService.RegisterSingleton<ALRINOR.Renvirio.ISystemInfo>(new ALRINOR.Renvirio.SystemInfo());
             Directory.CreateDirectory(GNSSMeasurementEngine.Settings.Path);   // as Startup does
             return engine;
@@ -210,6 +213,75 @@ namespace RenvirioConnect.Tests
             stored.Load();
             Assert.Equal("WGS 1984", stored.CoordinateSystem.SpatialReference.Name);   // saved, as the row built it
             Assert.Null(stored.CoordinateSystem.SpatialReference.Datum.Geoid?.GeoidModel);   // read back as off
+        }
+
+        // The antenna height dialog takes the height in the unit of length the user chose and stores it in metres
+        // in the system settings file, which the app reads again at its next start.
+        [Fact]
+        public void AntennaHeightInFeet_IsStoredInMetres_AndReadBackAfterAReload()
+        {
+            UseEngine();
+            var app = DependencyService.Get<IApplication>();
+            var units = (IUnitSettings)app.SystemSettings.Get(UnitSettings.Name);
+            var previous = units.UnitOfLength;
+            units.UnitOfLength = new ALRINOR.Renvirio.SpatialReferences.ScalarReferenceFactoryClass().GetScalarReferenceByType(103);   // ft
+            try
+            {
+                new AntennaHeightViewModel { StringHeight = "5,25" }.Apply.Execute(null);
+
+                var restarted = new ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectApp(Android.App.Application.Context, GNSSSurveyEngine.GetInstance());
+                Assert.Equal(1.6002, ((ISurveySettings)restarted.SystemSettings.Get(SurveySettings.Name)).AntennaHeight, 9);
+                Assert.Equal(5.25, new AntennaHeightViewModel().Height, 9);
+            }
+            finally
+            {
+                units.UnitOfLength = previous;
+                app.SystemSettings.Save();
+            }
+        }
+
+        // With the antenna the search hands the engine, the cut-off angle row of the antenna settings sets the
+        // engine's setting 15000 and the device, and the engine settings file keeps it.
+        [Fact]
+        public void CutOffAngleRow_SetsTheEngineSettingAndTheDevice_AndIsSaved()
+        {
+            var engine = UseEngine();
+            var previous = engine.Device;
+            var antenna = (ALRINOR.Renvirio.GNSS.Devices.IGNSSDeviceConfiguration)engine.DeviceDriverFactory.GetDriverByID(ALRINOR.Renvirio.AlrinorSurveyDeviceDriverIDs.GNSS.GG04).CreateDevice();
+            engine.Device = (ALRINOR.Renvirio.ISurveyDevice)antenna;   // as AntennaSearchViewModel does
+            string file = Path.Combine(GNSSMeasurementEngine.Settings.Path, "GNSSSettings.xml");
+            DateTime written = File.GetLastWriteTimeUtc(file);
+            engine.Get(15000, out object before);
+            Assert.NotEqual(14.0, before);
+            var vm = new AntennaSettingsViewModel();
+            var navigation = new Navigation();
+            var previousNavigation = vm.NavigationInstance;
+            vm.NavigationInstance = navigation;
+            try
+            {
+                var row = vm.Items.First(i => i.Name == Strings.CutOffAngle);
+                vm.ShowSettings.Execute(row);
+                for (int i = 0; i < 100 && navigation.Popup == null; i++)
+                    Thread.Sleep(50);
+                var dialog = Assert.IsType<CompositeDialogViewModel>(navigation.Popup);
+                Assert.IsType<CutOffAngleViewModel>(dialog.Content).ProgressValue = 7;   // the slider goes in steps of 2°
+                dialog.OkCommand.Execute(null);
+
+                var stored = new GNSSSettings(GNSSMeasurementEngine.Settings.Path);
+                for (int i = 0; i < 100 && stored.General.CutOffAngle != 14; i++, Thread.Sleep(50))
+                    if (File.GetLastWriteTimeUtc(file) != written)   // opened by the save (reading first would block it)
+                        try { stored.Load(); } catch (IOException) { }
+                Assert.Equal(14.0, stored.General.CutOffAngle);
+                engine.Get(15000, out object angle);
+                Assert.Equal(14.0, angle);
+                Assert.Equal(14.0, antenna.CutOffAngle);
+                Assert.Equal("14°", row.Description);
+            }
+            finally
+            {
+                vm.NavigationInstance = previousNavigation;
+                engine.Device = previous;
+            }
         }
     }
 }
