@@ -141,7 +141,7 @@ static const CatDatum *cat_datum(int code) { catalogue_load(); for (int i = 0; i
 typedef struct { SuObject h; int code; char *name, *abbr; int base; double factor, cycle; } Unit;
 typedef struct { SuObject h; int code; char *name; double a, f; } Ellipsoid;
 typedef struct GeoidModel {                /* a geoid model: a grid file (see "geoid models" below) */
-    SuObject h; char *name, *dataset; double created, lat0, lon0, dlat, dlon; int rows, cols, ok; float *v;
+    SuObject h; char *name, *dataset; double lat0, lon0, dlat, dlon; int rows, cols, ok; float *v;
 } GeoidModel;
 typedef struct { SuObject h; int code; char *name; double sep; GeoidModel *model; } Geoid;
 typedef struct { SuObject h; int code; char *name; Ellipsoid *ell; Geoid *geoid; int has_towgs84; double towgs84[7]; } Datum;
@@ -1496,7 +1496,6 @@ static int model_set_dataset(GeoidModel *m, const char *path, int keep) {
     b = b ? b + 1 : m->dataset; e = strrchr(b, '.');
     free(m->name); m->name = strndup(b, e && e != b ? (size_t)(e - b) : strlen(b));
     m->ok = ok; m->lat0 = lat0; m->lon0 = lon0; m->dlat = dlat; m->dlon = dlon; m->rows = rows; m->cols = cols;
-    m->created = ok ? st.st_mtime / 86400.0 + 25569 : 0;     /* OLE date of the file */
     pthread_mutex_unlock(&g_grid_lock);
     return ok ? 0 : -1;
 }
@@ -1541,15 +1540,8 @@ SU_EXPORT int32_t AlrinorGeoidModelClass_CreateInstance(void **out) {
     return *out ? S_OK : E_OUTOFMEMORY;
 }
 #define GMODEL(ip) GeoidModel *m = AS(GeoidModel, C_GMODEL, ip); if (!m) return E_POINTER
-#define GMODEL_GET(NAME, T, EXPR) SU_EXPORT int32_t NAME(void *ip, T *v) { GMODEL(ip); if (!v) return E_POINTER; *v = EXPR; return S_OK; }
 SU_EXPORT int32_t IGeoidModel_get_Name(void *ip, uint16_t **v) { GMODEL(ip); return get_str(m->name, v); }
 SU_EXPORT int32_t IGeoidModel_get_Dataset(void *ip, uint16_t **v) { GMODEL(ip); return get_str(m->dataset, v); }
-SU_EXPORT int32_t IGeoidModel_get_Description(void *ip, uint16_t **v) {
-    GMODEL(ip);
-    char d[160] = "";
-    if (m->ok) snprintf(d, sizeof d, "Geoid separation grid (GTX), %d x %d nodes, %g x %g degrees", m->rows, m->cols, m->dlat, m->dlon);
-    return get_str(d, v);
-}
 /* A file that does not read as a grid (missing, short, a wrong header) is refused: the model stays as it was. */
 SU_EXPORT int32_t IGeoidModel_put_Dataset(void *ip, const uint16_t *v) {
     GMODEL(ip);
@@ -1558,11 +1550,6 @@ SU_EXPORT int32_t IGeoidModel_put_Dataset(void *ip, const uint16_t *v) {
     free(s);
     return r ? E_INVALIDARG : S_OK;
 }
-GMODEL_GET(IGeoidModel_get_Created, double, m->created)
-GMODEL_GET(IGeoidModel_get_CoordinateSystemType, int32_t, m->ok ? 2 : 0)      /* alrinorCoordinateSystemGeographic */
-GMODEL_GET(IGeoidModel_IsValid, int32_t, m->ok)
-GMODEL_GET(IGeoidModel_IsBasedOnLocalEllipsoid, int32_t, 0)                  /* a grid data set */
-GMODEL_GET(IGeoidModel_ToBeAppliedOnLocalEllipsoid, int32_t, m->ok)          /* its separation is applied */
 /* XY: longitude, latitude in degrees. */
 SU_EXPORT int32_t IGeoidModel_InterpolateSeparation(void *ip, const double *xy, double *sep) {
     GMODEL(ip);
