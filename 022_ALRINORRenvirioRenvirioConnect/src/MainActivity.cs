@@ -10,7 +10,8 @@
  * and their connection and the location switch check (made new on each request; the internet ones
  * are registered by their [assembly: Dependency]), the location manager, the licence manager, the
  * licence file controller, the update manager, the settings export and import, the antenna search
- * (a new one per fetch) and the engine settings. It starts the location service (which starts the
+ * (a new one per fetch), the engine settings, the Bluetooth device search and the antenna file's
+ * storage (a new one per fetch). It starts the location service (which starts the
  * survey engine; its coordinate system is WGS 84 until one is chosen), then Forms and the app. The
  * back key goes
  * to the top popup first.
@@ -81,6 +82,8 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<ISettingsManagementService>(new SettingsManagementService(FilesDir.AbsolutePath,
                 System.IO.Path.Combine(GetExternalFilesDir(null).AbsolutePath, "Settings"), (SystemSettingsManager)app.SystemSettings));
             DependencyService.Register<IAntennaManager, SurveyEngines.AntennaManager>();
+            DependencyService.Register<IBluetoothManager, SurveyEngines.BluetoothManager>();
+            DependencyService.Register<Data.IDataStorage, GNSS.MdbDataStorage>();
             if (surveyEngine is ISurveyEngineSettings engineSettings)
                 DependencyService.RegisterSingleton<ISurveyEngineSettings>(engineSettings);
 

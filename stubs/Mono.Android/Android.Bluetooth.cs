@@ -1,6 +1,6 @@
 // Stands in for the Android OS Bluetooth stack (Android.Bluetooth). The paired devices come from
 // ANDROID_STANDIN_BT: "Name|AA:BB:CC:DD:EE:FF|port;..."; an RFCOMM socket to one of them hands on
-// to a TCP connection to localhost:port.
+// to a TCP connection to localhost:port. A discovery finds the paired devices.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,9 +37,27 @@ namespace Android.Bluetooth
         public bool IsEnabled { get; private set; } = true;
         public bool Enable() { IsEnabled = true; return true; }
         public bool Disable() { IsEnabled = false; return true; }
-        public bool IsDiscovering => false;
-        public bool StartDiscovery() => false;
-        public bool CancelDiscovery() => true;
+        public bool IsDiscovering { get; private set; }
+        /// <summary>Finds the paired devices (the only ones in range): a found broadcast for each, then the finished one.</summary>
+        public bool StartDiscovery()
+        {
+            if (!IsEnabled) return false;
+            IsDiscovering = true;
+            var main = new Android.OS.Handler(Android.OS.Looper.MainLooper);
+            foreach (var device in BondedDevices)
+                main.Post(() => { if (IsDiscovering) Android.App.Application.Context.SendBroadcast(new Android.Content.Intent(BluetoothDevice.ActionFound).PutExtra(BluetoothDevice.ExtraDevice, device)); });
+            main.Post(() => CancelDiscovery());
+            return true;
+        }
+        public bool CancelDiscovery()
+        {
+            if (IsDiscovering)
+            {
+                IsDiscovering = false;
+                Android.App.Application.Context.SendBroadcast(new Android.Content.Intent(ActionDiscoveryFinished));
+            }
+            return true;
+        }
         public ScanMode ScanMode => ScanMode.Connectable;
         public string Name => Android.App.StandInSettings.Get("BT_NAME", "stand-in");
         public string Address => "00:00:00:00:00:00";

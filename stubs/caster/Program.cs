@@ -9,6 +9,8 @@
  *    are printed; with "requireGga" the stream starts after the first one.
  *  - A first line "$GPUID,user,password" (the app's plain TCP mode): the stream of the first
  *    mountpoint without any answer line, or the connection closed on wrong credentials.
+ *  - With "radio": no request is read; each connection gets the corrections file at once (a radio
+ *    paired over Bluetooth, whose port the Android stand-in maps to this one).
  * Start: dotnet run --project stubs/caster -- [--port 2101] [--user U --password P] [--settings FILE]
  */
 using System;
@@ -34,6 +36,7 @@ namespace StandIns.Caster
             ["bytesPerSecond"] = "500",
             ["chunkMilliseconds"] = "1000",
             ["requireGga"] = "false",
+            ["radio"] = "false",                    // true: stream the corrections file to each connection, no NTRIP
         };
 
         private static StandInSettings s_settings;
@@ -82,6 +85,12 @@ namespace StandIns.Caster
                 using (client)
                 {
                     NetworkStream stream = client.GetStream();
+                    if (s_settings.GetBool("radio"))
+                    {
+                        Console.WriteLine("caster: {0} radio connection", who);
+                        Stream(stream, "", false);
+                        return;
+                    }
                     stream.ReadTimeout = 10000;
                     string request = ReadRequest(stream);
                     string[] lines = request.Replace("\r", "").Split('\n');

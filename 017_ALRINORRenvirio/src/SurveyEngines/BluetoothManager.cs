@@ -51,7 +51,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     Name = device.Name,
                     Address = SysUtil.ConvertBluetoothAddressToLong(device.Address),
-                    IsConnected = device.BondState == Bond.Bonded
+                    IsConnected = device.BondState == Bond.Bonded,
+                    DeviceConnection = new GNSS.Realtime.BluetoothConnection { Device = device }
                 });
             }
             else if (intent.Action == BluetoothAdapter.ActionDiscoveryFinished)
