@@ -1,7 +1,8 @@
 // Shows the top of the screen as text and delivers touches to it. The top is an Android dialog, else
 // the top popup, else the top modal page, else the page the top activity's Forms app shows. A page is
 // printed as its title (after any notification just posted), then each visible element in order: label text, [button], [entry: value],
-// [switch: on|off], list rows ("- ..."), tappable rows ("> ..."), then its toolbar items. The platform
+// [switch: on|off], [picker: selected item] (a tap lists its items as tappable rows), list rows ("- ..."),
+// tappable rows ("> ..."), then its toolbar items. The platform
 // part of showing a page (appearing, disappearing) is done here, as Android's renderers do it.
 using System;
 using System.Collections;
@@ -22,6 +23,7 @@ namespace Host
         readonly List<(string text, Action touch)> m_tappables = new List<(string, Action)>();
         readonly List<Entry> m_entries = new List<Entry>();
         Entry m_focused;
+        Picker m_picker;
         Page m_shown;
         StringBuilder m_out;
         string m_lastLabel;
@@ -153,6 +155,16 @@ namespace Host
                     return;
                 case ListView list:
                     ListRows(list);
+                    return;
+                case Picker picker:
+                    Line("[picker: " + picker.SelectedItem + "]");
+                    m_tappables.Add(("[picker: " + picker.SelectedItem + "]", () => m_picker = picker.IsEnabled ? picker : null));
+                    for (int i = 0; m_picker == picker && i < picker.Items.Count; i++)
+                    {
+                        int n = i;
+                        Line("> " + picker.Items[n]);
+                        m_tappables.Add((picker.Items[n], () => { picker.SelectedIndex = n; m_picker = null; }));
+                    }
                     return;
                 case View view when Touch(view) != null:
                     var touch = Touch(view);

@@ -10,8 +10,8 @@ namespace RenvirioConnect.Tests
 {
     /// <summary>
     /// The coordinate system job as a user does it, through host/ (own process, as StartTests): the main
-    /// screen's Coordinate system row, the library list, a UTM zone or a system on another datum with the
-    /// transformation typed in, the main screen in grid coordinates, a restart; with the host's fixes
+    /// screen's Coordinate system row, the library list (or a file imported into it), a UTM zone or a system on another datum with the
+    /// transformation (Bursa-Wolf or Molodensky-Badekas) typed in, the main screen in grid coordinates, a restart; with the host's fixes
     /// (the last, 47.3771 N 8.5419 E 409.0 m, repeats). Expected numbers: PROJ's cs2cs/cct run by hand.
     /// </summary>
     public class CoordinateSystemJobTests
@@ -52,6 +52,43 @@ namespace RenvirioConnect.Tests
             // cct: cart WGS84, helmert as typed (position vector), inv cart bessel, tmerc lon_0=9 x_0=3500000
             Assert.Contains("> Easting | 3465481.559 m\n> Northing | 5248832.047 m\n> Height | 354.583 m", steps[23]);
             Assert.Contains("> Coordinate system | DHDN Gauss-Kruger Zone 3", steps[23]);
+        }
+
+        [Fact]
+        public void ImportingAFileOfTwoSystems_FromTheList_AddsBoth_AndOneCanBeChosen()
+        {
+            // Two systems a line, in the form the library saves them (TRFSETImportSelectionController).
+            string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(files, "storage"));
+            const string wgs = "SR;kind=PCS;xy=101;z=101;datum=6326;dname=World Geodetic System 1984;ell=7030;ename=WGS 1984;a=6378137;f=0.0033528106647474805;gname=WGS 1984;";
+            File.WriteAllLines(Path.Combine(files, "storage", "site.dat"), new[]
+            {
+                wgs + "name=Site TM 9E;ptype=2;pname=Transverse Mercator;lon0=9;k0=1;x0=500000",
+                wgs + "name=Site UTM 31N;ptype=4;pname=UTM;zone=31;hem=2;k0=0.9996",
+            });
+            string output = StartTests.Run("tap Coordinate\ntap Geographic\ntap Import\ntap Cancel\ntap Import\ntap site.dat\ntap Site TM\ntap OK\nwait 3\nquit\n",
+                files, ("RENVIRIO_APP_DATA", files));
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("== Select a file ==\n> site.dat", steps[3]);
+            Assert.Contains("== Select coordinate system ==\n- WGS 1984\n[toolbar", steps[4]);     // cancelled: as it was
+            Assert.Contains("- WGS 1984\n- Site TM 9E\n- Site UTM 31N\n", steps[6]);
+            // cct +proj=tmerc +lon_0=9 +k=1 +x_0=500000 +ellps=WGS84
+            Assert.Contains("> Easting | 465404.675 m\n> Northing | 5249272.686 m", steps[9]);
+            Assert.Contains("> Coordinate system | Site TM 9E", steps[9]);
+        }
+
+        [Fact]
+        public void AMolodenskyBadekasTransformation_ChosenInThePicker_RotatesAboutItsPivot()
+        {
+            string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
+            string output = StartTests.Run("tap Coordinate\ntap Geographic\ntap List\ntap Europe\ntap DHDN\ntap OK\ntap picker\ntap Molodensky\n" +
+                "tap Z rotation\ntype 2.455\ntap X0\ntype 4280000\ntap Y0\ntype 640000\ntap OK\ntap OK\nwait 3\nquit\n", files);
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("[picker: Alrinor Bursa-Wolf]\n> Alrinor Bursa-Wolf\n> Alrinor Molodensky-Badekas\n", steps[7]);
+            Assert.Contains("[picker: Alrinor Molodensky-Badekas]", steps[8]);
+            Assert.Contains("X0 (m)", steps[8]);
+            // cct: cart WGS84, molobadekas rz=2.455 px=4280000 py=640000 (position vector), inv cart bessel, tmerc lon_0=9 x_0=3500000
+            Assert.Contains("> Easting | 3465408.482 m\n> Northing | 5248671.844 m\n> Height | 1112.875 m", steps[16]);
         }
 
         [Fact]
