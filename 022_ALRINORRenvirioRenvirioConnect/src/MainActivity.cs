@@ -9,7 +9,8 @@
  * and CSCS file manager, the Renvirio utilities, the Mvx extensions, the radio correction devices
  * and their connection and the location switch check (made new on each request; the internet ones
  * are registered by their [assembly: Dependency]), the location manager, the licence manager, the
- * licence file controller, the update manager, the settings export and import, the antenna search
+ * licence file controller, the receiver's auth code controller, the update manager, the settings
+ * export and import, the antenna search
  * (a new one per fetch) and the engine settings. It starts the location service (which starts the
  * survey engine; its coordinate system is WGS 84 until one is chosen), then Forms and the app. The
  * back key goes
@@ -77,6 +78,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             DependencyService.RegisterSingleton<ILocationManager>(new PhoneLocationManager(this));
             DependencyService.RegisterSingleton<ILicenseManager>(new LicenseManager());
             DependencyService.RegisterSingleton<ILicenseFileController>(new LicenseFileSelectionController());
+            DependencyService.RegisterSingleton<GNSS.INovatelLicenseController>(new GNSS.NovatelLicenseController());
             DependencyService.RegisterSingleton<IUpdateManager>(new MyWorldUpdateManager());
             DependencyService.RegisterSingleton<ISettingsManagementService>(new SettingsManagementService(FilesDir.AbsolutePath,
                 System.IO.Path.Combine(GetExternalFilesDir(null).AbsolutePath, "Settings"), (SystemSettingsManager)app.SystemSettings));

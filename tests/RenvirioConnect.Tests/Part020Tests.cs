@@ -5,7 +5,8 @@ using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Part 020: the WKT (.prj) model that CoordUtil reads and writes, and CoordUtil's local TM rule.
+    // Part 020: the WKT (.prj) model that CoordUtil reads and writes, CoordUtil's local TM rule, and the
+    // equipment number SystemInfo keeps in the handheld's manufacturing data (decoded by stubs/native).
     public class Part020Tests
     {
         const string TmWkt =
@@ -50,6 +51,25 @@ namespace RenvirioConnect.Tests
             Assert.Equal(47.0, projection.LatitudeOfOrigin, 9);
             Assert.Equal(600000.0, projection.FalseEasting);
             Assert.Equal(200000.0, projection.FalseNorthing);
+        }
+
+        [Fact]
+        public void OnTheVendorsHandheld_TheEquipmentNumberSetIsReadBackFromTheManufacturingData()
+        {
+            Environment.SetEnvironmentVariable("ANDROID_STANDIN_MANUFACTURER", "Alrinor");
+            Environment.SetEnvironmentVariable("ANDROID_STANDIN_DEVICE", "RENVIRIO20");
+            try
+            {
+                Assert.True(ALRINOR.Renvirio.SystemInfo.SetEquipmentId(1234567));
+                Assert.True(ALRINOR.Renvirio.SystemInfo.GetEquipmentInfo(out uint equipment, out _, out _));
+                Assert.Equal(1234567u, equipment);
+            }
+            finally
+            {
+                ALRINOR.Renvirio.SystemInfo.SetEquipmentId(0);
+                Environment.SetEnvironmentVariable("ANDROID_STANDIN_MANUFACTURER", null);
+                Environment.SetEnvironmentVariable("ANDROID_STANDIN_DEVICE", null);
+            }
         }
     }
 }

@@ -283,5 +283,49 @@ namespace RenvirioConnect.Tests
                 engine.Device = previous;
             }
         }
+
+        // The upgrade row of the antenna settings opens the auth code page through the app's navigation; its
+        // key row takes the receiver's controller (registered as MainActivity does), which refuses a malformed code.
+        [Fact]
+        public void UpgradeRow_OpensTheAuthCodePage_WhoseKeyRowRefusesAMalformedCode()
+        {
+            var engine = UseEngine();
+            DependencyService.RegisterSingleton<ILicenseFileController>(new LicenseFileSelectionController());   // as MainActivity
+            DependencyService.RegisterSingleton<INovatelLicenseController>(new NovatelLicenseController());
+            if (!MvvmCross.Platform.Mvx.CanResolve<MvvmCross.Core.ViewModels.IMvxViewModelLoader>())
+                MvvmCross.Platform.Mvx.RegisterSingleton<MvvmCross.Core.ViewModels.IMvxViewModelLoader>(new MvvmCross.Core.ViewModels.MvxViewModelLoader());
+            var previous = engine.Device;
+            engine.Device = (ALRINOR.Renvirio.ISurveyDevice)engine.DeviceDriverFactory.GetDriverByID(ALRINOR.Renvirio.AlrinorSurveyDeviceDriverIDs.GNSS.GG04).CreateDevice();
+            var previousApp = Application.Current;
+            DependencyService.Register<ALRINOR.Renvirio.XForms.Services.StaticStringValueProvider>();   // as App does
+            DependencyService.Register<ALRINOR.Renvirio.XForms.Services.DefaultImageSourceProvider>();
+            Application.Current = new Application { Resources = new CommonResources() };
+            var vm = new AntennaSettingsViewModel();
+            var previousNavigation = vm.NavigationInstance;
+            var stack = new NavigationPage(new ContentPage()).Navigation;
+            vm.NavigationInstance = new ALRINOR.Renvirio.XForms.Services.RenvirioNavigation { NavigationInstance = stack };
+            var popups = Rg.Plugins.Popup.Services.PopupNavigation.Instance;
+            try
+            {
+                vm.ShowSettings.Execute(vm.Items.First(i => i.Name == Strings.UpgradeAntennaTitle));
+                for (int i = 0; i < 100 && stack.NavigationStack.Count < 2; i++)
+                    Thread.Sleep(50);
+                var upgrade = Assert.IsType<UpgradeAntennaViewModel>(Assert.IsType<UpgradeAntennaPage>(stack.NavigationStack.Last()).BindingContext);
+                upgrade.Entries.Single(e => e.Title == Strings.AuthCodeEnterTitle).ItemClickCommand.Execute(null);
+                var key = Assert.IsType<LicenseKeyEditViewModel>(popups.PopupStack.Last().BindingContext);
+                Assert.Equal(Strings.AuthCodeEnterKeyTitle, key.Title);
+                key.LicenseKey = "ABCDEF,123456";
+                key.OkCommand.Execute(null);
+                var refusal = Assert.IsType<ALRINOR.Renvirio.AppCore.ConfirmationDialogViewModel>(popups.PopupStack.Last().BindingContext);
+                Assert.Equal(ALRINOR.Renvirio.AppCore.Strings.LicenseKeyValidationMessage, refusal.Message);
+            }
+            finally
+            {
+                popups.PopAllAsync(false).Wait();
+                vm.NavigationInstance = previousNavigation;
+                engine.Device = previous;
+                Application.Current = previousApp;
+            }
+        }
     }
 }

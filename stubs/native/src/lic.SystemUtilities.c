@@ -3,9 +3,10 @@
  * app's licence manager (part 005 LicenseManager) calls. The stand-in holds no licence store and
  * decodes no key: no key is accepted, added or decoded, no licence is installed for any product,
  * and the device has no production key. The app's own rules then treat every product as not
- * licensed.
+ * licensed. It also decodes the handheld's manufacturing data for 020 SystemInfo (DecodeSystemInfo).
  */
 #include "su.h"
+#include <string.h>
 
 /* Setting up the licence store (the app's context, its key file, the device's manufacturing data):
  * the stand-in keeps no store and reads no key file. */
@@ -59,4 +60,17 @@ SU_EXPORT int32_t DecodeLicenseInfo(const char *key, uint32_t *serialNumber, uin
     if (licenseOption) *licenseOption = 0;
     if (expireDay) *expireDay = 0;
     return 0;
+}
+
+/* The handheld's manufacturing data block (020 SystemInfo.GetEquipmentInfo): the equipment number is
+ * its first four bytes in the machine's byte order, as SystemInfo.SetEquipmentId writes them. What
+ * else the block holds is not known, so the serial number, hardware number and sensor type are 0. */
+SU_EXPORT int32_t DecodeSystemInfo(const uint8_t *data, uint32_t *equipmentId, uint32_t *serialNumber, int64_t *hardwareNumber, uint8_t *sensorType) {
+    if (equipmentId) *equipmentId = 0;
+    if (serialNumber) *serialNumber = 0;
+    if (hardwareNumber) *hardwareNumber = 0;
+    if (sensorType) *sensorType = 0;
+    if (!data) return 0;
+    if (equipmentId) memcpy(equipmentId, data, sizeof *equipmentId);
+    return 1;
 }
