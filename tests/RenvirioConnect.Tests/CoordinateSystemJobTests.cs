@@ -67,7 +67,7 @@ namespace RenvirioConnect.Tests
                 wgs + "name=Site UTM 31N;ptype=4;pname=UTM;zone=31;hem=2;k0=0.9996",
             });
             string output = StartTests.Run("tap Coordinate\ntap Geographic\ntap Import\ntap Cancel\ntap Import\ntap site.dat\ntap Site TM\ntap OK\nwait 3\nquit\n",
-                files, ("RENVIRIO_APP_DATA", files));
+                files);
             string[] steps = output.Split("\n\n> ");
             Assert.Contains("== Select a file ==\n> site.dat", steps[3]);
             Assert.Contains("== Select coordinate system ==\n- WGS 1984\n[toolbar", steps[4]);     // cancelled: as it was
@@ -98,7 +98,7 @@ namespace RenvirioConnect.Tests
             string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(files, "GeoidModels"));
             File.Copy("/usr/share/proj/egm96_15.gtx", Path.Combine(files, "GeoidModels", "EGM96_15.gem"));
-            string output = StartTests.Run("tap Coordinate\ntap Geoid\ntap EGM96\nback\ntap OK\nwait 3\nquit\n", files, ("RENVIRIO_APP_DATA", files));
+            string output = StartTests.Run("tap Coordinate\ntap Geoid\ntap EGM96\nback\ntap OK\nwait 3\nquit\n", files);
             string[] steps = output.Split("\n\n> ");
             Assert.Contains("> Height | 408.200 m", steps[0]);
             Assert.Contains("| EGM96_15 | EGM96_15.gem", steps[2]);
@@ -106,7 +106,7 @@ namespace RenvirioConnect.Tests
             // 409.0 - 47.3394: cct +proj=vgridshift +grids=egm96_15.gtx at 8.5419 E 47.3771 N
             Assert.Contains("> Height | 361.661 m", steps[6]);
 
-            string again = StartTests.Run("wait 3\nquit\n", files, ("RENVIRIO_APP_DATA", files));
+            string again = StartTests.Run("wait 3\nquit\n", files);
             Assert.Contains("> Height | 361.661 m", again);
         }
 
