@@ -1,7 +1,8 @@
 // Stands in for the Android OS resources (Android.Content.Res): the stand-in has no framework
 // resources, so lookups by name find nothing (identifier 0), as on a device that lacks them.
-// The app's own resource files (images, raw files) are files in the folder ANDROID_STANDIN_RES
-// (default <storage>/res), as <type>/<name>.<ext>; an id is named by the app's Resource classes.
+// The app's own resource files (images, raw files) are files in res/ beside the app (copied there by
+// the app's project) and in the folder ANDROID_STANDIN_RES (default <storage>/res), as
+// <type>/<name>.<ext>; an id is named by the app's Resource classes.
 using System;
 using System.IO;
 using System.Linq;
@@ -43,9 +44,12 @@ namespace Android.Content.Res
             var (type, name) = NameOf(id);
             if (name != null)
             {
-                var dir = Path.Combine(Folder, type);
-                var file = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*").OrderBy(f => f).FirstOrDefault() : null;
-                if (file != null) return File.OpenRead(file);
+                foreach (var res in new[] { Path.Combine(AppContext.BaseDirectory, "res"), Folder })
+                {
+                    var dir = Path.Combine(res, type);
+                    var file = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*").OrderBy(f => f).FirstOrDefault() : null;
+                    if (file != null) return File.OpenRead(file);
+                }
             }
             throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
         }
