@@ -342,10 +342,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                         m_bConnected = false;
                     }
                     if (m_bConnected == true)
-                    {
                         m_bStayConnected = true;
-                        new Thread(ReceiveDataViaBluetooth).Start();
-                    }
                 }
                 InvokeOnConnected();
                 return;
@@ -359,6 +356,8 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
             finally
             {
                 FireDeviceConnectedEvent(m_bConnected);
+                if (m_bConnected)
+                    new Thread(ReceiveDataViaBluetooth).Start();   // after "waiting for corrections": the first data finishes the task
             }
         }
 
