@@ -88,7 +88,7 @@ namespace RenvirioConnect.Tests
             Assert.Contains("[picker: Alrinor Molodensky-Badekas]", steps[8]);
             Assert.Contains("X0 (m)", steps[8]);
             // cct: cart WGS84, molobadekas rz=2.455 px=4280000 py=640000 (position vector), inv cart bessel, tmerc lon_0=9 x_0=3500000
-            Assert.Contains("> Easting | 3465408.482 m\n> Northing | 5248671.844 m\n> Height | 1112.875 m", steps[16]);
+            Assert.Contains("> Easting | 3465408.482 m\n> Northing | 5248671.844 m\n> Height | 1112.875 m", steps[17]);
         }
 
         [Fact]
