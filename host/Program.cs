@@ -1,7 +1,7 @@
 // The example that plays Android for Renvirio Connect, and no more: it tells the Android stand-in
 // what to report (from host.settings), creates the launcher activity through the stand-in, runs its
 // lifecycle, shows the screen as text and delivers touches. Input lines (stdin): "tap TEXT",
-// "type TEXT", "back", "wait SECONDS", "quit". After the start and after each line it prints the top
+// "hold TEXT" (a long press on a row), "type TEXT", "back", "wait SECONDS", "quit". After the start and after each line it prints the top
 // page (or popup, or Android dialog).
 using System;
 using System.Collections.Generic;
@@ -99,12 +99,16 @@ namespace Host
                             if (!OnMain(() => s_screen.Tap(rest)))
                                 Console.WriteLine("(nothing to tap contains \"" + rest + "\")");
                             break;
+                        case "hold":
+                            if (!OnMain(() => s_screen.Hold(rest)))
+                                Console.WriteLine("(no row to hold contains \"" + rest + "\")");
+                            break;
                         case "type":
                             if (!OnMain(() => s_screen.Type(rest)))
                                 Console.WriteLine("(no entry to type into)");
                             break;
                         default:
-                            Console.WriteLine("(commands: tap TEXT, type TEXT, back, wait SECONDS, quit)");
+                            Console.WriteLine("(commands: tap TEXT, hold TEXT, type TEXT, back, wait SECONDS, quit)");
                             continue;
                     }
                 }

@@ -2,7 +2,7 @@
 // the top popup, else the top modal page, else the page the top activity's Forms app shows. A page is
 // printed as its title (after any notification just posted), then each visible element in order: label text, [button], [entry: value],
 // [switch: on|off], [picker: selected item] (a tap lists its items as tappable rows), list rows ("- ..."),
-// tappable rows ("> ..."), then its toolbar items. The platform
+// tappable rows ("> ..."), each tappable image inside a row on the next line ("  [more: ROW]"), then its toolbar items. The platform
 // part of showing a page (appearing, disappearing) is done here, as Android's renderers do it.
 using System;
 using System.Collections;
@@ -21,6 +21,7 @@ namespace Host
     internal sealed class Screen
     {
         readonly List<(string text, Action touch)> m_tappables = new List<(string, Action)>();
+        readonly List<(string text, Action touch)> m_holdables = new List<(string, Action)>();
         readonly List<Entry> m_entries = new List<Entry>();
         Entry m_focused;
         Picker m_picker;
@@ -34,6 +35,7 @@ namespace Host
         string RenderOnMain(object top)
         {
             m_tappables.Clear();
+            m_holdables.Clear();
             m_entries.Clear();
             m_out = new StringBuilder();
             m_lastLabel = null;
@@ -171,6 +173,7 @@ namespace Host
                     string row = string.Join(" | ", Texts(view));
                     Line("> " + row);
                     m_tappables.Add((row, touch));
+                    RowExtras(row, view);
                     return;
             }
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
@@ -300,7 +303,7 @@ namespace Host
                     {
                         int gi = g, ii = i++;
                         var cell = CellOf(list, item);
-                        Row(CellText(cell, item), () => { list.NotifyRowTapped(gi, ii, cell); InnerTouch((cell as ViewCell)?.View)?.Invoke(); });
+                        Row(CellText(cell, item), () => { list.NotifyRowTapped(gi, ii, cell); InnerTouch((cell as ViewCell)?.View)?.Invoke(); }, (cell as ViewCell)?.View);
                     }
                     g++;
                 }
@@ -311,14 +314,50 @@ namespace Host
             {
                 int n = index++;
                 var cell = CellOf(list, item);
-                Row(CellText(cell, item), () => { list.NotifyRowTapped(n, cell); InnerTouch((cell as ViewCell)?.View)?.Invoke(); });
+                Row(CellText(cell, item), () => { list.NotifyRowTapped(n, cell); InnerTouch((cell as ViewCell)?.View)?.Invoke(); }, (cell as ViewCell)?.View);
             }
         }
 
-        void Row(string text, Action touch)
+        void Row(string text, Action touch, Element view = null)
         {
             Line("- " + text);
             m_tappables.Add((text, touch));
+            RowExtras(text, view);
+        }
+
+        /// <summary>A row's long press (its LongClickCommand), and each visible tappable image inside it
+        /// (a properties button) as its own tappable "[more: ROW]".</summary>
+        void RowExtras(string row, Element view)
+        {
+            var hold = Find(view, e => e.GetType().GetProperty("LongClickCommand")?.GetValue(e) is ICommand);
+            if (hold != null)
+                m_holdables.Add((row, () =>
+                {
+                    var command = (ICommand)hold.GetType().GetProperty("LongClickCommand").GetValue(hold);
+                    if (command.CanExecute(hold.BindingContext))
+                        command.Execute(hold.BindingContext);
+                }));
+            foreach (var image in Images(view))
+            {
+                Line("  [more: " + row + "]");
+                m_tappables.Add(("[more: " + row + "]", Touch(image)));
+            }
+        }
+
+        static Element Find(Element element, Func<Element, bool> match)
+        {
+            if (element == null || match(element))
+                return element;
+            return ((IElementController)element).LogicalChildren.Select(c => Find(c, match)).FirstOrDefault(e => e != null);
+        }
+
+        static IEnumerable<Image> Images(Element element)
+        {
+            if (element == null || element is VisualElement visual && !visual.IsVisible)
+                return Enumerable.Empty<Image>();
+            if (element is Image image)
+                return Touch(image) != null ? new[] { image } : Enumerable.Empty<Image>();
+            return ((IElementController)element).LogicalChildren.ToList().SelectMany(Images);
         }
 
         static string GroupName(ListView list, object group)
@@ -364,6 +403,14 @@ namespace Host
                 return false;
             target.touch();
             return true;
+        }
+
+        /// <summary>Long-presses the first row whose text contains the given text.</summary>
+        public bool Hold(string text)
+        {
+            var target = m_holdables.FirstOrDefault(t => t.text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
+            target.touch?.Invoke();
+            return target.touch != null;
         }
 
         /// <summary>Types into the focused entry (else the first entry on the screen).</summary>
