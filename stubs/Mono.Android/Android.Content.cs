@@ -43,7 +43,13 @@ namespace Android.Content
         public abstract Context ApplicationContext { get; }
         public abstract Android.Content.PM.ApplicationInfo ApplicationInfo { get; }
         public const string AppOpsService = "appops";
-        public virtual void StartActivity(Intent intent) => ContextWrapper.Started.Add(intent);
+        /// <summary>An intent that names an activity class the app does not have throws, as on Android.</summary>
+        public virtual void StartActivity(Intent intent)
+        {
+            if (intent?.Component?.ClassName != null && intent.TargetType == null)
+                throw new ActivityNotFoundException("Unable to find explicit activity class {" + intent.Component.PackageName + "/" + intent.Component.ClassName + "}");
+            ContextWrapper.Started.Add(intent);
+        }
         /// <summary>Creates the service class the intent names (once) and runs OnStartCommand.</summary>
         public virtual ComponentName StartService(Intent service)
         {
@@ -166,6 +172,11 @@ namespace Android.Content
             Directory.CreateDirectory(path);
             return new Java.IO.File(path);
         }
+    }
+
+    public partial class ActivityNotFoundException : Java.Lang.RuntimeException
+    {
+        public ActivityNotFoundException(string message) : base(message) { }
     }
 
     public partial class ComponentName : Java.Lang.Object

@@ -688,7 +688,7 @@ namespace Android.Widget
         }
     }
 
-    /// <summary>The views of a notification as set by id (text, bitmaps, click intents); nothing is drawn.</summary>
+    /// <summary>The views of a notification as set by id (text, bitmaps, click intents); Apply makes them, as the notification shade does.</summary>
     public partial class RemoteViews : Java.Lang.Object
     {
         public RemoteViews(string packageName, int layoutId) { Package = packageName; LayoutId = layoutId; }
@@ -705,5 +705,13 @@ namespace Android.Widget
         public void SetOnClickPendingIntent(int viewId, Android.App.PendingIntent pendingIntent) => ClickIntents[viewId] = pendingIntent;
         public void SetViewVisibility(int viewId, ViewStates visibility) => Visibilities[viewId] = visibility;
         public void SetTextColor(int viewId, Android.Graphics.Color color) { }
+        /// <summary>The layout's views with the bitmaps set on them; a click on a view sends its pending intent.</summary>
+        public View Apply(Context context, ViewGroup parent)
+        {
+            var root = LayoutInflater.From(context).Inflate(LayoutId, parent, false);
+            foreach (var b in Bitmaps.ToArray()) root.FindViewById<ImageView>(b.Key)?.SetImageBitmap(b.Value);
+            foreach (var c in ClickIntents.ToArray()) if (root.FindViewById(c.Key) is View view) view.Click += (s, e) => c.Value.Send();
+            return root;
+        }
     }
 }
