@@ -29,7 +29,37 @@ namespace Host
         string m_lastLabel;
         readonly HashSet<Notification> m_notified = new HashSet<Notification>();
 
-        public string Render(object top) => Program.OnMain(() => RenderOnMain(top));
+        public string Render(object top) => Program.OnMain(() => RenderOnMain(top) + Shade());
+
+        readonly List<string> m_toasts = new List<string>();
+        readonly HashSet<string> m_ongoing = new HashSet<string>();
+        public Screen() { Instrumentation.ToastShown += text => { lock (m_toasts) m_toasts.Add(text); }; }
+
+        /// <summary>Below the page: the toasts shown since the last screen, then the app's ongoing notification as the shade
+        /// shows it, once each way it looks (its views from their layout: images set or not, [buttons] that a tap clicks,
+        /// sending their pending intents, on every screen).</summary>
+        string Shade()
+        {
+            m_out = new StringBuilder();
+            lock (m_toasts) { m_toasts.ForEach(t => Line("(toast: " + t + ")")); m_toasts.Clear(); }
+            foreach (var n in NotificationManager.Shown.Values.Where(n => n.Ongoing && n.ContentView != null))
+            {
+                var root = n.ContentView.Apply(Android.App.Application.Context, null);
+                var views = new List<string>();
+                foreach (var view in (root as Android.Views.ViewGroup)?.Children ?? new[] { root })
+                {
+                    string name = view.LayoutAttributes?["id"].Split('/').Last();
+                    string image = (view as Android.Widget.ImageView)?.Bitmap != null ? " image set" : " no image";
+                    views.Add(view.HasClickHandler ? "[" + name + "]" + image : name + image);
+                    if (view.HasClickHandler)
+                        m_tappables.Add((name, () => view.PerformClick()));
+                }
+                string line = "(ongoing notification: " + string.Join(" | ", views) + ")";
+                if (m_ongoing.Add(line))
+                    Line(line);
+            }
+            return m_out.ToString();
+        }
 
         string RenderOnMain(object top)
         {
