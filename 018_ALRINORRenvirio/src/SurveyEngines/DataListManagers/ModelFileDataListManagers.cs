@@ -120,7 +120,7 @@ namespace ALRINOR.Renvirio.SurveyEngines.DataListManagers
         public void DoneToolbarItemSelected() { }
         public void AddToolbarItemSelected() { }
         public void RemoveToolbarItemSelected() { }
-        public bool BackButtonPressed() { return false; }
+        public bool BackButtonPressed() { return true; }
     }
 
     /// <summary>The geoid models (.gem) on offer.</summary>
