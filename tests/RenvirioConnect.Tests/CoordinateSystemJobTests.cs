@@ -11,7 +11,7 @@ namespace RenvirioConnect.Tests
     /// <summary>
     /// The coordinate system job as a user does it, through host/ (own process, as StartTests): the main
     /// screen's Coordinate system row, the library list (or a file imported into it), a UTM zone or a system on another datum with the
-    /// transformation (Bursa-Wolf or Molodensky-Badekas) typed in, the main screen in grid coordinates, a restart; with the host's fixes
+    /// transformation (Bursa-Wolf or Molodensky-Badekas) typed in or a CSCS grid model added, the main screen in grid coordinates, a restart; with the host's fixes
     /// (the last, 47.3771 N 8.5419 E 409.0 m, repeats). Expected numbers: PROJ's cs2cs/cct run by hand.
     /// </summary>
     public class CoordinateSystemJobTests
@@ -108,6 +108,26 @@ namespace RenvirioConnect.Tests
 
             string again = StartTests.Run("wait 3\nquit\n", files);
             Assert.Contains("> Height | 361.661 m", again);
+        }
+
+        [Fact]
+        public void ACscsModelAddedToATransformation_ShiftsByItsGrid_AndSurvivesARestart()
+        {
+            // Debian proj-data's BETA2007 grid (NTv2, DHDN -> ETRS89) as a CSCS model file the app ships (Assets).
+            string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(files, "Assets"));
+            File.Copy("/usr/share/proj/BETA2007.gsb", Path.Combine(files, "Assets", "BETA2007.csc"));
+            string output = StartTests.Run("tap Coordinate\ntap Geographic\ntap List\ntap Europe\ntap DHDN\ntap OK\n" +
+                "tap None\ntap Add\ntap BETA2007\nback\ntap BETA2007\nback\ntap OK\ntap OK\nwait 3\nquit\n", files);
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("== CSCS file ==\n> BETA2007 | BETA2007.csc", steps[8]);
+            Assert.Contains("== CSCS model ==", steps[10]);             // back leaves the file list
+            Assert.Contains("[BETA2007.csc]", steps[12]);
+            // cct: +proj=pipeline +step +inv +proj=hgridshift +grids=BETA2007.gsb +step +proj=tmerc +lon_0=9 +x_0=3500000 +ellps=bessel
+            const string shifted = "> Easting | 3465480.045 m\n> Northing | 5248833.214 m\n> Height | 409.000 m";
+            Assert.Contains(shifted, steps[15]);
+
+            Assert.Contains(shifted, StartTests.Run("wait 3\nquit\n", files));
         }
 
         [Fact]

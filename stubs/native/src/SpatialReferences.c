@@ -3,8 +3,9 @@
  * coordinate-system jobs reach through the part 013 wrappers): units and their conversion,
  * ellipsoids, datums, projections and their parameters, geographic and projected coordinate
  * systems, the saved coordinate-system library (a folder tree of files), save/load as a string,
- * Bursa-Wolf datum transformations, geoids (an average separation or a geoid model: a grid file in
- * the GTX layout, see below), and ISpatialReference.Project.
+ * Bursa-Wolf datum transformations (with a CSCS grid model: an NTv2 file, see below), geoids (an
+ * average separation or a geoid model: a grid file in the GTX layout, see below), and
+ * ISpatialReference.Project.
  * The units, ellipsoids and datums come from catalogue.txt next to this library. The coordinate
  * computations are handed on to PROJ (Debian libproj) as transformation pipelines.
  * Conventions of this stand-in: geographic X = longitude, Y = latitude; angles of projection
@@ -149,7 +150,8 @@ typedef struct { SuObject h; int type, code; char *name; int zone, hemisphere, s
                  double lon0, lat0, k0, x0, y0, lat1, lat2, angle; } Projection;
 typedef struct SR { SuObject h; int projected, code; char *name; Datum *datum; Projection *proj; struct SR *gcs;
                     Unit *xy, *z; double pm; } SR;
-typedef struct { SuObject h; char *name, *desc; double created; Datum *d1, *d2; double p[7]; int height_kind, direction, mb; double pivot[3]; } BursaWolf;
+typedef struct { SuObject h; char *name, *dataset; } GridModel;   /* a CSCS grid model: an NTv2 file (see "grid models" below) */
+typedef struct { SuObject h; char *name, *desc; double created; Datum *d1, *d2; double p[7]; int height_kind, direction, mb; double pivot[3]; GridModel *grid; } BursaWolf;
 typedef struct { SuObject h; } Factory;
 typedef struct { SuObject h; char *path, *rel; } SRSet;
 typedef struct { SuObject h; char **names; char **paths; int n, pos, sets; } EnumNames;
@@ -161,7 +163,7 @@ static void geoid_destroy(SuObject *o) { free(((Geoid *)o)->name); su_release(((
 static void datum_destroy(SuObject *o) { Datum *d = (Datum *)o; free(d->name); su_release(d->ell); su_release(d->geoid); }
 static void proj_destroy_(SuObject *o) { free(((Projection *)o)->name); }
 static void sr_destroy(SuObject *o) { SR *s = (SR *)o; free(s->name); su_release(s->datum); su_release(s->proj); su_release(s->gcs); su_release(s->xy); su_release(s->z); }
-static void bw_destroy(SuObject *o) { BursaWolf *b = (BursaWolf *)o; free(b->name); free(b->desc); su_release(b->d1); su_release(b->d2); }
+static void bw_destroy(SuObject *o) { BursaWolf *b = (BursaWolf *)o; free(b->name); free(b->desc); su_release(b->d1); su_release(b->d2); su_release(b->grid); }
 static void set_destroy(SuObject *o) { free(((SRSet *)o)->path); free(((SRSet *)o)->rel); }
 static void enum_destroy(SuObject *o) { EnumNames *e = (EnumNames *)o; for (int i = 0; i < e->n; i++) { free(e->names[i]); free(e->paths[i]); } free(e->names); free(e->paths); }
 static void name_destroy(SuObject *o) { Name *n = (Name *)o; free(n->name); free(n->path); }
@@ -227,6 +229,7 @@ static const SuClass C_PROJ_LCC = {"LambertProjection", iid_proj_lcc, proj_destr
 static const SuClass C_PROJ_PRE;
 static const SuClass C_GMODEL;
 static GeoidModel *model_new(void);
+static GridModel *grid_new(const char *path);
 static int model_set_dataset(GeoidModel *m, const char *path, int keep);
 static int model_sep(GeoidModel *m, double lon, double lat, double *n);
 static const SuClass C_PROJ_STEREO = {"StereographicProjection", iid_proj_stereo, proj_destroy_, projection_clone, projection_equal};
@@ -586,7 +589,7 @@ static SuObject *bw_clone(SuObject *o) {
     BursaWolf *s = (BursaWolf *)o, *b = su_new(o->cls, sizeof(BursaWolf));
     b->mb = s->mb; memcpy(b->pivot, s->pivot, sizeof b->pivot);
     b->name = xstrdup(s->name); b->desc = xstrdup(s->desc); b->created = s->created;
-    set_ref((void **)&b->d1, s->d1); set_ref((void **)&b->d2, s->d2);
+    set_ref((void **)&b->d1, s->d1); set_ref((void **)&b->d2, s->d2); set_ref((void **)&b->grid, s->grid);
     memcpy(b->p, s->p, sizeof b->p); b->height_kind = s->height_kind; b->direction = s->direction;
     return &b->h;
 }
@@ -682,11 +685,19 @@ static int32_t do_project(SR *src, int in_type, int out_type, SR *tgt, BursaWolf
         ellps_def(ds, el, sizeof el); APPEND(" +step +inv +proj=cart %s", el);
     }
     int same = datum_equal(&ds->h, &dt->h);
-    if (!same) {
+    int fwd = trf && trf->d1 && trf->d2 && datum_equal(&trf->d1->h, &ds->h) && datum_equal(&trf->d2->h, &dt->h);
+    int rev = trf && trf->d1 && trf->d2 && datum_equal(&trf->d2->h, &ds->h) && datum_equal(&trf->d1->h, &dt->h);
+    if ((fwd || rev) && !same && trf->grid) {
+        /* With a grid model: the parameters on Datum1's ellipsoid, then the grid's shift, whose NTv2
+         * source system is Datum2 and target Datum1 (e.g. BETA2007: DHDN -> ETRS89), so taken inversely. */
+        ellps_def(trf->d1, el, sizeof el); trf_def(trf, def, sizeof def);
+        if (fwd) APPEND(" +step +proj=cart %s +step %s +step +inv +proj=cart %s +step +inv +proj=hgridshift +grids=%s", el, def, el, trf->grid->dataset);
+        else APPEND(" +step +proj=hgridshift +grids=%s +step +proj=cart %s +step +inv %s +step +inv +proj=cart %s", trf->grid->dataset, el, def, el);
+    } else if (!same) {
         ellps_def(ds, el, sizeof el); APPEND(" +step +proj=cart %s", el);
-        if (trf && trf->d1 && trf->d2 && datum_equal(&trf->d1->h, &ds->h) && datum_equal(&trf->d2->h, &dt->h)) {
+        if (fwd) {
             trf_def(trf, def, sizeof def); APPEND(" +step %s", def);
-        } else if (trf && trf->d1 && trf->d2 && datum_equal(&trf->d2->h, &ds->h) && datum_equal(&trf->d1->h, &dt->h)) {
+        } else if (rev) {
             trf_def(trf, def, sizeof def); APPEND(" +step +inv %s", def);
         } else {
             if (!ds->has_towgs84 || !dt->has_towgs84) return E_FAIL;   /* no known way between the datums */
@@ -903,9 +914,9 @@ SU_EXPORT int32_t ISpatialReferenceFactory_SaveDatumTransformationToString(void 
     if (b->d2) datum_str(b->d2, d2, sizeof d2);
     for (char *c = d1; *c; c++) if (*c == ';') *c = '&';   /* nested records */
     for (char *c = d2; *c; c++) if (*c == ';') *c = '&';
-    snprintf(buf, sizeof buf, "TRF;kind=%s;name=%s;desc=%s;created=%.17g;hk=%d;dir=%d;p=%.17g,%.17g,%.17g,%.17g,%.17g,%.17g,%.17g;c=%.17g,%.17g,%.17g;d1=%s;d2=%s",
+    snprintf(buf, sizeof buf, "TRF;kind=%s;name=%s;desc=%s;created=%.17g;hk=%d;dir=%d;p=%.17g,%.17g,%.17g,%.17g,%.17g,%.17g,%.17g;c=%.17g,%.17g,%.17g;d1=%s;d2=%s;grid=%s",
              b->mb ? "MB" : "BW", b->name, b->desc, b->created, b->height_kind, b->direction, b->p[0], b->p[1], b->p[2], b->p[3], b->p[4], b->p[5], b->p[6],
-             b->pivot[0], b->pivot[1], b->pivot[2], d1, d2);
+             b->pivot[0], b->pivot[1], b->pivot[2], d1, d2, b->grid ? b->grid->dataset : "");
     return get_str(buf, out);
 }
 SU_EXPORT int32_t ISpatialReferenceFactory_LoadDatumTransformationFromString(void *ip, const uint16_t *str, void **out) {
@@ -927,6 +938,7 @@ SU_EXPORT int32_t ISpatialReferenceFactory_LoadDatumTransformationFromString(voi
             for (char *c = d; *c; c++) if (*c == '&') *c = ';';
             *slots[i] = datum_from_string(d);
         }
+    if (kv(s, "grid", d, sizeof d) && d[0]) b->grid = grid_new(d);   /* kept even when the file has gone */
     free(s);
     *out = b; return S_OK;
 }
@@ -1559,46 +1571,88 @@ SU_EXPORT int32_t IGeoidModel_InterpolateSeparation(void *ip, const double *xy, 
 
 /* ------------------------------------------------------------------ geoid and grid models */
 /* The geoid models are the "*.gem" files of the app's GeoidModels folder that read as grids (above).
- * Grid-transformation model files (CSCS/NADCON/HARN/NTv2) are in the maker's own formats, which this
- * stand-in does not read: that collection holds no model. AddModel refuses. */
+ * The maker's CSCS format is not known; the CSCS grid models are the "*.csc" files of the app's
+ * CSCSModels folder in the public NTv2 layout (a file that begins "NUM_OREC"), which PROJ's
+ * hgridshift reads by the file's path when a transformation with such a model projects (see
+ * do_project). NADCON/HARN/NTv2 model lists hold none. AddModel refuses. */
+static const char *const iid_gridmodel[] = {"D0707469-4951-4FEB-823A-8FFCE2FDAD09", NULL};
+static void gridmodel_destroy(SuObject *o) { free(((GridModel *)o)->name); free(((GridModel *)o)->dataset); }
+static const SuClass C_GRIDMODEL = {"AlrinorCSCSModel", iid_gridmodel, gridmodel_destroy, NULL, NULL};
+static GridModel *grid_new(const char *path) {
+    GridModel *m = su_new(&C_GRIDMODEL, sizeof(GridModel));
+    const char *b = strrchr(path, '/'), *e;
+    b = b ? b + 1 : path; e = strrchr(b, '.');
+    m->dataset = xstrdup(path); m->name = strndup(b, e && e != b ? (size_t)(e - b) : strlen(b));
+    return m;
+}
+static int is_ntv2(const char *path) {
+    char h[8] = "";
+    FILE *f = fopen(path, "rb");
+    int ok = f && fread(h, 1, 8, f) == 8 && !memcmp(h, "NUM_OREC", 8);
+    if (f) fclose(f);
+    return ok;
+}
+SU_EXPORT int32_t IGridBasedTransformationModel_get_Dataset(void *ip, uint16_t **v) { GridModel *m = AS(GridModel, C_GRIDMODEL, ip); return m ? get_str(m->dataset, v) : E_POINTER; }
 static const char *const iid_geoidmodels[] = {"E23DAF9E-BA51-4159-9E3F-1C137CA6297A", NULL};
 static const char *const iid_gridmodels[] = {"BEE4DA4C-54AA-49F4-8975-FF5C8317BA86", NULL};
 static const SuClass C_GEOIDMODELS = {"GeoidModels", iid_geoidmodels, list_destroy, NULL, NULL};
 static const SuClass C_GRIDMODELS = {"GridBasedTransformationModels", iid_gridmodels, list_destroy, NULL, NULL};
-SU_EXPORT int32_t ISpatialReferenceFactory_GetGeoidModels(void *ip, void **out) {
-    FACT(ip); if (!out) return E_POINTER;
-    List *l = list_new(&C_GEOIDMODELS);
-    char *dir = su_app_path(6);                          /* Sys.ApplicationPathType.GeoidModels */
+/* The models of the files "*<ext>" of an app folder (Sys.ApplicationPathType) that open (non-NULL). */
+static List *folder_models(const SuClass *c, int folder, const char *ext, void *(*open)(const char *)) {
+    List *l = list_new(c);
+    char *dir = folder ? su_app_path(folder) : NULL;
     DIR *d = dir ? opendir(dir) : NULL;
     struct dirent *de;
     while (d && (de = readdir(d))) {
         size_t n = strlen(de->d_name);
-        if (de->d_name[0] == '.' || n < 5 || strcmp(de->d_name + n - 4, ".gem")) continue;
+        if (de->d_name[0] == '.' || n < 5 || strcmp(de->d_name + n - 4, ext)) continue;
         char *f = join(dir, de->d_name, "");
-        GeoidModel *m = model_new();
-        if (model_set_dataset(m, f, 0)) su_release(m); else list_add(l, m);
+        list_add(l, open(f));
         free(f);
     }
     if (d) closedir(d);
     free(dir);
-    *out = l; return S_OK;
+    return l;
 }
+static void *geoid_open(const char *f) {
+    GeoidModel *m = model_new();
+    if (model_set_dataset(m, f, 0)) { su_release(m); return NULL; }
+    return m;
+}
+static void *cscs_open(const char *f) { return is_ntv2(f) ? grid_new(f) : NULL; }
+SU_EXPORT int32_t ISpatialReferenceFactory_GetGeoidModels(void *ip, void **out) {
+    FACT(ip); if (!out) return E_POINTER;
+    *out = folder_models(&C_GEOIDMODELS, 6, ".gem", geoid_open); return S_OK;
+}
+/* alrinorCCSModelType (1): the CSCSModels folder's files (5); the other kinds: none. */
 SU_EXPORT int32_t ISpatialReferenceFactory_GetDatumTransformationModels(void *ip, int32_t type, void **out) {
     FACT(ip); if (!out) return E_POINTER;
-    (void)type;
-    *out = list_new(&C_GRIDMODELS); return S_OK;
+    *out = folder_models(&C_GRIDMODELS, type == 1 ? 5 : 0, ".csc", cscs_open); return S_OK;
+}
+/* A model of the list by its name or its file's path (both lists' models begin as GridModel). */
+static int32_t model_by_name(List *l, const uint16_t *name, void **out) {
+    char *n = su_utf8(name);
+    *out = NULL;
+    for (int i = 0; n && i < l->n && !*out; i++)
+        if (!strcmp(((GridModel *)l->items[i])->name, n) || !strcmp(((GridModel *)l->items[i])->dataset, n)) hand_out(l->items[i], out);
+    free(n);
+    return *out ? S_OK : E_INVALIDARG;
 }
 #define MODELS_API(IF, C) \
     SU_EXPORT int32_t IF##_get_Count(void *ip, int32_t *n) { List *l = (List *)su_get_as(ip, &C); if (!l || !n) return E_POINTER; *n = l->n; return S_OK; } \
     SU_EXPORT int32_t IF##_get_Model(void *ip, int32_t i, void **out) { List *l = (List *)su_get_as(ip, &C); if (!l || !out) return E_POINTER; if (i < 0 || i >= l->n) return E_INVALIDARG; return hand_out(l->items[i], out); } \
     SU_EXPORT int32_t IF##_AddModel(void *ip, void *m) { if (!su_get_as(ip, &C)) return E_POINTER; (void)m; return E_NOTIMPL; } \
     SU_EXPORT int32_t IF##_DeleteModel(void *ip, const uint16_t *name) { if (!su_get_as(ip, &C)) return E_POINTER; (void)name; return E_INVALIDARG; } \
-    SU_EXPORT int32_t IF##_GetModelByName(void *ip, const uint16_t *name, void **out) { if (!su_get_as(ip, &C) || !out) return E_POINTER; (void)name; *out = NULL; return E_INVALIDARG; }
+    SU_EXPORT int32_t IF##_GetModelByName(void *ip, const uint16_t *name, void **out) { List *l = (List *)su_get_as(ip, &C); if (!l || !out) return E_POINTER; return model_by_name(l, name, out); }
 MODELS_API(IGeoidModels, C_GEOIDMODELS)
 MODELS_API(IGridBasedTransformationModels, C_GRIDMODELS)
-/* A transformation's grid model: none can be had (the collections above hold none), so it has none. */
-SU_EXPORT int32_t IGridBasedTransformation_putref_Model(void *ip, void *m) { if (!as_trf(ip)) return E_POINTER; return m ? E_NOTIMPL : S_OK; }
-SU_EXPORT int32_t IGridBasedTransformation_get_Model(void *ip, void **out) { if (!as_trf(ip) || !out) return E_POINTER; *out = NULL; return S_OK; }
+/* A transformation's CSCS grid model (or none), applied when it projects. */
+SU_EXPORT int32_t IGridBasedTransformation_putref_Model(void *ip, void *m) {
+    BursaWolf *b = as_trf(ip); if (!b) return E_POINTER;
+    if (m && !AS(GridModel, C_GRIDMODEL, m)) return E_INVALIDARG;
+    set_ref((void **)&b->grid, m); return S_OK;
+}
+SU_EXPORT int32_t IGridBasedTransformation_get_Model(void *ip, void **out) { BursaWolf *b = as_trf(ip); return b ? hand_out(b->grid, out) : E_POINTER; }
 
 /* ------------------------------------------------------------------ definitions by EPSG code (PROJ's database) */
 SU_EXPORT int32_t ISpatialReferenceFactory2_GetSpatialReferenceDefinition(void *ip, int32_t epsg, int32_t type, uint16_t **out) {
