@@ -1,7 +1,7 @@
 // Stands in for Android.Content.Res.AssetManager (the files packed into the app as assets) and for
 // Context.Assets, which this stand-in lacked (added for parts 019/020: CoordUtil opens its grid model
-// archive there, CustomDecimalEntryRenderer a font). The assets are the files in the folder that
-// ANDROID_STANDIN_ASSETS names (default: <storage>/assets).
+// archive there, CustomDecimalEntryRenderer a font). The assets are the files in assets/ beside the app
+// (copied there by the app's project) and in the folder that ANDROID_STANDIN_ASSETS names (default: <storage>/assets).
 using System.IO;
 
 namespace Android.Content.Res
@@ -13,7 +13,11 @@ namespace Android.Content.Res
         public static string Folder => Android.App.StandInSettings.Get("ASSETS", Path.Combine(Android.App.StandInSettings.StorageRoot, "assets"));
 
         /// <summary>Opens an asset for reading; a missing asset throws (as Android's IOException).</summary>
-        public Stream Open(string fileName) => File.OpenRead(Path.Combine(Folder, fileName));
+        public Stream Open(string fileName)
+        {
+            string beside = Path.Combine(System.AppContext.BaseDirectory, "assets", fileName);
+            return File.OpenRead(File.Exists(beside) ? beside : Path.Combine(Folder, fileName));
+        }
     }
 }
 
