@@ -1,5 +1,5 @@
 /*
- * Coordinate system info page whose compiled XAML holds only an empty layout.
+ * Coordinate system info page: the view model's Info text (shown inside the composite dialog popup).
  */
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -91,7 +91,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 string strNameType = "";
                 string strProjectionDetail = "";
-                if (m_spatialRef is IProjectedCoordinateSystem)
+                if (m_spatialRef.TryCast<IProjectedCoordinateSystem>())
                 {
                     strNameType = Strings.InfoPrjCrdSystem;
                     IProjectedCoordinateSystem projCrdSys = (IProjectedCoordinateSystem)m_spatialRef;
@@ -233,7 +233,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             break;
                     }
                 }
-                else if (m_spatialRef is IGeographicCoordinateSystem)
+                else if (m_spatialRef.TryCast<IGeographicCoordinateSystem>())
                 {
                     strNameType = Strings.InfoGeoCrdSystem;
                 }
