@@ -45,8 +45,10 @@ namespace ALRINOR.Renvirio
 		Core = 10,
 		Football = 12,
 		RenvirioController,
-		RenvirioSmartNetGPS,
-		Renvirio_AntennaSettings,
+		// The transformation list (018 DatumTransformationSelectionViewModel) takes its Forms page flow for this product: the page has
+		// no OK, so a tap or an edit there applies the transformation and reports it to the coordinate system screen; later values kept.
+		RenvirioSmartNetGPS = RenvirioConnect,
+		Renvirio_AntennaSettings = RenvirioController + 2,
 		Renvirio_RealtimeSettings,
 		ManualGNSS,
 		SmartGNSS,

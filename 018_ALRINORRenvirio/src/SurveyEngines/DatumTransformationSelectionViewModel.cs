@@ -630,7 +630,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 				((IDialogEvents)m_dlgConfirmDelete).OnClosed += new DialogEvents.OnClosedEventHandler(DlgConfirmDelete_OnClosed);
                 if (RenvirioApp.Product == ProductType.RenvirioSmartNetGPS)
                 {
-                    ShowPopup<ConfirmationDialogPage>(m_dlgConfirmDelete);
+                    ShowPopup<ConfirmationDialogViewModel>(m_dlgConfirmDelete);
                 }
                 else
                 {
