@@ -107,10 +107,11 @@ namespace Host
             return page;
         }
 
-        /// <summary>The page on top gets Appearing; the one it covers gets Disappearing.</summary>
+        /// <summary>The page on top gets Appearing; the one it covers gets Disappearing. A popup covers nothing: the popup
+        /// stack gives it its own Appearing (as Rg's popups do on Android) and the page under it stays shown.</summary>
         void Show(Page page)
         {
-            if (page == m_shown)
+            if (page == m_shown || page is Rg.Plugins.Popup.Pages.PopupPage)
                 return;
             if (m_shown != null)
                 ((IPageController)m_shown).SendDisappearing();
