@@ -11,7 +11,8 @@ namespace RenvirioConnect.Tests
     /// <summary>
     /// The coordinate system job as a user does it, through host/ (own process, as StartTests): the main
     /// screen's Coordinate system row, the library list (or a file imported into it), a UTM zone or a system on another datum with the
-    /// transformation (Bursa-Wolf or Molodensky-Badekas) typed in, the main screen in grid coordinates, a restart; with the host's fixes
+    /// transformation (Bursa-Wolf or Molodensky-Badekas) typed in, the rows' properties (info, transformation, geoid separation), a long
+    /// press and Delete, the main screen in grid coordinates, a restart; with the host's fixes
     /// (the last, 47.3771 N 8.5419 E 409.0 m, repeats). Expected numbers: PROJ's cs2cs/cct run by hand.
     /// </summary>
     public class CoordinateSystemJobTests
@@ -54,10 +55,10 @@ namespace RenvirioConnect.Tests
             Assert.Contains("> Coordinate system | DHDN Gauss-Kruger Zone 3", steps[23]);
         }
 
-        [Fact]
-        public void ImportingAFileOfTwoSystems_FromTheList_AddsBoth_AndOneCanBeChosen()
+        /// <summary>A new app data folder whose storage holds site.dat: two systems a line, in the form the library saves
+        /// them (TRFSETImportSelectionController).</summary>
+        static string FilesWithTwoSystems()
         {
-            // Two systems a line, in the form the library saves them (TRFSETImportSelectionController).
             string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(files, "storage"));
             const string wgs = "SR;kind=PCS;xy=101;z=101;datum=6326;dname=World Geodetic System 1984;ell=7030;ename=WGS 1984;a=6378137;f=0.0033528106647474805;gname=WGS 1984;";
@@ -66,6 +67,13 @@ namespace RenvirioConnect.Tests
                 wgs + "name=Site TM 9E;ptype=2;pname=Transverse Mercator;lon0=9;k0=1;x0=500000",
                 wgs + "name=Site UTM 31N;ptype=4;pname=UTM;zone=31;hem=2;k0=0.9996",
             });
+            return files;
+        }
+
+        [Fact]
+        public void ImportingAFileOfTwoSystems_FromTheList_AddsBoth_AndOneCanBeChosen()
+        {
+            string files = FilesWithTwoSystems();
             string output = StartTests.Run("tap Coordinate\ntap Geographic\ntap Import\ntap Cancel\ntap Import\ntap site.dat\ntap Site TM\ntap OK\nwait 3\nquit\n",
                 files);
             string[] steps = output.Split("\n\n> ");
@@ -75,6 +83,48 @@ namespace RenvirioConnect.Tests
             // cct +proj=tmerc +lon_0=9 +k=1 +x_0=500000 +ellps=WGS84
             Assert.Contains("> Easting | 465404.675 m\n> Northing | 5249272.686 m", steps[9]);
             Assert.Contains("> Coordinate system | Site TM 9E", steps[9]);
+        }
+
+        [Fact]
+        public void AnImportedSystem_HeldAndDeleted_LeavesTheList_AndStaysGone_WhileClearDeletesNothing()
+        {
+            string files = FilesWithTwoSystems();
+            string output = StartTests.Run("tap Coordinate\ntap Geographic\ntap Import\ntap site.dat\nhold Site UTM\ntap Clear\nhold Site UTM\n" +
+                "tap Delete\ntap OK\nquit\n", files);
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("- Site UTM 31N\n[toolbar: Clear]\n[toolbar: Delete]", steps[5]);
+            Assert.Contains("- WGS 1984\n- Site TM 9E\n- Site UTM 31N\n[toolbar: List]", steps[6]);
+            Assert.Contains("Delete the selected coordinate system?", steps[8]);
+            Assert.Contains("- WGS 1984\n- Site TM 9E\n[toolbar: List]", steps[9]);
+
+            string again = StartTests.Run("tap Coordinate\ntap Geographic\nquit\n", files);
+            Assert.Contains("- WGS 1984\n- Site TM 9E\n[toolbar: List]", again);
+        }
+
+        [Fact]
+        public void TheInfoOfAGeographicAndAUtmSystem_ShowsTheirTypeProjectionDatumAndEllipsoid()
+        {
+            string output = StartTests.Run("tap Coordinate\ntap [more: Geographic\ntap OK\ntap Geographic\ntap List\ntap World\ntap Zone 32N\n" +
+                "tap [more: Projected\nquit\n");
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("Geographic coordinate system: \"WGS 1984\"\n  Datum: \"World Geodetic System 1984\"\n    Ellipsoid: \"WGS 1984\"\n" +
+                "      Semi-major axis: 6378137.000000000000\n      Inverse flattening: 298.257223563000\n", steps[2]);
+            // projinfo EPSG:32632: +proj=utm +zone=32 (lon_0=9, k=0.9996) +datum=WGS84
+            Assert.Contains("Projected coordinate system: \"WGS 1984 UTM Zone 32N\"\n  Projection: \"UTM\"\n    Zone number: 32\n    Hemisphere: North\n" +
+                "    Central meridian: 9.000000\n    Scale: 0.999600\n  Datum: \"World Geodetic System 1984\"\n    Ellipsoid: \"WGS 1984\"", steps[8]);
+        }
+
+        [Fact]
+        public void TheTransformationAndGeoidSeparation_EditedFromTheirRows_ReachTheMainScreen()
+        {
+            string output = StartTests.Run("tap Coordinate\ntap Geographic\ntap List\ntap Europe\ntap DHDN\ntap OK\ntap OK\n" +
+                "tap Transformation\ntap [more: [] | Deutsches\ntap X translation\ntype -598.1\ntap OK\nback\n" +
+                "tap [more: Geoid\ntap Geoid separation\ntap [more: [] | Geoid separation\ntap Geoid separation\ntype 47.3\ntap OK\ntap OK\nwait 3\nquit\n");
+            string[] steps = output.Split("\n\n> ");
+            Assert.Contains("== Edit transformation ==", steps[9]);
+            Assert.Contains("> Geoid model | 47.3 m", steps[19]);
+            // cct: cart WGS84, helmert x=-598.1, inv cart bessel, tmerc lon_0=9 x_0=3500000, affine zoff=-47.3
+            Assert.Contains("> Easting | 3465499.874 m\n> Northing | 5249106.459 m\n> Height | 665.086 m", steps[21]);
         }
 
         [Fact]
