@@ -223,7 +223,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         private sealed class eu
         {
             internal object[] parentValues; internal CommonResources root;
-            internal object LoadDataTemplate() { return new FirstAutoConnectItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+            internal object LoadDataTemplate() { return new AutoConnectItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
     }
 }
