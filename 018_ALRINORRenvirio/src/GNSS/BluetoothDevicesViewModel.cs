@@ -188,7 +188,7 @@ namespace ALRINOR.Renvirio.GNSS
         m_rtProfile.Device.DeviceConnection = m_activetItem.DeviceConnection;
 
         MvxNotificationMessage notificationMsg = new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.BluetoothRadioAttributeChanged);
-        notificationMsg.Parameters = m_activetItem;
+        notificationMsg.Parameters = m_activetItem.DeviceConnection;
 
         m_messenger.Publish<MvxNotificationMessage>(notificationMsg);
 
