@@ -2,7 +2,8 @@
 // the top popup, else the top modal page, else the page the top activity's Forms app shows. A page is
 // printed as its title (after any notification just posted), then each visible element in order: label text, [button], [entry: value],
 // [switch: on|off], [picker: selected item] (a tap lists its items as tappable rows), list rows ("- ..."),
-// tappable rows ("> ..."), each tappable image inside a row on the next line ("  [more: ROW]"), then its toolbar items. The platform
+// tappable rows ("> ..."), each tappable image inside a row on the next line ("  [more: ROW]"), each switch inside a row
+// ("  [switch: on|off] ROW"), then its toolbar items. The platform
 // part of showing a page (appearing, disappearing) is done here, as Android's renderers do it.
 using System;
 using System.Collections;
@@ -325,8 +326,8 @@ namespace Host
             RowExtras(text, view);
         }
 
-        /// <summary>A row's long press (its LongClickCommand), and each visible tappable image inside it
-        /// (a properties button) as its own tappable "[more: ROW]".</summary>
+        /// <summary>A row's long press (its LongClickCommand), each visible tappable image inside it
+        /// (a properties button) as its own tappable "[more: ROW]", and each switch inside it as "[switch: on|off] ROW".</summary>
         void RowExtras(string row, Element view)
         {
             var hold = Find(view, e => e.GetType().GetProperty("LongClickCommand")?.GetValue(e) is ICommand);
@@ -337,10 +338,16 @@ namespace Host
                     if (command.CanExecute(hold.BindingContext))
                         command.Execute(hold.BindingContext);
                 }));
-            foreach (var image in Images(view))
+            foreach (var image in Inner<Image>(view).Where(i => Touch(i) != null))
             {
                 Line("  [more: " + row + "]");
                 m_tappables.Add(("[more: " + row + "]", Touch(image)));
+            }
+            foreach (var toggle in Inner<Switch>(view))
+            {
+                string text = "[switch: " + (toggle.IsToggled ? "on" : "off") + "] " + row;
+                Line("  " + text);
+                m_tappables.Add((text, () => toggle.IsToggled = !toggle.IsToggled));
             }
         }
 
@@ -351,13 +358,13 @@ namespace Host
             return ((IElementController)element).LogicalChildren.Select(c => Find(c, match)).FirstOrDefault(e => e != null);
         }
 
-        static IEnumerable<Image> Images(Element element)
+        static IEnumerable<T> Inner<T>(Element element) where T : View
         {
             if (element == null || element is VisualElement visual && !visual.IsVisible)
-                return Enumerable.Empty<Image>();
-            if (element is Image image)
-                return Touch(image) != null ? new[] { image } : Enumerable.Empty<Image>();
-            return ((IElementController)element).LogicalChildren.ToList().SelectMany(Images);
+                return Enumerable.Empty<T>();
+            if (element is T view)
+                return new[] { view };
+            return ((IElementController)element).LogicalChildren.ToList().SelectMany(Inner<T>);
         }
 
         static string GroupName(ListView list, object group)
