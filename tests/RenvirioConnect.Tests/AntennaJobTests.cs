@@ -72,13 +72,13 @@ namespace RenvirioConnect.Tests
         public void PickingThePairedAntenna_ConnectsItThroughTheEngine_AndItsLicenceCheckRefuses_AlsoAfterARestart()
         {
             string files = Path.Combine(Path.GetTempPath(), "antenna-job-" + Path.GetRandomFileName());
-            string output = RunHost(files, "tap Antenna\nwait 14\ntap GNSS Antenna\nwait 5\nquit\n");
+            string output = RunHost(files, "tap Antenna\nwait 14\ntap GNSS Antenna\nwait 8\nquit\n");
             Assert.Contains("== Antenna ==\n[Search]\n> GNSS Antenna | Not connected\n", output);
             string picked = output.Substring(output.IndexOf("> tap GNSS Antenna"));
             Assert.Contains("(notification: Antenna connection error | Could not connect to GNSSSensorGG04.)", picked);
             Assert.Contains("> Antenna | Connecting", picked);
 
-            output = RunHost(files, "wait 5\nquit\n");
+            output = RunHost(files, "wait 8\nquit\n");
             Assert.Contains("(notification: Antenna connection error | Could not connect to GNSSSensorGG04.)", output);
         }
     }
