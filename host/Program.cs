@@ -22,7 +22,6 @@ namespace Host
     internal static class Program
     {
         static readonly Instrumentation s_instrumentation = new Instrumentation();
-        static readonly List<Activity> s_activities = new List<Activity>();
         static readonly Screen s_screen = new Screen();
 
         static int Main(string[] args)
@@ -61,13 +60,12 @@ namespace Host
             Instrumentation.ActivityStarted += intent =>
             {
                 if (intent.TargetType != null && typeof(Activity).IsAssignableFrom(intent.TargetType))
-                    ThreadPool.QueueUserWorkItem(_ => Launch(intent.TargetType, intent));
+                    ThreadPool.QueueUserWorkItem(_ => Launch(intent));
             };
 
             Type launcher = typeof(ALRINOR.Renvirio.RenvirioConnect.App).Assembly.GetTypes()
                 .First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            var main = new Intent(Intent.ActionMain);
-            Launch(launcher, main);
+            Launch(new Intent(null, launcher).SetAction(Intent.ActionMain));
             Settle();
             Console.WriteLine(s_screen.Render(Top()));
 
@@ -85,7 +83,7 @@ namespace Host
                     switch (verb)
                     {
                         case "quit":
-                            foreach (var a in Enumerable.Reverse(s_activities.ToList()))
+                            foreach (var a in Instrumentation.Activities.Reverse())
                                 OnMain(() => { s_instrumentation.CallActivityOnPause(a); s_instrumentation.CallActivityOnStop(a); s_instrumentation.CallActivityOnDestroy(a); });
                             Environment.Exit(0);
                             break;
@@ -128,23 +126,8 @@ namespace Host
                 Environment.SetEnvironmentVariable("ANDROID_STANDIN_" + name, value);
         }
 
-        /// <summary>Makes the activity the intent names, runs it up to resumed, and pauses the one below.</summary>
-        static void Launch(Type type, Intent intent)
-        {
-            OnMain(() =>
-            {
-                var below = s_activities.LastOrDefault();
-                if (below != null)
-                    s_instrumentation.CallActivityOnPause(below);
-                var activity = s_instrumentation.NewActivity(type, intent);
-                s_activities.Add(activity);
-                s_instrumentation.CallActivityOnCreate(activity, null);
-                s_instrumentation.CallActivityOnStart(activity);
-                s_instrumentation.CallActivityOnResume(activity);
-                if (below != null)
-                    s_instrumentation.CallActivityOnStop(below);
-            });
-        }
+        /// <summary>Starts the activity the intent names in the app's task (a new one, or the running one brought to front).</summary>
+        static void Launch(Intent intent) => OnMain(() => s_instrumentation.StartActivitySync(intent));
 
         /// <summary>The back key: a cancelable dialog closes, else the top activity gets it; a finished activity goes.</summary>
         static void Back()
@@ -163,34 +146,33 @@ namespace Host
                         dialog.Cancel();
                     return;
                 }
-                var top = s_activities.LastOrDefault();
+                var top = Instrumentation.Activities.LastOrDefault();
                 top?.OnBackPressed();
             });
             Settle();
             OnMain(() =>
             {
-                var top = s_activities.LastOrDefault();
+                var top = Instrumentation.Activities.LastOrDefault();
                 if (top == null || !top.IsFinishing)
                     return;
                 s_instrumentation.CallActivityOnPause(top);
                 s_instrumentation.CallActivityOnStop(top);
                 s_instrumentation.CallActivityOnDestroy(top);
-                s_activities.Remove(top);
-                var below = s_activities.LastOrDefault();
+                var below = Instrumentation.Activities.LastOrDefault();
                 if (below != null)
                 {
                     s_instrumentation.CallActivityOnStart(below);
                     s_instrumentation.CallActivityOnResume(below);
                 }
             });
-            if (s_activities.Count == 0)
+            if (Instrumentation.Activities.Count == 0)
             {
                 Console.WriteLine("(the app has closed)");
                 Environment.Exit(0);
             }
         }
 
-        static object Top() => (object)FileChooser.Showing ?? Instrumentation.ShowingDialogs.LastOrDefault() ?? (object)s_activities.LastOrDefault();
+        static object Top() => (object)FileChooser.Showing ?? Instrumentation.ShowingDialogs.LastOrDefault() ?? (object)Instrumentation.Activities.LastOrDefault();
 
         /// <summary>Lets the app finish what a touch started: background work, then the main thread's queue.</summary>
         static void Settle()

@@ -39,11 +39,19 @@ namespace Host
 
         /// <summary>Below the page: the toasts shown since the last screen, then the app's ongoing notification as the shade
         /// shows it, once each way it looks (its views from their layout: images set or not, [buttons] that a tap clicks,
-        /// sending their pending intents, on every screen).</summary>
+        /// sending their pending intents, on every screen). A tap on the title of a notification in the shade sends its
+        /// content intent; an auto-cancel one then goes.</summary>
         string Shade()
         {
             m_out = new StringBuilder();
             lock (m_toasts) { m_toasts.ForEach(t => Line("(toast: " + t + ")")); m_toasts.Clear(); }
+            foreach (var shown in NotificationManager.Shown.Where(s => !string.IsNullOrEmpty(s.Value.Title) && s.Value.ContentIntent != null))
+                m_tappables.Add((shown.Value.Title, () =>
+                {
+                    if (shown.Value.AutoCancel)
+                        NotificationManager.FromContext(Android.App.Application.Context).Cancel(shown.Key);
+                    shown.Value.ContentIntent.Send();
+                }));
             foreach (var n in NotificationManager.Shown.Values.Where(n => n.Ongoing && n.ContentView != null))
             {
                 var root = n.ContentView.Apply(Android.App.Application.Context, null);

@@ -48,8 +48,10 @@ namespace ALRINOR.Renvirio
 		// The transformation list (018 DatumTransformationSelectionViewModel) takes its Forms page flow for this product: the page has
 		// no OK, so a tap or an edit there applies the transformation and reports it to the coordinate system screen; later values kept.
 		RenvirioSmartNetGPS = RenvirioConnect,
-		Renvirio_AntennaSettings = RenvirioController + 2,
-		Renvirio_RealtimeSettings,
+		// The location service's notification opens this app's own screens (its MainActivity) for this product; on the
+		// vendor's handheld its status notification asks for this product's licence; later values kept.
+		Renvirio_AntennaSettings = RenvirioConnect,
+		Renvirio_RealtimeSettings = RenvirioController + 3,
 		ManualGNSS,
 		SmartGNSS,
 		GNSSBase,

@@ -15,11 +15,14 @@
  * It starts the location service (which starts the
  * survey engine; its coordinate system is WGS 84 until one is chosen), then Forms and the app. The
  * back key goes
- * to the top popup first.
+ * to the top popup first. The location service's notifications start it by its Android name with the
+ * extra "Activity": "SettingsActivity" opens the Settings screen, "AntennaSettingsActivity" the antenna
+ * search, on the main screen (at the start, or when the running one is brought to front).
  */
 using System;
 using Android.App;
 using Android.Content;
+using Android.Content.PM;
 using Android.OS;
 using ALRINOR.Renvirio.AppCore;
 using ALRINOR.Renvirio.Framework;
@@ -38,7 +41,7 @@ using Xamarin.Forms.Platform.Android;
 
 namespace ALRINOR.Renvirio.RenvirioConnect
 {
-    [Activity(Label = "Renvirio Connect", MainLauncher = true)]
+    [Activity(Label = "Renvirio Connect", MainLauncher = true, Name = "alrinor.renvirio.zenoconnect.MainActivity", LaunchMode = LaunchMode.SingleTop)]
     public class MainActivity : FormsAppCompatActivity
     {
         protected override void OnCreate(Bundle savedInstanceState)
@@ -95,6 +98,30 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                 surveyEngine.ChangeSpatialReference(CoordUtil.GetGeographicCoordinateSystemForWGS84(false), null);
 
             LoadApplication(new App());
+            ShowRequested(Intent);
+        }
+
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            ShowRequested(intent);
+        }
+
+        private static void ShowRequested(Intent intent)
+        {
+            var activity = intent?.GetStringExtra("Activity");
+            if (activity != "SettingsActivity" && activity != "AntennaSettingsActivity")
+                return;
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
+            {
+                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopToRootAsync(false);
+                var navigation = DependencyService.Get<IRenvirioNavigation>();
+                if (activity == "SettingsActivity")
+                    navigation.ShowView<RenvirioConnectSettingsViewModel>();
+                else
+                    navigation.ShowView<SurveyEngines.AntennaSearchViewModel>();
+            });
         }
 
         public override void OnBackPressed()

@@ -78,7 +78,8 @@ namespace Android.App
 
     /// <summary>
     /// Drives activities the way the OS does: makes an activity from an intent and calls its
-    /// lifecycle methods. ActivityStarted tells the host of the stand-in about each StartActivity.
+    /// lifecycle methods. ActivityStarted tells the host of the stand-in about each StartActivity;
+    /// StartActivitySync starts one in the app's task (Activities).
     /// </summary>
     public partial class Instrumentation : Java.Lang.Object
     {
@@ -91,6 +92,54 @@ namespace Android.App
         /// <summary>Each toast's text as it is shown.</summary>
         public static event Action<string> ToastShown;
         internal static void OnToast(string text) { Console.Error.WriteLine("Toast: " + text); ToastShown?.Invoke(text); }
+
+        /// <summary>The app's one task: its running activities, oldest first.</summary>
+        public static System.Collections.Generic.IReadOnlyList<Activity> Activities { get { lock (task) return task.ToArray(); } }
+        internal static readonly System.Collections.Generic.List<Activity> task = new System.Collections.Generic.List<Activity>();
+
+        /// <summary>
+        /// Starts the activity the intent names, as Android does for its launch mode and the intent's flags, and runs it
+        /// up to resumed (the top one pauses, and stops once covered). A running one is reused when its launch mode is
+        /// single task or instance, or the intent clears the top (those above it finish; a standard one without the
+        /// single top flag finishes too and is made anew), or it is on top and single top (by launch mode or flag): it
+        /// is brought to front and gets the intent through OnNewIntent. Else a new one is made.
+        /// </summary>
+        public Activity StartActivitySync(Intent intent)
+        {
+            var mode = intent.TargetType.GetCustomAttributes(typeof(ActivityAttribute), true).Cast<ActivityAttribute>().FirstOrDefault()?.LaunchMode ?? Android.Content.PM.LaunchMode.Multiple;
+            bool singleTop = mode != Android.Content.PM.LaunchMode.Multiple || intent.Flags.HasFlag(ActivityFlags.SingleTop);
+            var running = Activities.LastOrDefault(a => a.GetType() == intent.TargetType);
+            var top = Activities.LastOrDefault();
+            if (top != null)
+                CallActivityOnPause(top);
+            if (running != null && (mode >= Android.Content.PM.LaunchMode.SingleTask || intent.Flags.HasFlag(ActivityFlags.ClearTop)))
+            {
+                foreach (var a in Activities.Reverse().TakeWhile(a => a != running).Concat(singleTop ? new Activity[0] : new[] { running }))
+                {
+                    if (a == top)
+                        CallActivityOnStop(a);
+                    CallActivityOnDestroy(a);
+                }
+                if (!singleTop)
+                    running = null;
+            }
+            if (running != null && running == Activities.Last() && singleTop)
+            {
+                if (running != top)
+                    CallActivityOnStart(running);
+                CallActivityOnNewIntent(running, intent);
+                CallActivityOnResume(running);
+                return running;
+            }
+            var activity = NewActivity(intent.TargetType, intent);
+            lock (task) task.Add(activity);
+            CallActivityOnCreate(activity, null);
+            CallActivityOnStart(activity);
+            CallActivityOnResume(activity);
+            if (top != null && Activities.Contains(top))
+                CallActivityOnStop(top);
+            return activity;
+        }
 
         public Activity NewActivity(Type activityType, Intent intent)
         {
@@ -207,13 +256,12 @@ namespace Android.App
         internal void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
         internal void PerformNewIntent(Intent intent) { Intent = intent; OnNewIntent(intent); }
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
-        public override void StartActivity(Intent intent) { base.StartActivity(intent); Instrumentation.OnActivityStarted(intent); }
         internal void PerformCreate(Bundle b) { OnCreate(b); Application.Tell(c => c.OnActivityCreated(this, b)); }
         internal void PerformStart() { OnStart(); Application.Tell(c => c.OnActivityStarted(this)); }
         internal void PerformResume() { OnResume(); Application.Tell(c => c.OnActivityResumed(this)); }
         internal void PerformPause() { OnPause(); Application.Tell(c => c.OnActivityPaused(this)); }
         internal void PerformStop() { OnStop(); Application.Tell(c => c.OnActivityStopped(this)); }
-        internal void PerformDestroy() { OnDestroy(); Application.Tell(c => c.OnActivityDestroyed(this)); }
+        internal void PerformDestroy() { OnDestroy(); Application.Tell(c => c.OnActivityDestroyed(this)); lock (Instrumentation.task) Instrumentation.task.Remove(this); }
     }
 
     [Register("android/app/Service", DoNotGenerateAcw = true)]

@@ -43,12 +43,14 @@ namespace Android.Content
         public abstract Context ApplicationContext { get; }
         public abstract Android.Content.PM.ApplicationInfo ApplicationInfo { get; }
         public const string AppOpsService = "appops";
-        /// <summary>An intent that names an activity class the app does not have throws, as on Android.</summary>
+        /// <summary>An intent that names an activity class the app does not have throws, as on Android; else the host of the
+        /// stand-in is told (Instrumentation.ActivityStarted).</summary>
         public virtual void StartActivity(Intent intent)
         {
             if (intent?.Component?.ClassName != null && intent.TargetType == null)
                 throw new ActivityNotFoundException("Unable to find explicit activity class {" + intent.Component.PackageName + "/" + intent.Component.ClassName + "}");
             ContextWrapper.Started.Add(intent);
+            Android.App.Instrumentation.OnActivityStarted(intent);
         }
         /// <summary>Creates the service class the intent names (once) and runs OnStartCommand.</summary>
         public virtual ComponentName StartService(Intent service)
@@ -211,7 +213,15 @@ namespace Android.Content
         public Intent SetClass(Context packageContext, Java.Lang.Class cls) => SetClass(packageContext, cls?.Type);
         public Intent SetClass(Context packageContext, Type cls) { Component = new ComponentName(packageContext, cls); TargetType = cls; return this; }
         public Intent SetClassName(string packageName, string className) => SetComponent(new ComponentName(packageName, className));
-        static Type FindType(string name) => name == null ? null : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(t => t != null);
+        /// <summary>The class by its .NET name, or an activity by the Android name its attribute gives it.</summary>
+        static Type FindType(string name) => name == null ? null : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(t => t != null)
+            ?? AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(Types)
+                .FirstOrDefault(t => t.GetCustomAttributes(typeof(Android.App.ActivityAttribute), false).Cast<Android.App.ActivityAttribute>().Any(a => a.Name == name));
+        static IEnumerable<Type> Types(System.Reflection.Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
         public Intent(Context context, Type type) { Component = new ComponentName(context, type); TargetType = type; }
         public Intent(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public string Action { get; set; }

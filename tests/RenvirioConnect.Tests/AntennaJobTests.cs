@@ -10,7 +10,8 @@ namespace RenvirioConnect.Tests
     /// <summary>
     /// Issue 15 as a user does it on the host: Antenna, pick the paired antenna (the receiver stand-in
     /// on a free port), the engine connects it and the licence check of its driver refuses, with the
-    /// app's connection error; after a restart the engine takes the saved antenna again.
+    /// app's connection error, whose notification opens the antenna search; after a restart the engine takes the saved
+    /// antenna again.
     /// </summary>
     public sealed class AntennaJobTests : IDisposable
     {
@@ -72,11 +73,12 @@ namespace RenvirioConnect.Tests
         public void PickingThePairedAntenna_ConnectsItThroughTheEngine_AndItsLicenceCheckRefuses_AlsoAfterARestart()
         {
             string files = Path.Combine(Path.GetTempPath(), "antenna-job-" + Path.GetRandomFileName());
-            string output = RunHost(files, "tap Antenna\nwait 14\ntap GNSS Antenna\nwait 8\nquit\n");
+            string output = RunHost(files, "tap Antenna\nwait 14\ntap GNSS Antenna\nwait 8\ntap Antenna connection error\nquit\n");
             Assert.Contains("== Antenna ==\n[Search]\n> GNSS Antenna | Not connected\n", output);
             string picked = output.Substring(output.IndexOf("> tap GNSS Antenna"));
             Assert.Contains("(notification: Antenna connection error | Could not connect to GNSSSensorGG04.)", picked);
             Assert.Contains("> Antenna | Connecting", picked);
+            Assert.Contains("> tap Antenna connection error\n== Antenna ==\n[Search]\n> GNSS Antenna |", picked);
 
             output = RunHost(files, "wait 8\nquit\n");
             Assert.Contains("(notification: Antenna connection error | Could not connect to GNSSSensorGG04.)", output);

@@ -26,6 +26,7 @@ namespace RenvirioConnect.Tests
             Assert.Contains("> tap OK\n== About ==\n", output);
             Assert.Contains("> tap Enter licence\n==  ==\nEnter licence key\nType in a licence key\n[entry: ]\n", output);
             Assert.Contains("> tap OK\n==  ==\nEnter licence key\nThe licence key is not valid.\n", output);
+            Assert.DoesNotContain("(ongoing notification", output);      // its licence check: none on the handheld
         }
     }
 }
