@@ -98,31 +98,25 @@ namespace Android.App
         internal static readonly System.Collections.Generic.List<Activity> task = new System.Collections.Generic.List<Activity>();
 
         /// <summary>
-        /// Starts the activity the intent names, as Android does for its launch mode and the intent's flags, and runs it
-        /// up to resumed (the top one pauses, and stops once covered). A running one is reused when its launch mode is
-        /// single task or instance, or the intent clears the top (those above it finish; a standard one without the
-        /// single top flag finishes too and is made anew), or it is on top and single top (by launch mode or flag): it
-        /// is brought to front and gets the intent through OnNewIntent. Else a new one is made.
+        /// Starts the activity the intent names, as Android does for the launch mode and flags the app uses, and runs it
+        /// up to resumed (the top one pauses, and stops once covered). An intent that clears the top finishes those above
+        /// a running one; a single top activity then on top is brought to front and gets the intent through OnNewIntent.
+        /// Else a new one is made.
         /// </summary>
         public Activity StartActivitySync(Intent intent)
         {
-            var mode = intent.TargetType.GetCustomAttributes(typeof(ActivityAttribute), true).Cast<ActivityAttribute>().FirstOrDefault()?.LaunchMode ?? Android.Content.PM.LaunchMode.Multiple;
-            bool singleTop = mode != Android.Content.PM.LaunchMode.Multiple || intent.Flags.HasFlag(ActivityFlags.SingleTop);
+            bool singleTop = intent.TargetType.GetCustomAttributes(typeof(ActivityAttribute), true).Cast<ActivityAttribute>().Any(a => a.LaunchMode == Android.Content.PM.LaunchMode.SingleTop);
             var running = Activities.LastOrDefault(a => a.GetType() == intent.TargetType);
             var top = Activities.LastOrDefault();
             if (top != null)
                 CallActivityOnPause(top);
-            if (running != null && (mode >= Android.Content.PM.LaunchMode.SingleTask || intent.Flags.HasFlag(ActivityFlags.ClearTop)))
-            {
-                foreach (var a in Activities.Reverse().TakeWhile(a => a != running).Concat(singleTop ? new Activity[0] : new[] { running }))
+            if (running != null && intent.Flags.HasFlag(ActivityFlags.ClearTop))
+                foreach (var a in Activities.Reverse().TakeWhile(a => a != running))
                 {
                     if (a == top)
                         CallActivityOnStop(a);
                     CallActivityOnDestroy(a);
                 }
-                if (!singleTop)
-                    running = null;
-            }
             if (running != null && running == Activities.Last() && singleTop)
             {
                 if (running != top)

@@ -49,7 +49,6 @@ namespace Android.Content
         {
             if (intent?.Component?.ClassName != null && intent.TargetType == null)
                 throw new ActivityNotFoundException("Unable to find explicit activity class {" + intent.Component.PackageName + "/" + intent.Component.ClassName + "}");
-            ContextWrapper.Started.Add(intent);
             Android.App.Instrumentation.OnActivityStarted(intent);
         }
         /// <summary>Creates the service class the intent names (once) and runs OnStartCommand.</summary>
@@ -106,7 +105,6 @@ namespace Android.Content
     [Register("android/content/ContextWrapper", DoNotGenerateAcw = true)]
     public partial class ContextWrapper : Context
     {
-        internal static readonly List<Intent> Started = new List<Intent>();
         internal static readonly Dictionary<BroadcastReceiver, IntentFilter> Receivers = new Dictionary<BroadcastReceiver, IntentFilter>();
         internal static readonly Dictionary<Type, Android.App.Service> Services = new Dictionary<Type, Android.App.Service>();
 
@@ -215,13 +213,8 @@ namespace Android.Content
         public Intent SetClassName(string packageName, string className) => SetComponent(new ComponentName(packageName, className));
         /// <summary>The class by its .NET name, or an activity by the Android name its attribute gives it.</summary>
         static Type FindType(string name) => name == null ? null : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(t => t != null)
-            ?? AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(Types)
+            ?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
                 .FirstOrDefault(t => t.GetCustomAttributes(typeof(Android.App.ActivityAttribute), false).Cast<Android.App.ActivityAttribute>().Any(a => a.Name == name));
-        static IEnumerable<Type> Types(System.Reflection.Assembly assembly)
-        {
-            try { return assembly.GetTypes(); }
-            catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
-        }
         public Intent(Context context, Type type) { Component = new ComponentName(context, type); TargetType = type; }
         public Intent(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public string Action { get; set; }
