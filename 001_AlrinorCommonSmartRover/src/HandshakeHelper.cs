@@ -106,7 +106,10 @@ namespace Alrinor.Common.SmartRover
         /// <returns>SHA256 hash of data.</returns>
         public static byte[] ComputeSha256(byte[] data)
         {
-            return Alrinor.Common.SmartRover.HandshakeHelper.Sha256.ComputeHash(data);
+            lock (Alrinor.Common.SmartRover.HandshakeHelper.Sha256)
+            {
+                return Alrinor.Common.SmartRover.HandshakeHelper.Sha256.ComputeHash(data);
+            }
         }
 
         /// <summary>
