@@ -10,6 +10,13 @@ namespace Android.Support.V4.Provider
         public Android.Net.Uri Uri { get; }
         public string Name => Path.GetFileName(Uri.LocalPath.TrimEnd('/'));
         public bool Exists() => File.Exists(Uri.LocalPath) || Directory.Exists(Uri.LocalPath);
+        public bool Delete()
+        {
+            if (File.Exists(Uri.LocalPath)) File.Delete(Uri.LocalPath);
+            else if (Directory.Exists(Uri.LocalPath)) Directory.Delete(Uri.LocalPath, true);
+            else return false;
+            return true;
+        }
         public static DocumentFile FromTreeUri(Android.Content.Context context, Android.Net.Uri treeUri) => new DocumentFile(treeUri);
         public static DocumentFile FromFile(Java.IO.File file) => new DocumentFile(Android.Net.Uri.FromFile(file));
         public DocumentFile CreateFile(string mimeType, string displayName)

@@ -36,6 +36,9 @@ namespace ALRINOR.SystemUtilities
         /// </summary>
         public void CompressFiles(IEnumerable<CompressionDirectory> inFiles, String sOutFile, String subFolder = null, object header = null)
         {
+            Stream stream = null;
+            DocumentFile outDocument = null;
+
             try
             {
                 Int64 availableBytes = 0;
@@ -57,8 +60,6 @@ namespace ALRINOR.SystemUtilities
                     throw new FileOperationOutOfMemoryException();
                 }
 
-                Stream stream = null;
-
                 sOutFile += !sOutFile.EndsWith("zip", StringComparison.InvariantCultureIgnoreCase) ? ".zip" : "";
 
                 if (isExternalStorage)
@@ -77,6 +78,7 @@ namespace ALRINOR.SystemUtilities
                         selectedDirectory);
 
                     var file = rootUri.CreateFile("application/zip", filename);
+                    outDocument = file;
 
                     stream = Application.Context.ContentResolver.OpenOutputStream(file.Uri);
                 }
@@ -89,7 +91,7 @@ namespace ALRINOR.SystemUtilities
                         Directory.CreateDirectory(sDir);
                     }
 
-                    stream = new FileStream(sOutFile, FileMode.OpenOrCreate);
+                    stream = new FileStream(sOutFile, FileMode.Create);
                 }
 
                 var directories = new List<CompressionDirectory>();
@@ -150,11 +152,21 @@ namespace ALRINOR.SystemUtilities
             {
                 log.Debug(tex.Message, tex);
 
+                stream?.Dispose();
+
                 // delete the final file when aborted
-                if (File.Exists(sOutFile))
+                if (outDocument != null)
+                {
+                    outDocument.Delete();
+                }
+                else if (File.Exists(sOutFile))
                 {
                     File.Delete(sOutFile);
                 }
+            }
+            finally
+            {
+                stream?.Dispose();
             }
         }
 
@@ -191,7 +203,7 @@ namespace ALRINOR.SystemUtilities
 
             sOutFile += !sOutFile.EndsWith("zip", StringComparison.InvariantCultureIgnoreCase) ? ".zip" : "";
 
-            using (FileStream fsOut = new FileStream(sOutFile, FileMode.OpenOrCreate))
+            using (FileStream fsOut = new FileStream(sOutFile, FileMode.Create))
             {
                 using (ZipOutputStream zipOutputStream = new ZipOutputStream(fsOut))
                 {
@@ -309,6 +321,7 @@ namespace ALRINOR.SystemUtilities
             catch (System.Exception ex)
             {
                 log.Error(ex);
+                throw;
             }
             finally
             {
@@ -498,10 +511,15 @@ namespace ALRINOR.SystemUtilities
             
             if (entry != null)
             {
-                if (!entry.Name.EndsWith(HEADER_NAME, StringComparison.InvariantCultureIgnoreCase))
+                if (!entry.Name.EndsWith(HEADER_NAME, StringComparison.InvariantCultureIgnoreCase) && IsInsideDirectory(targetDir, entry.Name))
                 {
                     if (entry.IsDirectory)
                     {
+                        if (!Directory.Exists(targetDir + entry.Name))
+                        {
+                            m_decompressedInfos.Add(targetDir + entry.Name);
+                        }
+
                         Directory.CreateDirectory(targetDir + entry.Name);
                     }                    
                     else
@@ -549,6 +567,14 @@ namespace ALRINOR.SystemUtilities
             }
 
             return false;
+        }
+
+        private static bool IsInsideDirectory(string targetDir, string entryName)
+        {
+            var root = Path.GetFullPath(targetDir);
+            root = root.EndsWith("/") ? root : root + "/";
+            var full = Path.GetFullPath(targetDir + entryName);
+            return full.StartsWith(root, StringComparison.Ordinal);
         }
         #endregion private Methods
 
