@@ -36,6 +36,7 @@ namespace ALRINOR.SystemUtilities
                 throw new FileOperationOutOfMemoryException();
             }
 
+            var destExisted = File.Exists(destFileName);
             try
             {
                 //create directory if it does not exist
@@ -57,7 +58,7 @@ namespace ALRINOR.SystemUtilities
             {
                 log.Debug(e.Message, e);
                 //cleanup destination file
-                if (File.Exists(destFileName))
+                if (!destExisted && File.Exists(destFileName))
                 {
                     File.Delete(destFileName);
                 }
@@ -92,6 +93,7 @@ namespace ALRINOR.SystemUtilities
                 throw new FileOperationOutOfMemoryException();
             }
 
+            var destDirExisted = Directory.Exists(destDir);
             try
             {
                 MoveFiles(sourceDir, destDir, true);
@@ -101,7 +103,11 @@ namespace ALRINOR.SystemUtilities
             catch (Exception e)
             {
                 log.Debug(e.Message, e);
-                Directory.Delete(destDir, true);
+                if (!destDirExisted && Directory.Exists(destDir))
+                {
+                    Directory.Delete(destDir, true);
+                }
+                throw;
             }
         }
 
