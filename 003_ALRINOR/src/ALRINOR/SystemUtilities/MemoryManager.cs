@@ -160,7 +160,7 @@ namespace ALRINOR.SystemUtilities
         {
             var memoryLeft = stgType == StorageType.Internal ? AvailableInternalMemory : AvailableExternalMemory;
 
-            if (memoryLeft <= 250 * 1024 * 1024)
+            if (memoryLeft >= 0 && memoryLeft <= 250 * 1024 * 1024)
             {
                 int minutes;
 
