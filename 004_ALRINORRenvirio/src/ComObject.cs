@@ -136,7 +136,12 @@ namespace ALRINOR.Renvirio
         if ((objI = SearchObject<I>(unmanagedInterface, out _Item)) == null) {
           // The native QI can return a pointer that differs from m_ip, so the cache is searched
           // again under the new pointer before a fresh wrapper is built and registered.
-          objI = CreateObject<I>(unmanagedInterface, typeof(I), lstInterfaces);
+          List<InterfaceItem> lstTarget;
+          m_dicInterface2Object.TryGetValue(unmanagedInterface, out lstTarget);
+          objI = CreateObject<I>(unmanagedInterface, typeof(I), lstTarget);
+        }
+        else {
+          _Item.m_nRefCount++;
         }
       }
       if (objI != null) {
