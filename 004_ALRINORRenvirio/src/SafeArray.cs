@@ -43,6 +43,8 @@ namespace ALRINOR.Renvirio
         //*--------------------------------------*
         public static void Free(IntPtr ipSafeArray)
         {
+            SafeArray ssa = (SafeArray)System.Runtime.InteropServices.Marshal.PtrToStructure(ipSafeArray, typeof(SafeArray));
+            System.Runtime.InteropServices.Marshal.FreeCoTaskMem(ssa.pvData);
             System.Runtime.InteropServices.Marshal.DestroyStructure(ipSafeArray, typeof(SafeArray));
             System.Runtime.InteropServices.Marshal.FreeCoTaskMem(ipSafeArray);
         }
