@@ -73,7 +73,7 @@ namespace ALRINOR.Renvirio
             if (size <= 0)
                 throw new Exception(string.Format("Failed to load object (stream size: {0})!", size));
             byte[] arr = new byte[size];
-            stm.Read(arr, 0, (int)size);
+            int count = stm.Read(arr, 0, (int)size);
 
             StreamClass memstrm = new StreamClass();
             uint written;
@@ -83,7 +83,7 @@ namespace ALRINOR.Renvirio
 
             LoadObject((IStream)memstrm, strAssembly, out obj);
             memstrm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out end);
-            stm.Seek((long)end, SeekOrigin.Current);
+            stm.Seek((long)end - count, SeekOrigin.Current);
         }
 
         public static void LoadObject(IStream stm, string strAssembly, out Object obj)
