@@ -1157,7 +1157,7 @@ namespace ALRINOR.Renvirio.AppCore
                             // Date fields accept JSON null, millisecond integers, or strings;
                             // millisecond values are read as UTC since 1970 and stored as local
                             // time, the reverse of ToJson.
-                            if (value.Type == JTokenType.Null)
+                            if (value == null || value.Type == JTokenType.Null)
                             {
                                 ((IRow)feature).SetValue(i, null);
                             }
