@@ -69,6 +69,20 @@ namespace ALRINOR.Renvirio.AppCore
         }
 
 		/// <summary>
+		/// Releases the view model's OnClosed subscription when the fragment is destroyed.
+		/// </summary>
+		public override void OnDestroy()
+		{
+			var dialogEvents = ViewModel as IDialogEvents;
+			if (dialogEvents != null)
+			{
+				dialogEvents.OnClosed -= Dialog_OnClosed;
+			}
+
+			base.OnDestroy();
+		}
+
+		/// <summary>
 		/// Occurs on dialog creation.
 		/// </summary>
 		/// <param name="savedState">Saved state of the dialog.</param>
@@ -82,6 +96,7 @@ namespace ALRINOR.Renvirio.AppCore
 		    {
 		        EnsureBindingContextSet(savedState);
 
+		        (ViewModel as IDialogEvents).OnClosed -= Dialog_OnClosed;
 		        (ViewModel as IDialogEvents).OnClosed += Dialog_OnClosed;
 
 		        // The OnClosed subscription above comes first, so the dialog can be closed from
