@@ -242,6 +242,7 @@ namespace ALRINOR.Renvirio.AppCore
                 m_decimalFilter = new DecimalFilter(m_cultureInfo.NumberFormat.NumberDecimalSeparator[0], NumberOfDecimals);
 
                 NumberOfDecimals = 5;
+                NumberOfPreDecimals = 99;
                 InputType = InputTypes.NumberFlagDecimal | InputTypes.NumberFlagSigned;
                 AddInputFilter(m_decimalFilter);
 
