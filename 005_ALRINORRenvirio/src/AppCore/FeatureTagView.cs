@@ -609,7 +609,7 @@ namespace ALRINOR.Renvirio.AppCore
                 //right space is not enough
                 else if (m_layoutParams.LeftMargin + m_layoutParams.Width > m_vgParent.Width)
                    
-                    m_layoutParams.LeftMargin = m_vgParent.Width - m_layoutParams.Width - c_nTriangleWidth;
+                    m_layoutParams.LeftMargin = Math.Max(0, m_vgParent.Width - m_layoutParams.Width - c_nTriangleWidth);
 
                 //Create the triangle Path
                 Path path = new Path();
