@@ -52,7 +52,7 @@ namespace ALRINOR.Renvirio.AppCore
         {
             get
             {
-                return m_destinationStream.Length + m_cache.Length;
+                return Math.Max(m_destinationStream.Length, m_destinationStream.Position + m_cache.Length);
             }
         }
 
@@ -94,10 +94,11 @@ namespace ALRINOR.Renvirio.AppCore
         public void MoveToInsertionPosition(string insertionString)
         {
             int read = 0;
+            byte[] toFind = Encoding.UTF8.GetBytes(insertionString);
             while ((read = m_destinationStream.Read(m_buffer, 0, m_buffer.Length)) > 0)
             {
                 //Search for the insertion String starting in the buffer
-                int _start = IndexOfSequence(m_buffer, Encoding.UTF8.GetBytes(insertionString), read);
+                int _start = IndexOfSequence(m_buffer, toFind, read);
                 if (_start >= 0)
                 {
                     //found the start
@@ -109,6 +110,10 @@ namespace ALRINOR.Renvirio.AppCore
                     return;
 
                 }
+
+                //step back so a string spanning two chunks is found in the next one
+                if (read > toFind.Length - 1)
+                    m_destinationStream.Position -= toFind.Length - 1;
             }
         }
 
