@@ -224,9 +224,12 @@ namespace ALRINOR.Renvirio.AppCore
                 req.Method = "POST";
                 req.AllowAutoRedirect = true;
                 req.MaximumAutomaticRedirections = 2;
-                WebResponse resp = req.GetResponse();
-                StreamReader reader = new StreamReader(resp.GetResponseStream());
-                string strResult = reader.ReadToEnd().Trim();
+                string strResult;
+                using (WebResponse resp = req.GetResponse())
+                using (StreamReader reader = new StreamReader(resp.GetResponseStream()))
+                {
+                    strResult = reader.ReadToEnd().Trim();
+                }
 
                 switch (strResult)
                 {
@@ -399,8 +402,10 @@ namespace ALRINOR.Renvirio.AppCore
 
         protected string GetResponse(string url)
         {
-            StreamReader reader = new StreamReader(GetResponseStream(url));
-            return reader.ReadToEnd();
+            using (StreamReader reader = new StreamReader(GetResponseStream(url)))
+            {
+                return reader.ReadToEnd();
+            }
         }
 
         protected Stream GetResponseStream(string url)
@@ -610,6 +615,7 @@ namespace ALRINOR.Renvirio.AppCore
                 {
                     log.Debug(ex.Message, ex);
                 }
+                string language = Language;
                 try
                 {
                     if (string.IsNullOrWhiteSpace(releaseNotes))
@@ -621,6 +627,10 @@ namespace ALRINOR.Renvirio.AppCore
                 catch (Exception ex)
                 {
                     log.Debug(ex.Message, ex);
+                }
+                finally
+                {
+                    Language = language;
                 }
             }
             return releaseNotes;
@@ -692,7 +702,7 @@ namespace ALRINOR.Renvirio.AppCore
                 }
                 set
                 {
-                    MaintenanceValue = value.ToString();
+                    MaintenanceValue = value.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
                 }
             }
 
