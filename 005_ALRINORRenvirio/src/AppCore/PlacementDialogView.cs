@@ -62,18 +62,20 @@ namespace ALRINOR.Renvirio.AppCore
             }
 
             var dlg = builder.Create();
-            if (m_vmPlacement != null)
+            if (m_vmPlacement != null && m_vmPlacement != m_vmSubscribed)
             {
-                // The handler captures this dialog instance and ignores the result value.
+                // The handler cancels the fragment's current dialog and ignores the result value.
                 m_vmPlacement.OnClosed += result =>
                 {
-                    dlg.Cancel();
+                    Dialog?.Cancel();
                 };
+                m_vmSubscribed = m_vmPlacement;
             }
             return dlg;
         }
 
         private static ILog log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
         PlacementDialogViewModel m_vmPlacement;
+        PlacementDialogViewModel m_vmSubscribed;
     }
 }
