@@ -61,12 +61,15 @@ namespace ALRINOR.Renvirio.AppCore
             }
 
             var dlg = builder.Create();
-            if (m_vmProjectBackup != null)
+            m_dlgCurrent = dlg;
+            if (m_vmProjectBackup != null && m_vmProjectBackup != m_vmHooked)
             {
-                // The view model's close event cancels exactly the dialog created in this call.
+                // The view model's close event cancels the most recently created dialog.
+                m_vmHooked = m_vmProjectBackup;
                 m_vmProjectBackup.OnClosed += result =>
                 {
-                    dlg.Cancel();
+                    if (m_dlgCurrent != null)
+                        m_dlgCurrent.Cancel();
                 };
             }
             return dlg;
@@ -74,5 +77,7 @@ namespace ALRINOR.Renvirio.AppCore
 
         private static ILog log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
         ProjectBackupDialogViewModel m_vmProjectBackup;
+        ProjectBackupDialogViewModel m_vmHooked;
+        AlertDialog m_dlgCurrent;
     }
 }
