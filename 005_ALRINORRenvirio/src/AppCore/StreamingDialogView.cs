@@ -29,6 +29,16 @@ namespace ALRINOR.Renvirio.AppCore
     {
 		// dialog view model
 		StreamingDialogViewModel m_vmStreaming;
+
+		// dialog currently shown for the view model
+		AlertDialog m_dlgStreaming;
+
+		private void OnViewModelClosed(DialogViewResult result)
+		{
+			// close the dialog
+			if (m_dlgStreaming != null)
+				m_dlgStreaming.Cancel();
+		}
 		
 		/// <summary>
 		/// Only allowed to re-use dialog window across device rotation
@@ -84,16 +94,15 @@ namespace ALRINOR.Renvirio.AppCore
 
 			// create the dialog
             var dlg = builder.Create();
+			m_dlgStreaming = dlg;
 			
 			// process the response
 			if (m_vmStreaming != null)
 			{
 				// Any close result cancels the dialog, and the result value is not used. If the
 				// cast failed, m_vmStreaming is null and no close handler is attached.
-				m_vmStreaming.OnClosed += (DialogViewResult result) => {
-					// close the dialog
-					dlg.Cancel();
-				};
+				m_vmStreaming.OnClosed -= OnViewModelClosed;
+				m_vmStreaming.OnClosed += OnViewModelClosed;
 			}
 
 			// return new dialog
