@@ -88,12 +88,18 @@ namespace ALRINOR.Renvirio.AppCore
 			// process result
             if (ViewModel != null)
             {
-				// The view model closing cancels the dialog; this handler is attached on each
-				// OnCreateDialog that has a view model.
-				ViewModel.OnClose += (object sender, EventArgs args) => {
-                	// stop the loop
-                	dlg.Cancel();
-            	};
+				// The view model closing cancels the current dialog; this handler is attached once
+				// per view model.
+				closeDialog = dlg;
+				if (closeSource != ViewModel)
+				{
+					closeSource = ViewModel;
+					ViewModel.OnClose += (object sender, EventArgs args) => {
+                		// stop the loop
+                		if (closeDialog != null)
+                			closeDialog.Cancel();
+            		};
+				}
             }
 
 			// return dialog
@@ -118,5 +124,8 @@ namespace ALRINOR.Renvirio.AppCore
         }
 
         private static log4net.ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+
+        private Dialog closeDialog;
+        private UpdateFeaturesDialogViewModel closeSource;
 	}
 }
