@@ -37,6 +37,11 @@ namespace ALRINOR.Renvirio.AppCore
 		/// The private m_dialog.
 		/// </summary>
 		private Dialog m_dialog;
+
+		/// <summary>
+		/// The handler attached to the view model's PropertyChanged by OnCreateDialog.
+		/// </summary>
+		private System.ComponentModel.PropertyChangedEventHandler m_propertyChangedHandler;
        
 		/// <summary>
 		/// Raises the create dialog event.
@@ -76,7 +81,7 @@ namespace ALRINOR.Renvirio.AppCore
 
                 // Later changes reload the page: Url through LoadUrl, Text as plain text and Html
                 // as UTF-8 HTML, while other property names are ignored.
-                this.ViewModel.PropertyChanged += (sender, args) =>
+                m_propertyChangedHandler = (sender, args) =>
                 {
                     switch (args.PropertyName)
                     {
@@ -94,6 +99,7 @@ namespace ALRINOR.Renvirio.AppCore
 
                     }
                 };
+                this.ViewModel.PropertyChanged += m_propertyChangedHandler;
 
                 // The first load prefers Url, then Html, then Text; with both Url and Html set
                 // only the Url loads, and blank or whitespace values count as unset.
@@ -126,10 +132,7 @@ namespace ALRINOR.Renvirio.AppCore
 				m_dialog.SetCanceledOnTouchOutside(true);
 
 				// process result
-				ViewModel.OnClosed += (DialogViewResult result) => {
-					// close the dialog
-					m_dialog.Dismiss();
-				};
+				ViewModel.OnClosed += OnViewModelClosed;
 
 
             }
@@ -139,6 +142,22 @@ namespace ALRINOR.Renvirio.AppCore
             }
             return m_dialog;
 
+        }
+
+        private void OnViewModelClosed(DialogViewResult result)
+        {
+            // close the dialog
+            m_dialog.Dismiss();
+        }
+
+        public override void OnDestroyView()
+        {
+            if (ViewModel != null)
+            {
+                ViewModel.PropertyChanged -= m_propertyChangedHandler;
+                ViewModel.OnClosed -= OnViewModelClosed;
+            }
+            base.OnDestroyView();
         }
 
         private static log4net.ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
