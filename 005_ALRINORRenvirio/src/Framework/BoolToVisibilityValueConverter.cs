@@ -17,7 +17,9 @@ namespace ALRINOR.Renvirio.Framework
 
         protected override bool ConvertBack(ViewStates value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value == ViewStates.Visible;
+            var paramString = parameter as string;
+            var visible = value == ViewStates.Visible;
+            return paramString != null && paramString == "true" ? !visible : visible;
         }
     }
 }
