@@ -29,7 +29,7 @@ namespace ALRINOR.Renvirio.Framework
             
             string items = string.Join(" | ", value.Select(item => item.Text));
             if (parameter is int)            
-                return $"{new string(items.Take((int)parameter-3).ToArray())}...";
+                return items.Length > (int)parameter ? $"{new string(items.Take((int)parameter-3).ToArray())}..." : items;
             
             return items;                
         }
