@@ -532,16 +532,18 @@ namespace ALRINOR.Renvirio.Framework
             }
             else
             {
+                ((IContextMenuEvents)m_ChildContextMenu).OnMenuExecuted -= ContextMenuView_OnMenuItemExecuted;
                 CloseMenu(false);
                 if (OnMenuExecuted != null)
                 {
-                    // Exceptions from listeners are discarded here without being logged.
+                    // Exceptions from listeners are logged here.
                     try
                     {
                         OnMenuExecuted(menuItem);
                     }
-                    catch
+                    catch (Exception e)
                     {
+                        log.Error(e);
                     }
                 }
             }
@@ -703,7 +705,7 @@ namespace ALRINOR.Renvirio.Framework
         }
 
         /// <summary>
-        /// Walks down to index 1 and stops there, so index 0 is kept; no redraw is requested.
+        /// Walks down to index 1 and stops there, so index 0 is kept; a redraw is then requested.
         /// </summary>
         public void Clear()
         {
@@ -712,6 +714,7 @@ namespace ALRINOR.Renvirio.Framework
             {
                 m_listMenuItems.RemoveAt(i);
             }
+            Invalidate();
         }
 
         #endregion IContextMenu interface implementations
