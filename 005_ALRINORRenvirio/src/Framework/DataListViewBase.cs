@@ -259,6 +259,24 @@ namespace ALRINOR.Renvirio.Framework
       }
     }
 
+    protected override void OnStart()
+    {
+      try
+      {
+        base.OnStart();
+
+        if (ViewModel.FolderSelectionController is IFolderSelectionControllerEvents)
+        {
+          ((IFolderSelectionControllerEvents)ViewModel.FolderSelectionController).OnFolderSelectedFinished -= OnFolderSelectedFinished;
+          ((IFolderSelectionControllerEvents)ViewModel.FolderSelectionController).OnFolderSelectedFinished += OnFolderSelectedFinished;
+        }
+      }
+      catch (System.Exception ex)
+      {
+        log.Error(ex);
+      }
+    }
+
     protected override void OnResume()
     {
       try
@@ -392,12 +410,17 @@ namespace ALRINOR.Renvirio.Framework
     {
       try
       {
-        // Visibility changes only when more than one item is selected; with one item or none, the
-        // menu items are left as they are.
+        // With more than one item selected, visibility follows the multi-select flags; with one
+        // item or none, the menu items are shown again.
         if (ViewModel.SelectedItems.Count > 1)
         {
           m_menuItmAddData.SetVisible(ViewModel.SupportedSelections.HasFlag(DataListViewModelBase.SelectionModeActions.AddMultiSelect));
           m_menuItmDelData.SetVisible(ViewModel.SupportedSelections.HasFlag(DataListViewModelBase.SelectionModeActions.DeleteMultiSelect));
+        }
+        else
+        {
+          m_menuItmAddData.SetVisible(true);
+          m_menuItmDelData.SetVisible(true);
         }
       }
       catch (System.Exception ex)
