@@ -91,15 +91,14 @@ namespace ALRINOR.Renvirio.Framework
 
 		public string CurrentDir { get; protected set; }
 		/// <summary>
-		/// Both this command and AddData are cached in m_cmdAddData, so whichever getter runs first
-		/// decides the handler that both return.
+		/// This command is cached separately from AddData, so each returns its own handler.
 		/// </summary>
 		public ICommand FolderSelectedCommand
 		{
 			get
 			{
-				m_cmdAddData = m_cmdAddData ?? new MvxCommand(FolderSelected);
-				return m_cmdAddData;
+				m_cmdFolderSelected = m_cmdFolderSelected ?? new MvxCommand(FolderSelected);
+				return m_cmdFolderSelected;
 			}
 		}
 
@@ -495,11 +494,8 @@ namespace ALRINOR.Renvirio.Framework
 							// event for it. The handler then clears the flag on the reported item
 							// and reorders the list, since validity may have changed.
 							newItem.IsLoading = true;
-							(selectionController as ICloudStorageFileSelectionControllerEvents).OnDataItemAddedFinished += (ISelectableItemViewModel addedItem) =>
-							{
-								(addedItem as DataItem).IsLoading = false;
-								ReorderDataItems();
-							};
+							(selectionController as ICloudStorageFileSelectionControllerEvents).OnDataItemAddedFinished -= HandleDataItemAddedFinished;
+							(selectionController as ICloudStorageFileSelectionControllerEvents).OnDataItemAddedFinished += HandleDataItemAddedFinished;
 						}
 						selectionController.OnDataItemAdded(item, newItem);
 					}
@@ -512,6 +508,12 @@ namespace ALRINOR.Renvirio.Framework
 				log.Error(ex);
 				throw;
 			}
+		}
+
+		private void HandleDataItemAddedFinished(ISelectableItemViewModel addedItem)
+		{
+			(addedItem as DataItem).IsLoading = false;
+			ReorderDataItems();
 		}
 
 		/// <summary>
@@ -659,6 +661,11 @@ namespace ALRINOR.Renvirio.Framework
 					catch (Exception e)
 					{
 						log.Error(e);
+						if (m_dialog != null)
+						{
+							m_dialog.Close();
+						}
+						m_NotificationManager.ShowLong(e.Message);
 					}
 				});
 				t.Start();
@@ -1145,6 +1152,7 @@ namespace ALRINOR.Renvirio.Framework
 		protected DataItem m_backwardItem;
 		protected IMvxBundle m_bundleParameters;
 		protected MvxCommand m_cmdAddData;
+		protected MvxCommand m_cmdFolderSelected;
 		protected MvxCommand m_cmdClearSelection;
 		protected MvxCommand m_cmdDelSelection;
 		protected MvxCommand<DataItem> m_cmdOpenDataSource;
