@@ -611,9 +611,11 @@ namespace ALRINOR.Renvirio.Framework
         {
             // A new name goes to the front, so the newest server is listed first; an existing name
             // keeps its position, so nothing is duplicated.
-            if (!List.Contains(wmsService.Name))
+            List<string> serverList = List;
+            if (!serverList.Contains(wmsService.Name))
             {
-                List.Insert(0, wmsService.Name);
+                serverList.Insert(0, wmsService.Name);
+                List = serverList;
             }
 
             IWebServiceConnection connection = (IWebServiceConnection)wmsService;
@@ -700,9 +702,11 @@ namespace ALRINOR.Renvirio.Framework
         /// </summary>
         public void SetService(IWebService webService)
         {
-            if (!List.Contains(webService.Name))
+            List<string> serverList = List;
+            if (!serverList.Contains(webService.Name))
             {
-                List.Insert(0, webService.Name);
+                serverList.Insert(0, webService.Name);
+                List = serverList;
             }
 
             IWebServiceConnection connection = (IWebServiceConnection) webService;
