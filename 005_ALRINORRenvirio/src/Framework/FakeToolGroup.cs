@@ -102,7 +102,7 @@ namespace ALRINOR.Renvirio.Framework
         /// <summary>
 		/// returns the canvasgfx of the tool group. this typically is the icon of it's child the tool..
 		/// </summary>
-		public Bitmap Bitmap => m_tool.Bitmap;
+		public Bitmap Bitmap => m_tool?.Bitmap;
 
         /// <summary>
         /// Gets the tool's current state. This property is read- only.
