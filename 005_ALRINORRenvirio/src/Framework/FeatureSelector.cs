@@ -489,7 +489,7 @@ namespace ALRINOR.Renvirio.Framework
             float top = (m_iTextHeight - rectT.Height()) / 2f + rectT.Height();
             if (bMaxWidth)
             {                
-                int iMaxWidth = m_iTextMaxWidth- (tag.Bitmap != null ? m_iTextHeight + m_iMargin : 0);
+                int iMaxWidth = m_iTextMaxWidth - (m_iTextHeight + m_iMargin);
                 m_paintText.GetTextBounds(tag.Name, 0, tag.Name.Length, rectT);
                 // Estimates how many characters fit by assuming equal character widths, minus two.
                 // With 1000 pixels free and a 50 character name measuring 2000 pixels, that is
@@ -548,9 +548,10 @@ namespace ALRINOR.Renvirio.Framework
         {
             set
             {
-                if (m_layoutParent != null)
+                ViewGroup currentParent = Parent as ViewGroup;
+                if (currentParent != null)
                 {
-                    m_layoutParent.RemoveView(this);
+                    currentParent.RemoveView(this);
                 }
 
                 m_layoutParent = value;
@@ -787,7 +788,10 @@ namespace ALRINOR.Renvirio.Framework
                     m_ftSelector.Hide();
                     }
                 }
-                catch { }
+                catch (Exception exc)
+                {
+                    log.Error(exc);
+                }
                 // OnTouchEvent ignores the detector's result, so returning false does not change
                 // touch handling.
                 return false;
