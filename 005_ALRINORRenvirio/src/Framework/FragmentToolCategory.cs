@@ -52,6 +52,7 @@ namespace ALRINOR.Renvirio.Framework
             // A new root is created on every view creation; a category set earlier is applied to
             // it just below.
             m_layout = new LinearLayout(this.Activity);
+            m_layout.Orientation = Android.Widget.Orientation.Vertical;
             try
             {
                 if (m_category != null)
