@@ -2,7 +2,7 @@
  * Shows the licence request screen as a plain dialog. Its content is inflated through the
  * MvvmCross binding context, so the layout's bindings attach to the view model. The dialog
  * dismisses itself when the view model raises OnClosed. If creation fails, the exception is logged
- * and null is returned instead of a dialog.
+ * and rethrown instead of returning a dialog.
  */
 using System;
 using System.Reflection;
@@ -68,6 +68,7 @@ namespace ALRINOR.Renvirio.Framework
       catch (System.Exception ex)
       {
         log.Error(ex);
+        throw;
       }
 
       return dlg;
