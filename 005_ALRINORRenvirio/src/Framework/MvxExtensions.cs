@@ -75,7 +75,7 @@ namespace ALRINOR.Renvirio.Framework
                     viewType = Type.GetType(assemblyName.Replace(t.FullName, className.Substring(0, className.Length - 5)));
                     vc.Add(t, viewType);
                 }
-                if (viewType == null) // Если и так не удалось найти View, то берём View вызывающей ViewModel
+                if (viewType == null && viewModel != null) // Если и так не удалось найти View, то берём View вызывающей ViewModel
                     viewType = vc.GetViewType(viewModel.GetType());
 
                 MvxDialogFragment dialogRetViewM = Activator.CreateInstance(viewType) as MvxDialogFragment;
@@ -87,6 +87,7 @@ namespace ALRINOR.Renvirio.Framework
             }
             catch(Exception)
             {
+                throw;
             }
         }
 
