@@ -40,7 +40,7 @@ namespace ALRINOR.Renvirio.Framework
                 {
                     int indexNumberDecimals = strParameter.IndexOf('/');
                     if (indexNumberDecimals < 0)
-                        indexNumberDecimals = strParameter.IndexOf(':') + 1;
+                        indexNumberDecimals = (strParameter.IndexOf(':') >= 0) ? (strParameter.IndexOf(':') + 1) : -1;
                     else
                         indexNumberDecimals = (trycast<IProjectedCoordinateSystem>.obj(value.SpatialReference)) ? (indexNumberDecimals + 1) : (indexNumberDecimals - 1);
 
