@@ -22,6 +22,10 @@ namespace  ALRINOR.Renvirio.Framework
         {
             var intent = new Android.Content.Intent(Android.App.Application.Context, typeof(NotificationActionActivity));
             int id = m_actions.Count;
+            while (m_actions.ContainsKey(id))
+            {
+                id++;
+            }
 
             intent.PutExtra("id", id);
             if (m_actions.ContainsKey(id))
