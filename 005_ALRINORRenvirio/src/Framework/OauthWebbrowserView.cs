@@ -146,10 +146,11 @@ namespace ALRINOR.Renvirio.Framework
       {
         base.OnResume();
 
-        // Reloads the view model's Url each time the activity returns to the foreground. After a
-        // redirect, that Url is the address just received in OnNewIntent, because OnNewIntent runs
-        // before OnResume.
-        m_webView.LoadUrl(ViewModel.Url);
+        // When the web view exists, reloads the view model's Url each time the activity returns to
+        // the foreground. After a redirect, that Url is the address just received in OnNewIntent,
+        // because OnNewIntent runs before OnResume.
+        if (m_webView != null)
+          m_webView.LoadUrl(ViewModel.Url);
       }
       catch (System.Exception ex)
       {
