@@ -59,6 +59,7 @@ namespace ALRINOR.Renvirio.Framework
 
 		protected override Bitmap Convert( string value, Type targetType, object parameter, CultureInfo culture )
 		{
+			AssetFileDescriptor afd = null;
 			try
 			{
 				if ( !string.IsNullOrWhiteSpace( value ) )
@@ -91,7 +92,7 @@ namespace ALRINOR.Renvirio.Framework
 					float angle = GetExifAngle( exifInterface );
 
 					var matrix = new Matrix();
-					if ( orientation > 0 )
+					if ( angle > 0 )
 					{
 						matrix.PreRotate( angle );
 					}
@@ -103,7 +104,7 @@ namespace ALRINOR.Renvirio.Framework
 					// A bounds-only decode fills OutWidth and OutHeight without allocating pixels;
 					// the same descriptor is decoded again below for the real image.
 					bmOptions.InJustDecodeBounds = true;
-					AssetFileDescriptor afd = Application.Context.ContentResolver.OpenAssetFileDescriptor( uriPicture , "r" );
+					afd = Application.Context.ContentResolver.OpenAssetFileDescriptor( uriPicture , "r" );
 
 					BitmapFactory.DecodeFileDescriptor( afd.FileDescriptor , null , bmOptions );
 					Point size;
@@ -144,11 +145,14 @@ namespace ALRINOR.Renvirio.Framework
 					bmOptions.InSampleSize = CalculateInSampleSize( bmOptions , size.X , size.Y );
 					bmOptions.InJustDecodeBounds = false;
 
-					return Bitmap.CreateBitmap( BitmapFactory.DecodeFileDescriptor( afd.FileDescriptor , null , bmOptions ) ,
+					Bitmap decoded = BitmapFactory.DecodeFileDescriptor( afd.FileDescriptor , null , bmOptions );
+					float scale = Math.Min( size.X / (float)decoded.Width , size.Y / (float)decoded.Height );
+					matrix.PostScale( scale , scale );
+					return Bitmap.CreateBitmap( decoded ,
 					                            0 ,
 					                            0 ,
-					                            size.X ,
-					                            size.Y ,
+					                            decoded.Width ,
+					                            decoded.Height ,
 					                            matrix ,
 					                            true );
 				}
@@ -156,6 +160,10 @@ namespace ALRINOR.Renvirio.Framework
 			catch ( Exception e )
 			{
 				log.Debug( e.Message , e );
+			}
+			finally
+			{
+				afd?.Close();
 			}
 			// A blank path, or an exception logged above, ends here, so the binding always
 			// receives a bitmap.
