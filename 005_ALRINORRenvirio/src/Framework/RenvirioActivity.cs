@@ -279,7 +279,10 @@ namespace ALRINOR.Renvirio.Framework
 			try
 			{
 				base.OnDestroy();        
-				ThemeManager.ActiveView = null;
+				if (object.ReferenceEquals(ThemeManager.ActiveView, this))
+				{
+					ThemeManager.ActiveView = null;
+				}
 			}
             catch (Exception exc)
             {
@@ -341,7 +344,7 @@ namespace ALRINOR.Renvirio.Framework
 			{ 
                 bool isAutoRotate = Android.Provider.Settings.System.GetInt(_activity.ContentResolver, Settings.System.AccelerometerRotation, 0) == 1;
 
-                _activity.RequestedOrientation = isAutoRotate ? ScreenOrientation.FullSensor : ScreenOrientation.SensorPortrait;
+                _activity.RequestedOrientation = ALRINOR.Renvirio.SystemInfo.IsRenvirio20() ? ScreenOrientation.Portrait : (isAutoRotate ? ScreenOrientation.FullSensor : ScreenOrientation.SensorPortrait);
 			}
 			catch (Exception)
 			{
