@@ -49,8 +49,8 @@ namespace ALRINOR.Renvirio.Framework
 
                 RequestedOrientation = ScreenOrientation.Portrait;
                 
-                // Set here and reset to null in OnDestroy, so ThemeManager refers to this activity
-                // only while it exists.
+                // Set here and reset to null in OnDestroy if still set to this activity, so
+                // ThemeManager refers to this activity only while it exists.
                 ThemeManager.ActiveView = this;
                 SetTheme(Theme);
 
@@ -72,7 +72,10 @@ namespace ALRINOR.Renvirio.Framework
             try
             {
                 base.OnDestroy();
-                ThemeManager.ActiveView = null;
+                if (object.ReferenceEquals(ThemeManager.ActiveView, this))
+                {
+                    ThemeManager.ActiveView = null;
+                }
             }
             catch (Exception e)
             {
