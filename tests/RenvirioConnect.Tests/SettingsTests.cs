@@ -33,5 +33,22 @@ namespace RenvirioConnect.Tests
             Assert.NotNull(loaded.Get(SurveySettings.Name));
             Directory.Delete(Path.GetDirectoryName(file), true);
         }
+
+        [Fact]
+        public void ATruncatedSettingsFileStillGivesTheDefaultGroups()
+        {
+            string file = Path.Combine(Android.App.Application.Context.FilesDir.AbsolutePath, "settings-" + Guid.NewGuid().ToString("N"), "SystemSettings.dat");
+            var settings = new SystemSettingsManager { File = file };
+            settings.Load();
+            settings.Save();
+            byte[] bytes = File.ReadAllBytes(file);
+            File.WriteAllBytes(file, bytes[..(bytes.Length / 2)]);
+
+            var loaded = new SystemSettingsManager { File = file };
+            loaded.Load();
+            Assert.Equal(101, ((UnitSettings)loaded.Get(UnitSettings.Name)).UnitOfLength.Code);
+            Assert.NotNull(loaded.Get(PositionSettings.Name));
+            Directory.Delete(Path.GetDirectoryName(file), true);
+        }
     }
 }

@@ -93,16 +93,24 @@ namespace ALRINOR.Renvirio.Framework
 					// checks below fill it.
 					if(IO.File.Exists(File))
 					{
-						// Load system settings
-						BinaryFormatter formatter = new BinaryFormatter();
-						formatter.Binder = new CustomSerializationBinder();
-						using (FileStream stream = new FileStream(File, FileMode.Open, FileAccess.Read))
+						try
 						{
-							// Only the copy's property list is kept, so this instance, its lock
-							// and its File path stay the ones callers already hold.
-							SystemSettingsManager settings = (SystemSettingsManager)formatter.Deserialize(stream);
-							m_lstProperties = settings.m_lstProperties;
-							stream.Close();
+							// Load system settings
+							BinaryFormatter formatter = new BinaryFormatter();
+							formatter.Binder = new CustomSerializationBinder();
+							using (FileStream stream = new FileStream(File, FileMode.Open, FileAccess.Read))
+							{
+								// Only the copy's property list is kept, so this instance, its lock
+								// and its File path stay the ones callers already hold.
+								SystemSettingsManager settings = (SystemSettingsManager)formatter.Deserialize(stream);
+								m_lstProperties = settings.m_lstProperties;
+								stream.Close();
+							}
+						}
+						catch (Exception ex)
+						{
+							// An unreadable file is logged, and the default checks below still run.
+							log.Error(ex);
 						}
 					}
 
@@ -164,8 +172,8 @@ namespace ALRINOR.Renvirio.Framework
 				}
 				catch (Exception e)
 				{
-					// Any failure, such as a corrupt file, is only logged, and the default checks
-					// after the failing step are skipped.
+					// Any other failure is only logged, and the default checks after the failing
+					// step are skipped.
 					log.Error(e);
 				}
 			}
@@ -181,7 +189,7 @@ namespace ALRINOR.Renvirio.Framework
 					// The temporary path swaps the extension, so settings.dat becomes
 					// settings.tmp; an interrupted write then leaves the old settings file
 					// untouched.
-					string strTmpFile = File.Replace(IO.Path.GetExtension(File), ".tmp");
+					string strTmpFile = IO.Path.ChangeExtension(File, ".tmp");
 					using (FileStream stream = IO.File.Create(strTmpFile))
 					{
 						formatter.Serialize(stream, this);
