@@ -27,12 +27,15 @@ namespace ALRINOR.Renvirio.Framework
 				while ( nodeItr.MoveNext() )
 				{
 					XPathNavigator newNav = nodeItr.Current.Clone();
+					m_strName = newNav.GetAttribute( "name", string.Empty );
+					m_strDescription = newNav.GetAttribute( "description", string.Empty );
 					m_lstTools.Add( ToolFactory.ParseXML( newNav ) );
 				}
 			}
 			catch ( System.Exception ex )
 			{
 				Console.WriteLine( ex.Message );
+				throw;
 			}
 		}
 
