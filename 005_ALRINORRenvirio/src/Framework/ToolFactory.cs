@@ -23,7 +23,8 @@ namespace ALRINOR.Renvirio.Framework
 			nodeItr.MoveNext();
 			String strClassName = nodeItr.Current.Value;
 
-			Type t = Assembly.Load( strAssemblyFile ).GetType( strClassName );
+			Assembly assembly = Assembly.Load( strAssemblyFile );
+			Type t = assembly.GetType( String.IsNullOrEmpty( strAssemblyNamespace ) ? strClassName : strAssemblyNamespace + "." + strClassName ) ?? assembly.GetType( strClassName );
 			ITool tool = (ITool)Activator.CreateInstance( t );
 			return tool;
 		}
