@@ -15,7 +15,7 @@ namespace ALRINOR.Renvirio.Framework
 
 		public ToolGroup()
 		{
-			m_guid = new Guid();
+			m_guid = Guid.NewGuid();
 			m_lstTools = new List<ITool>();
 		}
 		#endregion
@@ -177,6 +177,7 @@ namespace ALRINOR.Renvirio.Framework
 			set
 			{
 				m_lstTools.Clear();
+				m_selectedTool = null;
 				foreach ( ITool tool in value )
 				{
 					AddTool( tool );
