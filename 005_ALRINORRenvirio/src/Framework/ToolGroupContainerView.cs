@@ -175,7 +175,7 @@ namespace ALRINOR.Renvirio.Framework
 
             ft.AddToBackStack(null);
             // Create and show the dialog.
-            frgToolTip.Show(fm, "dialog");
+            frgToolTip.Show(ft, "dialog");
         }
         /// <summary>
         /// Only shows a short toast with the tool's name, and v must be a ToolButtonCtrl.
