@@ -145,6 +145,10 @@ namespace ALRINOR.Renvirio.Framework
 
                 iArrowWidth -= 15;
                 iArrowHeight -= 15;
+                if (iArrowWidth < 1)
+                    iArrowWidth = 1;
+                if (iArrowHeight < 1)
+                    iArrowHeight = 1;
 
                 bitmap = Bitmap.CreateBitmap(iWidth, iHeight, bmp.GetConfig());
                 Canvas canvas = new Canvas(bitmap);
@@ -438,9 +442,9 @@ namespace ALRINOR.Renvirio.Framework
             }
             tt.AddToBackStack(null);
 
-            // The dialog is shown through the activity's FragmentManager under the tag "dialog",
-            // the same tag searched for above.
-            newFragment.Show(ft, "dialog");
+            // The dialog is shown through the transaction above, which also commits the removal,
+            // under the tag "dialog", the same tag searched for above.
+            newFragment.Show(tt, "dialog");
 
             
         }
@@ -486,6 +490,7 @@ namespace ALRINOR.Renvirio.Framework
                     {
                         m_container.RemoveTool(i);
                     }
+                    break;
                 }
             }
         }
