@@ -49,14 +49,14 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public DateTime StartObservationTime
         {
             get { return m_dtStart; }
-            set { m_dtStart = value.Kind == DateTimeKind.Unspecified ? new DateTime ( value.Ticks, DateTimeKind.Utc ) : value; }
+            set { m_dtStart = value.Kind == DateTimeKind.Unspecified ? new DateTime ( value.Ticks, DateTimeKind.Utc ) : value.ToUniversalTime (); }
         }
 
         [Column ( "EndObservationTime" )]
         public DateTime EndObservationTime
         {
             get { return m_dtEnd; }
-            set { m_dtEnd = value.Kind == DateTimeKind.Unspecified ? new DateTime ( value.Ticks, DateTimeKind.Utc ) : value; }
+            set { m_dtEnd = value.Kind == DateTimeKind.Unspecified ? new DateTime ( value.Ticks, DateTimeKind.Utc ) : value.ToUniversalTime (); }
         }
 
 
