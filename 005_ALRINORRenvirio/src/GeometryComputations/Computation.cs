@@ -8,6 +8,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -49,13 +50,13 @@ namespace ALRINOR.Renvirio.GeometryComputations
 
         /// <summary>
         /// Constant term plus the parts-per-million term. Example: distance 1000 with the defaults
-        /// gives 10 + 1000*5*1e-6 = 10.005. A NaN distance or ppm drops the ppm term.
+        /// gives 10 + 1000*5*1e-3 = 15. A NaN distance or ppm drops the ppm term.
         /// </summary>
         protected double ComputeDistanceAccuracy(double dDistance)
         {
             return m_dStdDevDistance + (double.IsNaN(dDistance) || double.IsNaN(m_dStdDevDistancePPM) ?
                                         0 :
-                                        dDistance * m_dStdDevDistancePPM * 1e-6);
+                                        dDistance * m_dStdDevDistancePPM * 1e-3);
         }
 
         /// <summary>
@@ -85,8 +86,8 @@ namespace ALRINOR.Renvirio.GeometryComputations
 
                     // Each '/'-separated segment containing "B:" or "D:" is used. Its first two
                     // characters are skipped, and the first signed decimal number is parsed with
-                    // the current culture.
-                    string[] szAccuracies = dev.Accuracy.Split('/');
+                    // the invariant culture. "+/-" signs are removed before splitting.
+                    string[] szAccuracies = dev.Accuracy.Replace("+/-", "").Split('/');
 
                     string szA = szAccuracies.Where(x => x.Contains("B:")).FirstOrDefault();
                     if (!string.IsNullOrEmpty(szA))
@@ -94,7 +95,7 @@ namespace ALRINOR.Renvirio.GeometryComputations
                         Match matchStdDev = regex.Match(szA.Substring(2));
                         if (matchStdDev.Success)
                         {
-                            m_dStdDevBearing = Double.Parse(matchStdDev.Value);
+                            m_dStdDevBearing = Double.Parse(matchStdDev.Value, CultureInfo.InvariantCulture);
                         }
                     }
 
@@ -104,7 +105,7 @@ namespace ALRINOR.Renvirio.GeometryComputations
                         Match matchStdDev = regex.Match(szA.Substring(2));
                         if (matchStdDev.Success)
                         {
-                            m_dStdDevDistance = Double.Parse(matchStdDev.Value);
+                            m_dStdDevDistance = Double.Parse(matchStdDev.Value, CultureInfo.InvariantCulture);
                         }
 
                         // The ppm value is the first number after the first '+' in the segment.
@@ -116,7 +117,7 @@ namespace ALRINOR.Renvirio.GeometryComputations
                             matchStdDev = regex.Match(szA.Substring(nPlusIdx + 1));
                             if (matchStdDev.Success)
                             {
-                                m_dStdDevDistancePPM = Double.Parse(matchStdDev.Value);
+                                m_dStdDevDistancePPM = Double.Parse(matchStdDev.Value, CultureInfo.InvariantCulture);
                             }
                         }
                     }
