@@ -137,6 +137,7 @@ namespace ALRINOR.Renvirio.Survey
             catch (Exception ex)
             {
                 log.Error(ex);
+                return null;
             }
             return fsl;
         }
