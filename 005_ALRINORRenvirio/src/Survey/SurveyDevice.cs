@@ -119,12 +119,11 @@ namespace ALRINOR.Renvirio.Survey
                 }
                 catch (Exception e)
                 {
-                    // A failed query is only logged, and the getter falls through to an empty
-                    // list, so callers never get null.
+                    // A failed query is logged and passed on to the caller, so a failure is never
+                    // mistaken for a device without offsets.
                     log.Error(e);
+                    throw;
                 }
-
-                return new List<SurveyDeviceOffset>();
             }
         }
 
