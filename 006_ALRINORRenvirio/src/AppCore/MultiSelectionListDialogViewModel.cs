@@ -40,7 +40,7 @@ namespace ALRINOR.Renvirio.AppCore
             }
             catch (Exception ex)
             {
-
+                log.Error(ex);
             }
         }
 
