@@ -30,6 +30,10 @@ namespace ALRINOR.Renvirio.AppCore
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            if (BindingContext is INotifyPropertyChanged context)
+            {
+                context.PropertyChanged -= ViewModel_PropertyChanged;
+            }
             if (BindingContext is IDialog viewModel)
             {
                 viewModel.OnExit();
