@@ -42,6 +42,8 @@ namespace ALRINOR.Renvirio.AppCore
                     List<SettingsItemViewModel> items = new List<SettingsItemViewModel>();
                     foreach (Type type in types)
                     {
+                        if (type == null)
+                            continue;
                         object item = Activator.CreateInstance(type);
 
                         items.Add(item as SettingsItemViewModel);
