@@ -33,13 +33,13 @@ namespace ALRINOR.Renvirio.AppCore
         {
             try
             {
+                base.Title = title;
                 if (selectedIndex >= 0 && selectedIndex < Items.Count)
                     Items[selectedIndex].IsActive = true;
-                base.Title = title;
             }
             catch (Exception ex)
             {
-
+                log.Error(ex);
             }
         }
 
@@ -92,6 +92,7 @@ namespace ALRINOR.Renvirio.AppCore
 
         public override void OnOk()
         {
+            m_Confirmed = true;
             base.OnOk();
 
             if (SelectedItem == null || Items.SingleOrDefault(i => i.IsActive) != null)
@@ -120,6 +121,7 @@ namespace ALRINOR.Renvirio.AppCore
         {
             foreach (SelectableListViewItem item in Items)
             {
+                item.PropertyChanged -= ActiveChanged;
                 item.PropertyChanged += ActiveChanged;
             }
         }
