@@ -54,7 +54,7 @@ namespace ALRINOR.Renvirio.AppCore
             set
             {
                 m_strTitle = value;
-                m_bTitleVisible = !string.IsNullOrEmpty(m_strTitle);
+                IsTitleVisible = !string.IsNullOrEmpty(m_strTitle);
                 RaisePropertyChanged(() => Title);
             }
         }
@@ -161,6 +161,7 @@ namespace ALRINOR.Renvirio.AppCore
         IUnitSettings m_unitSettings;
         private ALRINOR.Renvirio.SpatialReferences.IScalarReferenceFactory m_scalarRefFactory = new ALRINOR.Renvirio.SpatialReferences.ScalarReferenceFactoryClass();
         int[] m_ArrUnits;
+        Task m_taskBuildUnits;
         IApplication RenvirioApp = Xamarin.Forms.DependencyService.Get<IApplication>();
 
         public UnitSettingsItemViewModel()
@@ -171,7 +172,7 @@ namespace ALRINOR.Renvirio.AppCore
                 m_unitSettings = RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings") as IUnitSettings;
                 Subtitle = GetUnitSubtitle();
 
-                var task = new TaskFactory().StartNew(() =>
+                m_taskBuildUnits = new TaskFactory().StartNew(() =>
                 {
                     try
                     {
@@ -213,6 +214,7 @@ namespace ALRINOR.Renvirio.AppCore
             try
             {
 
+                m_taskBuildUnits?.Wait();
                 SelectionListDialogViewModel vm = new SelectionListDialogViewModel();
                 vm.Items = m_slstCode2UnitItems.Values.ToList();
                 vm.Init(m_slstCode2UnitItems.Keys.ToList().IndexOf(m_unitSettings.UnitOfLength.Code), Strings.SelectUnit);
