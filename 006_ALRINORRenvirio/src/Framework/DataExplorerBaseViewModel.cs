@@ -342,6 +342,10 @@ namespace ALRINOR.Renvirio.Framework
 
                 if (SelectionStarted)
                 {
+                    foreach (var selectedItem in m_lstSelectedItems)
+                    {
+                        selectedItem.IsSelected = false;
+                    }
                     m_lstSelectedItems.Clear();
                 }
 
