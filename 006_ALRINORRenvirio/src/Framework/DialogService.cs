@@ -68,6 +68,12 @@ namespace ALRINOR.Renvirio.Framework
                     callback(m);
             });
 
+			if (m_CreationToken != null)
+			{
+				m_Messenger.Unsubscribe<DialogCreatedNotification>(m_CreationToken);
+				m_CreationToken.Dispose();
+			}
+
 			m_CreationToken = m_Messenger.Subscribe<DialogCreatedNotification>(Created);
         }
 
@@ -91,7 +97,7 @@ namespace ALRINOR.Renvirio.Framework
         public IDialog ShowDialogViewModel<T, C>(Action<IDialogMessage> callback, object parameterValuesObject) where T : IDialog
         {
             var type = parameterValuesObject.GetType();
-            var parameterValues = type.GetProperties().ToDictionary(p => p.Name, p => type.GetProperty(p.Name).GetValue(parameterValuesObject).ToString());
+            var parameterValues = type.GetProperties().ToDictionary(p => p.Name, p => { var value = type.GetProperty(p.Name).GetValue(parameterValuesObject); return value == null ? null : value.ToString(); });
             parameterValues["ContentType"] = typeof(C).AssemblyQualifiedName;
             return ShowDialogViewModel<T>(callback, parameterValues);
         }
