@@ -37,7 +37,7 @@ namespace ALRINOR.Renvirio.XForms
                     var indexOfArrowPoint = param.IndexOf('/');
                     if (indexOfArrowPoint < 0)
                     {
-                        indexOfArrowPoint = param.IndexOf(':') + 1;
+                        indexOfArrowPoint = param.IndexOf(':') < 0 ? -1 : param.IndexOf(':') + 1;
                     }
                     else
                     {
