@@ -59,7 +59,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
 		public AutoCoordinateFieldClass()
 		{
-			base.CreateInstance<AutoOffsetFieldClass>(new ComObject<IAutoField>.dlgCoCreateInstance(AutoCoordinateFieldClass_CreateInstance));
+			base.CreateInstance<AutoCoordinateFieldClass>(new ComObject<IAutoField>.dlgCoCreateInstance(AutoCoordinateFieldClass_CreateInstance));
 		}
 	} 
 
