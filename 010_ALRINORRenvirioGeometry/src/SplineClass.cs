@@ -20,7 +20,7 @@ namespace ALRINOR.Renvirio.Geometry
 		/// </summary>
 		public SplineClass()
 		{
-			CreateInstance<StraightLineClass>( SplineClass_CreateInstance );
+			CreateInstance<SplineClass>( SplineClass_CreateInstance );
 		}
 
         #endregion
