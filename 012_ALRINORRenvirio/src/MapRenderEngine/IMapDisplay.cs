@@ -145,6 +145,7 @@ namespace ALRINOR.Renvirio.MapRenderEngine
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
