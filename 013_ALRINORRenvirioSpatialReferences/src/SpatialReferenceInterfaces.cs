@@ -45,7 +45,7 @@ public static explicit operator IGridBasedTransformationModel(IDataModificationE
 [DllImport("SpatialReferences")] static extern int IGridBasedTransformationModel_get_CoordinateSystemType(IntPtr ipI, out int eCoordinateSystemType);
 [DllImport("SpatialReferences")] static extern int IGridBasedTransformationModel_IsValid(IntPtr ipI, out bool bIsValid);
 [DllImport("SpatialReferences")] static extern int IGridBasedTransformationModel_IsBasedOnLocalEllipsoid(IntPtr ipI, out bool bBasedOnLocalEllipsoid);
-[DllImport("SpatialReferences")] static extern int IGridBasedTransformationModel_InterpolateOffsets(IntPtr ipI, [MarshalAs(UnmanagedType.R8)] double[] XY, out double dX, out double dY);
+[DllImport("SpatialReferences")] static extern int IGridBasedTransformationModel_InterpolateOffsets(IntPtr ipI, [MarshalAs(UnmanagedType.LPArray)] double[] XY, out double dX, out double dY);
 }
 
 [Guid("BEE4DA4C-54AA-49F4-8975-FF5C8317BA86")]
