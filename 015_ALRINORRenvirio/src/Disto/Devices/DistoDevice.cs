@@ -82,6 +82,10 @@ namespace ALRINOR.Renvirio.Disto.Devices
         /// Keeps PingJob looping. Connect sets it and Stop clears it.
         /// </summary>
         private bool m_isDistoAliveCheckRunning;
+        /// <summary>
+        /// The ping thread started by the latest Connect. Older ping threads leave their loop.
+        /// </summary>
+        private Thread m_pingThread;
 
         #endregion
 
@@ -356,13 +360,16 @@ namespace ALRINOR.Renvirio.Disto.Devices
         /// </summary>
         private void Send(string command, CommandProtocol protocol)
         {
-            m_commands.Enqueue(new KeyValuePair<CommandProtocol, string>(protocol, command));
-
-            if (IsSending == false || m_sendingThread == null)
+            lock (m_commands)
             {
-                IsSending = true;
-                m_sendingThread = new Thread(SendingJob);
-                m_sendingThread.Start();
+                m_commands.Enqueue(new KeyValuePair<CommandProtocol, string>(protocol, command));
+
+                if (IsSending == false || m_sendingThread == null)
+                {
+                    IsSending = true;
+                    m_sendingThread = new Thread(SendingJob);
+                    m_sendingThread.Start();
+                }
             }
 
             log.Debug($"added command: {command} to sending queue and started thread if not running");
@@ -427,9 +434,16 @@ namespace ALRINOR.Renvirio.Disto.Devices
             {
                 while (IsSending)
                 {
-                    if (m_commands.Count > 0)
+                    KeyValuePair<CommandProtocol, string>? next = null;
+                    lock (m_commands)
                     {
-                        var command = m_commands.Dequeue();
+                        if (m_commands.Count > 0)
+                            next = m_commands.Dequeue();
+                    }
+
+                    if (next.HasValue)
+                    {
+                        var command = next.Value;
 
                         log.Debug($"sending command: {command.Value}" + $"via :{command.Key}");
 
@@ -467,11 +481,20 @@ namespace ALRINOR.Renvirio.Disto.Devices
         /// </summary>
         private void PingJob()
         {
-            while (m_isDistoAliveCheckRunning)
+            while (m_isDistoAliveCheckRunning && m_pingThread == Thread.CurrentThread)
             {
                 try
                 {
-                    var result = Ping();
+                    DistoPingResult result;
+                    try
+                    {
+                        result = Ping();
+                    }
+                    catch (Exception pingError)
+                    {
+                        log.Debug("exception while pinging: " + pingError.Message, pingError);
+                        result = DistoPingResult.UnknownError;
+                    }
 
                     switch (result)
                     {
@@ -503,7 +526,7 @@ namespace ALRINOR.Renvirio.Disto.Devices
                 }
                 catch (Exception e)
                 {
-                    // Exceptions from Ping are logged and the loop retries at once, without the
+                    // Other exceptions are logged and the loop retries at once, without the
                     // PING_LOOP_SLEEP pause.
                     log.Debug("exception while pinging: " + e.Message, e);
                 }
@@ -590,11 +613,14 @@ namespace ALRINOR.Renvirio.Disto.Devices
         /// Combines a network ping to the event channel's address with a protocol ping. For
         /// example, a network Success paired with no protocol reply gives DistoNotRespond, and a
         /// network TimedOut paired with a protocol reply stays NetworkPingTimeout. The method
-        /// depends on Connect having created the event channel.
+        /// depends on Connect having created the event channel; before that it gives DistoNotRespond.
         /// </summary>
         public DistoPingResult Ping()
         {
             var result = DistoPingResult.OK;
+
+            if (m_tcpClientEventChannel == null)
+                return DistoPingResult.DistoNotRespond;
 
             var pingSender = new System.Net.NetworkInformation.Ping();
 
@@ -696,12 +722,21 @@ namespace ALRINOR.Renvirio.Disto.Devices
                 var pingThread = new Thread(PingJob);
 
                 m_isDistoAliveCheckRunning = true;
+                m_pingThread = pingThread;
 
                 pingThread.Start();
             }
             catch (Exception e)
             {
                 log.Debug("error while connection to disto", e);
+                try
+                {
+                    Port.Close();
+                }
+                catch (Exception closeError)
+                {
+                    log.Debug(closeError.Message, closeError);
+                }
                 throw new ConnectionErrorException("connect failed", ((TcpIpPort) Port).IPAddress, e);
             }
 
@@ -798,7 +833,7 @@ namespace ALRINOR.Renvirio.Disto.Devices
 
             log.Debug("isconnected: " + isConnected.ToString());
 
-            if (m_tcpClientEventChannel.IsOpen == false)
+            if (m_tcpClientEventChannel == null || m_tcpClientEventChannel.IsOpen == false)
             {
                 log.Debug($"tcp channel is not open");
                 isConnected = false;
