@@ -27,6 +27,7 @@ namespace ALRINOR.Renvirio.Disto.Devices
         /// The loop condition shared between Start, Stop and the reading thread.
         /// </summary>
         private bool m_isReading;
+        private Thread m_readingThread;
         private readonly ReadLineMethod m_readLine;
         private readonly DataAvailable m_IsDataAvailable;
         /// <summary>
@@ -59,6 +60,8 @@ namespace ALRINOR.Renvirio.Disto.Devices
             if (!m_isReading)
             {
                 Thread readingThread = new Thread(ReadingJob);
+                m_stopSyncHandle.Reset();
+                m_readingThread = readingThread;
                 m_isReading = true;
                 readingThread.Start();
             }
@@ -89,7 +92,7 @@ namespace ALRINOR.Renvirio.Disto.Devices
             int reducelogging = 0;
             try
             {
-                while (m_isReading)
+                while (m_isReading && m_readingThread == Thread.CurrentThread)
                 {
                     // The line is read only after the delegate reports data.
                     if (m_IsDataAvailable())
@@ -100,6 +103,7 @@ namespace ALRINOR.Renvirio.Disto.Devices
                         }
                         catch (Exception ex)
                         {
+                            data = "";
                             log.Error(Name + ": error while reading line" + ex.Message, ex);
                         }
 
@@ -151,8 +155,14 @@ namespace ALRINOR.Renvirio.Disto.Devices
                 // The event is set before Stop is called, so the Stop below returns at once, with
                 // or without waiting, instead of waiting on its own thread; if the loop ended by
                 // an exception, that Stop clears the flag and consumes the signal.
-                m_stopSyncHandle.Set();
-                Stop();
+                lock (this)
+                {
+                    if (m_readingThread == Thread.CurrentThread)
+                    {
+                        m_stopSyncHandle.Set();
+                        Stop();
+                    }
+                }
             }
 
             log.Debug(Name + ": reading run out");
