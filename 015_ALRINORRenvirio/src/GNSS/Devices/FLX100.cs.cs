@@ -78,7 +78,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
             m_evhCorrectionDataReceived = new Realtime.RealtimeDeviceEvents.OnCorrectionDataReceivedEventHandler(OnCorrectionDataReceived);
 
-            OnRoverAntennaChanged += () => SetPhaseCenterOffsets();
+            OnRoverAntennaChanged += () => { if (!m_bModifyGGAMessage) SetPhaseCenterOffsets(); };
         }
 
         protected override void OnResetDevice()
@@ -152,7 +152,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
 
             DateTime dtFirmwareReleaseDate;
-            String strVersionDate = strFirmwareVersion.Substring(4, 10);
+            String strVersionDate = strFirmwareVersion != null && strFirmwareVersion.Length >= 14 ? strFirmwareVersion.Substring(4, 10) : "";
             m_bModifyGGAMessage = DateTime.TryParse(strVersionDate, out dtFirmwareReleaseDate) && dtFirmwareReleaseDate < new DateTime(2022, 6, 1);
 
             if (!m_bModifyGGAMessage)
@@ -786,6 +786,12 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 // Open a file to stream received GNSS raw data into it
                 if (m_rtkPort == null)
                 {
+                    BinaryWriter bwOld = m_bw1;
+                    m_bw1 = null;
+                    try { bwOld?.Close(); } catch { }
+                    try { m_fs1?.Close(); } catch { }
+                    m_fs1 = null;
+
                     if (device != null && !String.IsNullOrEmpty(m_strLogfile))
                     {
                         String strRawRTKFile = SystemUtilities.SysUtil.PathCombine(SystemUtilities.SysUtil.LogfilePath, c_strRawRTKFile);
