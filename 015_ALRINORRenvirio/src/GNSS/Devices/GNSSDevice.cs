@@ -488,9 +488,8 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                     if (matchBracket.Success)
                     {
                         string strName = ((IBluetoothPort)m_Port).Name;
-                        // Substring removes as many leading characters as the tag is long, so the
-                        // result reflects the tag only when the port name begins with it.
-                        strModifiedName = strName.Substring(matchBracket.Value.Length).Trim() + " / " + matchBracket.Value;
+                        // Remove takes out the tag wherever it appears in the port name.
+                        strModifiedName = strName.Remove(matchBracket.Index, matchBracket.Length).Trim() + " / " + matchBracket.Value;
                     }
                 }
 
@@ -760,10 +759,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 if (m_evhSerialDataReceived != null)
                 {
                     // Resets the event before unsubscribing, so a handler already looping stops at
-                    // its next CanProceed check. Reset does not wait for that handler to finish.
+                    // its next CanProceed check, and then waits until that handler has finished.
                     m_SerialDataReceivedSyncEvent.Reset();
                     m_Port.DataReceived -= m_evhSerialDataReceived;
                     m_evhSerialDataReceived = null;
+                    lock (m_arrBuffer) { }
                 }
             }
             catch (Exception ex)
@@ -907,7 +907,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         protected Message SendMessage(string strCommand, int nTimeout = 0, List<Message> lstReplyMsgDefs = null)
         {
             // With a timeout, the data handler is detached so that ReceiveMessage gets every reply
-            // byte. The finally block attaches the handler again, even after an error.
+            // byte. The finally block attaches the handler again if it was attached, even after an
+            // error.
+            bool bWasAttached = m_evhSerialDataReceived != null;
             try
             {
                 if (nTimeout > 0)
@@ -936,7 +938,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
             finally
             {
-                if (nTimeout > 0)
+                if (nTimeout > 0 && bWasAttached)
                 {
                     AttachDataReceivedEvents();
                 }
@@ -1607,8 +1609,13 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             // matched message is collected until it ends, then dispatched. The loop ends 1200 ms
             // after the last byte read, or as soon as DetachDataReceivedEvents resets the sync
             // event. Because nMsgLength is local, an unfinished message is dropped at that point.
+            lock (m_arrBuffer)
             try
             {
+                if (!CanProceed())
+                {
+                    return;
+                }
                 int nMsgLength = 0;
                 long lngRefTickCount = SysUtil.GetTickCount();
                 long lngTickCount = lngRefTickCount;
