@@ -963,8 +963,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 // attention: in NMEA format the receiver status (NTR) is transmitted after the position information (GSA, RMC, ...) !!!
                 GNSSSatelliteInfoSystem_OnNMEAMessage(oMsg);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                log.DebugFormat("OnNMEAMessage exception: {0}\r\nStackTrace: {1}", e.Message, e.StackTrace);
             }
         }
 
