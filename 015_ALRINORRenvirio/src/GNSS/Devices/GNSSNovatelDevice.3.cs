@@ -5,6 +5,7 @@ using System.IO;
 using System.IO.Ports;
 
 using System.Text;
+using System.Globalization;
 
 using ALRINOR.Renvirio.Ports;
 using ALRINOR.Renvirio.Utilities;
@@ -310,9 +311,8 @@ namespace ALRINOR.Renvirio.GNSS.Devices
           if (n >= 0)
           {
             m_strNovatelPrompt = strRead.Substring(n) + "]";
+            strRead = strRead.Substring(0, n);
           }
-
-          strRead = strRead.Substring(0, n);
         }
         else
         {
@@ -1169,7 +1169,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
         if (m_Version != null && m_Version.strHardwareVersion.IndexOf("OEM7") >= 0)
         {
-          SendCommand(string.Format("undulation egm96 {0:0.000}", 0.000));
+          SendCommand(string.Format(CultureInfo.InvariantCulture, "undulation egm96 {0:0.000}", 0.000));
         }
       }
 
