@@ -165,7 +165,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                 log.Debug(@"Renvirio20 antenna ready.");
                                 break;
                             }
-                            catch { }
+                            catch { System.Threading.Thread.Sleep(COMMAND_RESPONSE_TIMEOUT); }
                         }
                     }
                     else
@@ -646,6 +646,8 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                         string strFile = ALRINOR.SystemUtilities.SysUtil.PathCombine(ALRINOR.SystemUtilities.SysUtil.LogfilePath, c_strRawRTKFile);
                         try
                         {
+                            if (m_bw1 != null) { m_bw1.Close(); m_bw1 = null; }
+                            if (m_fs1 != null) { m_fs1.Close(); m_fs1 = null; }
                             try { System.IO.File.Delete(strFile); }
                             catch { }
                             m_fs1 = new System.IO.FileStream(strFile, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
