@@ -212,7 +212,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             reportTimerAction();
 
             if (!IsConnected())
+            {
+                if (bReattachEvent)
+                    AttachDataReceivedEvents();
                 throw new ALRINOR.Renvirio.GNSS.NovatelDeviceException(ALRINOR.Renvirio.GNSS.NovatelDeviceException.Commands.AddAuthCode,"","");
+            }
 
 
             try
@@ -624,8 +628,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 GNSSTime.Convert(m_StartTime.unGPSweek, m_StartTime.ulGPSMilliSeconds, out startTime);
 
                 Pos = this.Position;
-                Pos.Time = endTime;
-                Pos.Type = this.PositionType;
+                if (Pos != null)
+                {
+                    Pos.Time = endTime;
+                    Pos.Type = this.PositionType;
+                }
 
                 Obs = new GNSSObservation();
                 Obs.Solution = this.PositionType;
@@ -652,7 +659,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 else
                     Obs.System = GNSSSystemFlag.GPS | GNSSSystemFlag.GlONASS;
 
-                if (m_CurrentPosition != null)
+                if (m_CurrentPosition != null && Pos != null)
                 {
                     IGNSSPositionDOP pdop1 = Pos as IGNSSPositionDOP;
                     IGNSSPositionDOP pdop2 = (IGNSSPositionDOP)Obs;
