@@ -230,7 +230,10 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                         break;
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                log.Error(ex);
+            }
         }
         #endregion
 
@@ -380,7 +383,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         {
             if (m_dtLastPositionMsg != null)
             {
-                if ((dt - m_dtLastPositionMsg.Value).Seconds > 2)
+                if ((dt - m_dtLastPositionMsg.Value).TotalSeconds > 2)
                 {
                     if (QueryNumTrackedSatellites(GNSSSystem.All) > 0)
                     {
@@ -390,7 +393,10 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                     if (QueryNumVisibleSatellites(GNSSSystem.All) > 0)
                     {
                         m_nNumVisibleSats = 0;
-                        OnVisibleSatellitesChanged(GNSSSystem.All, 0);
+                        if (OnVisibleSatellitesChanged != null)
+                        {
+                            OnVisibleSatellitesChanged(GNSSSystem.All, 0);
+                        }
                     }
                 }
             }
@@ -685,9 +691,10 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                             if (info.LoggingRate < 1.0)
                             {
                                 double dRateCfx = ConvertDataRateToHz(eDataRate);
-                                if (info.LoggingRate < dRateCfx)
+                                if (info.LoggingRate < 1.0 / dRateCfx)
                                 {
                                     info.LoggingRate = 1.0 / dRateCfx; //Logging rate for NMEA messages has to be the same as GNSS data rate
+                                    dRate = info.LoggingRate;
                                 }
                             }
 
