@@ -187,7 +187,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
             SendCommand("saveconfig", COMMAND_RESPONSE_TIMEOUT);
 
-            if (NMEAMessageType.NMEA_MSG_TYPE_ALL != eMsgType)
+            if (NMEAMessageType.NMEA_MSG_TYPE_ALL == eMsgType)
             {
                 CloseNMEALoggingPorts();
             }
@@ -201,11 +201,13 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 if (nmeaMessagingSystem.IsLogging())
                 {
                     nmeaMessagingSystem.StopLogging();
+                    OpenNMEALoggingPorts();
                     nmeaMessagingSystem.StartLogging();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                log.DebugFormat("Exception Msg: {0} Stack: {1}", ex.Message, ex.StackTrace);
             }
         }
 
@@ -463,7 +465,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                                     m_Version.strHardwareVersion.IndexOf("OEM7") >= 0)
                                                 {
                                                     // tell the device the geoid model undulation to output in GGA Strings, NovAtel gives hardware models in Version message starting with OEM7... in case of OEMV it's e.g. "OEMV2-1GE"
-                                                    SendCommand(String.Format("undulation user {0:0.000}", GGAMsgObj.GeoidUndulation));
+                                                    SendCommand(String.Format(CultureInfo.InvariantCulture, "undulation user {0:0.000}", GGAMsgObj.GeoidUndulation));
                                                 }
                                             }
                                             else
@@ -680,8 +682,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                log.DebugFormat("Exception Msg: {0} Stack: {1}", ex.Message, ex.StackTrace);
             }
         }
 
