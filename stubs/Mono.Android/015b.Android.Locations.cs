@@ -18,7 +18,7 @@ namespace Android.Locations
     }
 
     [Flags]
-    public enum AccumulatedDeltaRangeState { Unknown = 0, Valid = 1, Reset = 2, CycleSlip = 4 }
+    public enum AccumulatedDeltaRangeState { Unknown = 0, Valid = 1, Reset = 2, CycleSlip = 4, HalfCycleResolved = 8 }
 
     public enum GnssMeasurementCallbackStatus { NotSupported = 0, Ready = 1, LocationDisabled = 2, NotAllowed = 3 }
 
@@ -56,8 +56,10 @@ namespace Android.Locations
         public double AccumulatedDeltaRangeMeters { get; internal set; }
         public double AccumulatedDeltaRangeUncertaintyMeters { get; internal set; }
         public bool HasCarrierPhaseUncertainty { get; internal set; }
+        public double CarrierPhaseUncertainty { get; internal set; }
         public GnssState State { get; internal set; }
         public long ReceivedSvTimeNanos { get; internal set; }
+        public long ReceivedSvTimeUncertaintyNanos { get; internal set; }
         public double TimeOffsetNanos { get; internal set; }
         public double PseudorangeRateMetersPerSecond { get; internal set; }
         public double PseudorangeRateUncertaintyMetersPerSecond { get; internal set; }

@@ -20,6 +20,9 @@ namespace RenvirioConnect.Tests
             IGNSSPosition pos = null;
             var got = new ManualResetEventSlim();
             provider.OnNewPosition += p => { pos = p; got.Set(); };
+            provider.StartPointOccupation();
+            provider.StopPointOccupation(out IGNSSPosition none, out _);
+            Assert.Null(none);
             provider.Connect();
             try
             {
@@ -28,6 +31,19 @@ namespace RenvirioConnect.Tests
                 Assert.Equal(8.25 * Math.PI / 180, pos.Longitude, 9);
                 Assert.Equal(500.0, pos.Height, 6);
                 Assert.Equal(GNSSSolutionType.AUTONOMOUS, pos.Type);
+
+                provider.StartPointOccupation();
+                // The second fix is the first one handled wholly after the start.
+                got.Reset();
+                Assert.True(got.Wait(5000));
+                got.Reset();
+                Assert.True(got.Wait(5000));
+                provider.StopPointOccupation(out IGNSSPosition occupied, out IGNSSObservation obs);
+                // Both times were recorded, not left at the GPS epoch. GNSSTime.Now follows the
+                // last GNSSTime.Init, which other tests set from their own data.
+                var gpsEpochDay = new DateTime(1980, 1, 7);
+                Assert.True(obs.ObsStartTime > gpsEpochDay);
+                Assert.True(occupied.Time > gpsEpochDay);
             }
             finally
             {

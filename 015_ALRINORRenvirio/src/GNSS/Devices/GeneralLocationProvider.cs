@@ -333,8 +333,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             GNSSTime.Convert(m_EndTime.unGPSweek, m_EndTime.ulGPSMilliSeconds, out endTime);
             GNSSTime.Convert(m_StartTime.unGPSweek, m_StartTime.ulGPSMilliSeconds, out startTime);
             Pos = this.Position;
-            Pos.Time = endTime;
-            Pos.Type = this.PositionType;
+            if (Pos != null)
+            {
+                Pos.Time = endTime;
+                Pos.Type = this.PositionType;
+            }
 
             Obs = new GNSSObservation();
             Obs.Solution = this.PositionType;
@@ -350,7 +353,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             Obs.NumUsedSatellites = (int)((nNumTrackedSats << 24) | (nTrackedGPS << 16) | (nTrackedGLONASS << 8));
             Obs.NumVisibleSatellites = this.QueryNumVisibleSatellites(GNSSSystem.GPSANDGLONASS) << 24;
             Obs.System = (nTrackedGLONASS) == 0 ? GNSSSystemFlag.GPS : GNSSSystemFlag.GPS | GNSSSystemFlag.GLONASS;
-            if(m_CurrentPosition != null)
+            if(m_CurrentPosition != null && Pos != null)
             {
                 (Pos as IGNSSPositionDOP).HDOP = (Obs as IGNSSPositionDOP).HDOP = m_CurrentPosition.HDOP;
                 (Pos as IGNSSPositionDOP).TDOP = (Obs as IGNSSPositionDOP).TDOP = m_CurrentPosition.TDOP;
@@ -567,6 +570,13 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 // handle occupation
                 if (m_bStartOccupyPoint)
                 {
+                    m_EndTime = GNSSTime.Now();
+                    if (m_bSetStartTime)
+                    {
+                        m_StartTime = m_EndTime;
+                        m_bSetStartTime = false;
+                    }
+
                     lock (m_lstCoordinates)
                     {
                         if (m_lstCoordinates.Count == 20)
@@ -819,7 +829,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                             }
 
                             AccumulatedDeltaRangeState eAdrState = meas.AccumulatedDeltaRangeState;
-                            if (eAdrState != AccumulatedDeltaRangeState.Valid)
+                            if ((eAdrState & ~AccumulatedDeltaRangeState.HalfCycleResolved) != AccumulatedDeltaRangeState.Valid)
                             {
                                 log.Debug(string.Format("OnGnssMeasurementsReceived: observation not valid for SatSys: {0} SVID: {1} Freq: {2} State: {3}.", eSatSys, meas.Svid, dFrequency, eAdrState));
                                 continue;
@@ -831,11 +841,13 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                             long lRxNanos = lRxTimeNanos + (long)meas.TimeOffsetNanos;
                             long lWeekNanos = obsMsg.MsgHdr.MsgTime.unGPSweek * 3600 * 24 * 7 * 1000000000L;
                             long lDayNanos = lWeekNanos + (long)(obsMsg.MsgHdr.MsgTime.ulGPSMilliSeconds / 8.64e7) * 3600L * 24L * 1000000000L;
-                            long lWeekMillis = obsMsg.MsgHdr.MsgTime.unGPSweek * 3600 * 24 * 7 * 1000L + obsMsg.MsgHdr.MsgTime.ulGPSMilliSeconds;
 
                             if (eSatSys == SatelliteSystem.GALILEO && (eState & GnssState.GalE1c2ndCodeLock) != 0)
                             {
-                                lRxNanos -= lWeekMillis;
+                                lRxNanos %= 100000000L;
+                                lSvTimeNanos %= 100000000L;
+                                if (lRxNanos < lSvTimeNanos)
+                                    lRxNanos += 100000000L;
                             }
                             else if (eSatSys == SatelliteSystem.GPS && (eState & (GnssState.TowDecoded | GnssState.TowKnown)) != 0)
                             {
@@ -843,11 +855,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                             }
                             else if (eSatSys == SatelliteSystem.BEIDOU && (eState & (GnssState.TowDecoded | GnssState.TowKnown)) != 0)
                             {
-                                lRxNanos = lRxNanos - lWeekNanos - 14L;
+                                lRxNanos = lRxNanos - lWeekNanos - 14L * 1000000000L;
                             }
                             else if (eSatSys == SatelliteSystem.GLONASS && (eState & (GnssState.GloTodDecoded | GnssState.GloTodKnown)) != 0)
                             {
-                                lRxNanos = lRxNanos - lDayNanos + 3L - eventArgs.Clock.LeapSecond;
+                                lRxNanos = lRxNanos - lDayNanos + 3L * 3600L * 1000000000L - eventArgs.Clock.LeapSecond * 1000000000L;
                             }
                             else
                             {
@@ -863,11 +875,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                             trackingStatus.bPhaseLockFlag = true;
                             satInfo.dCycles = meas.AccumulatedDeltaRangeMeters / (c_dSpeedOfLight / dFrequency);
 
-                            satInfo.fStdDevPseudorange = (float)meas.PseudorangeRateUncertaintyMetersPerSecond;
-                            satInfo.fStdDevCycles = (float)(meas.HasCarrierPhaseUncertainty ? 0.0 : meas.AccumulatedDeltaRangeUncertaintyMeters / dFrequency);
+                            satInfo.fStdDevPseudorange = (float)(meas.ReceivedSvTimeUncertaintyNanos / 1e9 * c_dSpeedOfLight);
+                            satInfo.fStdDevCycles = (float)(meas.HasCarrierPhaseUncertainty ? meas.CarrierPhaseUncertainty : meas.AccumulatedDeltaRangeUncertaintyMeters / (c_dSpeedOfLight / dFrequency));
                             trackingStatus.bParityKnownFlag = true;
 
-                            satInfo.fDopplerFrequency = (float)meas.PseudorangeRateMetersPerSecond;
+                            satInfo.fDopplerFrequency = (float)(-meas.PseudorangeRateMetersPerSecond / (c_dSpeedOfLight / dFrequency));
                             satInfo.fCarrierToNoiseRatio = (float)meas.Cn0DbHz;
 
                             NovatelBinaryMsgFormat.ConvertChannelTrackingStatus(trackingStatus, ref satInfo.ulChannelTrackingStatus);
