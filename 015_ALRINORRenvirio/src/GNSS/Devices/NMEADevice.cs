@@ -162,6 +162,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 //NMEALogging: stop logging
                 foreach (NMEALoggingInfo logInfo in m_lstMsgLogInfo)
                     logInfo.Logging = false;
+                m_bLogGGAMsg = m_bLogLLKMsg = m_bLogLLQMsg = m_bLogGGQMsg = false;
                 CloseNMEALoggingPorts();
             }
             catch (Exception ex)
@@ -338,7 +339,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                             // The system type of the first satellite in the sentence stands for
                             // the whole sentence when tracking cycles.
                             IGNSSSatelliteInfo tempInfo = gsvMsg.SatelliteInfo.Any() ? gsvMsg.SatelliteInfo.First() : null;
-                            if (m_dicSatSys.TryGetValue(tempInfo.Type, out lastRun))
+                            if (tempInfo != null && m_dicSatSys.TryGetValue(tempInfo.Type, out lastRun))
                             {
                                 // A new GSV cycle for a system means page 1 arriving more than 500
                                 // ms after the last cycle began. For example, pages 1 to 3 at 0,
@@ -349,7 +350,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                     m_dicSatSys.Remove(tempInfo.Type);
                             }
 
-                            if (bSinglePass == true)
+                            if (bSinglePass == true && tempInfo != null)
                             {
                                 // The start time of the new cycle is recorded. The old entry was
                                 // removed above, so Add does not meet a duplicate key.
@@ -649,9 +650,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 }
             }
 
-            // Ports are closed only when a single type is stopped, not when everything is stopped
-            // through Unknown.
-            if (eMsgType != NMEAMessageType.Unknown)
+            // Ports are closed only when everything is stopped through Unknown, not when a single
+            // type is stopped.
+            if (eMsgType == NMEAMessageType.Unknown)
                 CloseNMEALoggingPorts();
         }
 
@@ -728,7 +729,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                         if (loggingInfoNew.LoggingRate < 1.0)    // for a satellite's lower output rate
                         {
                             double dDataRate = ConvertDataRate(eDataRate);
-                            if (loggingInfoNew.LoggingRate < dDataRate)
+                            if (loggingInfoNew.LoggingRate < 1.0 / dDataRate)
                             {
                                 loggingInfoNew.LoggingRate = 1.0 / dDataRate;
                             }
