@@ -315,6 +315,7 @@ namespace ALRINOR.Renvirio.GNSS
             {
                 if (IsOpen())
                 {
+                    m_fs.Seek(0, SeekOrigin.End);
                     Data.Save(m_fs);
                 }
             }
@@ -390,6 +391,8 @@ namespace ALRINOR.Renvirio.GNSS
 
 		public bool ReadFirst(out AlrinorMdbRecord DataRecord)
 		{
+			lock (m_objLock)
+			{
 			DataRecord = null;
 			try 
 			{
@@ -402,6 +405,7 @@ namespace ALRINOR.Renvirio.GNSS
 			}
 				
 			return false;
+			}
 		}
 
 		public bool ReadNext(out AlrinorMdbRecord DataRecord)
