@@ -53,6 +53,15 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
+        public void GstTimeWithoutDecimalsParses()
+        {
+            string gst = "$GPGST,123519,0.8,1.2,0.9,45.0,0.010,0.012,0.020";
+            NMEAMessage.AddChecksum(ref gst);
+            var g = (GSTMessage)NMEAMessage.CreateObject(gst);
+            Assert.Equal(new TimeSpan(12, 35, 19), g.PositionTime.TimeOfDay);
+        }
+
+        [Fact]
         public void PositionToGgaAndBackKeepsCoordinates()
         {
             var pos = new GNSSPosition();

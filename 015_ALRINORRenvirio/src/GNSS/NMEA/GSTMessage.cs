@@ -47,7 +47,7 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                     return false;
                 }
                 //implementation
-                m_dtPositionTime = arrSubstr[1] == "" ? System.DateTime.UtcNow : System.DateTime.ParseExact(arrSubstr[1], "HHmmss.ff", null);
+                m_dtPositionTime = arrSubstr[1] == "" ? System.DateTime.UtcNow : System.DateTime.ParseExact(arrSubstr[1], new string[] { "HHmmss.ff", "HHmmss", "HHmmss.f", "HHmmss.fff" }, null, System.Globalization.DateTimeStyles.None);
                 m_dStdDevRangeInputs = arrSubstr[2] == "" ? double.NaN : double.Parse(arrSubstr[2], m_nfi);
                 m_dStdDevSemiMajorAxis = arrSubstr[3] == "" ? double.NaN : double.Parse(arrSubstr[3], m_nfi);
                 m_dStdDevSemiMinorAxis = arrSubstr[4] == "" ? double.NaN : double.Parse(arrSubstr[4], m_nfi);
@@ -95,27 +95,47 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
         public double OrientationSemiMajorAxis
         {
             get { return m_dOriSemiMajorAxis; }
-            set { m_dOriSemiMajorAxis = value; }
+            set
+            {
+                m_dOriSemiMajorAxis = value;
+                m_strNMEAMessage = null;
+            }
         }
         public double StdDevSemiMajorAxis
         {
             get { return m_dStdDevSemiMajorAxis; }
-            set { m_dStdDevSemiMajorAxis = value; }
+            set
+            {
+                m_dStdDevSemiMajorAxis = value;
+                m_strNMEAMessage = null;
+            }
         }
         public double StdDevSemiMinorAxis
         {
             get { return m_dStdDevSemiMinorAxis; }
-            set { m_dStdDevSemiMinorAxis = value; }
+            set
+            {
+                m_dStdDevSemiMinorAxis = value;
+                m_strNMEAMessage = null;
+            }
         }
         public double StdDevRangeInputs
         {
             get { return m_dStdDevRangeInputs; }
-            set { m_dStdDevRangeInputs = value; }
+            set
+            {
+                m_dStdDevRangeInputs = value;
+                m_strNMEAMessage = null;
+            }
         }
         public System.DateTime PositionTime
         {
             get { return m_dtPositionTime; }
-            set { m_dtPositionTime = value; }
+            set
+            {
+                m_dtPositionTime = value;
+                m_strNMEAMessage = null;
+            }
         }
         public override string Message
         {
