@@ -32,6 +32,18 @@ namespace RenvirioConnect.Tests
             string broken = s.Substring(0, s.Length - 2) + (s.EndsWith("00") ? "01" : "00");
             Assert.Null(NMEAMessage.CreateObject(broken));
         }
+
+        [Fact]
+        public void RmcKeepsItsDateAndReadsTheOlderFormatWithoutMode()
+        {
+            string s = "$GPRMC,123519.00,A,4807.038,N,01131.000,E,022.4,084.4,230394,003.1,W";
+            NMEAMessage.AddChecksum(ref s);
+            var rmc = (RMCMessage)NMEAMessage.CreateObject(s);
+            Assert.Equal(new DateTime(1994, 3, 23, 12, 35, 19), rmc.PositionTime);
+            Assert.Equal(NMEAPosSolutionType.Autonomous, rmc.PositionSolution);
+            rmc.InvalidatePosition();
+            Assert.Matches(@"^\$GPRMC,123519\.00,V,.*,230394,", rmc.Message);
+        }
     
         [Fact]
         public void VtgAndGstParseThroughCreateObject()

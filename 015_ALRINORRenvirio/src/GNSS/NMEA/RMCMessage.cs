@@ -59,7 +59,9 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                 if (arrSubstr[1].Length > 9)
                     arrSubstr[1] = arrSubstr[1].Remove(9, arrSubstr[1].Length - 9);
                 m_dtPositionTime = arrSubstr[1] == "" ? System.DateTime.UtcNow : System.DateTime.ParseExact(arrSubstr[1], "HHmmss.ff", null);
-                switch (arrSubstr[12])
+                if (arrSubstr[9] != "")
+                    m_dtPositionTime = System.DateTime.ParseExact(arrSubstr[9], "ddMMyy", null).Add(m_dtPositionTime.TimeOfDay);
+                switch (arrSubstr.Length > 13 ? arrSubstr[12] : arrSubstr[2])
                 {
                     case "D":
                         m_ePositionSolution = NMEAPosSolutionType.Differential;
@@ -93,37 +95,37 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
         public double Longitude
         {
             get { return m_dLongitude; }
-            set { m_dLongitude = value; }
+            set { m_dLongitude = value; m_strNMEAMessage = null; }
         }
         public double Latitude
         {
             get { return m_dLatitude; }
-            set { m_dLatitude = value; }
+            set { m_dLatitude = value; m_strNMEAMessage = null; }
         }
         public System.DateTime PositionTime
         {
             get { return m_dtPositionTime; }
-            set { m_dtPositionTime = value; }
+            set { m_dtPositionTime = value; m_strNMEAMessage = null; }
         }
         public double CourseOverGround
         {
             get { return m_dCourseOverGround; }
-            set { m_dCourseOverGround = value; }
+            set { m_dCourseOverGround = value; m_strNMEAMessage = null; }
         }
         public double SpeedOverGround
         {
             get { return m_dSpeedOverGround; }
-            set { m_dSpeedOverGround = value; }
+            set { m_dSpeedOverGround = value; m_strNMEAMessage = null; }
         }
         public double MagneticVariation
         {
             get { return m_dMagneticVariation; }
-            set { m_dMagneticVariation = value; }
+            set { m_dMagneticVariation = value; m_strNMEAMessage = null; }
         }
         public NMEAPosSolutionType  PositionSolution
         {
             get { return m_ePositionSolution; }
-            set { m_ePositionSolution = value; }
+            set { m_ePositionSolution = value; m_strNMEAMessage = null; }
         }
         public override string Message
         {
@@ -143,6 +145,7 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
 
         public override void InvalidatePosition()
         {
+            base.InvalidatePosition();
             m_ePositionSolution = NMEAPosSolutionType.Invalid;
         }
         public static string MessageIdentifier
