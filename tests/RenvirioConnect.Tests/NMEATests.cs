@@ -52,7 +52,7 @@ namespace RenvirioConnect.Tests
             NMEAMessage.AddChecksum(ref vtg);
             var v = (VTGMessage)NMEAMessage.CreateObject(vtg);
             Assert.Equal(54.7, v.CourseOverGround, 9);
-            Assert.Equal(5.5, v.SpeedOverGround, 9);
+            Assert.Equal(10.2, v.SpeedOverGround, 9);
             Assert.Equal(NMEAPosSolutionType.Differential, v.PositionSolution);
 
             string gst = "$GPGST,123519.00,0.8,1.2,0.9,45.0,0.010,0.012,0.020";

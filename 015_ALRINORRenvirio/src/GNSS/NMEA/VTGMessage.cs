@@ -47,7 +47,7 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
 
                 m_dCourseOverGround = arrSubstr[1] == "" ? double.NaN : double.Parse(arrSubstr[1], m_nfi);
                 m_dMagneticDeviation = arrSubstr[3] == "" ? double.NaN : double.Parse(arrSubstr[3], m_nfi) - m_dCourseOverGround;
-                m_dSpeedOverGround = arrSubstr[7] == "" ? double.NaN : double.Parse(arrSubstr[5], m_nfi);
+                m_dSpeedOverGround = arrSubstr[7] == "" ? double.NaN : double.Parse(arrSubstr[7], m_nfi);
                 switch (arrSubstr[9])
                 {
                     case "D":
