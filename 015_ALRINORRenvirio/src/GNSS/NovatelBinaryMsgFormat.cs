@@ -69,6 +69,7 @@ namespace ALRINOR.Renvirio.GNSS
             ulChannelTrackingStatus |= (uint)((cts.bySatelliteSystem & 7) << 0x10);
             ulChannelTrackingStatus |= cts.bGroupingFlag ? 0x100000U : 0U;
             ulChannelTrackingStatus |= (uint)((cts.bySignalType & 0x1f) << 0x15);
+            ulChannelTrackingStatus |= cts.bForwardErrorCorrection ? 0x4000000U : 0U;
             ulChannelTrackingStatus |= cts.bPrimaryL1Channel ? 0x8000000U : 0U;
             ulChannelTrackingStatus |= cts.bChannelAssignement ? 0x80000000U : 0U;
         }
@@ -182,7 +183,7 @@ namespace ALRINOR.Renvirio.GNSS
             for (int i = 0; i < arrAlmanacInfoLength; i++)
             {
                 Msg.MsgHdr.MsgTime.ConvertTo(out NovatelMessageStamp);
-                m_mdbGlonassAlmanac.arrAlmanac[i].unNA = (ushort)((365 * (NovatelMessageStamp.Year % 4)) + NovatelMessageStamp.DayOfYear + 1);
+                m_mdbGlonassAlmanac.arrAlmanac[i].unNA = (ushort)((365 * (NovatelMessageStamp.Year % 4)) + NovatelMessageStamp.DayOfYear + ((NovatelMessageStamp.Year % 4) == 0 ? 0 : 1));
                 sbyte nFreqNumber = (sbyte)Msg.arrAlmanacInfo[i].byFrequencyNumber;
                 m_mdbGlonassAlmanac.arrAlmanac[i].byContentFlag = ((nFreqNumber >= -7) && (nFreqNumber <= 13)) ? (byte)1 : (byte)0;
                 m_mdbGlonassAlmanac.arrAlmanac[i].ObsTime = Msg.MsgHdr.MsgTime;
@@ -313,7 +314,7 @@ namespace ALRINOR.Renvirio.GNSS
             m_mdbQZSSEphemeris.fAf2 = (float)Msg.dAf2;
             m_mdbQZSSEphemeris.byAS = (byte)Msg.ulAS;
             m_mdbQZSSEphemeris.dN = Msg.dN;
-            m_mdbQZSSEphemeris.byURA = (byte)GetIndex(ref s_arrUraGPS, Math.Sqrt(Msg.dURA));
+            m_mdbQZSSEphemeris.byURA = (byte)GetIndex(ref s_arrUraGPS, Msg.dURA);
             m_mdbQZSSEphemeris.byFitInterval = Msg.byFitInterval;
             Data = m_mdbQZSSEphemeris;
         }
@@ -394,6 +395,7 @@ namespace ALRINOR.Renvirio.GNSS
         private static void ConvertGalileoFNAVEphemerisMessage(NovatelGalileoFNAVEphemerisMessage Msg, out AlrinorMdbRecord Data)
         {
             //GALILEOFNAVEPHEMERIS
+            m_mdbGalileoEphemeris.Time = Msg.MsgHdr.MsgTime;
             m_mdbGalileoEphemeris.bySVID0 = (byte)Msg.ulSatID;
             m_mdbGalileoEphemeris.bySVID1 = (byte)Msg.ulSatID;
             m_mdbGalileoEphemeris.unGPSweek = (ushort)(Msg.MsgHdr.MsgTime.unGPSweek - 0x400);
