@@ -43,8 +43,8 @@ namespace ALRINOR.Renvirio.GNSS
         }
 
         /// <summary>
-        /// The empty base message is never shown, because Message is overridden and builds its text
-        /// from the command kind alone.
+        /// The empty base message is shown only for a command kind without text of its own, such
+        /// as ConfigurationCommand; Message builds the text of the other kinds from the kind alone.
         /// </summary>
         public NovatelDeviceException(NovatelDeviceException.Commands eCommandType, string strCommand, string strResponse, Exception innerException) : base("", innerException)
         {
@@ -63,9 +63,8 @@ namespace ALRINOR.Renvirio.GNSS
             {
                 string strMessage = "";
 
-                // Only kinds with a case get text; ConfigurationCommand, or any other value,
-                // reaches the default branch, so reading Message throws for it, and so does
-                // ToString.
+                // Only kinds with a case get localized text; ConfigurationCommand, or any other
+                // value, reaches the default branch and falls back to the base message.
                 switch (m_eCommandType)
                 {
                     case Commands.AddAuthCode:
@@ -87,7 +86,8 @@ namespace ALRINOR.Renvirio.GNSS
                         strMessage = Strings.MsgCouldNotConfigureSatSystem;
                         break;
                     default:
-                        throw new Exception("NovatelDeviceException command type unknown!");
+                        strMessage = base.Message;
+                        break;
                 }
 
                 return strMessage;
@@ -98,7 +98,7 @@ namespace ALRINOR.Renvirio.GNSS
         {
             // Produces one line with the type, the message, and the quoted command and reply, then
             // a new line holding the stack trace with its leading spaces removed.
-            return String.Format("{0}: \"{1}\" Command: \"{2}\" Response: \"{3}\"\r\nException {4}", this.GetType().ToString(), Message, Command, Response, StackTrace.TrimStart(' '));
+            return String.Format("{0}: \"{1}\" Command: \"{2}\" Response: \"{3}\"\r\nException {4}", this.GetType().ToString(), Message, Command, Response, (StackTrace ?? "").TrimStart(' '));
         }
     }
 
