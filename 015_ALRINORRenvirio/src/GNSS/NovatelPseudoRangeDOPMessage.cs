@@ -71,7 +71,7 @@ namespace ALRINOR.Renvirio.GNSS
                 dop.fTDOP = *(Single*)pbyte;
 
                 if (0 != dop.fHDOP)
-                    dop.fVDOP = (Single)Math.Sqrt(dop.fPDOP * dop.fPDOP / (dop.fHDOP * dop.fHDOP));
+                    dop.fVDOP = (Single)Math.Sqrt(dop.fPDOP * dop.fPDOP - dop.fHDOP * dop.fHDOP);
 
                 //cutoff angle
                 if (sizeof(Single) != m_BinaryReader.Read(NovatelMessage.m_byBuffer, 0, sizeof(Single)))
