@@ -562,7 +562,7 @@ namespace ALRINOR.Renvirio.GNSS
             {
                 if ((unSMASK & ulValue) != 0)
                 {
-                    lstSignalTypes.Add(byMask);
+                    lstSignalTypes.Add((Byte)(byMask + 1));
                 }
                 ulValue <<= 1;
             }
@@ -639,17 +639,18 @@ namespace ALRINOR.Renvirio.GNSS
             chanTrackStatus.bySatelliteSystem = ConvertSatSys(eSatSys);
             chanTrackStatus.bySignalType = ConvertFrequencyToSignalType(eSatSys, eFreqType);
             chanTrackStatus.sbySVChannelNumber = 0;
-            chanTrackStatus.bCodeLockedFlag = (bFirstBlock && nPseudo != 137438953471) || (!bFirstBlock && nPseudo != -524288);
+            chanTrackStatus.bCodeLockedFlag = (bFirstBlock && nPseudo != 137438953471) || (!bFirstBlock && nPseudo != -524288 && m_dPrimaryPseudorange != 0.0);
             chanTrackStatus.bPhaseLockFlag = (nDiffCarrier != -4194304);
-            chanTrackStatus.bParityKnownFlag = (byParityKnownFlag == 1) && bFirstBlock && nDiffDopplerFreq != -33554432 ||
-                !bFirstBlock && nDiffDopplerFreq != -8192;
+            chanTrackStatus.bParityKnownFlag = (byParityKnownFlag == 1) && ((bFirstBlock && nDiffDopplerFreq != -33554432) ||
+                (!bFirstBlock && nDiffDopplerFreq != -8192));
 
             NovatelBinaryMsgFormat.ConvertChannelTrackingStatus(chanTrackStatus, ref satInfo.ulChannelTrackingStatus);
 
             if (bFirstBlock)
             {
+                m_dPrimaryPseudorange = chanTrackStatus.bCodeLockedFlag ? 0.0005 * nPseudo : 0.0;
                 if (chanTrackStatus.bCodeLockedFlag)
-                    satInfo.dPseudorange = m_dPrimaryPseudorange = 0.0005 * nPseudo;
+                    satInfo.dPseudorange = m_dPrimaryPseudorange;
 
                 satInfo.fDopplerFrequency = (float)(m_dPrimaryDoppler = 0.0001 * nDiffDopplerFreq);
             }
