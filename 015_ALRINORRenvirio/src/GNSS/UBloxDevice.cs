@@ -231,19 +231,19 @@ namespace ALRINOR.Renvirio.GNSS
 
             unAccuracy = m_BinaryReader.ReadUInt32();
 
-            // Set the GPS time only if both leap seconds are known and week number is valid
-            if ((byFlag & 0x1) == 0x1 && (byFlag & 0x02) == 0x02)
-            {
-                // Runs only when bit 0 and bit 1 are both set, so flags 0x07 pass and 0x05 do not.
-                // The week is cast to ushort for the call. This call comes before the checksum
-                // comparison below, so the time is set even when the method then throws.
-                GNSSTime.Init((ushort)nGPSWeek, unTOW);
-            }
-
             ushort crc = m_BinaryReader.ReadUInt16();
 
             if (!CheckCRCValue(crc))
                 throw new Exception("Corrupt data! CRC check failed");
+
+            // Set the GPS time only if both leap seconds are known and week number is valid
+            if ((byFlag & 0x1) == 0x1 && (byFlag & 0x02) == 0x02)
+            {
+                // Runs only when bit 0 and bit 1 are both set, so flags 0x07 pass and 0x05 do not.
+                // The week is cast to ushort for the call. This call comes after the checksum
+                // comparison above, so the time is set only from verified data.
+                GNSSTime.Init((ushort)nGPSWeek, unTOW);
+            }
         }
     }
 
@@ -903,7 +903,7 @@ namespace ALRINOR.Renvirio.GNSS
             dAf2 = m_BinaryReader.ReadSByte() * Math.Pow(2, -59);
             bySISAIndex = m_BinaryReader.ReadByte();
             ulTOC = m_BinaryReader.ReadUInt16() * 60u;//Multiply by 60 to convert to seconds
-            dE1E5bBGD = m_BinaryReader.ReadInt16();
+            dE1E5bBGD = m_BinaryReader.ReadInt16() * Math.Pow(2, -32);
             // The two bytes after the E1-E5b value are read and dropped.
             m_BinaryReader.ReadInt16();
             byE1bHealth = m_BinaryReader.ReadByte();
