@@ -581,6 +581,14 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
 
                 m_btPort.Open();
 
+                // Handlers are attached once per port instance, so reconnecting does not add more.
+                if (m_subscribedPort == m_btPort)
+                {
+                    return;
+                }
+
+                m_subscribedPort = m_btPort;
+
                 // Reads one byte per event and passes it to the parser. Read and parse errors are
                 // logged so the event source keeps running.
                 m_btPort.DataReceived += (sender, e) =>
@@ -742,6 +750,11 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
         private List<Char> m_InputBuffer = new List<Char>();
 
         private BluetoothPort m_btPort = null;
+
+        /// <summary>
+        /// The port that already carries this instance's handlers.
+        /// </summary>
+        private BluetoothPort m_subscribedPort = null;
 
         /// <summary>
         /// Keyed by reading definition Name; null before the first accepted sentence and after
