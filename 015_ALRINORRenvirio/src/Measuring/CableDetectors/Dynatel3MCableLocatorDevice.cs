@@ -47,13 +47,18 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
         private BluetoothPort m_btPort;
 
         /// <summary>
+        /// The port that Connect has already attached its handlers to.
+        /// </summary>
+        private BluetoothPort m_HandlersPort;
+
+        /// <summary>
         /// Collects characters from every line of a record until the trailer arrives; it is
         /// replaced after each complete record and when it passes 250 characters.
         /// </summary>
         List<char> m_InputBuffer = new List<char>();
 
         /// <summary>
-        /// Null until the first header line is parsed and after ClearValues; each record replaces
+        /// Null until the first record is parsed and after ClearValues; each record replaces
         /// the whole dictionary rather than updating it.
         /// </summary>
         private Dictionary<string, IReading> m_CurrentValues;
@@ -260,9 +265,9 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                 // lines[lines.Length - 2] is the last complete line.
                 string[] lines = input.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
-                // This runs on every line of an incoming record, so readers see an empty
-                // dictionary between the header line and the trailer.
-                m_CurrentValues = new Dictionary<string, IReading>();
+                // Values are collected in a new dictionary that replaces the current one only
+                // once the whole record has parsed.
+                var currentValues = new Dictionary<string, IReading>();
 
                 string[] headerLine = lines[0].Split(',');
                 // This runs outside the try block, so a header with too few fields or a
@@ -338,7 +343,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                                     // A key repeated within one record makes Add throw; the catch
                                     // logs it, the rest of the record is dropped and
                                     // OnValuesChanged is not raised.
-                                    m_CurrentValues.Add(attrVal[0], new MeasurementReading() { Value = attrVal[1], TimeStamp = DateTime.UtcNow, Definition = readingDef });
+                                    currentValues.Add(attrVal[0], new MeasurementReading() { Value = attrVal[1], TimeStamp = DateTime.UtcNow, Definition = readingDef });
                                     markEntries.Add(readingDef);
                                 }
                             }
@@ -403,13 +408,13 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                                         double result = double.Parse(units[0], new NumberFormatInfo());
                                         attrVal[1] = ALRINOR.Renvirio.Devices.Utilities.ConvertValue(result, depthType, readingDef.MeasurementUnit).ToString();
                                     }
-                                    // Here the dictionary key is the raw field text line[2], such
-                                    // as "Depth: 1.2 m", not the trimmed name used in the marker
-                                    // branch, so lookups must use that text.
-                                    m_CurrentValues.Add(line[2], new MeasurementReading() { Value = attrVal[1], TimeStamp = DateTime.UtcNow, Definition = readingDef });
+                                    // The dictionary key is the trimmed field name, as in the
+                                    // marker branch, so lookups use the name.
+                                    currentValues.Add(attrVal[0], new MeasurementReading() { Value = attrVal[1], TimeStamp = DateTime.UtcNow, Definition = readingDef });
                                 }
                             }
                         }
+                        m_CurrentValues = currentValues;
                         // Raised directly rather than through InvokeOnValuesChanged, so a throwing
                         // handler is caught by the catch below instead.
                         OnValuesChanged?.Invoke();
@@ -537,38 +542,43 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                 // bonding may still be in progress.
                 m_btPort.Open();
 
-                m_btPort.DataReceived += new SerialDataReceivedEventHandler((sender, e) =>
+                if (m_HandlersPort != m_btPort)
                 {
-                    try
-                    {
+                    m_HandlersPort = m_btPort;
 
-                        // Each event reads a single byte, so ProcessReading receives the stream
-                        // one character per event.
-                        int chr = m_btPort.ReadByte();
-                        ProcessReading(chr);
-                    }
-                    catch (Exception ex)
+                    m_btPort.DataReceived += new SerialDataReceivedEventHandler((sender, e) =>
                     {
-                        log.Error(ex);
-                    }
-                });
+                        try
+                        {
 
-                m_btPort.OnConnected += (strName, strAddress) =>
-                {
-                    m_bConnected = true;
-                    InvokeOnConnected();
-                };
+                            // Each event reads a single byte, so ProcessReading receives the stream
+                            // one character per event.
+                            int chr = m_btPort.ReadByte();
+                            ProcessReading(chr);
+                        }
+                        catch (Exception ex)
+                        {
+                            log.Error(ex);
+                        }
+                    });
 
-                m_btPort.OnDisconnected += (strName, strAddress) =>
-                {
-                    // The port reports a string address, which is converted to the port's long
-                    // form so disconnects of other devices are ignored.
-                    if (m_btPort.Address == SystemUtilities.SysUtil.ConvertBluetoothAddressToLong(strAddress))
+                    m_btPort.OnConnected += (strName, strAddress) =>
                     {
-                        m_bConnected = false;
-                        InvokeOnDisconnected();
-                    }
-                };
+                        m_bConnected = true;
+                        InvokeOnConnected();
+                    };
+
+                    m_btPort.OnDisconnected += (strName, strAddress) =>
+                    {
+                        // The port reports a string address, which is converted to the port's long
+                        // form so disconnects of other devices are ignored.
+                        if (m_btPort.Address == SystemUtilities.SysUtil.ConvertBluetoothAddressToLong(strAddress))
+                        {
+                            m_bConnected = false;
+                            InvokeOnDisconnected();
+                        }
+                    };
+                }
                 // OnConnected can therefore fire several times for one Connect: here, from the
                 // port's own event and from the bonding task.
                 m_bConnected = true;
@@ -607,8 +617,8 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
 
         public void ClearValues()
         {
-            // After this, GetValue and GetValues return null until the next header line creates a
-            // new dictionary.
+            // After this, GetValue and GetValues return null until the next record is parsed into
+            // a new dictionary.
             m_CurrentValues = null;
         }
 
