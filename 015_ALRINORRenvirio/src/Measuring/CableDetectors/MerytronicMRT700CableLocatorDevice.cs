@@ -376,25 +376,25 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                 try
                 {
                     // Bytes 2 to 5 hold a 4-byte float; they are turned back into a byte array
-                    // through ASCII encoding and read by BitConverter in the machine's byte order.
+                    // one char per byte and read by BitConverter in the machine's byte order.
                     string sSignal = new string(new[] { m_InputBuffer[2], m_InputBuffer[3], m_InputBuffer[4], m_InputBuffer[5] });
-                    float fSignal = BitConverter.ToSingle(Encoding.ASCII.GetBytes(sSignal), 0);
+                    float fSignal = BitConverter.ToSingle(sSignal.Select(c => (byte)c).ToArray(), 0);
 
                     string sGain = new string(new[] { m_InputBuffer[6], m_InputBuffer[7], m_InputBuffer[8], m_InputBuffer[9] });
-                    float fGain = BitConverter.ToSingle(Encoding.ASCII.GetBytes(sGain), 0);
+                    float fGain = BitConverter.ToSingle(sGain.Select(c => (byte)c).ToArray(), 0);
 
                     // Bytes 10 and 11 form a 16-bit integer; with the little-endian order of
                     // Android devices, bytes 0x10 then 0x27 give 0x2710, which is 10000.
                     string sFrequency = new string(new[] { m_InputBuffer[10], m_InputBuffer[11] });
-                    short iFrequency = BitConverter.ToInt16(Encoding.ASCII.GetBytes(sFrequency), 0);
+                    short iFrequency = BitConverter.ToInt16(sFrequency.Select(c => (byte)c).ToArray(), 0);
 
                     // Depth arrives as a 16-bit count in bytes 12 and 13; the same byte order
                     // applies as for frequency.
                     string sDepth = new string(new[] { m_InputBuffer[12], m_InputBuffer[13] });
-                    short iDepth = BitConverter.ToInt16(Encoding.ASCII.GetBytes(sDepth), 0);
+                    short iDepth = BitConverter.ToInt16(sDepth.Select(c => (byte)c).ToArray(), 0);
 
                     string sCurrent = new string(new[] { m_InputBuffer[14], m_InputBuffer[15] });
-                    short iCurrent = BitConverter.ToInt16(Encoding.ASCII.GetBytes(sCurrent), 0);
+                    short iCurrent = BitConverter.ToInt16(sCurrent.Select(c => (byte)c).ToArray(), 0);
 
                     // Mode, type and polarity are single bytes shown as uppercase hex without
                     // padding, so 0x0A becomes "A" and 0x05 becomes "5".
