@@ -1,5 +1,6 @@
 namespace ALRINOR.Renvirio.Measuring.CableDetectors {
     using System;
+    using System.Globalization;
 
     public class RadioDetectionCommandFormat1Version1 : RadioDetectionCommandBase {
 
@@ -51,15 +52,15 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors {
             this.Version = int.Parse(split[2]);
             this.Index = int.Parse(split[3]);
             this.Mode = split[4];
-            this.Frequency = float.Parse(split[5]);
+            this.Frequency = float.Parse(split[5], CultureInfo.InvariantCulture);
             this.LogId = split[6];
             this.LocData = split[7];
-            this.F1 = float.Parse(split[8]);
-            this.F2 = float.Parse(split[9]);
-            this.F3 = float.Parse(split[10]);
-            this.F4 = float.Parse(split[11]);
-            this.F5 = float.Parse(split[12]);
-            this.F6 = float.Parse(split[13]);
+            this.F1 = float.Parse(split[8], CultureInfo.InvariantCulture);
+            this.F2 = float.Parse(split[9], CultureInfo.InvariantCulture);
+            this.F3 = float.Parse(split[10], CultureInfo.InvariantCulture);
+            this.F4 = float.Parse(split[11], CultureInfo.InvariantCulture);
+            this.F5 = float.Parse(split[12], CultureInfo.InvariantCulture);
+            this.F6 = float.Parse(split[13], CultureInfo.InvariantCulture);
 
             this.LGM = split[14];
             this.MT = split[15];
