@@ -52,6 +52,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
         /// </summary>
         private bool m_bConnected;
         private BluetoothPort m_btPort;
+        private BluetoothPort m_HandlersPort;
         private string m_strName = DEFAULT_NAME;
 
         /// <summary>
@@ -502,6 +503,11 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                 }
 
                 m_btPort.Open();
+
+                // Handlers are attached only once per port instance.
+                if (m_HandlersPort == m_btPort)
+                    return;
+                m_HandlersPort = m_btPort;
 
                 m_btPort.DataReceived += (sender, e) =>
                 {
