@@ -44,6 +44,9 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
         //Main port of device
         private Ports.BluetoothPort m_btPort;
 
+        //Port whose events are already hooked by Connect
+        private Ports.BluetoothPort m_SubscribedPort;
+
         /// <summary>
         /// Readings from the most recent complete line, keyed by definition name. It is null before
         /// the first line arrives and after ClearValues, and a new dictionary replaces it on every
@@ -660,6 +663,11 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
 
                 // Connect to device before you start reading
                 m_btPort.Open();
+
+                // Hook the port's events only once per port instance
+                if (m_SubscribedPort == m_btPort)
+                    return;
+                m_SubscribedPort = m_btPort;
 
                 // Register for the port's DataReceived event
                 m_btPort.DataReceived += (sender, e) =>
