@@ -75,6 +75,8 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
         private MeasuredValue m_distanceValue = null;
         private MeasuredValue m_inclinationValue = null;
         private List<char> m_InputBuffer = new List<char>();
+        private Task m_dataTask = Task.CompletedTask;
+        private readonly object m_dataLock = new object();
         #endregion
         #region SDK
         /// <summary>
@@ -206,6 +208,9 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
             try
             {
                 m_bConnected = false;
+                DistoLaserRangefinderDeviceDriver.DeviceManager.FoundAvailableDevice -= OnAvailableDeviceFound;
+                if (this.m_currentDevice != null)
+                    this.m_currentDevice.ReceiveData -= OnDataReceived;
                 this.m_currentDevice?.Disconnect();
             }
             catch (Exception ex)
@@ -306,14 +311,12 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
         }
 
         /// <summary>
-        /// The SDK callback hands the packet to a new task and returns at once. Any exception
-        /// raised while parsing is logged inside the task and the packet is lost.
+        /// The SDK callback queues the packet behind the previous one and returns at once. Any
+        /// exception raised while parsing is logged inside the task and the packet is lost.
         /// </summary>
         private void OnDataReceived(object sender, ReceivedDataEventArgs e)
         {
-            TaskFactory factory = new TaskFactory();
-
-            factory.StartNew(() =>
+            lock (m_dataLock) m_dataTask = m_dataTask.ContinueWith(_ =>
             {
                 try
                 {
@@ -425,15 +428,15 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
 
                                         // Horizontal Distance is removed before it is added again,
                                         // because Add would throw on the existing key. It is
-                                        // rebuilt from the last DS_DISTANCE value, for example 5 ×
-                                        // cos 0.2 ≈ 4.90. If no distance has arrived yet,
+                                        // rebuilt from the converted distance and the inclination
+                                        // in degrees, for example 5 × cos 20° ≈ 4.70. If no distance has arrived yet,
                                         // m_distanceValue is null, and the exception is logged.
                                         if (m_inclinationValue.OriginalValue != 0)
                                         {
                                             m_CurrentValues.Remove("Horizontal Distance");
 
                                             readingDefinition = Model.Capabilities.SupportedValues.Single(v => v.Name == "Horizontal Distance");
-                                            reading = new MeasurementReading() { Definition = readingDefinition, TimeStamp = DateTime.UtcNow, Value = m_distanceValue.OriginalValue * Math.Cos(m_inclinationValue.OriginalValue) };
+                                            reading = new MeasurementReading() { Definition = readingDefinition, TimeStamp = DateTime.UtcNow, Value = m_distanceValue.ConvertedValue * Math.Cos(m_inclinationValue.OriginalValue * Math.PI / 180.0) };
                                             m_CurrentValues.Add("Horizontal Distance", reading);
                                         }
 
@@ -450,7 +453,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                 {
                     log.Error(ex);
                 }
-            });
+            }, TaskScheduler.Default);
         }
 
         /// <summary>
@@ -708,6 +711,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                 if (m_currentDevice.GetConnectionState() == CH.Alrinor.Sdk.Devices.Device.ConnectionState.Connected)
                 {
                     m_bConnected = true;
+                    m_currentDevice.ReceiveData -= OnDataReceived;
                     m_currentDevice.ReceiveData += OnDataReceived;
                     InvokeOnConnected();
                 }
