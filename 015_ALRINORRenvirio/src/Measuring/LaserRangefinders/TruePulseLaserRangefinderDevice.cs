@@ -213,10 +213,10 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
             {
                 try
                 {
-                    // The dictionary is replaced before parsing starts. If a later field fails,
-                    // the readings already added stay visible through GetValue, while
-                    // OnValuesChanged is not raised.
-                    this.m_CurrentValues = new Dictionary<string, IReading>();
+                    // The readings are collected in a new dictionary that is published only once
+                    // all four are stored. If a field fails, the previous readings stay visible
+                    // through GetValue, while OnValuesChanged is not raised.
+                    Dictionary<string, IReading> newValues = new Dictionary<string, IReading>();
                     // Everything from the first '*' to the end of the buffer is dropped, including
                     // any carriage return before the newline. A line with no '*' gives -1 here,
                     // RemoveRange throws, and the error is logged before the finally block resets
@@ -262,7 +262,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                         TimeStamp = DateTime.UtcNow,
                         Value = dbValue,
                     };
-                    this.m_CurrentValues.Add("Horizontal Distance", reading);
+                    newValues.Add("Horizontal Distance", reading);
 
                     dbValue = Double.NaN;
                     if (arrResults[4] != "")
@@ -280,7 +280,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                         TimeStamp = DateTime.UtcNow,
                         Value = dbValue,
                     };
-                    this.m_CurrentValues.Add("Azimuth", reading);
+                    newValues.Add("Azimuth", reading);
 
                     dbValue = Double.NaN;
                     if (arrResults[6] != "")
@@ -298,7 +298,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                         TimeStamp = DateTime.UtcNow,
                         Value = dbValue,
                     };
-                    this.m_CurrentValues.Add("Inclination", reading);
+                    newValues.Add("Inclination", reading);
 
                     dbValue = Double.NaN;
                     if (arrResults[8] != "")
@@ -327,7 +327,8 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                         TimeStamp = DateTime.UtcNow,
                         Value = dbValue,
                     };
-                    this.m_CurrentValues.Add("Slope", reading);
+                    newValues.Add("Slope", reading);
+                    this.m_CurrentValues = newValues;
 
                     // Raised only after all four readings are stored, so subscribers that call
                     // GetValues here see a complete set.
