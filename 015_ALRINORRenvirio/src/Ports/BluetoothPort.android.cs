@@ -199,7 +199,13 @@ namespace ALRINOR.Renvirio.Ports
             // Close stops the data buffer, closes the adapter and flushes the log, and every step
             // is guarded by a null check, so a port that was never opened passes through without
             // error.
-            this.Close();
+            try
+            {
+                this.Close();
+            }
+            catch
+            {
+            }
         }
         #endregion
 
@@ -533,8 +539,7 @@ namespace ALRINOR.Renvirio.Ports
         {
             get
             {
-                // The property only stores the value; WriteText encodes with ASCII whatever is set
-                // here.
+                // WriteText encodes with the encoding set here.
                 return m_encoding;
             }
             set
@@ -568,6 +573,15 @@ namespace ALRINOR.Renvirio.Ports
             // adapter or its buffer.
             if (this.IsOpen)
                 return;
+
+            // Stop a buffer and close a log left over from an earlier connection.
+            if (m_serialDataBuff != null)
+                m_serialDataBuff.Stop();
+            if (m_CommunicationLogFile != null)
+            {
+                m_CommunicationLogFile.Close();
+                m_CommunicationLogFile = null;
+            }
 
             // A new adapter is built on every Open from the current address string, channel and
             // connection type.
@@ -715,7 +729,13 @@ namespace ALRINOR.Renvirio.Ports
         {
             // ReadLine and ReadTo both go to the buffer's ReadLine and differ only in the
             // terminator passed.
-            return m_serialDataBuff.ReadLine(m_strNewLine);
+            string strLine = m_serialDataBuff.ReadLine(m_strNewLine);
+            if (m_CommunicationLogFile != null && strLine != null)
+            {
+                byte[] byLine = m_encoding.GetBytes(strLine + m_strNewLine);
+                LogReceivedBytes(byLine, 0, byLine.Length);
+            }
+            return strLine;
         }
 
         /// <summary>
@@ -724,7 +744,13 @@ namespace ALRINOR.Renvirio.Ports
         /// <param name="strTo">The 'To' string.</param>
         public string ReadTo(string strTo)
         {
-            return m_serialDataBuff.ReadLine(strTo);
+            string strLine = m_serialDataBuff.ReadLine(strTo);
+            if (m_CommunicationLogFile != null && strLine != null)
+            {
+                byte[] byLine = m_encoding.GetBytes(strLine + strTo);
+                LogReceivedBytes(byLine, 0, byLine.Length);
+            }
+            return strLine;
         }
 
         /// <summary>
@@ -733,9 +759,8 @@ namespace ALRINOR.Renvirio.Ports
         /// <param name="strText">Text to write.</param>
         public void WriteText(string strText)
         {
-            // Always encodes as ASCII, so with .NET's ASCII encoder any character outside 0 to 127
-            // is sent as '?'.
-            byte[] byTemp = System.Text.Encoding.ASCII.GetBytes(strText);
+            // Encodes with the Encoding property, which is ASCII by default.
+            byte[] byTemp = m_encoding.GetBytes(strText);
             // The data is logged only after the adapter write returns, so a write that throws
             // leaves no "[W:...]" entry.
             m_btDataAdapter.Write(byTemp, 0, byTemp.Length);
@@ -834,7 +859,23 @@ namespace ALRINOR.Renvirio.Ports
         {
             // Returns the count reported by the buffer, which can be less than nCount, so callers
             // must check it.
-            return m_serialDataBuff.Read(byBuffer, nOffset, nCount);
+            int nRead = m_serialDataBuff.Read(byBuffer, nOffset, nCount);
+            if (m_CommunicationLogFile != null)
+            {
+                LogReceivedBytes(byBuffer, nOffset, nRead);
+            }
+            return nRead;
+        }
+
+        /// <summary>
+        /// Logs received bytes one by one.
+        /// </summary>
+        private void LogReceivedBytes(byte[] byBuffer, int nOffset, int nCount)
+        {
+            for (int i = 0; i < nCount; i++)
+            {
+                LogReceivedByte(byBuffer[nOffset + i]);
+            }
         }
 
         #endregion
@@ -951,8 +992,8 @@ namespace ALRINOR.Renvirio.Ports
 
         #region IDisposable Members
         /// <summary>
-        /// Clears the buffer and closes the adapter without calling Stop on the buffer or closing
-        /// the log file, and the catch swallows every exception, so Dispose never throws.
+        /// Stops and clears the buffer, closes the log file and the adapter, and the catch
+        /// swallows every exception, so Dispose never throws.
         /// </summary>
         public void Dispose()
         {
@@ -961,7 +1002,14 @@ namespace ALRINOR.Renvirio.Ports
                 // Clear and clean up the data buffer.
                 if (m_serialDataBuff != null)
                 {
+                    m_serialDataBuff.Stop();
                     m_serialDataBuff.Clear();
+                }
+
+                if (m_CommunicationLogFile != null)
+                {
+                    m_CommunicationLogFile.Close();
+                    m_CommunicationLogFile = null;
                 }
 
                 // Close and clean up the serial data transfer object / data adapter.
