@@ -69,7 +69,7 @@ namespace ALRINOR.Renvirio.Ports
 		{
 			if (nOffset > 0) { throw new NotSupportedException("offset is not supported"); }
 
-			m_udpClient.Send(byBuffer, byBuffer.Length, m_endpoint);
+			m_udpClient.Send(byBuffer, nCount, m_endpoint);
 		}
 		//Write a string and add a carridge return
 		public override void WriteLine(string strText)
