@@ -49,6 +49,9 @@ namespace RenvirioConnect.Tests
                     Assert.Equal("ma", reader.ReadLine());
                 }
                 port.Close();
+                port.Open();   // a closed port opens again
+                Assert.True(port.IsOpen);
+                port.Close();
             }
             finally
             {

@@ -26,7 +26,7 @@ namespace ALRINOR.Renvirio.Ports
         /// <summary>Port number</summary>
         public short PortNumber {get; set;}
 
-        readonly TcpClient m_tcpClient;
+        TcpClient m_tcpClient;
         MemoryStream m_dataBuffer;
         MemoryStream m_lineBuilder;
 	
@@ -52,6 +52,7 @@ namespace ALRINOR.Renvirio.Ports
             {
                 base.Close();
                 m_tcpClient.Close();
+                m_tcpClient = new TcpClient(AddressFamily.InterNetwork);
             }
         }
 
@@ -89,7 +90,7 @@ namespace ALRINOR.Renvirio.Ports
             if (m_tcpClient.Client.Available > 0)
             {
                 int nCntBytes = m_tcpClient.GetStream().Read(byBuffer, nOffset, nCount);
-                WriteToBuffer(byBuffer, 0, nCntBytes);
+                WriteToBuffer(byBuffer, nOffset, nCntBytes);
             }
             return base.ReadBytes(byBuffer, nOffset, nCount);
         }
@@ -243,6 +244,10 @@ namespace ALRINOR.Renvirio.Ports
 				{
 					if (m_btAcceptThread != null && !m_btAcceptThread.IsAlive)
 					{
+						if (m_strmInput != null) { m_strmInput.Close(); }
+						if (m_strmOutput != null) { m_strmOutput.Close(); }
+						if (m_btSocket != null) { m_btSocket.Close(); }
+
 						if (AllowAnyDevice)
 						{
 							m_strBtAddress = "00:00:00:00:00:00";
@@ -422,7 +427,7 @@ namespace ALRINOR.Renvirio.Ports
 				}
 				
 				//notify implemented here, because this component doesnt support bt events, but its used in the DeviceManager
-				InvokeOnDisconnected(m_btDevice.Name, m_btDevice.Address);
+				InvokeOnDisconnected(m_btDevice != null ? m_btDevice.Name : null, m_btDevice != null ? m_btDevice.Address : m_strBtAddress);
 			}
 			catch (Exception exc)
 			{
@@ -530,6 +535,7 @@ namespace ALRINOR.Renvirio.Ports
             {
                 while(true)
                 {
+                    bool bRetry = false;
                     try
                     {
                         var socket = m_btServerSocket.Accept();
@@ -542,6 +548,7 @@ namespace ALRINOR.Renvirio.Ports
                         else if (socket.RemoteDevice.Address != m_btDataAdapter.m_strBtAddress)
                         {
                             socket.Close();
+                            bRetry = true;
                             continue;
                         }
 
@@ -558,7 +565,7 @@ namespace ALRINOR.Renvirio.Ports
                     }
                     finally
                     {
-                        Stop();
+                        if (!bRetry) { Stop(); }
                     }
                 }
             }
