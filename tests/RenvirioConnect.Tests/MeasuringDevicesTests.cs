@@ -52,6 +52,7 @@ namespace RenvirioConnect.Tests
             public double Height;
             public DayOfWeek Day;
             public List<int> Channels;
+            public string[] Mounts;
         }
 
         [Fact]
@@ -60,7 +61,7 @@ namespace RenvirioConnect.Tests
             Guid id = Guid.NewGuid();
             var list = new SortedList<Guid, Station>
             {
-                { id, new Station { Name = "Base A", Port = 2101, Height = 1.25, Day = DayOfWeek.Friday, Channels = new List<int> { 3, 7 } } }
+                { id, new Station { Name = "Base A", Port = 2101, Height = 1.25, Day = DayOfWeek.Friday, Channels = new List<int> { 3, 7 }, Mounts = new[] { null, "RTCM3" } } }
             };
 
             var stream = new MemoryStream();
@@ -80,6 +81,7 @@ namespace RenvirioConnect.Tests
             Assert.Equal(1.25, s.Height);
             Assert.Equal(DayOfWeek.Friday, s.Day);
             Assert.Equal(new List<int> { 3, 7 }, s.Channels);
+            Assert.Equal(new[] { null, "RTCM3" }, s.Mounts);
         }
     }
 }

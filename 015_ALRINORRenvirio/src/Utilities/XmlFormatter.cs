@@ -241,7 +241,11 @@ namespace ALRINOR.Renvirio.Utilities
             foreach (object subObj in (IEnumerable)objL)
 			{
 				if (subObj == null)
+				{
+					if (bArray)
+						nIndex++;
 					continue;
+				}
 				Type tInst = subObj.GetType();
                 string strTag = bArray ? string.Format("Item{0}", nIndex++) : "Item"; 
 
