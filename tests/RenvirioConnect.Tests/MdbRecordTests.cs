@@ -37,6 +37,19 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
+        public void AntennaNamesReadBackWhole()
+        {
+            var rec = new AlrinorMdbAntennaTypeRecord { strAntennaName = "天线 一号", strIGSAntennaName = "TEST", strAntennaSerialID = "1" };
+            var stm = new MemoryStream();
+            rec.Save(stm);
+
+            var back = new AlrinorMdbAntennaTypeRecord();
+            back.Load(new MemoryStream(stm.ToArray()));
+            Assert.Equal("天线 一号", back.strAntennaName);
+            Assert.Equal("TEST", back.strIGSAntennaName);
+        }
+
+        [Fact]
         public void AntennaEntryWithPhaseCenterVariationsGivesOffsetsAndNgsCorrections()
         {
             var rec = new AlrinorMdbAntennaTypeRecord { byAntennaContentFlag = 0x02, strAntennaName = "Test antenna", strIGSAntennaName = "TEST", strAntennaSerialID = "1" };

@@ -83,7 +83,7 @@ namespace ALRINOR.Renvirio.Data
       {
         switch (s)
         {
-          case 1: e = (sbyte)m_byBuf[0]; break;
+          case 1: e = Enum.GetUnderlyingType(typeof(T)) == typeof(byte) ? (object)m_byBuf[0] : (object)(sbyte)m_byBuf[0]; break;
           case 2: e = *(Int16*)pByte; break;
           case 4: e = *(Int32*)pByte; break;
         }
@@ -181,11 +181,11 @@ namespace ALRINOR.Renvirio.Data
       byte[] aryStr = new byte[size];
       for (i = 0; i < size; i++) aryStr[i] = 0;
       Read(aryStr, 0, size);
-      int ZeroCount = ec.GetType() == typeof(UTF8Encoding) ? 1 : 2;
+      int ZeroCount = (ec.IsSingleByte || ec is UTF8Encoding) ? 1 : 2;
       int count = 0;
       for (i = 0; i < size && count != ZeroCount; i++)
-        count = (aryStr[i] == 0 ? count + 1 : 0);
-      val = ((i > ZeroCount) ? ec.GetString(aryStr, 0, i - 1) : "");
+        count = ((aryStr[i] == 0 && (count > 0 || i % ZeroCount == 0)) ? count + 1 : 0);
+      val = ((i > ZeroCount) ? ec.GetString(aryStr, 0, i - ZeroCount) : "");
     }
     //--------------------------------------------------------------------
     protected void Read(byte[] byBuffer, int nOffset, int nCount)
@@ -316,7 +316,10 @@ namespace ALRINOR.Renvirio.Data
       Array.Clear(aryStr, 0, size);
       if (val != null && val.Length > 0)
       {
-        Encoding.Convert(Encoding.Unicode, ec, Encoding.Unicode.GetBytes(val)).CopyTo(aryStr, 0);
+        byte[] aryEnc = Encoding.Convert(Encoding.Unicode, ec, Encoding.Unicode.GetBytes(val));
+        if (aryEnc.Length > size)
+          throw (new System.OverflowException());
+        aryEnc.CopyTo(aryStr, 0);
         aryStr[size - 1] = 0;
         if (ec == Encoding.Unicode)
           aryStr[size - 2] = 0;
