@@ -56,7 +56,7 @@ namespace RenvirioConnect.Tests
             var stm = new MemoryStream();
             rec.Save(stm);
             var bytes = new List<byte>(stm.ToArray());
-            bytes.RemoveRange(bytes.Count - 2, 2);                 // checksum, written again below
+            bytes.RemoveRange(bytes.Count - 3, 3);                 // empty phase-centre flag and checksum, written again below
 
             var pcv = new BinaryWriter(new MemoryStream());
             pcv.Write((byte)0x03);                                   // offsets and azimuth/elevation PCV
@@ -83,6 +83,22 @@ namespace RenvirioConnect.Tests
             Assert.Equal(19, ngsL1.Count);
             Assert.Equal(1.8, ngsL1[18], 9);
             Assert.Equal(-1.9, l2[19], 9);
+        }
+
+        [Fact]
+        public void AntennaEntryWithPhaseCenterVariationsSavedReadsBack()
+        {
+            var rec = new AlrinorMdbAntennaTypeRecord { byAntennaContentFlag = 0x02, byPhaseCenterAntennaContentFlag = 0x03, strAntennaName = "Test antenna",
+                fL1OffsetH = 0.065f, fL2OffsetN = 0.004f, nElevationInterval = 5, lstL1Corrections = new List<double> { 0.5, 1.5 }, lstL2Corrections = new List<double> { -0.5, -1.5 } };
+            var stm = new MemoryStream();
+            rec.Save(stm);
+
+            var back = new AlrinorMdbAntennaTypeRecord();
+            back.Load(new MemoryStream(stm.ToArray()));
+            Assert.Equal(0.065f, back.fL1OffsetH);
+            Assert.Equal(0.004f, back.fL2OffsetN);
+            Assert.Equal(new List<double> { 0.5, 1.5 }, back.lstL1Corrections);
+            Assert.Equal(new List<double> { -0.5, -1.5 }, back.lstL2Corrections);
         }
     }
 }

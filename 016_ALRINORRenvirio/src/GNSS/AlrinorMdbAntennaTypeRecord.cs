@@ -56,6 +56,32 @@ namespace ALRINOR.Renvirio.GNSS
             this.Write((float)fOffsetV);
             this.Write((float)fOffsetHz);
 
+            if ((byAntennaContentFlag & 0x02) == 0x02)
+            {
+                this.Write(this.byPhaseCenterAntennaContentFlag);
+                if ((byPhaseCenterAntennaContentFlag & 0x01) == 0x01)
+                {
+                    this.Write((float)fL1OffsetH);
+                    this.Write((float)fL2OffsetH);
+                    this.Write((float)fL1OffsetE);
+                    this.Write((float)fL1OffsetN);
+                    this.Write((float)fL2OffsetE);
+                    this.Write((float)fL2OffsetN);
+                }
+                if ((byPhaseCenterAntennaContentFlag & 0x02) == 0x02)
+                {
+                    this.Write((Int16)nAzimuthInterval);
+                    this.Write((Int16)nElevationInterval);
+                    this.Write((Int16)lstL1Corrections.Count);
+                    for (int i = 0; i < lstL1Corrections.Count; i++)
+                    {
+                        this.Write((Int16)Math.Round(lstL1Corrections[i] * 10.0));
+                        if ((byAntennaContentFlag & 0x01) == 0x00)
+                            this.Write((Int16)Math.Round(lstL2Corrections[i] * 10.0));
+                    }
+                }
+            }
+
             this.FinalizeRecord();
         }
 
