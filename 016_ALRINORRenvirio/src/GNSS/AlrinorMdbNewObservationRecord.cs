@@ -86,7 +86,7 @@ namespace ALRINOR.Renvirio.GNSS
             Write((byte)(OBS_CHANNEL_LENGTH_OTHERFREQ 
                         +(bDopplerOn?32:0)
                         +((unDataAvailFlag&OBS_MMT_INFO)==OBS_MMT_INFO?16:0)));
-            Write((byte)lstObs.Count);
+            Write((byte)lstObs.FindAll(o => o.arrFreq != null).Count);
             
             for (int i = 0; i < lstObs.Count; i++)
             {
@@ -149,7 +149,7 @@ namespace ALRINOR.Renvirio.GNSS
 
                         Write((int)Math.Round(dRange), 14);
 
-                        double dPhase = (freq.dPhase * dWaveLength - freq.dRange) / 0.0005;
+                        double dPhase = (freq.dPhase * dWaveLength - ((int)Math.Round(dRange) * 0.02 + dRef)) / 0.0005;
 
                         if( dPhase < -524288 || dPhase > 524288)
                             log.Error(String.Format("Phase overflow SatID: {0}: Range: {1:0.000} Phase: {2:0.000}",obs.bySatID,freq.dRange,freq.dPhase));
@@ -206,7 +206,7 @@ namespace ALRINOR.Renvirio.GNSS
                 ObsData obs = new ObsData();
                 obs.bySatID = ReadByte(6);
                 obs.eSatSys = (SatelliteSystem)ReadByte(3);
-                obs.sbyGlonassChannelNo = (sbyte)ReadSByte(5);
+                obs.sbyGlonassChannelNo = (sbyte)ReadByte(5);
 
                 if (obs.eSatSys == SatelliteSystem.Glonass)
                     obs.sbyGlonassChannelNo -= 13;
