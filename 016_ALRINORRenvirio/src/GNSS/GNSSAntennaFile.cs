@@ -110,8 +110,11 @@ namespace ALRINOR.Renvirio.GNSS
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                log.Error("Failed to read first antenna from " + m_strAntennaFilename, ex);
+                Dispose();
+                throw;
             }
             if (Antenna == null)
             {
@@ -147,8 +150,11 @@ namespace ALRINOR.Renvirio.GNSS
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                log.Error("Failed to read next antenna from " + m_strAntennaFilename, ex);
+                Dispose();
+                throw;
             }
             if (Antenna == null)
             {
@@ -181,6 +187,7 @@ namespace ALRINOR.Renvirio.GNSS
             }
             catch
             {
+                bFound = false;
             }
             return bFound;
         }
@@ -209,6 +216,7 @@ namespace ALRINOR.Renvirio.GNSS
             }
             catch
             {
+                bFound = false;
             }
             return bFound;
         }
