@@ -45,9 +45,15 @@ namespace ALRINOR.Renvirio.GNSS
     public void SetCorrections(GNSSAntennaType Type, List<double> lstCorrections)
     {
       if (Type == GNSSAntennaType.L1)
+      {
         m_lstL1Corrections = lstCorrections;
+        m_lstNGSStandardCorrectionsL1 = null;
+      }
       else if (Type == GNSSAntennaType.L2)
+      {
         m_lstL2Corrections = lstCorrections;
+        m_lstNGSStandardCorrectionsL2 = null;
+      }
       else
         throw new Exception("GNSSAntennaType not supported");
     }
