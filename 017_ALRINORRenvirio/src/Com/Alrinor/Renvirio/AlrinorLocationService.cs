@@ -504,7 +504,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorLocationServiceEventsStub.TransactionOnNMEAMessage, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally { _data.Recycle(); }
+                finally { _reply.Recycle(); _data.Recycle(); }
             }
 
             public void OnPositionChanged(double latitude, double longitude, double altitude, float speed, float bearing, float accuracy)
@@ -523,7 +523,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorLocationServiceEventsStub.TransactionOnPositionChanged, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally  {  _data.Recycle();  }
+                finally  {  _reply.Recycle();  _data.Recycle();  }
             }
 
             public void OnSatellitesChanged(int svCount, int[] prns, float[] snrs, float[] elevations, float[] azimuths, int ephemerisMask, int almanacMask, int usedInFixMask)
@@ -544,7 +544,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorLocationServiceEventsStub.TransactionOnSatellitesChanged, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally { _data.Recycle(); }
+                finally { _reply.Recycle(); _data.Recycle(); }
             }
         }
         #endregion
@@ -739,7 +739,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorPositionStub.TransactionSetX, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally { _data.Recycle(); }
+                finally { _reply.Recycle(); _data.Recycle(); }
             }
 
             public double GetY()
@@ -773,7 +773,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorPositionStub.TransactionSetY, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally { _data.Recycle(); }
+                finally { _reply.Recycle(); _data.Recycle(); }
             }
 
             public double GetZ()
@@ -807,7 +807,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorPositionStub.TransactionSetZ, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally { _data.Recycle(); }
+                finally { _reply.Recycle(); _data.Recycle(); }
             }
 
             public int GetPositionType()
@@ -841,7 +841,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorPositionStub.TransactionSetPositionType, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally { _data.Recycle(); }
+                finally { _reply.Recycle(); _data.Recycle(); }
             }
 
             public double GetPositionAccuracy()
@@ -875,7 +875,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorPositionStub.TransactionSetPositionAccuracy, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally { _data.Recycle(); }
+                finally { _reply.Recycle(); _data.Recycle(); }
             }
 
             public double GetHeightAccuracy()
@@ -909,7 +909,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorPositionStub.TransactionSetHeightAccuracy, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally { _data.Recycle(); }
+                finally { _reply.Recycle(); _data.Recycle(); }
             }
 
             public void SetCoordinates(double dX, double dY, double dZ)
@@ -925,7 +925,7 @@ namespace Com.Alrinor.Renvirio
                     this.remote.Transact(IAlrinorPositionStub.TransactionSetCoordinates, _data, _reply, 0);
                     _reply.ReadException();
                 }
-                finally  { _data.Recycle(); }
+                finally  { _reply.Recycle(); _data.Recycle(); }
             }
         }
 
