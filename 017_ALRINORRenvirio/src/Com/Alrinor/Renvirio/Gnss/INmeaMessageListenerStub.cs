@@ -98,6 +98,7 @@ namespace Com.Alrinor.Renvirio.Gnss
                 }
                 finally
                 {
+                    _reply.Recycle();
                     _data.Recycle();
                 }
             }
