@@ -110,6 +110,7 @@ namespace Com.Alrinor.Renvirio.Gnss
                 }
                 finally
                 {
+                    _reply.Recycle();
                     _data.Recycle();
                 }
             }
