@@ -106,6 +106,7 @@ namespace Com.Alrinor.Renvirio
                 }
                 finally
                 {
+                    _reply.Recycle();
                     _data.Recycle();
                 }
 
@@ -126,6 +127,7 @@ namespace Com.Alrinor.Renvirio
                 }
                 finally
                 {
+                    _reply.Recycle();
                     _data.Recycle();
                 }
             }
