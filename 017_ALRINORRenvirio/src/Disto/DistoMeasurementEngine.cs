@@ -59,8 +59,10 @@ namespace ALRINOR.Renvirio.Disto
                     }
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                log.Error("Failed to get survey device driver by type.", ex);
+            }
             return result;
         }
 
@@ -87,8 +89,10 @@ namespace ALRINOR.Renvirio.Disto
                     }
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                log.Error("Failed to get survey device driver for survey device.", ex);
+            }
             return result;
         }
 
