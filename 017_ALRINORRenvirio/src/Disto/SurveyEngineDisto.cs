@@ -191,7 +191,7 @@ namespace ALRINOR.Renvirio.Disto
 
         /// <summary>
         /// Creates the shared instance on the first call; CreateSetupOnGPSPosition reads its
-        /// coordinate settings from this static instance rather than from the object it runs on.
+        /// coordinate settings from the object it runs on.
         /// </summary>
         public static SurveyEngineDisto GetInstance()
         {
@@ -845,10 +845,9 @@ namespace ALRINOR.Renvirio.Disto
 
                 IPoint ptKnownPt = RenvirioPosition.ToPoint(null);
 
-                // The working coordinate settings come from the static shared instance, not from
-                // this object.
-                ISpatialReference workingSpatialRef = m_SurveyEngine.SpatialReference;
-                IDatumTransformation workingDatumTrf = m_SurveyEngine.DatumTransformation;
+                // The working coordinate settings come from this object.
+                ISpatialReference workingSpatialRef = this.SpatialReference;
+                IDatumTransformation workingDatumTrf = this.DatumTransformation;
                 // A geographic system works in degrees, so metre offsets could not be subtracted
                 // there; instead a projected system is chosen from WGS84 and the position's
                 // longitude and latitude, and no datum transformation is applied for this step.
@@ -866,9 +865,9 @@ namespace ALRINOR.Renvirio.Disto
 
                 // The point is projected back only when a temporary system was used, which puts it
                 // in the engine's own system with its own datum transformation.
-                if (workingSpatialRef != m_SurveyEngine.SpatialReference)
+                if (workingSpatialRef != this.SpatialReference)
                 {
-                    ptKnownPt.Project(alrinorPointType.alrinorPointTypeBase, m_SurveyEngine.SpatialReference, m_SurveyEngine.DatumTransformation, null);
+                    ptKnownPt.Project(alrinorPointType.alrinorPointTypeBase, this.SpatialReference, this.DatumTransformation, null);
                 }
 
                 CreateSetupOnKnownPoint(ptKnownPt, 0.0, dAziOfRenvirio);
