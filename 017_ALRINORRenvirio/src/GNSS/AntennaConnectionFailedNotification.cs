@@ -60,6 +60,8 @@ namespace ALRINOR.Renvirio.GNSS
                 intent.SetComponent(new Android.Content.ComponentName(
                     Android.App.Application.Context.PackageName, 
                     "alrinor.renvirio.zenoconnect.MainActivity"));
+                intent.AddFlags(Android.Content.ActivityFlags.NewTask);
+                Android.App.Application.Context.StartActivity(intent);
             }
             catch (Exception )
             {
