@@ -181,10 +181,10 @@ namespace ALRINOR.Renvirio.GNSS
 
             if (arrListItems != null)
             {
-                arrListItems[0].DisplayText = arrDirection[nIndex];
+                arrListItems[0].DisplayText = arrDirection[trf.Datum1.Code == (int)DatumType.alrinorDatumWGS1984 ? 0 : 1];
                 arrListItems[0].Value = alrinorTransformationDirection.alrinorTransform_GeocentricToLocal;
 
-                arrListItems[1].DisplayText = arrDirection[nIndex == 0 ? 1 : 0];
+                arrListItems[1].DisplayText = arrDirection[trf.Datum1.Code == (int)DatumType.alrinorDatumWGS1984 ? 1 : 0];
                 arrListItems[1].Value = alrinorTransformationDirection.alrinorTransform_LocalToGeocentric;
             }
 
@@ -409,7 +409,7 @@ namespace ALRINOR.Renvirio.GNSS
         public static bool IsValidIpAddress(String strIpAddress) {
             bool bRet = false;
             try {
-                Regex regExpr = new Regex(@"\b(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\b");
+                Regex regExpr = new Regex(@"^(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)$");
                 bRet = regExpr.Match(strIpAddress).Success;
             } catch {
                 bRet = false;
