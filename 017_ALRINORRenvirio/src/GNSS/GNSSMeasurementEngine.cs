@@ -890,6 +890,7 @@ namespace ALRINOR.Renvirio.GNSS
 					log.Error("Exception in NMEAOutputPortManager.Load()", e);
 				}
 
+				ProfileManager.OnCurrentProfileChanged -= ProfileManager_OnCurrentProfileChanged;
 				ProfileManager.OnCurrentProfileChanged += ProfileManager_OnCurrentProfileChanged;
 				try
 				{
@@ -1502,14 +1503,14 @@ namespace ALRINOR.Renvirio.GNSS
 		{
 			try
 			{
-				UnregisterDeviceEvents(Device);
+				UnregisterDeviceEvents(m_GNSSDevice);
 				UnregisterRTKDeviceEvents();
 
 				if (m_ProfileManager != null && m_ProfileManager.CurrentProfile != null)
 				{
-					if (Device is IRealtimeDevice)
+					if (m_GNSSDevice is IRealtimeDevice)
 					{
-						(Device as IRealtimeDevice).Disconnect();
+						(m_GNSSDevice as IRealtimeDevice).Disconnect();
 					}
 					else
 					{
