@@ -436,9 +436,8 @@ namespace ALRINOR.Renvirio.GNSS
 					if(vp is ISerialPort)
 					{
 						// Replacing the record gives a fresh instance of the matching kind.
-						// drv.Port must be non-null here, since GetType on null throws and nothing
-						// in this method catches it.
-						if(drv.Port.GetType() != typeof(COMPortSettings)){
+						// A missing record is replaced as well.
+						if(drv.Port == null || drv.Port.GetType() != typeof(COMPortSettings)){
 							drv.Port = new COMPortSettings();
 						}
 					}
@@ -448,13 +447,13 @@ namespace ALRINOR.Renvirio.GNSS
 						// COMPortSettings derives from BluetoothPortSettings. Example: a stored
 						// COM record given a Bluetooth port fails this test and is replaced by a
 						// new BluetoothPortSettings.
-						if(drv.Port.GetType() != typeof(BluetoothPortSettings)){
+						if(drv.Port == null || drv.Port.GetType() != typeof(BluetoothPortSettings)){
 							drv.Port = new BluetoothPortSettings();
 						}
 					}
 					else if(vp is USBPort)
 					{
-						if(drv.Port.GetType() != typeof(USBPortSettings)){
+						if(drv.Port == null || drv.Port.GetType() != typeof(USBPortSettings)){
 							drv.Port = new USBPortSettings();
 						}
 					}
@@ -656,7 +655,7 @@ namespace ALRINOR.Renvirio.GNSS
 			/// </summary>
 			public bool Update(ISurveyDevice surveyDevice)
 			{
-				bool bResult = false;
+				bool bResult = true;
 				
 				try
 				{
