@@ -62,7 +62,8 @@ namespace ALRINOR.Renvirio.GNSS
         {
             if (IsMockLocationSettingEnabled(m_ctx))
             {
-
+              try
+              {
                 m_LocationManager = (LocationManager)m_ctx.GetSystemService(Context.LocationService);
 
                 m_LocationManager.AddTestProvider(
@@ -73,6 +74,12 @@ namespace ALRINOR.Renvirio.GNSS
                 m_LocationManager.AddTestProvider(LocationManager.NetworkProvider, false, false, false, false, true, false, false, Power.Low, SensorStatus.AccuracyMedium);
                 m_LocationManager.SetTestProviderEnabled(LocationManager.NetworkProvider, true);
                 m_LocationManager.SetTestProviderStatus(LocationManager.NetworkProvider, Availability.Available, null, SysUtil.JavaTimeInMilliseconds(DateTime.UtcNow));
+              }
+              catch (Exception)
+              {
+                m_LocationManager = null;
+                throw;
+              }
 
 
             }
@@ -197,6 +204,7 @@ namespace ALRINOR.Renvirio.GNSS
                     }
                 }
                 loc.Extras = b;
+                loc.MakeComplete();
                 // The same location goes to the fused client in mock mode and to both test
                 // providers.
                 FusedLocationProviderClient gps = LocationServices.GetFusedLocationProviderClient(m_ctx);
