@@ -48,7 +48,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime {
 
         public string Name {
             get {
-                return Device.Name;
+                return Device?.Name;
             }
         }
     }
