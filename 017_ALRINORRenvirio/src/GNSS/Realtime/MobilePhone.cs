@@ -65,8 +65,8 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         private NTRIPClient m_ntripClient = null;
 
         /// <summary>
-        /// Set true only by the mountpoint result or the dial-up device result; Disconnect does
-        /// nothing while it is false.
+        /// Set true only by the mountpoint result, the socket connect or the dial-up device result;
+        /// Disconnect does nothing while it is false.
         /// </summary>
         [XmlIgnore]
         private bool m_bConnected = false;
@@ -211,6 +211,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                         ipAddress = Dns.GetHostEntry(m_rtServer.Address).AddressList[0];
                     }
                     clientSocket.Connect(new IPEndPoint(ipAddress, m_rtServer.PortNumber));
+                    m_bConnected = true;
                 }
                 catch
                 {
@@ -474,6 +475,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
 
                         InternetConnection connInternet = (InternetConnection)this.SourceConnection;
                         connInternet.DeviceType = this.DeviceType;
+                        connInternet.OnRealtimeDeviceConnected -= internetConnection_OnDeviceConnected;
                         connInternet.OnRealtimeDeviceConnected += new DeviceConnectionEvents.OnDeviceConnectedEventHandler(internetConnection_OnDeviceConnected);
                         // Wi-Fi needs no activation through the Bluetooth or internal modem link.
                         if (connInternet.ConnectionType != InternetConnectionType.Wifi)
@@ -512,6 +514,9 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                         DialUpConnection dialUpConnection = (DialUpConnection)this.SourceConnection;
                         // Dial-up reports device, correction and source results through its own
                         // events, so no NTRIP client or socket is used here.
+                        dialUpConnection.OnRealtimeDeviceConnected -= dialUpConnection_OnDeviceConnected;
+                        dialUpConnection.OnCorrectionDataReceived -= dialUpConnection_OnCorrectionDataReceived;
+                        dialUpConnection.OnConnectedToRTKSource -= dialUpConnection_OnConnectedToRTKSource;
                         dialUpConnection.OnRealtimeDeviceConnected += new DeviceConnectionEvents.OnDeviceConnectedEventHandler(dialUpConnection_OnDeviceConnected);
                         dialUpConnection.OnCorrectionDataReceived += new RealtimeDeviceEvents.OnCorrectionDataReceivedEventHandler(dialUpConnection_OnCorrectionDataReceived);
                         dialUpConnection.OnConnectedToRTKSource += dialUpConnection_OnConnectedToRTKSource;
@@ -788,7 +793,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
 
         /// <summary>
         /// For internet sources the device link result only reports progress; m_bConnected waits
-        /// for the mountpoint result.
+        /// for the mountpoint or socket result.
         /// </summary>
         void internetConnection_OnDeviceConnected(bool Success)
         {
