@@ -124,6 +124,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         {
             System.Collections.Generic.List<IMountpoint> listOfMountpoints =
                                                         new System.Collections.Generic.List<IMountpoint>();
+            System.Net.Sockets.TcpClient tcpClient = null;
             try
             {
                 if (!ALRINOR.SystemUtilities.SysUtil.IsNetworkAvailable())
@@ -133,7 +134,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
 
                 System.Net.IPAddress ipAddress = GetIPAddress();
 
-                System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient();
+                tcpClient = new System.Net.Sockets.TcpClient();
 
                 tcpClient.Connect(ipAddress, m_nPort);
 
@@ -222,6 +223,10 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
             catch (System.Exception exc)
             {
                 log.Error("Exception: StackTrace: " + exc.StackTrace + " Message: " + exc.Message);
+                if (tcpClient != null)
+                {
+                    tcpClient.Close();
+                }
                 throw;
             }
             return listOfMountpoints;
