@@ -123,6 +123,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         public void Load()
         {
             this.m_slstPairedRadioDevices.Clear();
+            this.m_slstBTDevices.Clear();
 
             string fileName = this.m_strSettingsPath + @"\." + @"\" + c_strFile;
             if (File.Exists(fileName))
