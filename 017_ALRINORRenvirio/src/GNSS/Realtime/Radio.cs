@@ -116,6 +116,11 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
             catch (Exception ex)
             {
                 log.Debug("Exception in ReceiveDataViaBluetooth: " + ex.Message);
+                if (m_bStayConnected)
+                {
+                    InvokeOnCorrectionDataLost();
+                    Disconnect();
+                }
             }
         }
         void UnregisterEvents()
@@ -344,7 +349,8 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                     if (m_bConnected == true)
                         m_bStayConnected = true;
                 }
-                InvokeOnConnected();
+                if (m_bConnected)
+                    InvokeOnConnected();
                 return;
             }
             catch (Exception e)
