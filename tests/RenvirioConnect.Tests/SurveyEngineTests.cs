@@ -126,6 +126,8 @@ namespace RenvirioConnect.Tests
 
                 var loaded = new RealtimeProfileManager(dir);
                 loaded.LoadProfiles();
+                loaded.LoadProfiles();   // again, as the engine's Startup after a Shutdown does
+                Assert.Equal(1, loaded.Count);
                 IRealtimeProfile back = loaded.QueryProfile(profile.ID);
                 Assert.Equal("NTRIP", back.Name);
                 Assert.IsType<MobilePhone>(back.Device);

@@ -244,6 +244,9 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                 }
                 
                     
+                if (QueryProfile(RtProfile.ID) != null)
+                    continue;
+
                 InsertProfile(m_lstProfiles.Count, RtProfile);
                     
                 if (m_RealtimeProfile == null && RtProfile.Active)
