@@ -95,7 +95,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                 {
                     IGNSSSatelliteInfoSystem infosys = (m_PosSystem as IGNSSSatelliteInfoSystem);
 
-                    if (infosys.QueryNumTrackedSatellites(GNSSSystem.SBAS) > 0)
+                    if (infosys != null && infosys.QueryNumTrackedSatellites(GNSSSystem.SBAS) > 0)
                     {
                         // The buffer is null and the length is 0, so handlers receive only a
                         // signal that corrections are available and no bytes.
@@ -210,6 +210,10 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                 }
 
                 //Start the invalid receiver fix timer
+                if (m_Timer != null)
+                {
+                    m_Timer.Stop();
+                }
                 m_Timer = new System.Timers.Timer();
                 m_Timer.Enabled = true;
                 // The device checks for tracked SBAS satellites once every 1000 ms.
@@ -268,8 +272,9 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                     gnssrtconfig.ApplyConfiguration();
                 }
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+                log.Error(ex);
             }
             finally
             {
