@@ -43,7 +43,7 @@ namespace ALRINOR.Renvirio.GNSS
     /// Clearing m_UnitSettings makes the next DistanceUnit read fetch the settings again and hook
     /// their change event again. The correction icon is then redrawn for the current profile.
     /// </summary>
-    public void OnSettingsChanged() { m_UnitSettings = null; UpdateRTKProvider(GNSSMeasurementEngine.ProfileManager.CurrentProfile.Type); GNSSMeasurementEngine.ProfileManager.OnCurrentProfileChanged += RealtimeProfileManager_OnCurrentProfileChanged; }
+    public void OnSettingsChanged() { m_UnitSettings = null; UpdateRTKProvider(GNSSMeasurementEngine.ProfileManager.CurrentProfile.Type); GNSSMeasurementEngine.ProfileManager.OnCurrentProfileChanged -= RealtimeProfileManager_OnCurrentProfileChanged; GNSSMeasurementEngine.ProfileManager.OnCurrentProfileChanged += RealtimeProfileManager_OnCurrentProfileChanged; }
 
     /// <summary>
     /// The two helpers convert between pixels and density-independent pixels using the system
@@ -932,9 +932,9 @@ namespace ALRINOR.Renvirio.GNSS
         if (m_arrNumSats != null)
         {
           int nSysID = (int)eSystem;
-          // Only enum values 1 to 5 are stored, in slot value minus 1. Other values are dropped
+          // Only enum values 1 to QZSS are stored, in slot value minus 1. Other values are dropped
           // without any redraw.
-          if (nSysID > 0 && nSysID <= 5)
+          if (nSysID > 0 && nSysID <= (int)GNSSSystem.QZSS)
           {
             // The total is rebuilt from zero rather than adjusted, so it always equals the sum of
             // the other slots. For example, with GPS at 8, a GLONASS update to 6 gives a total of
