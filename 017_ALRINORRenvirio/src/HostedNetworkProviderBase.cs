@@ -106,10 +106,13 @@ namespace ALRINOR.Renvirio
         /// <returns></returns>
         protected bool IsReachable(Client client)
         {
-            var ping = new Ping();
-            // This is a synchronous Send with a 2000 ms timeout. Errors that Ping throws, rather
-            // than report as a status, are not caught here and reach UpdateClientInfo's caller.
-            var reply = ping.Send(client.IpAddress.ToString(), 2000);
+            PingReply reply;
+            using (var ping = new Ping())
+            {
+                // This is a synchronous Send with a 2000 ms timeout. Errors that Ping throws, rather
+                // than report as a status, are not caught here and reach UpdateClientInfo's caller.
+                reply = ping.Send(client.IpAddress.ToString(), 2000);
+            }
 
             log.Debug("client is reachable:" + reply.Status);
             // Only Success counts as reachable; TimedOut and every other status count as
