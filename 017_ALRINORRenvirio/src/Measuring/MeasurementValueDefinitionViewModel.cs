@@ -267,7 +267,7 @@ namespace ALRINOR.Renvirio.Measuring
                     // With a category, values from every capability category of that name are
                     // appended after the device's top-level values, so the name lookup below
                     // prefers a top-level reading of the same name.
-                    this.categoryName = parameters.Data["CategoryName"];
+                    this.categoryName = parameters.Data.ContainsKey("CategoryName") ? parameters.Data["CategoryName"] : null;
                     if (this.categoryName != null && this.categoryName.Length > 0)
                     {
                         allReadings.AddRange(this.m_CurrentSystem.Device.Model.Capabilities.SupportedCategories.Where(x => x.Name.Equals(this.categoryName)).SelectMany(x => x.SupportedValues));
