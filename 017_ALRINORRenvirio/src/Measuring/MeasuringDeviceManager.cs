@@ -274,6 +274,9 @@ namespace ALRINOR.Renvirio.Measuring
 
         public void Dispose()
         {
+            StopSearch();
+            m_Manager.OnBluetoothDeviceFound -= new OnBluetoothDeviceFoundEventHandler(NotifyIfSupported);
+            m_Manager.OnScanStarted -= new OnScanStartedEventHandler(OnScanStarted);
             m_Manager.OnScanFinished -= new OnScanFinishedEventHandler(OnScanFinished);
         }
     }
