@@ -85,7 +85,8 @@ namespace ALRINOR.Renvirio.Measuring
             {
                 if (e.HasFocus)
                 {
-                    (ViewModel as MeasuringDevicePositionOffsetsDialogViewModel).IsLeftOffset = (ViewModel as MeasuringDevicePositionOffsetsDialogViewModel).Image == "RangeFinderLeft";
+                    if ((ViewModel as MeasuringDevicePositionOffsetsDialogViewModel).Image != "RangeFinderHeight")
+                        (ViewModel as MeasuringDevicePositionOffsetsDialogViewModel).IsLeftOffset = (ViewModel as MeasuringDevicePositionOffsetsDialogViewModel).Image == "RangeFinderLeft";
                     (ViewModel as MeasuringDevicePositionOffsetsDialogViewModel).Image = "RangeFinderHeight";
                 }
             }
