@@ -135,15 +135,16 @@ namespace ALRINOR.Renvirio.Measuring
                 Title = m_MeasSystem.Name;
 
                 // The search runs on a worker thread so the page can open without waiting for it,
-                // and any exception it throws is dropped.
+                // and any exception it throws is logged.
                 new TaskFactory().StartNew(() =>
                 {
                     try
                     {
                         m_DeviceManager.SearchSensors(m_MeasSystem);
                     }
-                    catch
+                    catch (Exception searchExc)
                     {
+                        log.Error(searchExc);
                     }
                 });
 
@@ -214,7 +215,8 @@ namespace ALRINOR.Renvirio.Measuring
                                         (this, m_MeasSystem.Id, new MeasuringDeviceManagerState
                                         {
                                             Status = MeasuringDeviceManagerState
-                                            .MeasuringDeviceManagerStatus.SensorFound
+                                            .MeasuringDeviceManagerStatus.SensorFound,
+                                            Sensor = newSensor
                                         }));
                 }
                 catch (Exception exc)
