@@ -47,12 +47,15 @@ namespace ALRINOR.Renvirio.Measuring
 
         public IEnumerable<IMeasuringDeviceDriver> GetDrivers(IMeasuringSystem System)
         {
-            // Gathers the drivers of every registered system into a new list, in registration
-            // order.
+            // Gathers the drivers of the registered system with the given system's Id into a new
+            // list.
             List<IMeasuringDeviceDriver> lstDrivers = new List<IMeasuringDeviceDriver>();
             foreach (IMeasuringSystem MeasSys in m_lstMeasSys)
             {
-                lstDrivers.AddRange(MeasSys.GetDrivers());
+                if (MeasSys.Id == System.Id)
+                {
+                    lstDrivers.AddRange(MeasSys.GetDrivers());
+                }
             }
             return lstDrivers;
         }
