@@ -292,8 +292,8 @@ namespace ALRINOR.Renvirio
         #region IQualityGatesInspector Members
         /// <summary>
         /// Returns true when every active gate passes, or when limit checks are disabled. Gates are
-        /// tested in dictionary order, and any exception is swallowed, returning the result reached
-        /// so far.
+        /// tested in dictionary order, and any exception is swallowed and counts as a failed
+        /// check.
         /// </summary>
         public bool CheckLimits(IGNSSPosition pos)
         {
@@ -352,7 +352,10 @@ namespace ALRINOR.Renvirio
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                bCoordinatesOk = false;
+            }
             return bCoordinatesOk;
         }
 
