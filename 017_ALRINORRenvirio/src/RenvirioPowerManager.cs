@@ -16,6 +16,7 @@ namespace ALRINOR.Renvirio
 
         bool m_bManagePower = false;
         Timer m_tm = null;
+        readonly object m_lock = new object();
 
         Device.Service.IDeviceService m_deviceService;
 
@@ -88,31 +89,42 @@ namespace ALRINOR.Renvirio
             {
                 if (intent.Action == Intent.ActionScreenOn)
                 {
-                    ReleaseTimer();
-
-                    if (m_bManagePower == true)
+                    lock (m_lock)
                     {
-                        SetPower(true);
+                        ReleaseTimer();
 
-                        m_bManagePower = false;
+                        if (m_bManagePower == true)
+                        {
+                            SetPower(true);
+
+                            m_bManagePower = false;
+                        }
                     }
                 }
                 else if (intent.Action == Intent.ActionScreenOff)
                 {
                     try
                     {
+                        lock (m_lock)
+                        {
                         m_tm = new Timer(TIME_UNITL_POWEROFF);
                         m_tm.Start();
                         m_tm.Elapsed += delegate (object sender, ElapsedEventArgs args)
                                         {
-                                            // Obtain GPS power status
-                                            m_bManagePower = IsPowerOn();
-                                            // Power off GPS
-                                            if (m_bManagePower == true)
-                                                SetPower(false);
-                                            // Release timer
-                                            ReleaseTimer();
+                                            lock (m_lock)
+                                            {
+                                                if (!ReferenceEquals(sender, m_tm))
+                                                    return;
+                                                // Obtain GPS power status
+                                                m_bManagePower = IsPowerOn();
+                                                // Power off GPS
+                                                if (m_bManagePower == true)
+                                                    SetPower(false);
+                                                // Release timer
+                                                ReleaseTimer();
+                                            }
                                         };
+                        }
                     }
                     catch (Exception exc)
                     {
