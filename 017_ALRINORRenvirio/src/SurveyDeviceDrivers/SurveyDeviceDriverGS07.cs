@@ -145,7 +145,7 @@ namespace ALRINOR.Renvirio.SurveyDeviceDrivers
       {
         // The array is freshly allocated on every read, so callers may modify it without affecting
         // later reads.
-        return new IGNSSAntenna[] { new GNSSAntenna(GNSSAntennaCode.ANTENNA_LGS_GG04) };
+        return new IGNSSAntenna[] { new GNSSAntenna(GNSSAntennaCode.ANTENNA_LGS_GS07PLUS) };
       }
     }
 
