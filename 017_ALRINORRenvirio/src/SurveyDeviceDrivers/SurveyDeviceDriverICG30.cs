@@ -145,7 +145,7 @@ namespace ALRINOR.Renvirio.SurveyDeviceDrivers
     {
       get
       {
-        return new IGNSSAntenna[] { new GNSSAntenna(GNSSAntennaCode.ANTENNA_LGS_GG04) };
+        return new IGNSSAntenna[] { new GNSSAntenna(GNSSAntennaCode.ANTENNA_LGS_ICG30) };
       }
     }
 
