@@ -174,6 +174,8 @@ namespace Android.OS
             System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
         }
         public Thread Thread => thread;
+        /// <summary>As on Android, the main looper may not quit; other threads have none here (see MyLooper).</summary>
+        public void Quit() { if (this == main.Value) throw new InvalidOperationException("Main thread not allowed to quit."); }
     }
 
     public partial class Handler : Java.Lang.Object

@@ -61,6 +61,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         private Display m_dsp;
 
         private SensorManager m_sensorManager;
+        private Looper m_sensorLooper;
         private Sensor m_sensorAccelerometer;
         /// <summary>
         /// Despite its name, this holds the magnetic field sensor.
@@ -181,6 +182,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     try
                     {
                         Looper.Prepare();
+                        m_sensorLooper = Looper.MyLooper();
                         var handler = new Handler();
                         m_sensorManager.RegisterListener(this, m_sensorAccelerometer, SensorDelay.Ui, handler);
                         m_sensorManager.RegisterListener(this, m_sensorOrientation, SensorDelay.Ui, handler);
@@ -202,6 +204,11 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 m_sensorManager.UnregisterListener(this, m_sensorOrientation);
                 m_sensorManager.UnregisterListener(this, m_sensorAccelerometer);
                 m_sensorManager.UnregisterListener(this);
+            }
+            if (m_sensorLooper != null)
+            {
+                m_sensorLooper.Quit();
+                m_sensorLooper = null;
             }
         }
 
@@ -484,8 +491,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
             /// <summary>
             /// Unsubscribing with fresh delegates works because delegate equality compares target
-            /// and method. The service is unbound only when the connection reports a live binding,
-            /// so stopping before the connection completes skips the unbind.
+            /// and method. The service is unbound whenever a connection was requested, including
+            /// before the connection completes.
             /// </summary>
             public void Stop()
             {
@@ -502,9 +509,10 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         m_compassService = null;
                     }
 
-                    if (m_sensorServiceConnection != null && m_sensorServiceConnection.Binder != null && m_sensorServiceConnection.Binder.IsBound)
+                    if (m_sensorServiceConnection != null)
                     {
                         Application.Context.UnbindService(m_sensorServiceConnection);
+                        m_sensorServiceConnection = null;
                     }
                 }
                 catch (Exception ex)
