@@ -87,6 +87,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     {
                         bResult = true;
                         LoadSpatialReferences();
+                        Title = m_spatialRefSet.ParentSet == null ? Strings.SelectCoordinateSystem : m_spatialRefSet.Name;
                     }
                     if (m_spatialRefSet == null || m_spatialRefSet.ParentSet == null)
                     {
@@ -344,7 +345,11 @@ namespace ALRINOR.Renvirio.SurveyEngines
         public string Title
         {
             get { return m_strTitle; }
-            set { m_strTitle = value; }
+            set
+            {
+                m_strTitle = value;
+                RaisePropertyChanged(() => Title);
+            }
         }
 
 
