@@ -58,6 +58,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     case 3:
                         wizardViewModel.CurrentPageIndex += 1;
                         break;
+                    case 4:
+                        wizardViewModel.RequestClose?.Invoke();
+                        break;
                 }
             }
             else if (eNavigationType == WizardNavigationType.Previous)
@@ -67,10 +70,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     case 1:
                     case 2:
                     case 3:
-                        wizardViewModel.CurrentPageIndex -= 1;
-                        break;
                     case 4:
-                        wizardViewModel.RequestClose?.Invoke();
+                        wizardViewModel.CurrentPageIndex -= 1;
                         break;
                 }
             }
