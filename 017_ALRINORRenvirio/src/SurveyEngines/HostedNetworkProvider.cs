@@ -171,14 +171,22 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 return;
             }
 
-            log.Debug("invoking OnConnectionStarted");
-            Invoke(OnConnectionStarted);
+            if (switchOn)
+            {
+                log.Debug("invoking OnConnectionStarted");
+                Invoke(OnConnectionStarted);
+            }
+            else
+            {
+                log.Debug("invoking OnConnectionStopped");
+                Invoke(OnConnectionStopped);
+            }
         }
 
         public override void Start()
         {
             log.Debug("starting hotspot");
-            new Java.Lang.Thread(() => SetHotSpot(true)).Run();
+            new Java.Lang.Thread(() => SetHotSpot(true)).Start();
 
             m_checkClientTimer = new System.Threading.Timer((state) => RefreshClients(), null, 0, 10000);
 
@@ -215,7 +223,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
         public override void Stop()
         {
-            new Java.Lang.Thread(() => SetHotSpot(false)).Run();
+            new Java.Lang.Thread(() => SetHotSpot(false)).Start();
 
             m_checkClientTimer?.Dispose();
         }
