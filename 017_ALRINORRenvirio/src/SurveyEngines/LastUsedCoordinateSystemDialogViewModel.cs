@@ -247,6 +247,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
             AcceptCancelMenubarViewModel.Cancel = new MvxCommand(() =>
             {
+                ReleaseSubscriptions();
                 Close(this);
             });
 
@@ -333,8 +334,19 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
         void OnSpatialReferenceSelected(SpatialReferenceSelectedMessage obj)
         {
-            MvvmCross.Platform.Mvx.Resolve<IMvxMessenger>().Unsubscribe<SpatialReferenceSelectedMessage>(m_spatialReferenceSelectedToken);
+            ReleaseSubscriptions();
             Close(this);
+        }
+
+        private void ReleaseSubscriptions()
+        {
+            IMvxMessenger messenger = MvvmCross.Platform.Mvx.Resolve<IMvxMessenger>();
+            if (m_spatialReferenceSelectedToken != null)
+                messenger.Unsubscribe<SpatialReferenceSelectedMessage>(m_spatialReferenceSelectedToken);
+            if (m_trfsetDatImportedMessageToken != null)
+                messenger.Unsubscribe<TRFSETDatImportedMessage>(m_trfsetDatImportedMessageToken);
+            m_spatialReferenceSelectedToken = null;
+            m_trfsetDatImportedMessageToken = null;
         }
 
         private void ImportFromPredefined()
