@@ -70,6 +70,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 // while a dialog without content is returned.
                 MultipleSelectionListDialogViewModel viewModel = (MultipleSelectionListDialogViewModel)this.ViewModel;
                 this.EnsureBindingContextSet(savedState);
+                viewModel.OnClosed -= this.Dialog_OnClosed;
                 viewModel.OnClosed += this.Dialog_OnClosed;
                 View view = null;
         
