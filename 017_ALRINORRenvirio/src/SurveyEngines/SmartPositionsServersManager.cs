@@ -24,6 +24,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         private List<RegionInfo> countries;
         private string strServersFilePath;
         private ObservableCollection<SmartPositionServerModel> m_items;
+        private static readonly HttpClient s_httpClient = new HttpClient();
         public event EventHandler<ObservableCollection<SmartPositionServerModel>> ServersChanged;
 
         public SmartPositionsServersManager()
@@ -53,8 +54,11 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 string json = File.ReadAllText(strServersFilePath);
                 m_items = JsonConvert.DeserializeObject<ObservableCollection<SmartPositionServerModel>>(json);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                log.Error(e);
+                if (m_items == null)
+                    m_items = new ObservableCollection<SmartPositionServerModel>();
             }
         }
 
@@ -91,7 +95,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             try
             {
-                HttpClient client = new HttpClient();
+                HttpClient client = s_httpClient;
                 var response = await client.GetAsync("https://positioning-servers.example/data/servers.json");
                 var content = await response.Content.ReadAsStringAsync();
                 if (content != null && content != "")
