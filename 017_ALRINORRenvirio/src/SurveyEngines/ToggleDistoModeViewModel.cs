@@ -101,7 +101,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// <summary>
         /// Handles the controller's search result. An empty list ends the mode; otherwise only the
         /// first device is connected and the rest are ignored. Any exception, including one from a
-        /// null list, is logged at debug level and swallowed, so the mode stays active.
+        /// null list, is logged at debug level and ends the mode, as an empty list does.
         /// </summary>
         private void DistoSearchCompleted(List<IDistoDevice> devices)
         {
@@ -116,9 +116,10 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     Disable();
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                log.Debug("was not able to connect");
+                log.Debug("was not able to connect", e);
+                Disable();
             }
         }
 
