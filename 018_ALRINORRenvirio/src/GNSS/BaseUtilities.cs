@@ -288,9 +288,9 @@ namespace ALRINOR.Renvirio.GNSS
     /// </summary>
     public static bool HasMultipleBluetoothPorts(string strName)
     {
-      return !string.IsNullOrEmpty(strName) && (strName.IndexOf("GG04 plus") > 0 || strName.IndexOf("GG04PLUS") > 0 ||
-                                                strName.IndexOf("Alrinor Magneto") > 0 || strName.IndexOf("iCG30") > 0||
-                                                strName.IndexOf("FLX100") > 0);
+      return !string.IsNullOrEmpty(strName) && (strName.IndexOf("GG04 plus") >= 0 || strName.IndexOf("GG04PLUS") >= 0 ||
+                                                strName.IndexOf("Alrinor Magneto") >= 0 || strName.IndexOf("iCG30") >= 0||
+                                                strName.IndexOf("FLX100") >= 0);
     }
 
 
