@@ -196,6 +196,7 @@ namespace ALRINOR.Renvirio.GNSS
       catch (Exception ex)
       {
         log.Error(ex);
+        throw;
       }
     }
 
@@ -215,6 +216,7 @@ namespace ALRINOR.Renvirio.GNSS
       catch (Exception ex)
       {
         log.Error(ex);
+        return;
       }
       Close(this);
     }
@@ -279,6 +281,7 @@ namespace ALRINOR.Renvirio.GNSS
       catch (Exception ex)
       {
         log.Error(ex);
+        return false;
       }
       return true;
     }
