@@ -73,6 +73,7 @@ namespace ALRINOR.Renvirio.GNSS
       catch (Exception ex)
       {
         log.Error(ex);
+        return false;
       }
 
       return true;
