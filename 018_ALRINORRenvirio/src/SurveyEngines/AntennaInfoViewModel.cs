@@ -92,6 +92,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             }
                             RaisePropertyChanged(()=>ServiceTypeValue);
                             RaisePropertyChanged(() => SubscriptionValidValue);
+                            RaisePropertyChanged(() => IsPPPSupported);
+                            RaisePropertyChanged(() => ServiceType);
+                            RaisePropertyChanged(() => SubscriptionEnd);
                         }
                     });
             }
