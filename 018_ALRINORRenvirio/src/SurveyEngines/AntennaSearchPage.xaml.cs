@@ -3,6 +3,7 @@
  * navigation.
  */
 using System;
+using System.Linq;
 using Xamarin.Forms;
 using ALRINOR.Renvirio.Framework;
 namespace ALRINOR.Renvirio.SurveyEngines
@@ -12,7 +13,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 		public AntennaSearchPage ()
 		{
 			// Setup is queued, so the constructor returns first, and any setup exception is
-			// swallowed.
+			// logged.
 			Xamarin.Forms.Device.BeginInvokeOnMainThread (() =>
 				{
 
@@ -21,9 +22,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
 						InitializeComponent ();
 						BindingContext = new AntennaSearchViewModel(null);
 					}
-					catch (Exception)
+					catch (Exception ex)
 					{
-
+						log4net.LogManager.GetLogger (typeof (AntennaSearchPage)).Error (ex);
 					}
 				});
 		}
@@ -32,6 +33,13 @@ namespace ALRINOR.Renvirio.SurveyEngines
 		{
 			(BindingContext as IDisposable)?.Dispose();
 			return base.OnBackButtonPressed();
+		}
+
+		protected override void OnDisappearing()
+		{
+			base.OnDisappearing();
+			if (!Navigation.NavigationStack.Contains(this) && !Navigation.ModalStack.Contains(this))
+				(BindingContext as IDisposable)?.Dispose();
 		}
 	}
 }
