@@ -59,6 +59,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
             if (toSensor != null && toSensor.IsConnected)
                 return;
 
+            if (toSensor != null && toSensor.Port is IBluetoothPort)
+                m_bBluetoothOn = true;
+
 			// We are switching to the antenna using the drivers on the current phone, so connecting should not take so long that we have to wait...
 			new TaskFactory().StartNew(() =>
             {
