@@ -105,6 +105,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 ActivityIndicator progressIndicator = new ActivityIndicator();
                 progressIndicator.SetValue(View.MarginProperty, new Thickness(15.0, 5.0));
+                progressIndicator.SetValue(ActivityIndicator.IsRunningProperty, true);
                 progressIndicator.SetBinding(VisualElement.IsVisibleProperty, "ProgressVisible");
                 layout.Children.Add(progressIndicator);
 
