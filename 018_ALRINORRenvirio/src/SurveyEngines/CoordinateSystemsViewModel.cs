@@ -326,8 +326,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                             await m_trfSetImportService.ImportTrfSetFile();
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            log.Error(ex);
                         }
                         finally
                         {
@@ -431,6 +432,10 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 // count reported becomes 1.
                 if (m_bSelectionStarted)
                 {
+                    foreach (SelectableListViewItem item in m_lstSelectedItems)
+                    {
+                        item.IsSelected = false;
+                    }
                     m_lstSelectedItems.Clear();
                 }
 
