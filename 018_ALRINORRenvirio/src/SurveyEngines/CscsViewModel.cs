@@ -87,10 +87,10 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                         cscsDataListManager.CscsDownloaded += (obj, arg) => {
 
                             Xamarin.Forms.Device.BeginInvokeOnMainThread(() => {
-                                // Takes the first local path whose text contains the downloaded
-                                // name.
-                                String strLocalPath = m_cscsFileManager.ListLocalCscsFiles().FirstOrDefault(x => x.Contains(arg.Name));
-                                this.DataItems.Add(new DataExplorerBaseViewModel.DataItem() { IsContainer = false,Description = Path.GetFileName(strLocalPath), Name = Path.GetFileNameWithoutExtension(strLocalPath), IsActive = true, IsButtonVisible = false, Value = strLocalPath });
+                                // Takes the first local path whose file name without extension
+                                // equals the downloaded name.
+                                String strLocalPath = m_cscsFileManager.ListLocalCscsFiles().FirstOrDefault(x => Path.GetFileNameWithoutExtension(x) == arg.Name);
+                                this.DataItems.Add(new DataExplorerBaseViewModel.DataItem() { IsContainer = false,Description = Path.GetFileName(strLocalPath), Name = Path.GetFileNameWithoutExtension(strLocalPath), IsActive = false, IsButtonVisible = false, Value = strLocalPath });
 
                                 // Looks up the new entry by Name, which is the file name without
                                 // its extension. SelectCscsItem activates it, unless selection
@@ -168,8 +168,10 @@ namespace ALRINOR.Renvirio.SurveyEngines {
         void SelectCscsModel(DataExplorerBaseViewModel.DataItem itemCscs) {
             try {
                 if (itemCscs.IsLocked || itemCscs.IsActive) return;
-                if (m_bSelectionStarted)
+                if (m_bSelectionStarted) {
+                    m_lstSelectedItems.ForEach(x => x.IsSelected = false);
                     m_lstSelectedItems.Clear();
+                }
                 SelectionStarted = true;
                 itemCscs.IsSelected = true;
                 m_lstSelectedItems.Add(itemCscs);
