@@ -14,6 +14,7 @@ namespace ALRINOR.Renvirio.SurveyEngines.DataListManagers
     {
         private static log4net.ILog log = log4net.LogManager.GetLogger(typeof(CoordinateSystemSelectionDataListManager));
         private int i_level;
+        private int m_loadVersion;
         private bool m_bIsLoading;
         private bool m_eOkVisibility;
         private ISpatialReference m_spatialRef;
@@ -44,8 +45,12 @@ namespace ALRINOR.Renvirio.SurveyEngines.DataListManagers
         {
             try
             {
+                int lVersion = ++m_loadVersion;
                 List<DataExplorerBaseViewModel.DataItem> lItems = await GetItems();
-                DataItems = new ObservableCollection<DataExplorerBaseViewModel.DataItem>(lItems);
+                if (lVersion == m_loadVersion)
+                {
+                    DataItems = new ObservableCollection<DataExplorerBaseViewModel.DataItem>(lItems);
+                }
             }
             catch (Exception e)
             {
@@ -174,6 +179,7 @@ namespace ALRINOR.Renvirio.SurveyEngines.DataListManagers
                     if (m_spatialRefSet != null)
                     {
                         lRetVal = true;
+                        Title = m_spatialRefSet.ParentSet != null ? m_spatialRefSet.Name : Strings.SelectCoordinateSystem;
                         LoadSpatialReferences();
                     }
 
