@@ -408,7 +408,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             try
             {
-                if (null == m_dlgEditTransformation)
+                bool bNewDialog = null == m_dlgEditTransformation;
+                if (bNewDialog)
                 {
                     m_dlgEditTransformation = Mvx.IocConstruct<DatumTransformationEditViewModel>();
                     m_dlgEditTransformation.Title = Strings.EditTransformation;
@@ -417,7 +418,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 }
                 m_dlgEditTransformation.DatumTransformation = (IDatumTransformation)((IClone)m_datumTrans).Clone();
-                if (RenvirioApp.Product == ProductType.RenvirioSmartNetGPS)
+                if (bNewDialog && RenvirioApp.Product == ProductType.RenvirioSmartNetGPS)
                 {
                     // For this product type, OK in the editor also validates the editor, saves the
                     // edited transformation, makes it the default of the datum's set, applies it
@@ -601,6 +602,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 }
                 else if (SelectionStarted)
                 {
+                    foreach (TransformationItem t in m_lstSelectedItems)
+                        t.IsSelected = false;
                     m_lstSelectedItems.Clear();
                 }
                 SelectionStarted = true;
