@@ -106,6 +106,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     if (Items.Last() is TiltCompensationViewModel)
                     {
                         Items.Remove(Items.Last());
+                        UpdateSmartPosView(false);
                     }
                 }
                 RaisePropertyChanged(() => Items);
