@@ -128,6 +128,18 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
+        public void AGeoidSeparationTypedInFeet_IsTakenInFeet_AndTappedAgainAfterNone()
+        {
+            string output = StartTests.Run("tap Settings\ntap Units\ntap International\nback\ntap Coordinate\ntap [more: Geoid\ntap Geoid separation\n" +
+                "tap [more: [] | Geoid separation\ntype 10\ntap OK\ntap OK\nwait 2\n" +
+                "tap Coordinate\ntap [more: Geoid\ntap None\ntap Geoid separation\nback\ntap OK\nwait 3\nquit\n");
+            string[] steps = output.Split("\n\n> ");
+            // 409.0 m is 1341.864 ft, less the 10 ft typed; the stored separation again after None
+            Assert.Contains("> Height | 1331.864 ft", steps[12]);
+            Assert.Contains("> Height | 1331.864 ft", steps[19]);
+        }
+
+        [Fact]
         public void AMolodenskyBadekasTransformation_ChosenInThePicker_RotatesAboutItsPivot()
         {
             string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());

@@ -337,11 +337,14 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             }
 
                         }
-                        Close();
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex);
+                    }
+                    finally
+                    {
+                        Close();
                     }
                 };
 
@@ -362,6 +365,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         var value = m_scalarRefMeter.Convert(currentGeoidModel.AverageGeoidSeparation, m_scalarRefCurrentUnit);
                         separationItem.Description = value.ToString() + " " + m_scalarRefCurrentUnit.Abbreviation;
                         separation.SeparationValue = value.ToString();
+                        separationItem.Value = value;
                     }
                     else if (currentGeoidModel.Type == alrinorGeoidModelType.alrinorGeoidModelTypeRaster)
                     {
@@ -451,7 +455,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 // A new start discards the earlier list, so the selection begins with just this
                 // item.
                 if (m_bSelectionStarted)
-                    m_lstSelectedItems.Clear();
+                    ClearGeoidsSelection();
 
                 SelectionStarted = true;
                 itemGeoid.IsSelected = true;
@@ -573,6 +577,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 }
                 else
                 {
+                    SetGeoidModel(geoidItem);
                     // ToList takes a snapshot before IsActive changes the filter's outcome. The
                     // All lambda returns true, so it visits every active entry instead of stopping
                     // early.
@@ -580,7 +585,6 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         DataItems.Where(x => x.IsActive).ToList().All(c => { c.IsActive = false; return true; });
 
                     geoidItem.IsActive = true;
-                    SetGeoidModel(geoidItem);
                     // The event carries Value as text: the path for a file entry, the None string,
                     // or the separation value.
                     GeoidSelected?.Invoke(this, geoidItem.Value.ToString());
@@ -596,7 +600,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// <summary>
         /// In ZV, a clone of the engine's reference is edited, then handed back through
         /// ChangeSpatialReference and saved. Otherwise the datum of SpatialReference is edited
-        /// directly, so that reference must be non-null. Exceptions are caught without logging.
+        /// directly, so that reference must be non-null. Exceptions are passed on to the caller.
         /// </summary>
         void SetGeoidModel(DataItem item)
         {
@@ -614,10 +618,10 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 }
                 else if (item.Name.Equals(Strings.GeoidSeparation))
                 {
-                    // Value is either the initial double 0 or the text from the dialog. Text is
+                    // Value is a number or the text from the dialog, in the display unit. Text is
                     // parsed with the current UI culture's number format, so "1,5" reads as 1.5
                     // where that culture uses a decimal comma.
-                    geoidClass.Define("none", Convert.ToDouble(item.Value, CultureInfo.CurrentUICulture.NumberFormat));
+                    geoidClass.Define("none", m_scalarRefCurrentUnit.Convert(Convert.ToDouble(item.Value, CultureInfo.CurrentUICulture.NumberFormat), m_scalarRefMeter));
                 }
 
                 else
@@ -640,6 +644,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
