@@ -161,6 +161,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             catch(Exception ex)
             {
                 log.Error(null, ex);
+                return false;
             }
 
             return true;
