@@ -441,7 +441,10 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 // A long press while selection mode is already on restarts the selected list with
                 // just this item.
                 if (m_bSelectionStarted == true)
+                {
+                    m_lstSelectedItems.ForEach(x => x.IsSelected = false);
                     m_lstSelectedItems.Clear();
+                }
 
                 SelectionStarted = true;
                 itemRTKProfile.IsSelected = true;
