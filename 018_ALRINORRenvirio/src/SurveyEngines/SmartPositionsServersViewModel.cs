@@ -484,6 +484,10 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 if (m_bSelectionStarted)
                 {
+                    foreach (var selectedItem in m_lstSelectedItems)
+                    {
+                        selectedItem.IsSelected = false;
+                    }
                     m_lstSelectedItems.Clear();
                 }
 
