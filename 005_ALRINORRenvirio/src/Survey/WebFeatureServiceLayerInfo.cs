@@ -155,6 +155,7 @@ namespace ALRINOR.Renvirio.Survey
             catch (Exception ex)
             {
                 log.Error(ex);
+                return null;
             }
             return wfs;
         }
