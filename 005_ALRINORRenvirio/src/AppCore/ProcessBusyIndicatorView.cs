@@ -67,12 +67,17 @@ namespace ALRINOR.Renvirio.AppCore
 
             if (ViewModel != null)
             {
-                ViewModel.OnClose += (sender, args) =>
-                {
-                    dlg.Cancel();
-                };
+                // One handler per view model; it cancels the dialog created last.
+                m_dlgCurrent = dlg;
+                ViewModel.OnClose -= ViewModel_OnClose;
+                ViewModel.OnClose += ViewModel_OnClose;
             }
             return dlg;
+        }
+
+        private void ViewModel_OnClose(object sender, EventArgs args)
+        {
+            m_dlgCurrent.Cancel();
         }
 
         public override void OnResume()
@@ -85,6 +90,7 @@ namespace ALRINOR.Renvirio.AppCore
         }
 
         private static ILog log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
+        private Dialog m_dlgCurrent;
     }
 
     /// <summary>
