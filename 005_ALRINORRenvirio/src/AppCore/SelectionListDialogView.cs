@@ -38,6 +38,17 @@ namespace ALRINOR.Renvirio.AppCore
             }
         }
 
+        /// <summary>
+        /// Releases the view model's OnClosed subscription when the fragment is destroyed.
+        /// </summary>
+        public override void OnDestroy()
+        {
+            var dialogEvents = ViewModel as IDialogEvents;
+            if (dialogEvents != null)
+                dialogEvents.OnClosed -= Dialog_OnClosed;
+            base.OnDestroy();
+        }
+
         public override Dialog OnCreateDialog(Bundle savedState)
         {
             AlertDialog.Builder builder = new AlertDialog.Builder(Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity);
