@@ -44,6 +44,17 @@ namespace ALRINOR.Renvirio.SurveyEngines
         }
 
         /// <summary>
+        /// Releases the view model's OnClosed subscription when the fragment is destroyed.
+        /// </summary>
+        public override void OnDestroy()
+        {
+            var dialogEvents = ViewModel as IDialogEvents;
+            if (dialogEvents != null)
+                dialogEvents.OnClosed -= Dialog_OnClosed;
+            base.OnDestroy();
+        }
+
+        /// <summary>
         /// On Create Dialog
         /// </summary>
         /// <param name="savedState">Bundle</param>
