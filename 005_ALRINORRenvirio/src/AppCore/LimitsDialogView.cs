@@ -66,11 +66,24 @@ namespace ALRINOR.Renvirio.AppCore
             if (m_vmQALimits != null)
             {
                 // The lambda captures dlg, so the view model's close cancels exactly this dialog
-                // instance.
-                m_vmQALimits.OnClosed += result => dlg.Cancel();
+                // instance; OnDestroy removes it.
+                m_onClosed = result => dlg.Cancel();
+                m_vmQALimits.OnClosed += m_onClosed;
             }
             return dlg;
         }
+
+        /// <summary>
+        /// Removes the view model's close handler when the fragment is destroyed.
+        /// </summary>
+        public override void OnDestroy()
+        {
+            if (m_vmQALimits != null)
+                m_vmQALimits.OnClosed -= m_onClosed;
+            base.OnDestroy();
+        }
+
+        private Framework.DialogEvents.OnClosedEventHandler m_onClosed;
 
         #region Logging
         /// <summary>
