@@ -79,8 +79,9 @@ namespace ALRINOR.Renvirio.AppCore
 
 
 				// The lambda captures dlg, so closing from the view model cancels exactly this
-				// dialog instance.
-				ViewModel.OnClosed += result => dlg.Cancel();
+				// dialog instance; OnDestroy removes it.
+				m_onClosed = result => dlg.Cancel();
+				ViewModel.OnClosed += m_onClosed;
 
 				// Really not the best way to do this ... Keyboard does not open automatically
 				// with the first editable field as desired.
@@ -101,6 +102,18 @@ namespace ALRINOR.Renvirio.AppCore
 		/// The view hierarchy defined in the xml.
 		/// </summary>
 		private View m_dialogView;
+
+		private Framework.DialogEvents.OnClosedEventHandler m_onClosed;
+
+		/// <summary>
+		/// Removes the view model's close handler when the fragment is destroyed.
+		/// </summary>
+		public override void OnDestroy()
+		{
+			if (ViewModel != null)
+				ViewModel.OnClosed -= m_onClosed;
+			base.OnDestroy();
+		}
 
         #region Logging
         /// <summary>
