@@ -31,6 +31,17 @@ namespace ALRINOR.Renvirio.Measuring
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private MeasuringDevicePositionOffsetsDialogViewModel m_vmOffsetsDialog;
+        private DialogEvents.OnClosedEventHandler m_onClosed;
+
+        /// <summary>
+        /// Removes the view model's close handler when the fragment is destroyed.
+        /// </summary>
+        public override void OnDestroy()
+        {
+            if (m_vmOffsetsDialog != null)
+                m_vmOffsetsDialog.OnClosed -= m_onClosed;
+            base.OnDestroy();
+        }
         
         public override Android.App.Dialog OnCreateDialog(Bundle savedInstanceState)
         {
@@ -61,9 +72,12 @@ namespace ALRINOR.Renvirio.Measuring
 
                 dlg = builder.Create();
                 // Closing the view model cancels the dialog; dlg is captured after Create, so the
-                // handler always sees the built dialog.
+                // handler always sees the built dialog. OnDestroy removes the handler.
                 if (m_vmOffsetsDialog != null)
-                    m_vmOffsetsDialog.OnClosed += result => { dlg.Cancel(); };
+                {
+                    m_onClosed = result => { dlg.Cancel(); };
+                    m_vmOffsetsDialog.OnClosed += m_onClosed;
+                }
             }
             catch (Exception e)
             {
