@@ -23,6 +23,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// Logger for this class
         /// </summary>
         private static log4net.ILog log = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private EventHandler<EventArgs> m_onClose;
 
         /// <summary>
         /// Overridden OnCreateDialog
@@ -66,7 +67,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
             // only a system cancel such as back closes the dialog.
             if (ViewModel != null)
             {
-                ViewModel.OnClose += delegate { dialog.Cancel(); };
+                m_onClose = delegate { dialog.Cancel(); };
+                ViewModel.OnClose += m_onClose;
             }
             return dialog;
         }
@@ -76,6 +78,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// </summary>
         public override void OnDestroy()
         {
+            if (ViewModel != null)
+                ViewModel.OnClose -= m_onClose;
             base.OnDestroy();
             // Hands orientation back to the system.
             this.Activity.RequestedOrientation = ScreenOrientation.Unspecified;
