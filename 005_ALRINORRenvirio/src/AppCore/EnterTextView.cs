@@ -45,7 +45,8 @@ namespace ALRINOR.Renvirio.AppCore
                 m_dialog.SetCanceledOnTouchOutside(false);
                 m_dialog.Window.SetLayout(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
 
-                ((IDialogEvents)ViewModel).OnClosed += result => m_dialog.Dismiss();
+                ((IDialogEvents)ViewModel).OnClosed -= ViewModel_OnClosed;
+                ((IDialogEvents)ViewModel).OnClosed += ViewModel_OnClosed;
             }
             catch (Exception ex)
             {
@@ -54,6 +55,11 @@ namespace ALRINOR.Renvirio.AppCore
             // If any step above throws, the error is logged and m_dialog is returned as it stands,
             // which is null on a first creation.
             return m_dialog;
+        }
+
+        private void ViewModel_OnClosed(DialogViewResult result)
+        {
+            m_dialog.Dismiss();
         }
 
         #region Logging
