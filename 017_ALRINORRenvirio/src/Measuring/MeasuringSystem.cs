@@ -193,7 +193,7 @@ namespace ALRINOR.Renvirio.Measuring
         public void Save()
         {
             BinaryFormatter fmt = new BinaryFormatter();
-            string tempFile = SettingsFile.Replace(Path.GetExtension(SettingsFile), ".tmp");
+            string tempFile = Path.ChangeExtension(SettingsFile, ".tmp");
 
             using (FileStream stream = File.Create(tempFile))
             {
