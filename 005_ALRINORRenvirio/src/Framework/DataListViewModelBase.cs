@@ -785,6 +785,10 @@ namespace ALRINOR.Renvirio.Framework
 
 				if (m_bSelectionStarted)
 				{
+					foreach (var selectedItem in SelectedItems)
+					{
+						selectedItem.IsSelected = false;
+					}
 					SelectedItems.Clear();
 				}
 				SelectionStarted = true;
