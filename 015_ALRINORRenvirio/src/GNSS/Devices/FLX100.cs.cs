@@ -549,6 +549,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         private UBloxMessage GetUBloxData(Byte[] arrUBloxMsg, Int32 nTimeout)
         {
             UBloxMessage uBloxDataMsg = null;
+            bool bWasAttached = m_evhSerialDataReceived != null;
             try
             {
                 DetachDataReceivedEvents();
@@ -582,7 +583,10 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             }
             finally
             {
-                AttachDataReceivedEvents();
+                if (bWasAttached)
+                {
+                    AttachDataReceivedEvents();
+                }
             }
             return uBloxDataMsg;
         }
