@@ -2139,8 +2139,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             // Read while m_bStartOccupyPoint is still set, so it holds the weighted mean; the flag
             // is cleared only at the end.
             Pos = Position;
-            Pos.Time = dtEndTime;
-            Pos.Type = PositionType;
+            if (Pos != null)
+            {
+                Pos.Time = dtEndTime;
+                Pos.Type = PositionType;
+            }
 
             Obs = new GNSSObservation();
             Obs.Solution = PositionType;
@@ -2169,7 +2172,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             {
                 Obs.System = GNSSSystemFlag.GPS_GLONASS;
             }
-            if (m_CurrentPosition != null)
+            if (m_CurrentPosition != null && Pos != null)
             {
                 lock (m_CurrentPosition)
                 {
