@@ -223,6 +223,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 {
                     li.Logging = false;
                 }
+                m_bLogGGAMsg = m_bLogLLKMsg = m_bLogLLQMsg = m_bLogGGQMsg = m_bLogRMEMsg = false;
 
                 // close all Logging Ports
                 CloseNMEALoggingPorts();
