@@ -81,22 +81,22 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
         public double MagneticDeviation
         {
             get { return m_dMagneticDeviation; }
-            set { m_dMagneticDeviation = value; }
+            set { m_dMagneticDeviation = value; m_strNMEAMessage = null; }
         }
         public double SpeedOverGround
         {
             get { return m_dSpeedOverGround; }
-            set { m_dSpeedOverGround = value; }
+            set { m_dSpeedOverGround = value; m_strNMEAMessage = null; }
         }
         public double CourseOverGround
         {
             get { return m_dCourseOverGround; }
-            set { m_dCourseOverGround = value; }
+            set { m_dCourseOverGround = value; m_strNMEAMessage = null; }
         }
         public NMEAPosSolutionType PositionSolution
         {
             get { return m_ePositionSolution; }
-            set { m_ePositionSolution = value; }
+            set { m_ePositionSolution = value; m_strNMEAMessage = null; }
         }
         public override string Message
         {
