@@ -58,7 +58,7 @@ namespace ALRINOR.Renvirio.GNSS.NMEA
                 }
                 if (arrSubstr[1].Length > 9)
                     arrSubstr[1] = arrSubstr[1].Remove(9, arrSubstr[1].Length - 9);
-                m_dtPositionTime = arrSubstr[1] == "" ? System.DateTime.UtcNow : System.DateTime.ParseExact(arrSubstr[1], "HHmmss.ff", null);
+                m_dtPositionTime = arrSubstr[1] == "" ? System.DateTime.UtcNow : System.DateTime.ParseExact(arrSubstr[1], new string[] { "HHmmss.ff", "HHmmss", "HHmmss.f" }, null, System.Globalization.DateTimeStyles.None);
                 if (arrSubstr[9] != "")
                     m_dtPositionTime = System.DateTime.ParseExact(arrSubstr[9], "ddMMyy", null).Add(m_dtPositionTime.TimeOfDay);
                 switch (arrSubstr.Length > 13 ? arrSubstr[12] : arrSubstr[2])
