@@ -317,7 +317,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
 
                         // Each sentence gets a fresh dictionary, so a value missing from this
                         // sentence is not carried over from the last one.
-                        m_CurrentValues = new Dictionary<string, IReading>();
+                        var currentValues = new Dictionary<string, IReading>();
 
                         for (var i = 0; i < strData.Length; i++)
                         {
@@ -472,11 +472,12 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                             // Keyed by definition Name, not AliasName. Each index maps to a
                             // different name, so Add never meets a duplicate key within one
                             // sentence.
-                            m_CurrentValues.Add(r.Definition.Name, r);
+                            currentValues.Add(r.Definition.Name, r);
                         }
 
-                        // Raised only after every field is stored. A throw partway through leaves
-                        // a partly filled dictionary and raises no event.
+                        // Published and raised only after every field is stored. A throw partway
+                        // through keeps the previous readings and raises no event.
+                        m_CurrentValues = currentValues;
                         InvokeOnValuesChanged();
                     }
                 }
