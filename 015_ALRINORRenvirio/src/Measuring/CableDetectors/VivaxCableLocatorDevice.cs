@@ -360,7 +360,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                     // A fresh dictionary is created even when the message type is not recognised.
                     // In that case readers see an empty set of values and OnValuesChanged still
                     // fires.
-                    m_CurrentValues = new Dictionary<string, IReading>();
+                    var currentValues = new Dictionary<string, IReading>();
 
                     double value;
                     IReading reading;
@@ -385,7 +385,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                             };
                             // Add cannot collide here because the dictionary was just created and
                             // Serial is added only once per line.
-                            m_CurrentValues.Add(reading.Definition.Name, reading);
+                            currentValues.Add(reading.Definition.Name, reading);
                         }
 
                         // LOC1 carries the extra serial field, so its measurements start one field
@@ -488,7 +488,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
 
                             // Every reading built in the switch is added under its definition
                             // name.
-                            m_CurrentValues.Add(reading.Definition.Name, reading);
+                            currentValues.Add(reading.Definition.Name, reading);
                         }
                     }
                     else if (tokens[1].Equals("ML_DEPTH") || tokens[1].Equals("ML_DEPTH1"))
@@ -505,7 +505,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                                 TimeStamp = DateTime.UtcNow,
                                 Value = value
                             };
-                            m_CurrentValues.Add(reading.Definition.Name, reading);
+                            currentValues.Add(reading.Definition.Name, reading);
                         }
 
                         // ML_DEPTH data starts at tokens[3] and ML_DEPTH1 data at tokens[4]. After
@@ -561,19 +561,19 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                                     continue;
                             }
 
-                            m_CurrentValues.Add(reading.Definition.Name, reading);
+                            currentValues.Add(reading.Definition.Name, reading);
                         }
                     }
 
                     // Fires once per complete line, after the whole dictionary is filled, so
                     // listeners never see a partly built set.
+                    m_CurrentValues = currentValues;
                     InvokeOnValuesChanged();
                 }
                 catch (Exception ex)
                 {
                     // Any parse or lookup exception discards the entire line. m_CurrentValues then
-                    // keeps whatever part had already been added to the new dictionary, and
-                    // OnValuesChanged is not raised.
+                    // keeps the previous readings, and OnValuesChanged is not raised.
                     log.Error(ex);
                 } finally {
                     // Runs on success and on failure alike, so a bad line never leaks characters
