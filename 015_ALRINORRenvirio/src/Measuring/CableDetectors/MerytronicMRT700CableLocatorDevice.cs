@@ -405,7 +405,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                     IReading value = null;
                     // Each complete frame builds a new dictionary instead of updating the old one,
                     // so readings from an earlier frame are never mixed with those of this frame.
-                    m_CurrentValues = new Dictionary<string, IReading>();
+                    var currentValues = new Dictionary<string, IReading>();
 
                     // 'Signal' value
 
@@ -421,7 +421,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                         Value = convertedValue
                     };
 
-                    m_CurrentValues.Add(value.Definition.Name, value);
+                    currentValues.Add(value.Definition.Name, value);
 
                     // 'Gain' value
 
@@ -435,7 +435,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                         Value = convertedValue
                     };
 
-                    m_CurrentValues.Add(value.Definition.Name, value);
+                    currentValues.Add(value.Definition.Name, value);
 
                     // 'Frequency' value
 
@@ -449,7 +449,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                         Value = convertedValue
                     };
 
-                    m_CurrentValues.Add(value.Definition.Name, value);
+                    currentValues.Add(value.Definition.Name, value);
 
                     // 'Depth' value
 
@@ -465,7 +465,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                         Value = convertedValue
                     };
 
-                    m_CurrentValues.Add(value.Definition.Name, value);
+                    currentValues.Add(value.Definition.Name, value);
 
                     // 'Current' value
 
@@ -479,7 +479,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                         Value = convertedValue
                     };
 
-                    m_CurrentValues.Add(value.Definition.Name, value);
+                    currentValues.Add(value.Definition.Name, value);
 
                     // 'Mode' value
 
@@ -494,7 +494,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                         Value = sMode
                     };
 
-                    m_CurrentValues.Add(value.Definition.Name, value);
+                    currentValues.Add(value.Definition.Name, value);
 
                     // 'Type' value
 
@@ -507,7 +507,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                         Value = sType
                     };
 
-                    m_CurrentValues.Add(value.Definition.Name, value);
+                    currentValues.Add(value.Definition.Name, value);
 
                     // 'Polarity' value
 
@@ -520,10 +520,11 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                         Value = sPolarity
                     };
 
-                    m_CurrentValues.Add(value.Definition.Name, value);
+                    currentValues.Add(value.Definition.Name, value);
                      
                     // Raised only after all eight readings are in place; if any step above throws,
                     // the event is skipped and the error is logged.
+                    m_CurrentValues = currentValues;
                     InvokeOnValuesChanged();
                 }
                 catch (System.Exception ee)
