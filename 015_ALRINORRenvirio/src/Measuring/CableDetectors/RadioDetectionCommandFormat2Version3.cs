@@ -1,5 +1,6 @@
 namespace ALRINOR.Renvirio.Measuring.CableDetectors {
     using System;
+    using System.Globalization;
 
     public class RadioDetectionCommandFormat2Version3 : RadioDetectionCommandBase {
 
@@ -84,20 +85,20 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors {
             this.RD = int.Parse(split[24]);
             this.RM = int.Parse(split[25]);
             this.RY = int.Parse(split[26]);
-            this.RT = float.Parse(split[27]);
+            this.RT = float.Parse(split[27], CultureInfo.InvariantCulture);
             this.RU = int.Parse(split[28]);
             this.GD = int.Parse(split[29]);
             this.GM = int.Parse(split[30]);
             this.GY = int.Parse(split[31]);
-            this.GT = float.Parse(split[32]);
-            this.LA = float.Parse(split[33]);
-            this.LG = float.Parse(split[34]);
+            this.GT = float.Parse(split[32], CultureInfo.InvariantCulture);
+            this.LA = float.Parse(split[33], CultureInfo.InvariantCulture);
+            this.LG = float.Parse(split[34], CultureInfo.InvariantCulture);
             this.GF = int.Parse(split[35]);
             this.GN = int.Parse(split[36]);
-            this.HD = float.Parse(split[37]);
-            this.GA = float.Parse(split[38]);
+            this.HD = float.Parse(split[37], CultureInfo.InvariantCulture);
+            this.GA = float.Parse(split[38], CultureInfo.InvariantCulture);
             this.GAU = int.Parse(split[39]);
-            this.GG = float.Parse(split[40]);
+            this.GG = float.Parse(split[40], CultureInfo.InvariantCulture);
             this.GGU = int.Parse(split[41]);
             this.GDT = int.Parse(split[42]);
             this.GDI = int.Parse(split[43]);
