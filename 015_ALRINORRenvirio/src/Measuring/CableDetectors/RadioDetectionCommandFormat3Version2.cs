@@ -1,5 +1,6 @@
 namespace ALRINOR.Renvirio.Measuring.CableDetectors {
     using System;
+    using System.Globalization;
 
     public class RadioDetectionCommandFormat3Version2 : RadioDetectionCommandBase {
 
@@ -65,7 +66,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors {
             this.RD = int.Parse(split[22]);
             this.RM = int.Parse(split[23]);
             this.RY = int.Parse(split[24]);
-            this.RT = float.Parse(split[25]);
+            this.RT = float.Parse(split[25], CultureInfo.InvariantCulture);
             this.RU = int.Parse(split[26]);
 
 
