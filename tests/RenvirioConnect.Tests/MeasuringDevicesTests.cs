@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using ALRINOR.Renvirio.Measuring;
+using ALRINOR.Renvirio.Measuring.CableDetectors;
 using ALRINOR.Renvirio.Measuring.LaserRangefinders;
 using ALRINOR.Renvirio.Utilities;
 using Xunit;
@@ -43,6 +45,27 @@ namespace RenvirioConnect.Tests
             var device = new TruePulseLaserRangefinderDevice();
             Feed(device, "$PLTIT,HV,12.50,M,90.0,D,-45.0,D,17.68,M" + Environment.NewLine);
             Assert.Null(device.GetValue("Horizontal Distance"));
+        }
+
+        [Fact]
+        public void RadiodetectionDepthUnderCommaLocale()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var device = new RadiodetectionCableLocatorDevice();
+                MethodInfo process = typeof(RadiodetectionCableLocatorDevice).GetMethod("ProcessReading", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (char c in "$RD,1,1,5,M,33000.5,L,D,1.25,2,3,4,5,6,G,T,D,S,N,1,1,2020,120000.5,0,1,1,2020,120000.5,47.5,8.5,1,8,400.5,408.2,0,47.1,0,0,0,0\n")
+                    process.Invoke(device, new object[] { (int)c });
+
+                Assert.Equal(125.0, (double)device.GetValue("Depth").Value, 6);   // 1.25 m in cm
+                Assert.Equal("33000.5", device.GetValue("Locator Frequency").Value);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         public class Station

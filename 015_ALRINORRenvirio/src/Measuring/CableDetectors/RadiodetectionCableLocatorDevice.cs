@@ -270,10 +270,9 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
             {
                 try
                 {
-                    // The new dictionary is assigned before parsing. If parsing fails, GetValues
-                    // therefore returns an empty list rather than the readings from the previous
-                    // line.
-                    m_CurrentValues = new Dictionary<string, IReading>();
+                    // The new dictionary is published only after parsing. If parsing fails, GetValues
+                    // therefore returns the readings from the previous line.
+                    var currentValues = new Dictionary<string, IReading>();
 
                     // If this returns null, the type checks below fail, values.GetType() throws,
                     // and the catch logs the error.
@@ -315,9 +314,9 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
                                     // inner catch then skips just that one property.
                                     IReadingDefinition defn = allDefinitions.First(v => v.Name == propertyAttributes.FriendlyName);
 
-                                    string sValue = prop.GetValue(values).ToString();
+                                    string sValue = ((IConvertible)prop.GetValue(values)).ToString(CultureInfo.InvariantCulture);
 
-                                    m_CurrentValues.Add(propertyAttributes.FriendlyName,
+                                    currentValues.Add(propertyAttributes.FriendlyName,
                                         new MeasurementReading()
                                         {
                                             Definition = defn,
@@ -362,7 +361,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
 
                     // Changing the Value of a reading during enumeration is allowed, because the
                     // dictionary itself is not modified.
-                    foreach (KeyValuePair<string, IReading> pair in m_CurrentValues)
+                    foreach (KeyValuePair<string, IReading> pair in currentValues)
                     {
                         if (pair.Value.Definition.MeasurementType == MeasurementType.Length)
                         {
@@ -388,6 +387,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
 
                     // Raised directly rather than through InvokeOnValuesChanged, so a listener
                     // exception ends up in the outer catch and is logged.
+                    m_CurrentValues = currentValues;
                     OnValuesChanged?.Invoke();
                 }
                 catch (Exception exc)
