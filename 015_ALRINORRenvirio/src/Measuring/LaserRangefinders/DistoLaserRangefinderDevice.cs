@@ -330,7 +330,7 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                         {
                             #region Yeti
 
-                            m_CurrentValues = new Dictionary<string, IReading>();
+                            var currentValues = new Dictionary<string, IReading>();
                             float dbDistance = receivedDataPacket.BasicMeasurements.Distance;
                             m_distanceValue = new MeasuredValue(dbDistance);
                             short sDistanceUnit = receivedDataPacket.BasicMeasurements.DistanceUnit;
@@ -359,12 +359,13 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
 
                             // Add throws on a duplicate key, which cannot happen here because the
                             // dictionary was created new for this packet.
-                            m_CurrentValues.Add("Horizontal Distance", reading);
+                            currentValues.Add("Horizontal Distance", reading);
 
                             readingDefinition = Model.Capabilities.SupportedValues.Single(v => v.Name == "Inclination");
                             reading = new MeasurementReading() { Definition = readingDefinition, TimeStamp = DateTime.UtcNow, Value = m_inclinationValue.ConvertedValue };
-                            m_CurrentValues.Add("Inclination", reading);
+                            currentValues.Add("Inclination", reading);
 
+                            m_CurrentValues = currentValues;
                             InvokeOnValuesChanged();
                             #endregion
                         }
