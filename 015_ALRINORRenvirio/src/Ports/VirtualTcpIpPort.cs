@@ -110,7 +110,7 @@ namespace ALRINOR.Renvirio.Ports
         //Write Text
         public override void WriteText(string strText)
         {
-            byte[] bbuf = Encoding.ASCII.GetBytes(strText);
+            byte[] bbuf = Encoding.GetBytes(strText);
             //write text threw tcp
             m_tcpClient.GetStream().Write(bbuf, 0, bbuf.Length);
         }
