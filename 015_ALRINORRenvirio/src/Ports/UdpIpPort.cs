@@ -80,7 +80,7 @@ namespace ALRINOR.Renvirio.Ports
 		//Write Text
 		public override void WriteText(string strText)
 		{
-			byte[] bbuf = Encoding.ASCII.GetBytes(strText);
+			byte[] bbuf = Encoding.GetBytes(strText);
 			m_udpClient.Send(bbuf, bbuf.Length, m_endpoint);
 		}
 	
