@@ -74,6 +74,13 @@ namespace ALRINOR.Renvirio.Ports
             if (IsOpen)
                 return;
 
+            // Stop a buffer left over from a lost connection.
+            if (m_serialDataBuff != null)
+            {
+                m_serialDataBuff.Stop();
+                m_serialDataBuff.DataReceived -= InvokeDataReceived;
+            }
+
             m_Driver.Init();
             m_Driver.Open();
 
