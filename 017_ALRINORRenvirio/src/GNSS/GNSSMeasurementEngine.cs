@@ -201,8 +201,9 @@ namespace ALRINOR.Renvirio.GNSS
 						driver = null;
 				}
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				log.Error(null, e);
 			}
 
 			return driver;
@@ -227,8 +228,9 @@ namespace ALRINOR.Renvirio.GNSS
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				log.Error(null, e);
 			}
 
 			return driver;
