@@ -155,9 +155,9 @@ namespace ALRINOR.Renvirio.SurveyDeviceDrivers
     public bool IsAntennaNameValid(string strName)
     {
       // Any name containing the bare model text passes on the first test, case-sensitively. The
-      // remaining tests use "> 0", so they only add names that contain the last phrase after at
-      // least one leading character. Null or empty names are rejected before any search.
-      return !string.IsNullOrEmpty(strName) && ((strName.IndexOf("GG04") >= 0) || (strName.IndexOf("GG04 plus") > 0) || (strName.IndexOf("GG04PLUS") > 0) || (strName.IndexOf("Alrinor Magneto") > 0));
+      // remaining tests add names that contain the last phrase anywhere, at the start too.
+      // Null or empty names are rejected before any search.
+      return !string.IsNullOrEmpty(strName) && ((strName.IndexOf("GG04") >= 0) || (strName.IndexOf("GG04 plus") >= 0) || (strName.IndexOf("GG04PLUS") >= 0) || (strName.IndexOf("Alrinor Magneto") >= 0));
     }
 
 
