@@ -644,6 +644,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             catch (Exception ex)
             {
                 log.Error(null, ex);
+                return false;
             }
 
             return true;
