@@ -21,7 +21,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     ButtonHolderGrid.IsVisible = false;
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex) { log4net.LogManager.GetLogger(typeof(SpatialReferencePage)).Error(ex); }
         }
 
         protected override void OnBindingContextChanged()
