@@ -29,9 +29,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 PrepareViewToolbarItems();
             }
-            catch(Exception)
+            catch(Exception ex)
             {
-
+                log4net.LogManager.GetLogger(typeof(SmartPositionsSettingsPage)).Error(ex);
             }
 		}
 
