@@ -1,6 +1,6 @@
 /*
  * Shows app information by loading the page layout and binding it to a new about view model; any
- * exception during setup is caught and ignored.
+ * exception during setup is caught and logged.
  */
 using System;
 
@@ -19,8 +19,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 
                 this.BindingContext = new AboutRenvirioConnectViewModel();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                log4net.LogManager.GetLogger(typeof(AboutRenvirioConnectPage)).Error(ex);
             }
         }
     }
