@@ -109,16 +109,16 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             // view.
                             Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                             {
-                                // Takes the first local file path that contains the downloaded
-                                // name. The item built from it must have a Name equal to arg.Name
-                                // for the selection below to find it.
-                                var geoid = m_geoidFileManager.ListLocalGeoidFiles().FirstOrDefault(x => x.Contains(arg.Name));
+                                // Takes the first local file path whose file name without
+                                // extension equals the downloaded name, so the item built from it
+                                // has a Name equal to arg.Name for the selection below to find it.
+                                var geoid = m_geoidFileManager.ListLocalGeoidFiles().FirstOrDefault(x => Path.GetFileNameWithoutExtension(x) == arg.Name);
                                 DataItems.Add(new DataItem()
                                 {
                                     IsContainer = false,
                                     Description = Path.GetFileName(geoid),
                                     Name = Path.GetFileNameWithoutExtension(geoid),
-                                    IsActive = true,
+                                    IsActive = false,
                                     IsButtonVisible = false,
                                     Value = geoid,
                                 });
