@@ -88,7 +88,6 @@ namespace ALRINOR.Renvirio.Framework
 					Android.Net.Uri uriPicture = Android.Net.Uri.FromFile( new Java.IO.File( value ) );
 					var exifInterface = new ExifInterface( uriPicture.Path );
 
-					int orientation = exifInterface.GetAttributeInt( ExifInterface.TagOrientation , (int)Orientation.Normal );
 					float angle = GetExifAngle( exifInterface );
 
 					var matrix = new Matrix();

@@ -45,8 +45,9 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                         SetGeoidModel(null);                        
                     }
                     else {
-                        // Geoids named "EGM2008", after the bundled file, or "none" get the bundled default file. Any other
-                        // geoid is resolved by its model Name under the user configuration path.
+                        // Geoids named "EGM2008", after the bundled file, or "none" get the bundled
+                        // default file. Any other geoid is resolved by its model Name under the
+                        // user configuration path.
                         // If Geoid or its model is null, the exception is logged and the subtitle
                         // is still refreshed below.
                         if(RenvirioApp.SurveyEngine.SpatialReference.Datum.Geoid.Name.Equals("EGM2008") || RenvirioApp.SurveyEngine.SpatialReference.Datum.Geoid.Name.Equals(Path.GetFileNameWithoutExtension(DEFAULT_GEOID_FILE)) || RenvirioApp.SurveyEngine.SpatialReference.Datum.Geoid.Name.Equals("none")) {                            

@@ -430,8 +430,9 @@ namespace ALRINOR.Renvirio.Measuring.LaserRangefinders
                                         // Horizontal Distance is removed before it is added again,
                                         // because Add would throw on the existing key. It is
                                         // rebuilt from the converted distance and the inclination
-                                        // in degrees, for example 5 × cos 20° ≈ 4.70. If no distance has arrived yet,
-                                        // m_distanceValue is null, and the exception is logged.
+                                        // in degrees, for example 5 × cos 20° ≈ 4.70. If no
+                                        // distance has arrived yet, m_distanceValue is null, and
+                                        // the exception is logged.
                                         if (m_inclinationValue.OriginalValue != 0)
                                         {
                                             m_CurrentValues.Remove("Horizontal Distance");
