@@ -198,6 +198,37 @@ namespace RenvirioConnect.Tests
             }
         }
 
+        // The reference antenna list's Automatic entry leaves the antenna name empty, which the engine reads as
+        // automatic; its label is no antenna.
+        [Fact]
+        public void ReferenceAntennaAutomatic_IsStoredAsNoAntennaName()
+        {
+            var engine = UseEngine();
+            var profile = ((IGNSSSurveyEngine2)engine).ProfileManager.CreateProfile();
+            profile.Device = (IRealtimeDevice)DependencyService.Get<ALRINOR.Renvirio.Devices.IMobilePhone>(DependencyFetchTarget.NewInstance);   // as SelectProfileTypeViewModel
+            profile.Device.SourceConnection = (IRealtimeSourceConnection)DependencyService.Get<IInternetConnection>(DependencyFetchTarget.NewInstance);
+            var settings = ((IInternetConnection)profile.Device.SourceConnection).RealtimeCorrectionSettings;
+            settings.DataFormat = RTKDataFormat.Automatic;
+            var vm = new InternetRTKDetailsViewModel { Parameters = new object[] { profile } };
+            var previous = vm.NavigationInstance;
+            var navigation = new Navigation();
+            vm.NavigationInstance = navigation;
+            try
+            {
+                vm.Items.Single(i => i.Name == Strings.ReferenceAntenna).ShowProperties.Execute(null);
+                for (int i = 0; i < 100 && navigation.Popup == null; i++)
+                    Thread.Sleep(50);
+                var list = Assert.IsType<ALRINOR.Renvirio.AppCore.SelectionListDialogViewModel>(navigation.Popup);
+                list.SelectItem.Execute(list.Items.Single(i => i.Name == Strings.OptionAutomatic));
+
+                Assert.Equal("", settings.ReferenceAntennaName);
+            }
+            finally
+            {
+                vm.NavigationInstance = previous;
+            }
+        }
+
         // The geoid row switches the engine's geoid and saves the engine settings, which Startup loads again.
         // (Switching a model file on needs AlrinorGeoidModelClass, which the native stand-in lacks.)
         [Fact]

@@ -224,6 +224,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     catch (Exception ex)
                     {
                         log.Error(null, ex);
+                        m_setDataFormat.IsButtonClickable = true;
                     }
                 });
             }
@@ -278,6 +279,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     catch (Exception ex)
                     {
                         log.Error(null, ex);
+                        m_setNetworkType.IsButtonClickable = true;
                     }
                 });
             }
@@ -329,8 +331,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         {
                             if (result == DialogViewResult.OK)
                             {
-                                m_rtCorrectionSet.ReferenceAntennaName = slvm.SelectedItem.Name.ToString();
-                                m_setRefAntenna.Description = m_rtCorrectionSet.ReferenceAntennaName;
+                                m_rtCorrectionSet.ReferenceAntennaName = slvm.SelectedItem.Name == m_itemRefAntAuto.Name ? "" : slvm.SelectedItem.Name.ToString();
+                                m_setRefAntenna.Description = string.IsNullOrEmpty(m_rtCorrectionSet.ReferenceAntennaName) ? Strings.OptionAutomatic : m_rtCorrectionSet.ReferenceAntennaName;
                                 Profile.Save();
                             }
                         };
@@ -340,6 +342,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     catch (Exception ex)
                     {
                         log.Error(null, ex);
+                        m_setRefAntenna.IsButtonClickable = true;
                     }
                 });
 
