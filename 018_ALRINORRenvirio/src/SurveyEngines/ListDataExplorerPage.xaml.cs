@@ -26,7 +26,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             var viewModel = (ListDataExplorerViewModel)BindingContext;
             if (viewModel.ShouldShowToolbarItems)
             {
-                ShowItems(new string[] { "Add", "Clear", "Delete", "Done" });
+                ShowItems(viewModel.SelectionStarted ? new string[] { "Add", "Clear", "Delete", "Done" } : new string[] { "Add" });
                 if (viewModel.Manager.ShouldShowDoneToolbarItem)
                 {
                     ShowItems(new string[] { "Add", "Done" });
@@ -47,7 +47,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             var viewModel = (ListDataExplorerViewModel)BindingContext;
             if (viewModel.ShouldShowToolbarItems)
             {
-                ShowItems(new string[] { "Add", "Clear", "Delete", "Done" });
+                ShowItems(viewModel.SelectionStarted ? new string[] { "Add", "Clear", "Delete", "Done" } : new string[] { "Add" });
                 if (viewModel.Manager.ShouldShowDoneToolbarItem)
                 {
                     ShowItems(new string[] { "Add", "Done" });
