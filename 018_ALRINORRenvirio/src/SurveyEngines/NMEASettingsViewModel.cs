@@ -163,6 +163,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
 							InvokeOnMainThread(() => {Items.FirstOrDefault(x => x.Title == eMsgType.ToString()).Subtitle = ""; });
 						});
 					}
+					else
+						m_nmeaMsgSystem.SetLoggingRate(eMsgType, double.NaN);
 					SaveSettingLoggingRate(double.NaN, eMsgType);
 				}
 				
