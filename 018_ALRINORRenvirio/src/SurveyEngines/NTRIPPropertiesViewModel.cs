@@ -36,6 +36,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// subscribed.
         /// </summary>
         public static MvxSubscriptionToken m_mvxSubToken;
+        MvxSubscriptionToken m_ownSubToken;
         IRealtimeProfile m_rtProfile;
 
 
@@ -51,6 +52,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     messenger.Unsubscribe<MvxNotificationMessage>(m_mvxSubToken);
 
                 m_mvxSubToken = messenger.Subscribe<MvxNotificationMessage>(OnNotificationMessage);
+                m_ownSubToken = m_mvxSubToken;
 
 
                 m_ProfileManager = ((IGNSSSurveyEngine2)m_zcApp.SurveyEngine).ProfileManager;
@@ -89,7 +91,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             try
             {
-                if (m_mvxSubToken != null)
+                if (m_mvxSubToken != null && m_mvxSubToken == m_ownSubToken)
                     Mvx.Resolve<IMvxMessenger>().Unsubscribe<MvxNotificationMessage>(m_mvxSubToken);
             }
             catch { }
