@@ -365,7 +365,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 if (m_rtkProfile != null)
                 {
-                    IInternetConnection ntrip = (IInternetConnection)m_rtkProfile.Device.SourceConnection;
+                    IInternetConnection ntrip = m_rtkProfile.Device.SourceConnection as IInternetConnection;
                     if (ntrip != null)
                     {
                         ntrip.Server = m_dataServer;
@@ -377,8 +377,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 }
                 return true;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                log.Error(null, e);
                 return false;
             }
         }
