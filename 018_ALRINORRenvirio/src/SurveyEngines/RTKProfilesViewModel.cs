@@ -87,6 +87,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         private MvxCommand m_cmdShareSelection;
         private MvxCommand m_cmdClearSelection;
         private SelectableListViewItem m_activeItem;
+        private readonly object m_activeLock = new object();
 
         private IDialogViewModel m_dlgConfirmDelete;
         private IRealtimeProfileManager m_rtProfileManager;
@@ -96,7 +97,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         private List<SelectableListViewItem> m_lstSelectedItems;
         private MvxCommand<SelectableListViewItem> m_cmdSelectItems;
         /// <summary>
-        /// Backing flag for IsLoading. The getter does not return it as stored.
+        /// Backing flag for IsLoading. The getter returns it as stored.
         /// </summary>
         bool b_isLoading = true;
 
@@ -126,18 +127,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             get
             {
-                // The getter recomputes the flag from the item count: it is true while Items is
-                // null or empty and false once one item exists. For example, a receiver with zero
-                // stored profiles keeps reporting true even after loading sets it to false.
-                if (Items == null  || Items.Count < 1)
-                {
-                   b_isLoading = true;
-                }
-                else
-                {
-                    b_isLoading = false;
-                }
-
+                // The getter reports the stored flag, so a receiver with zero stored profiles
+                // reports false once loading sets it to false.
                 return b_isLoading;
 
             }
@@ -232,6 +223,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     ObservableCollection<SelectableListViewItem> rldItems = new ObservableCollection<SelectableListViewItem>();
                     bool bFirstActive = false;
 
+                    lock (m_activeLock)
+                    {
                     for (int nProfileIndex = 0; nProfileIndex < m_rtProfileManager.Count; nProfileIndex++)
                     {
                         IRealtimeProfile profile = m_rtProfileManager[nProfileIndex];
@@ -264,6 +257,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                 rldItems.Add(item);
                             }
                         }
+                    }
                     }
 
                     // The bound collection and IsLoading are set on the main thread because the
@@ -397,6 +391,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 else
                 {
                     // 2. in non selection mode and we select a profile, activate the profile
+                    lock (m_activeLock)
+                    {
                     IRealtimeProfile oldActiveProfile = null;
                     // Only the previous item's IsActive is cleared here. The stored profile's
                     // Active state is left to whatever the CurrentProfile assignment and the Save
@@ -418,6 +414,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                     if (oldActiveProfile != null)
                         oldActiveProfile.Save();
+                    }
                 }
             }
             catch (Exception ex)
