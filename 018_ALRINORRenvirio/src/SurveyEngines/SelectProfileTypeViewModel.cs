@@ -230,7 +230,19 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                         {
                                                 item = m_rtkProfile.Device is IBeaconRadio ? m_itemBeaconProfile : m_itemRadioProfile;
                                         }
-                                        SetProfileType ( item );
+                                        if ( m_rtkProfile.Device == null || m_rtkProfile.Device.SourceConnection == null )
+                                        {
+                                                SetProfileType ( item );
+                                        }
+                                        else
+                                        {
+                                                m_IsActiveChanging = true;
+                                                foreach ( SelectableListViewItem other in m_lstProfileTypeItems )
+                                                {
+                                                        other.IsActive = other == item;
+                                                }
+                                                m_IsActiveChanging = false;
+                                        }
                                 }
                                 catch ( Exception ex )
                                 {
