@@ -358,5 +358,27 @@ namespace RenvirioConnect.Tests
                 Application.Current = previousApp;
             }
         }
+
+        // Without an antenna that can do Smart Positions the row shows off, and the user's stored choice stays on.
+        [Fact]
+        public void SmartPositionsRow_WithoutASupportingAntenna_KeepsTheStoredChoice()
+        {
+            UseEngine();
+            var app = DependencyService.Get<IApplication>();
+            var smart = ((IPositionSettings)app.SystemSettings.Get("ALRINOR.Renvirio.Framework.PositionSettings")).SmartPositions;
+            object previous = ((PropertySet)smart).Get("IsActive");
+            smart.IsActive = true;
+            try
+            {
+                var row = new SmartPositionsSettingsItemViewModel();
+                Assert.False(row.IsActive);
+                Assert.True(smart.IsActive);
+            }
+            finally
+            {
+                if (previous == null) ((PropertySet)smart).Remove("IsActive"); else smart.IsActive = (bool)previous;
+                app.SystemSettings.Save();
+            }
+        }
     }
 }

@@ -25,12 +25,14 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
             ISurveyEngine surveyEngine = ((IRenvirioApplication)RenvirioApp).SurveyEngine;
             this.IsEnabled = ALRINOR.Renvirio.GNSS.SurveyUtilities.IsSmartPositioningSupported(surveyEngine?.Device);
-            this.IsActive = this.IsEnabled ? m_smartPosSettings.IsActive : false;
+            base.IsActive = this.IsEnabled ? m_smartPosSettings.IsActive : false;
+            SetSubtitle();
             if (surveyEngine != null)
                 ((ISurveyEngineEvents)surveyEngine).OnSurveyDeviceChanged += delegate (ISurveyDevice newDevice)
                 {
                     IsEnabled = ALRINOR.Renvirio.GNSS.SurveyUtilities.IsSmartPositioningSupported(newDevice);
-                    IsActive = IsEnabled ? m_smartPosSettings.IsActive : false;
+                    base.IsActive = IsEnabled ? m_smartPosSettings.IsActive : false;
+                    SetSubtitle();
                 };
 
         }
