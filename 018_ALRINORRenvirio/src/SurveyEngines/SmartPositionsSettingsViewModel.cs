@@ -97,8 +97,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 ShowView<SmartPositionsServersViewModel>();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                log.Error(ex);
             }
         }
 
@@ -160,13 +161,13 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             {
                                 try
                                 {
+                                    m_ServersMgr.AddCustomServer(server.ServerInfo);
+                                    m_smartPosSettings.Server = server.ServerInfo.Label;
+                                    RenvirioApp.SystemSettings.Save();
                                     SmartPosConnectionError err = await DependencyService.Get<ISmartPositionService>().Connect();
                                     if (err == SmartPosConnectionError.ConnectionSuccess)
                                     {
                                         cd.OnOk();
-                                        m_smartPosSettings.Server = server.ServerInfo.Label;
-                                        RenvirioApp.SystemSettings.Save();
-                                        m_ServersMgr.AddCustomServer(server.ServerInfo);
                                     }
                                     else
                                     {
