@@ -380,5 +380,42 @@ namespace RenvirioConnect.Tests
                 app.SystemSettings.Save();
             }
         }
+
+        private class Connection : ITaskTracker, ITaskTrackerEvents
+        {
+            public bool Stopped;
+            public string Name => "connection";
+            public TaskState State => TaskState.Busy;
+            public string Message => "";
+            public void Start(object obj) { }
+            public void Stop(object obj) { Stopped = true; }
+            public void Abort(object obj) { }
+            public event TaskTrackerEvents.OnStartedEventHandler OnStarted;
+            public event TaskTrackerEvents.OnStoppedEventHandler OnStopped;
+            public event TaskTrackerEvents.OnAbortedEventHandler OnAborted;
+            public event TaskTrackerEvents.OnResumedEventHandler OnResumed;
+            public event TaskTrackerEvents.OnFinishedEventHandler OnFinished;
+            public event TaskTrackerEvents.OnProgressEventHandler OnProgress;
+        }
+
+        // Cancel in the RTK connection dialog stops the connection it tracks.
+        [Fact]
+        public void RtkConnectionDialog_Cancel_StopsTheConnection()
+        {
+            Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
+            var connection = new Connection();
+            var dialog = new TaskTrackerViewModel(connection);
+            var previous = dialog.NavigationInstance;
+            dialog.NavigationInstance = new Navigation();
+            try
+            {
+                dialog.Cancel.Execute(null);
+                Assert.True(connection.Stopped);
+            }
+            finally
+            {
+                dialog.NavigationInstance = previous;
+            }
+        }
     }
 }

@@ -175,6 +175,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     m_state = TaskState.Aborted;
                     m_strMsg = String.Format(Strings.TaskTimedOut, m_tasker.Name);
+                    StopTask();
                     InvokeOnMainThread(OnAbort);
                 }
             }
@@ -208,6 +209,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             try
             {
+                StopTask();
                 m_state = TaskState.Aborted;
                 if (OnClosed != null)
                 {
@@ -247,6 +249,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 OKButtonText = Strings.Ok;
                 IsProgressBarVisible = false;
+                Message = m_strMsg;
                 if (m_bAutoClose)
                 {
                     OnOkButtonClicked();
