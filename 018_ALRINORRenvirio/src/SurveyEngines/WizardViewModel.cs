@@ -101,8 +101,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
         bool m_bIsPreviousVisible = false;
         public bool IsPreviousVisible
         {
-            get { return m_bIsPreviousEnabled; }
-            set { m_bIsPreviousEnabled = value; RaisePropertyChanged(() => IsPreviousVisible); }
+            get { return m_bIsPreviousVisible; }
+            set { m_bIsPreviousVisible = value; RaisePropertyChanged(() => IsPreviousVisible); }
         }
 
         string m_strPreviousBtnText = null;
