@@ -12,7 +12,7 @@ namespace ALRINOR.Renvirio.UIControls
         /// <returns>HSV values in a structure</returns>
         public static HSV ColorToHSV(Color color)
         {
-            return ColorToHSV(color.R, color.G, color.B, color.GetHue());
+            return ColorToHSV(color.R, color.G, color.B, color.GetHue() / 360f);
         }
 
         /// <summary>
