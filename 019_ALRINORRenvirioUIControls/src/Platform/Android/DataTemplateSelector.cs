@@ -52,7 +52,10 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
         protected override View GetBindableView(View convertView, object source, int templateId)
         {
             var type = source.GetType();
-            m_Templates.TryGetValue(type, out templateId);
+            if (m_Templates.TryGetValue(type, out int registeredTemplateId))
+            {
+                templateId = registeredTemplateId;
+            }
 
             return base.GetBindableView(convertView, source, templateId);
         }
