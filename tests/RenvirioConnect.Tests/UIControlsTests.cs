@@ -1,12 +1,15 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using ALRINOR.Renvirio.UIControls.Platform.Android;
 using ALRINOR.Renvirio.XForms;
 using Xamarin.Forms;
 using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Part 019: ItemsControl lays out one view per item and follows the source collection.
+    // Part 019: ItemsControl lays out one view per item and follows the source collection; the draggable
+    // list's moves.
     public class UIControlsTests
     {
         private static string[] Texts(ItemsControl control) =>
@@ -44,6 +47,17 @@ namespace RenvirioConnect.Tests
             var view = (GesturesContentView)control.Children.Single();
             view.ClickCommand.Execute(view.BindingContext);
             Assert.Equal(7, clicked);
+        }
+
+        [Fact]
+        public void DraggableListAdapter_MovesTheDraggedItemAmongEqualOnes()
+        {
+            var items = new List<string> { "a", "b", "a", "c" };
+            var adapter = new DraggableListAdapter(null) { ItemsSource = items };
+            adapter.SwapItems(2, 3);
+            Assert.Equal(new[] { "a", "b", "c", "a" }, items);
+            adapter.MoveItem(3, 1);
+            Assert.Equal(new[] { "a", "a", "b", "c" }, items);
         }
     }
 }

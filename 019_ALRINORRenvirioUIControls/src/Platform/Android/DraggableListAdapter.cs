@@ -31,7 +31,7 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
             var list = this.ItemsSource as IList;
             var itemOne = list[indexOne];
 
-            list.Remove(itemOne);
+            list.RemoveAt(indexOne);
             list.Insert(indexTwo, itemOne);
 
             this.MobileCellPosition = indexTwo;
@@ -43,7 +43,7 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
             var list = this.ItemsSource as IList;
             var itemOne = list[fromIndex];
 
-            list.Remove(itemOne);
+            list.RemoveAt(fromIndex);
             list.Insert(toIndex, itemOne);
         }
     }
