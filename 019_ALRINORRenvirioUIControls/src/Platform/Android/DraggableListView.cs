@@ -464,10 +464,11 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
                         }
                         break;
                     case MotionEventActions.Up:
-                        // TouchEventsEnded is async void, so TouchEventsCancelled runs as soon as
-                        // TouchEventsEnded returns or reaches its first await.
+                        // TouchEventsEnded is async void and may still be awaiting, so the reset
+                        // runs here only once the drag is no longer mobile.
                         TouchEventsEnded();
-                        TouchEventsCancelled();
+                        if (!mCellIsMobile)
+                            TouchEventsCancelled();
                         break;
                     case MotionEventActions.Cancel:
                         // A cancelled gesture only resets; it asks no controller and does not move
@@ -703,6 +704,8 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
             if (m_DropTarget != null)
             {
                 m_DropTarget = null;
+                mCellIsMobile = false;
+                mActivePointerId = INVALID_POINTER_ID;
                 HandleHoverAnimationEnd(this, EventArgs.Empty);
             }
             else
