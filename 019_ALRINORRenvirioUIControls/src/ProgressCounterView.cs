@@ -163,7 +163,7 @@ namespace ALRINOR.Renvirio.UIControls
                 {
                     // Integer arithmetic truncates the angle: Min 0, Max 50 and Value 20 give
                     // 20*360/50 = 144 degrees.
-                    iSweepAngle = ((m_iValue * 360) / (m_iMax - m_iMin)) % 360;
+                    iSweepAngle = (((m_iValue - m_iMin) * 360) / (m_iMax - m_iMin)) % 360;
                     // At Value == Max the modulo yields 0, which would draw no arc, so 359 draws
                     // an almost closed ring instead.
                     if (m_iValue == m_iMax)
