@@ -308,7 +308,7 @@ namespace ALRINOR.Renvirio.UIControls
             // 315 px, or 157.5 m; i goes 157, 15, 1, so iLength is 2. Since 157.5 is above neither
             // 500 nor 200, the range becomes 100.
             int iLength = 0;
-            for (int i = (int)dScaleValue; i > 10; i /= 10)
+            for (int i = (int)dScaleValue; i >= 10; i /= 10)
             {
                 ++iLength;
             }

@@ -1,10 +1,11 @@
+using System.Reflection;
 using ALRINOR.Renvirio.UIControls;
 using Android.Views;
 using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Part 019: the scale bar's unit choice, and the bar hidden when it would stand for more than 2000 km.
+    // Part 019: the scale bar's unit choice, its rounded length, and the bar hidden when it would stand for more than 2000 km.
     public class UIControlsScaleBarTests
     {
         [Theory]
@@ -28,6 +29,16 @@ namespace RenvirioConnect.Tests
             Assert.Equal(ViewStates.Visible, view.Visibility);
             view.SetMeterPerPixel(100000);
             Assert.Equal(ViewStates.Gone, view.Visibility);
+        }
+
+        [Fact]
+        public void SetMeterPerPixel_ShowsTheFullPowerOfTenWhen2CmSpanJustOverIt()
+        {
+            var view = new ScaleBarView(null);
+            var metrics = view.Resources.DisplayMetrics;
+            double pixelsIn2Cm = (metrics.Xdpi + metrics.Ydpi) / 2.0 / 0.0254 * 0.02;
+            view.SetMeterPerPixel(105 / pixelsIn2Cm);
+            Assert.Equal("100", typeof(ScaleBarView).GetField("m_strDisplayValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view));
         }
     }
 }
