@@ -85,9 +85,8 @@ namespace ALRINOR.Renvirio.UIControls
         // Instantiate the class through the java interface
         public TabHostControl(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
-            // The runtime uses this constructor when wrapping an existing Java object, and it
-            // still builds the full layout.
-            Init();
+            // The runtime uses this constructor when wrapping an existing Java object, which is
+            // already set up, so the layout is not built again.
         }
 
         // Instantiate the class through java calls
@@ -226,7 +225,7 @@ namespace ALRINOR.Renvirio.UIControls
                 else if (args == Direction.LeftToRight)
                 {
                     CurrentTab--;
-                    CurrentTab = (CurrentTab > 0) ? TabWidget.TabCount : 0;
+                    CurrentTab = (CurrentTab > 0) ? CurrentTab : 0;
                 }
             };
             m_gestureDetector = new GestureDetectorCompat(Context, m_gestureEventListener);
