@@ -26,6 +26,7 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
         private ButtonFrame m_Element;
         readonly MyGestureListener _listener;
         readonly GestureDetector _detector;
+        bool _handlersAttached;
 
         public ButtonFrameRenderer(Context ctx) : base(ctx)
         {
@@ -46,6 +47,8 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
         private void UpdateEventHandlers()
         {
             _listener.MyFrame = this;
+            if (_handlersAttached) return;
+            _handlersAttached = true;
             GenericMotion += (s, a) =>
             {
                 _detector.OnTouchEvent(a.Event);
@@ -239,6 +242,16 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
         internal class MyGestureListener : GestureDetector.SimpleOnGestureListener
         {
             public ButtonFrameRenderer MyFrame { private get; set; }
+
+            public override bool OnDown(MotionEvent e)
+            {
+                base.OnDown(e);
+                if (MyFrame != null)
+                {
+                    MyFrame.OnDown();
+                }
+                return true;
+            }
             
             public override bool OnSingleTapConfirmed(MotionEvent e)
             {
