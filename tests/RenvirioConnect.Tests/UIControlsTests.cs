@@ -1,15 +1,19 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using ALRINOR.Renvirio.UIControls.Platform.Android;
+using ALRINOR.Renvirio.UIControls.XForms.Renderers;
 using ALRINOR.Renvirio.XForms;
+using Android.Text;
+using Android.Widget;
 using Xamarin.Forms;
 using Xunit;
 
 namespace RenvirioConnect.Tests
 {
     // Part 019: ItemsControl lays out one view per item and follows the source collection; the draggable
-    // list's moves.
+    // list's moves; the decimal entry's filter.
     public class UIControlsTests
     {
         private static string[] Texts(ItemsControl control) =>
@@ -47,6 +51,23 @@ namespace RenvirioConnect.Tests
             var view = (GesturesContentView)control.Children.Single();
             view.ClickCommand.Execute(view.BindingContext);
             Assert.Equal(7, clicked);
+        }
+
+        [Fact]
+        public void DecimalFilter_JudgesTheTextAfterTheEdit_AndKeepsTextSetFromTheViewModel()
+        {
+            string sep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            var filter = new DecimalFilter(2, false);
+            string Edit(string dest, string typed) =>
+                filter.FilterFormatted(new Java.Lang.String(typed), 0, typed.Length, new SpannableString(dest), dest.Length, dest.Length).ToString();
+            Assert.Equal("", Edit("1" + sep, sep));
+            Assert.Equal("", Edit("1", sep + "234"));
+            Assert.Equal("5", Edit("1" + sep + "2", "5"));
+
+            var entry = new EditText(null);
+            entry.SetFilters(new IInputFilter[] { filter });
+            entry.Text = "1962" + sep + "2703412";
+            Assert.Equal("1962" + sep + "2703412", entry.Text);
         }
 
         [Fact]

@@ -94,7 +94,7 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
                     _native.InputType &= ~InputTypes.NumberFlagDecimal;
                 }
             }
-            if(e.PropertyName==CustomDecimalEntry.NumberOfDecimalsProperty.PropertyName)
+            if(e.PropertyName==CustomDecimalEntry.NumberOfDecimalsProperty.PropertyName || e.PropertyName==CustomDecimalEntry.AllowNegativeProperty.PropertyName || e.PropertyName==CustomDecimalEntry.AllowFractionProperty.PropertyName)
             {
                 _native.SetFilters(new IInputFilter[] { new DecimalFilter((sender as CustomDecimalEntry).NumberOfDecimals, (sender as CustomDecimalEntry).AllowNegative) });
                 _native.KeyListener = DigitsKeyListener.GetInstance(Locale.Default, _native.InputType.HasFlag(InputTypes.NumberFlagSigned), _native.InputType.HasFlag(InputTypes.NumberFlagDecimal));
@@ -117,17 +117,18 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
             this.allowNegative = allowNegativeVal;
             if (allowNegative)
             {
-                regex = "^-?(\\d*\\" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "*)?\\d{0," + (digitsAfterZero - 1) + "}?$";
+                regex = "^-?(\\d*\\" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "?)?\\d{0," + digitsAfterZero + "}?$";
             }
             else
             {
-                regex = "^(\\d*\\" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "*)?\\d{0," + (digitsAfterZero - 1) + "}?$";
+                regex = "^(\\d*\\" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "?)?\\d{0," + digitsAfterZero + "}?$";
             }
         }
 
         public ICharSequence FilterFormatted(ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend)
         {
-            if (Regex.IsMatch((dest).ToString(), regex) || (dest).ToString().Equals(""))
+            string result = dest.ToString().Substring(0, dstart) + source.ToString().Substring(start, end - start) + dest.ToString().Substring(dend);
+            if (Regex.IsMatch(result, regex) || (dest).ToString().Equals(""))
             {
                 if (source.ToString().Equals("-") && start == dstart || !source.ToString().Equals("-"))
                 {
