@@ -54,9 +54,9 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
                 case TextAlignment.Center:
                     return GravityFlags.Center;
                 case TextAlignment.End:
-                    return GravityFlags.Right;
+                    return GravityFlags.Right | GravityFlags.CenterVertical;
                 default:
-                    return GravityFlags.Left;
+                    return GravityFlags.Left | GravityFlags.CenterVertical;
             }
         }
     }
