@@ -30,6 +30,11 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
                 e.OldElement.PropertyChanged -= ElementOnPropertyChanged;
             }
 
+            if (e.NewElement == null)
+            {
+                return;
+            }
+
             if (Control == null)
             {
                 var radButton = new AndroidRadioButton(Context);
