@@ -157,7 +157,7 @@ namespace ALRINOR.Renvirio
 
 						if (borderSize > 0)
 						{
-							bitmapRect.Top = borderSize / 2;
+							bitmapRect.Top = bitmapRect.Top + (borderSize / 2);
 							bitmapRect.Bottom = bitmapRect.Bottom - (borderSize / 2);
 							bitmapRect.Left = bitmapRect.Left + (borderSize / 2);
 							bitmapRect.Right = bitmapRect.Right - (borderSize / 2);
