@@ -138,9 +138,15 @@ namespace ALRINOR.Renvirio
                         Directory.CreateDirectory(directoryName);
                     }
 
-                    Bitmap bitmap = BitmapFactory.DecodeStream(Application.Context.Resources.OpenRawResource(nResId));
+                    Bitmap bitmap;
+                    using (var rawStream = Application.Context.Resources.OpenRawResource(nResId))
+                        bitmap = BitmapFactory.DecodeStream(rawStream);
                     Bitmap scaledBitmap = Bitmap.CreateScaledBitmap(bitmap, (int)(bitmap.Width * dScale), (int)(bitmap.Height * dScale), true);
+                    Bitmap sourceBitmap = bitmap;
                     bitmap = scaledBitmap.Copy(scaledBitmap.GetConfig(), true);
+                    if (!scaledBitmap.Equals(sourceBitmap))
+                        scaledBitmap.Recycle();
+                    sourceBitmap.Recycle();
 
                     if (argbColorOld != null && argbColorNew != null)
                     {
@@ -159,10 +165,12 @@ namespace ALRINOR.Renvirio
                     {
                         bitmap.Compress(Bitmap.CompressFormat.Png, 100, stream);
                     }
+                    bitmap.Recycle();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                log.Error(ex);
                 result = "";
             }
 
