@@ -20,5 +20,14 @@ namespace RenvirioConnect.Tests
             Assert.Equal(2000, back.unGPSweek);
             Assert.Equal(3600000u, back.ulGPSMilliSeconds);
         }
+
+        [Fact]
+        public void SpanAcrossAWeekBoundaryIsTheElapsedTime()
+        {
+            var start = new GNSSTime(2000, 604799000);
+            var end = new GNSSTime(2001, 1000);
+            Assert.Equal(2000u, start.TimeSpan(end));
+            Assert.Equal(2000u, end.TimeSpan(start));
+        }
     }
 }

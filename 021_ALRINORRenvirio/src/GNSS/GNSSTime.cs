@@ -46,10 +46,10 @@ namespace ALRINOR.Renvirio.GNSS
 
             if (unGPSweek < otherTime.unGPSweek)
             {
-                return MSECS_PER_WEEK - ulGPSMilliSeconds + (uint)(MSECS_PER_WEEK * (otherTime.unGPSweek - unGPSweek)) + otherTime.ulGPSMilliSeconds;
+                return MSECS_PER_WEEK - ulGPSMilliSeconds + (uint)(MSECS_PER_WEEK * (otherTime.unGPSweek - unGPSweek - 1)) + otherTime.ulGPSMilliSeconds;
             }
 
-            return MSECS_PER_WEEK - otherTime.ulGPSMilliSeconds + (uint)(MSECS_PER_WEEK * (unGPSweek - otherTime.unGPSweek)) + ulGPSMilliSeconds;
+            return MSECS_PER_WEEK - otherTime.ulGPSMilliSeconds + (uint)(MSECS_PER_WEEK * (unGPSweek - otherTime.unGPSweek - 1)) + ulGPSMilliSeconds;
         }
 
         public void ConvertTo(out DateTime dtDateTime)
