@@ -34,16 +34,16 @@ namespace ALRINOR.Renvirio.GNSS
       {
         if ( s_lBaseTicks > 0 )
         {
-          UInt32 ulTicksDiff;
+          UInt64 ulTicksDiff;
           
           long ticks = DateTime.UtcNow.Ticks / 10000;
           if ( ticks < s_lBaseTicks )
           {
-            ulTicksDiff = (UInt32)( ticks + ( Int64.MaxValue - s_lBaseTicks ) );
+            ulTicksDiff = 0;
           }
           else
           {
-            ulTicksDiff = (UInt32)( ticks - s_lBaseTicks );
+            ulTicksDiff = (UInt64)( ticks - s_lBaseTicks );
           }
 
           if (ulTicksDiff >= MSECS_PER_WEEK)
@@ -52,7 +52,7 @@ namespace ALRINOR.Renvirio.GNSS
               ulTicksDiff %= MSECS_PER_WEEK;
           }
 
-          t.ulGPSMilliSeconds += ulTicksDiff;
+          t.ulGPSMilliSeconds += (UInt32)ulTicksDiff;
 
           // week overflow
           if (t.ulGPSMilliSeconds >= MSECS_PER_WEEK)
