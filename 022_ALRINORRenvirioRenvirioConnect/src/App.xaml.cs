@@ -34,8 +34,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                 navService.NavigationInstance = MainPage.Navigation;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                log4net.LogManager.GetLogger(typeof(App)).Error("App startup failed", ex);
             }
         }
 
