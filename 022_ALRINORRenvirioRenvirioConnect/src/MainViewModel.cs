@@ -281,10 +281,11 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                             (m_Device as ICoordinateSystemSupport).DatumTransformation,
                             m_CurrentPoint);
                     }
-                    catch
+                    catch (Exception e)
                     {                        
+                        log.Error(e);
                         m_CurrentPoint = null;
-                        pointAccuracy = true;
+                        pointAccuracy = geographic?.Datum?.Geoid != null;
                     }
                 }
                 var geoidModelNotValid = XForms.Strings.GeoidModelNotValidMsg;
@@ -298,8 +299,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                 (Items[0].Items as List<SettingsItemViewModel>)[5].Subtitle = IsConnected ?
                             string.Format("{0} ({1})", Device.Name, SurveyEngines.Strings.Connected) : SurveyEngines.Strings.NotConnected;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                log.Error(e);
                 m_CurrentPoint = null;
             }
         }
@@ -464,19 +466,28 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     (m_Device as ISurveyDeviceEvents).OnConnected -= DeviceEvent;
                     (m_Device as ISurveyDeviceEvents).OnDisconnected -= DeviceEvent;
                     (m_Device as ISurveyDeviceEvents).OnConnect -= DeviceConnectingEvent;
+                }
+                if ((m_Positioning as IGNSSPositioningSystemEvents) != null)
+                {
                     (m_Positioning as IGNSSPositioningSystemEvents).OnNewPosition -= UpdatePositionData;
                     (m_Positioning as IGNSSPositioningSystemEvents).OnPositionLost -= OnPositionLost;
                 }
 
                 m_Device = NewDevice;
 
-                (m_Device as ISurveyDeviceEvents).OnConnected += DeviceEvent;
-                (m_Device as ISurveyDeviceEvents).OnConnect += DeviceConnectingEvent;
-                (m_Device as ISurveyDeviceEvents).OnDisconnected += DeviceEvent;
+                if ((m_Device as ISurveyDeviceEvents) != null)
+                {
+                    (m_Device as ISurveyDeviceEvents).OnConnected += DeviceEvent;
+                    (m_Device as ISurveyDeviceEvents).OnConnect += DeviceConnectingEvent;
+                    (m_Device as ISurveyDeviceEvents).OnDisconnected += DeviceEvent;
+                }
 
                 m_Positioning = m_Device as IGNSSPositioningSystem;
-                (m_Positioning as IGNSSPositioningSystemEvents).OnNewPosition += UpdatePositionData;
-                (m_Positioning as IGNSSPositioningSystemEvents).OnPositionLost += OnPositionLost;
+                if ((m_Positioning as IGNSSPositioningSystemEvents) != null)
+                {
+                    (m_Positioning as IGNSSPositioningSystemEvents).OnNewPosition += UpdatePositionData;
+                    (m_Positioning as IGNSSPositioningSystemEvents).OnPositionLost += OnPositionLost;
+                }
                 m_CurrentPoint = null;
                 UpdatePositionData(null);
                 (Items[0].Items as List<SettingsItemViewModel>)[5].Subtitle = SurveyEngines.Strings.Connecting;
@@ -485,8 +496,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     DeviceEvent();
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                log.Error(e);
             }
         }
 

@@ -193,6 +193,19 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
+        public void APositionOutsideTheCscsGrid_ShowsNoValues_NotAGeoidMessage()
+        {
+            string files = Path.Combine(Path.GetTempPath(), "cs-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(files, "Assets"));
+            File.Copy("/usr/share/proj/BETA2007.gsb", Path.Combine(files, "Assets", "BETA2007.csc"));
+            File.WriteAllText(Path.Combine(files, "paris.txt"), "48.8566 2.3522 35.0 3.5\n");   // west of the grid; no geoid model
+            string output = StartTests.Run("tap Coordinate\ntap Geographic\ntap List\ntap Europe\ntap DHDN\ntap OK\n" +
+                "tap None\ntap Add\ntap BETA2007\nback\ntap BETA2007\nback\ntap OK\ntap OK\nwait 3\nquit\n", files, ("HOST_GPS", Path.Combine(files, "paris.txt")));
+            Assert.Contains("> Latitude | 48° 51' 23.76000'' N", output.Split("\n\n> ")[0]);
+            Assert.Contains("> Easting | ...\n> Northing | ...\n> Height | ...\n", output.Substring(output.LastIndexOf("> wait 3")));
+        }
+
+        [Fact]
         public void ThePhonePosition_ProjectsToUtm32_IntoAPointOfThatSystem()
         {
             var pos = new GNSSPosition { Latitude = 47.3769 * Math.PI / 180, Longitude = 8.5417 * Math.PI / 180, Height = 408.2 };
