@@ -18,6 +18,14 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 	{
 		private my.ISettingsManagementService m_settingsManagerService = DependencyService.Get<my.ISettingsManagementService> ();
 
+		private static readonly ILog s_log = LogManager.GetLogger (typeof (RenvirioConnectSettingsViewModel));
+
+		private void ReportError (Exception ex)
+		{
+			s_log.Error (ex.Message, ex);
+			Framework.RenvirioApp.ShowInfo (Strings.MenuSettings, ex.Message);
+		}
+
 		/// <summary>
 		/// Initializes a new instance of the
 		/// <see cref="ALRINOR.Renvirio.RenvirioConnect.RenvirioConnectSettingsViewModel"/> class.
@@ -63,8 +71,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 							m_settingsManagerService.ExportSettingsFolder();
 						}
 					} 
-					catch (Exception) 
+					catch (Exception ex) 
 					{
+						ReportError (ex);
 						
 					}
 				});
@@ -84,8 +93,9 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                             m_settingsManagerService.ImportSettingsFolder();
                         }                        
 					} 
-					catch (Exception) 
+					catch (Exception ex) 
 					{
+						ReportError (ex);
 
 					}
 				});
