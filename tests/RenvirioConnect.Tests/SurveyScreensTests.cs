@@ -229,6 +229,37 @@ namespace RenvirioConnect.Tests
             }
         }
 
+        // Deleting the server that is the active one leaves no server selected, so the wizard's next step asks for one.
+        [Fact]
+        public void DeletingTheActiveServer_LeavesNoneSelected()
+        {
+            var engine = UseEngine();
+            var manager = ((IGNSSSurveyEngine2)engine).DataServerManager;
+            var server = new RealtimeDataServer { Name = "gone " + Guid.NewGuid().ToString("N"), Address = "127.0.0.1" };
+            manager.AddServer(server);
+            var vm = new NTRIPServersViewModel();
+            var previous = vm.NavigationInstance;
+            var navigation = new Navigation();
+            vm.NavigationInstance = navigation;
+            try
+            {
+                var item = vm.Items.Single(i => ((IRealtimeDataServer)i.Value).ID == server.ID);
+                vm.SelectServer.Execute(item);
+                vm.SelectItems.Execute(item);
+                vm.DeleteSelection.Execute(null);
+                Assert.IsType<ALRINOR.Renvirio.AppCore.ConfirmationDialogViewModel>(navigation.Popup).Apply.Execute(null);
+                for (int i = 0; i < 100 && manager.QueryServer(server.ID) != null; i++)
+                    Thread.Sleep(50);
+
+                Assert.Null(manager.QueryServer(server.ID));
+                Assert.Null(vm.SelectedDataServer);
+            }
+            finally
+            {
+                vm.NavigationInstance = previous;
+            }
+        }
+
         // The geoid row switches the engine's geoid and saves the engine settings, which Startup loads again.
         // (Switching a model file on needs AlrinorGeoidModelClass, which the native stand-in lacks.)
         [Fact]

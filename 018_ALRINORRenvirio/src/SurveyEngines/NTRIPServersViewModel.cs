@@ -308,20 +308,34 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 if (result == DialogViewResult.Positive)
                 {
-                    // Removal, saving and clearing run on a background task, and only the list
-                    // rebuild is posted back to the main thread, so ClearServerSelection raises
-                    // its notifications from the task. Each selected item is removed from the
-                    // manager by server ID, and the manager is saved once after all the removals.
+                    // The selection is copied and cleared here, a deleted active server is no
+                    // longer the selected one; removal and saving run on a background task, and
+                    // only the list rebuild is posted back to the main thread. Each selected item
+                    // is removed from the manager by server ID, and the manager is saved once
+                    // after all the removals.
+                    List<NTRIPServerItem> lstToDelete = new List<NTRIPServerItem>(m_lstSelectedItems);
+                    foreach (NTRIPServerItem item in lstToDelete)
+                    {
+                        if (m_serverSelected != null && (item.Value as IRealtimeDataServer).ID.Equals(m_serverSelected.ID))
+                            m_serverSelected = null;
+                    }
+                    this.ClearServerSelection();
                     TaskFactory taskFactory = new TaskFactory();
                     taskFactory.StartNew(
                         delegate
                         {
-                            foreach (NTRIPServerItem item in m_lstSelectedItems)
+                            try
                             {
-                                this.m_serverManager.RemoveServer((item.Value as IRealtimeDataServer).ID);
+                                foreach (NTRIPServerItem item in lstToDelete)
+                                {
+                                    this.m_serverManager.RemoveServer((item.Value as IRealtimeDataServer).ID);
+                                }
+                                m_serverManager.Save();
                             }
-                            m_serverManager.Save();
-                            this.ClearServerSelection();
+                            catch (Exception ex)
+                            {
+                                log.Error(ex);
+                            }
                             this.InvokeOnMainThread(AddListItems);
                         }
                     );
