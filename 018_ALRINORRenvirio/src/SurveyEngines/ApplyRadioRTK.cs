@@ -330,6 +330,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         catch (Exception ex)
                         {
                             log.Error(null, ex);
+                            m_setDataFormat.IsButtonClickable = true;
                         }
                     });
                 }
@@ -384,8 +385,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             {
                                 if (result == DialogViewResult.Positive)
                                 {
-                                    m_rtCorrectionSet.ReferenceAntennaName = slvm.SelectedItem.Name.ToString();
-                                    m_setRefAntenna.Description = m_rtCorrectionSet.ReferenceAntennaName;
+                                    m_rtCorrectionSet.ReferenceAntennaName = slvm.SelectedItem.Name == m_itemRefAntAuto.Name ? "" : slvm.SelectedItem.Name.ToString();
+                                    m_setRefAntenna.Description = string.IsNullOrEmpty(m_rtCorrectionSet.ReferenceAntennaName) ? Strings.OptionAutomatic : m_rtCorrectionSet.ReferenceAntennaName;
                                 }
                             };
                             ShowPopup<SelectionListDialogViewModel>(slvm);
@@ -395,6 +396,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         catch (Exception ex)
                         {
                             log.Error(null, ex);
+                            m_setRefAntenna.IsButtonClickable = true;
                         }
                     });
                 }
