@@ -125,6 +125,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                                         catch ( Exception ex )
                                         {
                                                 log.Error ( null, ex );
+                                                m_setBluetoothDevice.IsButtonClickable = true;
                                         }
                                 } );
                         }
