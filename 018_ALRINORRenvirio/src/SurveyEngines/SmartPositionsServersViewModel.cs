@@ -137,8 +137,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
         public ICommand Finish { get; }
 
         /// <summary>
-        /// In multi-selection mode a tap toggles the row: locked rows cannot be added, but a picked
-        /// row can always be removed. Otherwise the tap makes the row the active one and saves its
+        /// In multi-selection mode a tap toggles the row: locked rows and the active row cannot be
+        /// added, but a picked row can always be removed. Otherwise the tap makes the row the active one and saves its
         /// Name as the chosen server. Example: with rows A (active) and B, tapping B clears A's
         /// IsActive, sets B active and stores "B".
         /// </summary>
@@ -155,7 +155,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     }
                     else
                     {
-                        if (item.IsLocked)
+                        if (item.IsLocked || item.IsActive)
                             return;
 
                         item.IsSelected = true;
@@ -227,7 +227,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                             // The row is found by position, because Items is built in
                             // m_defaultItems order. If no model has that label, IndexOf returns -1
                             // and the indexer throws, which the catch below logs.
-                            var old = m_defaultItems.Where(x => x.Label == item.Label).FirstOrDefault();
+                            var old = m_defaultItems.Where(x => ReferenceEquals(x, item)).FirstOrDefault() ?? m_defaultItems.Where(x => x.Label == item.Label).FirstOrDefault();
                             var oldListItem = Items[m_defaultItems.IndexOf(old)];
 
                             oldListItem.Name = server.ServerInfo.Label;
@@ -400,6 +400,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     }
                     else if (cdlg.Content is ProgressDialogViewModel && result != DialogViewResult.Ok)
                     {
+                        vm = (ProgressDialogViewModel)cdlg.Content;
                         if (vm != null)
                         {
                             vm.AfterProgressInfo = Strings.SmartPositionsCheckServerFail;
