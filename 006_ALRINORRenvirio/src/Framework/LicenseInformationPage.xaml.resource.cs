@@ -1,2 +1,0 @@
-// LicenseInformationPage loads its XAML at run time (LoadFromXaml); this ties the embedded LicenseInformationPage.xaml to the type.
-[assembly: Xamarin.Forms.Xaml.XamlResourceId("ALRINOR.Renvirio.RenvirioConnect._006_ALRINORRenvirio.src.Framework.LicenseInformationPage.xaml", "006_ALRINORRenvirio/src/Framework/LicenseInformationPage.xaml", typeof(ALRINOR.Renvirio.Framework.LicenseInformationPage))]
