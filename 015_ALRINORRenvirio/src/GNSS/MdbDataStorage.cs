@@ -177,7 +177,7 @@ namespace ALRINOR.Renvirio.GNSS
                                 TempRecord.Load(m_fs);
 
                                 DataRecord = (eType != MdbRecordType.ANY) ?
-                                    TempRecord.GetSpecificRecord() : (AlrinorMdbRecord)TempRecord;
+                                    TempRecord.GetSpecificRecord() : TempRecord;
                             }
                             catch
                             {

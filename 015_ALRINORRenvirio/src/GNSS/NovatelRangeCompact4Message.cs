@@ -101,7 +101,7 @@ namespace ALRINOR.Renvirio.GNSS
                 if (nRawBitsCount != 0)
                 {
                     // bits count
-                    int nBitsCount = (int)nRawBitsCount;
+                    int nBitsCount = nRawBitsCount;
 
                     // the byte in the result buffer to apply masking
                     int nLastByteIndex = BitConverter.IsLittleEndian ? nBytesCountReturn - 1 : 0;
@@ -142,7 +142,7 @@ namespace ALRINOR.Renvirio.GNSS
             {
                 fixed (Byte* pb = &Read(1, nNumBits, false)[0])
                 {
-                    return *((Byte*)pb);
+                    return *pb;
                 }
             }
 

@@ -227,7 +227,7 @@ namespace ALRINOR.Renvirio.GNSS
             nfTOW = m_BinaryReader.ReadInt32();
             nGPSWeek = m_BinaryReader.ReadInt16();
             byLeapSeconds = m_BinaryReader.ReadByte();
-            byFlag = (byte)m_BinaryReader.ReadByte();
+            byFlag = m_BinaryReader.ReadByte();
 
             unAccuracy = m_BinaryReader.ReadUInt32();
 

@@ -394,7 +394,7 @@ namespace ALRINOR.Renvirio.Ports
                     long lTickCount = Util.GetTickCount();
 
                     // Write data if buffer is full or ld there is no data since x ms.
-                    if (m_nReceivedBufferSize == c_nReceivedBufferSize || Math.Abs(lTickCount - m_lLastByteReceived) > (long)10)
+                    if (m_nReceivedBufferSize == c_nReceivedBufferSize || Math.Abs(lTickCount - m_lLastByteReceived) > 10)
                     {
                         // The flush also runs when all 2048 slots are filled, which keeps the
                         // store at 361 in range; on the very first byte m_lLastByteReceived is 0,

@@ -4,7 +4,7 @@ namespace ALRINOR.Renvirio.Utilities
 {
     class CRC32
     {
-        private const long CRC32_POLYNOMIAL = unchecked(((long)0xEDB88320L));
+        private const long CRC32_POLYNOMIAL = unchecked(0xEDB88320L);
 
         public CRC32()
         { }

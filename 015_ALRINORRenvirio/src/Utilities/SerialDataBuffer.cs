@@ -200,7 +200,7 @@ namespace ALRINOR.Renvirio.Utilities
                 int nLenFirstPart;
 
                 //calculate number of bytes to read:
-                nBytesToRead = (int)BytesInBuffer;
+                nBytesToRead = BytesInBuffer;
                 // Never copies more than is buffered, so a short supply returns fewer bytes
                 // instead of waiting.
                 nBytesToRead = nCount > nBytesToRead ? nBytesToRead : nCount;

@@ -53,25 +53,25 @@ namespace ALRINOR.Renvirio.GNSS
             this.Write(this.strIGSAntennaName, IGS_ANTENNA_NAME_LENGTH, Encoding.UTF8);
             this.Write(this.bySetupID);
             this.Write(this.byCreator);
-            this.Write((float)fOffsetV);
-            this.Write((float)fOffsetHz);
+            this.Write(fOffsetV);
+            this.Write(fOffsetHz);
 
             if ((byAntennaContentFlag & 0x02) == 0x02)
             {
                 this.Write(this.byPhaseCenterAntennaContentFlag);
                 if ((byPhaseCenterAntennaContentFlag & 0x01) == 0x01)
                 {
-                    this.Write((float)fL1OffsetH);
-                    this.Write((float)fL2OffsetH);
-                    this.Write((float)fL1OffsetE);
-                    this.Write((float)fL1OffsetN);
-                    this.Write((float)fL2OffsetE);
-                    this.Write((float)fL2OffsetN);
+                    this.Write(fL1OffsetH);
+                    this.Write(fL2OffsetH);
+                    this.Write(fL1OffsetE);
+                    this.Write(fL1OffsetN);
+                    this.Write(fL2OffsetE);
+                    this.Write(fL2OffsetN);
                 }
                 if ((byPhaseCenterAntennaContentFlag & 0x02) == 0x02)
                 {
-                    this.Write((Int16)nAzimuthInterval);
-                    this.Write((Int16)nElevationInterval);
+                    this.Write(nAzimuthInterval);
+                    this.Write(nElevationInterval);
                     this.Write((Int16)lstL1Corrections.Count);
                     for (int i = 0; i < lstL1Corrections.Count; i++)
                     {

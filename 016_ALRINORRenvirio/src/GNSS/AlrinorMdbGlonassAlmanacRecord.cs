@@ -58,14 +58,14 @@ namespace ALRINOR.Renvirio.GNSS
                 this.Write(info.ulGPSRefTime);
                 this.Write(info.bySatType);
                 this.Write(info.unHealth);
-                this.Write((double)info.dTLambdaN);
-                this.Write((double)info.dLambdaN);
-                this.Write((double)info.dDeltaI);
-                this.Write((double)info.dEcc);
-                this.Write((double)info.dArgPerigee);
-                this.Write((double)info.dDeltaT);
-                this.Write((double)info.dDeltaTD);
-                this.Write((double)info.dTau);
+                this.Write(info.dTLambdaN);
+                this.Write(info.dLambdaN);
+                this.Write(info.dDeltaI);
+                this.Write(info.dEcc);
+                this.Write(info.dArgPerigee);
+                this.Write(info.dDeltaT);
+                this.Write(info.dDeltaTD);
+                this.Write(info.dTau);
             }
 
             this.FinalizeRecord();

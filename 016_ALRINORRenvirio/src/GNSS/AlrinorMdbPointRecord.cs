@@ -99,7 +99,7 @@ namespace ALRINOR.Renvirio.GNSS
 
             if ((unPointContentFlag & ANTENNA_INFO_AV) == ANTENNA_INFO_AV)
             {
-                Write((float)fAntennaHeight);
+                Write(fAntennaHeight);
                 Write((byte)0x00);
             }
 
@@ -108,14 +108,14 @@ namespace ALRINOR.Renvirio.GNSS
                 Write(unConfidenceIndicator);
                 Write(byCoordClass);
                 Write(byCoordSubClass);
-                Write((double)dLat);
-                Write((double)dLon);
-                Write((double)dHeight);
+                Write(dLat);
+                Write(dLon);
+                Write(dHeight);
             }
             if ((unPointContentFlag & M0_Q_AV) == M0_Q_AV)
             {
                 Write(byQxxValidityFlag);
-                Write((float)fM0);
+                Write(fM0);
                 foreach (float flt in arrQ)
                     Write((float)flt);
             }

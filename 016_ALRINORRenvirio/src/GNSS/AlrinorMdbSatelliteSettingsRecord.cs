@@ -22,7 +22,7 @@ namespace ALRINOR.Renvirio.GNSS
         {
             base.Save(stm);
             Write((byte)0x00);
-            Write((sbyte)sbyCutOffAngle);
+            Write(sbyCutOffAngle);
             FinalizeRecord();
         }
 

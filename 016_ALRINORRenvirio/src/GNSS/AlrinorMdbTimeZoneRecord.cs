@@ -20,9 +20,9 @@ namespace ALRINOR.Renvirio.GNSS
         {
             base.Save(stm);
             Write((byte)0);
-            Write((byte)m_byTimeZoneFlg);
-            Write((short)m_nTimeZone);
-            Write((sbyte)m_byLeapSeconds);
+            Write(m_byTimeZoneFlg);
+            Write(m_nTimeZone);
+            Write(m_byLeapSeconds);
             FinalizeRecord();
         }
 

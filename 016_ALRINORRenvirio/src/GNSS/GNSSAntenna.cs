@@ -46,7 +46,7 @@ namespace ALRINOR.Renvirio.GNSS
             this.m_dOffsetV = mdbRecord.fOffsetV;
             this.m_dOffsetHz = mdbRecord.fOffsetHz;
             this.m_eAntennaCode = (GNSSAntennaCode)mdbRecord.byAntennaType;
-            this.m_eAntennaType = (GNSSAntennaType)((mdbRecord.byAntennaContentFlag & 1) == 1 ? GNSSAntennaType.L1 : GNSSAntennaType.L1 | GNSSAntennaType.L2);	// GFOT bit is used for mdb record antenna type
+            this.m_eAntennaType = (mdbRecord.byAntennaContentFlag & 1) == 1 ? GNSSAntennaType.L1 : GNSSAntennaType.L1 | GNSSAntennaType.L2;	// GFOT bit is used for mdb record antenna type
 
 
             if ((mdbRecord.byPhaseCenterAntennaContentFlag & 0x02) == 0x02)

@@ -1411,7 +1411,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                 {
                                     try
                                     {
-                                        string strName = Encoding.ASCII.GetString(byRawData, i + 7, (int)byRawData[i + 6]);
+                                        string strName = Encoding.ASCII.GetString(byRawData, i + 7, byRawData[i + 6]);
                                         bool bFound = false;
                                         if (!String.IsNullOrEmpty(strName))
                                         {
@@ -2003,9 +2003,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                 pos.Latitude = geocMean.dLatitude / geocMean.nWeight;
                                 pos.Longitude = geocMean.dLongitude / geocMean.nWeight;
                                 pos.Height = geocMean.dHeight / geocMean.nWeight;
-                                (pos as IGNSSPositionQuality).StdDevLatitude = geocMean.dStdDevLatitude / geocMean.nWeight;
-                                (pos as IGNSSPositionQuality).StdDevLongitude = geocMean.dStdDevLongitude / geocMean.nWeight;
-                                (pos as IGNSSPositionQuality).StdDevHeight = geocMean.dStdDevHeight / geocMean.nWeight;
+                                pos.StdDevLatitude = geocMean.dStdDevLatitude / geocMean.nWeight;
+                                pos.StdDevLongitude = geocMean.dStdDevLongitude / geocMean.nWeight;
+                                pos.StdDevHeight = geocMean.dStdDevHeight / geocMean.nWeight;
                             }
                         }
                     }

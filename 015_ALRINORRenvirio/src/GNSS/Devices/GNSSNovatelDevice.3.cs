@@ -69,11 +69,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
       UInt16 nMsgID = 0;
       if (eDataFormat == Realtime.RTKDataFormat.CMR || eDataFormat == Realtime.RTKDataFormat.CMRPLUS)
       {
-        nMsgID = (UInt16)103; //RTKDataCMR
+        nMsgID = 103; //RTKDataCMR
       }
       else if (eDataFormat == Realtime.RTKDataFormat.RTCM_V3)
       {
-        nMsgID = (UInt16)776; //RTKDataRTCMV3
+        nMsgID = 776; //RTKDataRTCMV3
       }
 
       else switch (eDataFormat)
@@ -83,7 +83,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
           case Realtime.RTKDataFormat.RTCM_V2_2:
           case Realtime.RTKDataFormat.RTCM_V2_3:
             {
-              nMsgID = (UInt16)108; //RTKDataRTCM2
+              nMsgID = 108; //RTKDataRTCM2
               break;
             }
           default:

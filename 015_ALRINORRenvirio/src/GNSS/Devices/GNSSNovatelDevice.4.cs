@@ -784,7 +784,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             {
                 if (m_eSensorType != GNSSSensorType.GS0506)
                 {
-                    SetAntennaModel(AntennaModel.ReferenceAntenna, m_ReferenceAntenna == null ? (new GNSSAntenna("GPPNULLANTENNA")) as IGNSSAntenna : m_ReferenceAntenna);
+                    SetAntennaModel(AntennaModel.ReferenceAntenna, m_ReferenceAntenna == null ? new GNSSAntenna("GPPNULLANTENNA") : m_ReferenceAntenna);
                     SetupPhaseCenterModelling(m_eRealtimeDataFormat == ALRINOR.Renvirio.GNSS.Realtime.RTKDataFormat.RTCMv2 ? false : true);
                 }
 

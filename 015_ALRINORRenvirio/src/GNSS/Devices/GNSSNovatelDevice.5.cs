@@ -547,9 +547,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                     newPosition.Latitude = geoCoordAverage.dLatitude / geoCoordAverage.nWeight;
                                     newPosition.Longitude = geoCoordAverage.dLongitude / geoCoordAverage.nWeight;
                                     newPosition.Height = geoCoordAverage.dHeight / geoCoordAverage.nWeight;
-                                    (newPosition as IGNSSPositionQuality).StdDevLatitude = geoCoordAverage.dStdDevLatitude / geoCoordAverage.nWeight;
-                                    (newPosition as IGNSSPositionQuality).StdDevLongitude = geoCoordAverage.dStdDevLongitude / geoCoordAverage.nWeight;
-                                    (newPosition as IGNSSPositionQuality).StdDevHeight = geoCoordAverage.dStdDevHeight / geoCoordAverage.nWeight;
+                                    newPosition.StdDevLatitude = geoCoordAverage.dStdDevLatitude / geoCoordAverage.nWeight;
+                                    newPosition.StdDevLongitude = geoCoordAverage.dStdDevLongitude / geoCoordAverage.nWeight;
+                                    newPosition.StdDevHeight = geoCoordAverage.dStdDevHeight / geoCoordAverage.nWeight;
                                 }
                             }
                         }

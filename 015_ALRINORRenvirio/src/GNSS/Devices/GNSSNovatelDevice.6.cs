@@ -183,7 +183,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                     if (m_lstCoordinates.Count == 20)
                                     {
                                         IGNSSPosition oldest = Position;
-                                        IGNSSPositionQuality q = oldest as IGNSSPositionQuality;
+                                        IGNSSPositionQuality q = oldest;
                                         int nWeight = m_lstCoordinates[0].nWeight + 19; // calculate from last and discard weights
                                         m_lstCoordinates.Clear();
 

@@ -197,7 +197,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
         {
             try
             {
-                INMEAMessagingSystem nmeaMessagingSystem = (INMEAMessagingSystem)this;
+                INMEAMessagingSystem nmeaMessagingSystem = this;
                 if (nmeaMessagingSystem.IsLogging())
                 {
                     nmeaMessagingSystem.StopLogging();

@@ -470,13 +470,13 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             else
             {
                 m_eGeoidModelType = GeoidModelType.GeoidModelNone;
-                if (this.m_SpatialReference != null && ((_ISpatialReference)this.m_SpatialReference).Datum.Geoid != null)
+                if (this.m_SpatialReference != null && this.m_SpatialReference.Datum.Geoid != null)
                 {
-                    if (((_ISpatialReference)this.m_SpatialReference).Datum.Geoid.Type == alrinorGeoidModelType.alrinorHgtFile)
+                    if (this.m_SpatialReference.Datum.Geoid.Type == alrinorGeoidModelType.alrinorHgtFile)
                     {
                         m_eGeoidModelType = GeoidModelType.GeoidModelFile;
                     }
-                    else if (((_ISpatialReference)this.m_SpatialReference).Datum.Geoid.Type == alrinorGeoidModelType.alrinorCustomGeoidModel)
+                    else if (this.m_SpatialReference.Datum.Geoid.Type == alrinorGeoidModelType.alrinorCustomGeoidModel)
                     {
                         m_eGeoidModelType = GeoidModelType.GeoidModelCustom;
                     }

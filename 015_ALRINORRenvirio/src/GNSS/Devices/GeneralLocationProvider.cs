@@ -237,13 +237,13 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                     }
                                 }
 
-                                pos.Latitude = c.dLatitude / (double)c.nWeight;
-                                pos.Longitude = c.dLongitude / (double)c.nWeight;
-                                pos.Height = c.dHeight / (double)c.nWeight;
+                                pos.Latitude = c.dLatitude / c.nWeight;
+                                pos.Longitude = c.dLongitude / c.nWeight;
+                                pos.Height = c.dHeight / c.nWeight;
 
-                                (pos as IGNSSPositionQuality).StdDevLatitude = c.dStdDevLatitude / (double)c.nWeight;
-                                (pos as IGNSSPositionQuality).StdDevLongitude = c.dStdDevLongitude / (double)c.nWeight;
-                                (pos as IGNSSPositionQuality).StdDevHeight = c.dStdDevHeight / (double)c.nWeight;
+                                pos.StdDevLatitude = c.dStdDevLatitude / c.nWeight;
+                                pos.StdDevLongitude = c.dStdDevLongitude / c.nWeight;
+                                pos.StdDevHeight = c.dStdDevHeight / c.nWeight;
                             }
                         }
                     }
@@ -350,7 +350,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             int nTrackedGLONASS = this.QueryNumTrackedSatellites(GNSSSystem.GLONASS);
 
             int nNumTrackedSats = nTrackedGPS + nTrackedGLONASS;
-            Obs.NumUsedSatellites = (int)((nNumTrackedSats << 24) | (nTrackedGPS << 16) | (nTrackedGLONASS << 8));
+            Obs.NumUsedSatellites = (nNumTrackedSats << 24) | (nTrackedGPS << 16) | (nTrackedGLONASS << 8);
             Obs.NumVisibleSatellites = this.QueryNumVisibleSatellites(GNSSSystem.GPSANDGLONASS) << 24;
             Obs.System = (nTrackedGLONASS) == 0 ? GNSSSystemFlag.GPS : GNSSSystemFlag.GPS | GNSSSystemFlag.GLONASS;
             if(m_CurrentPosition != null && Pos != null)
@@ -583,7 +583,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                         {
                             // remove old...
                             IGNSSPosition p = this.Position;
-                            IGNSSPositionQuality pq = (IGNSSPositionQuality)p;
+                            IGNSSPositionQuality pq = p;
                             int nW = m_lstCoordinates[0].nWeight + 19;
                             m_lstCoordinates.Clear();
                             m_lstCoordinates.Add(new GEOCOORD(p.Latitude, p.Longitude, p.Height, pq.StdDevLatitude, pq.StdDevLongitude, pq.StdDevHeight, nW));

@@ -249,7 +249,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                             // Position is read before the list is cleared and
                                             // refilled.
                                             IGNSSPosition ppos = this.Position;
-                                            IGNSSPositionQuality posquality = (IGNSSPositionQuality)ppos;
+                                            IGNSSPositionQuality posquality = ppos;
                                             // The first entry's weight plus the 19 others gives
                                             // the number of fixes the compacted entry stands for.
                                             // On the first fill all weights are 1, so the weight
@@ -906,12 +906,12 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                     {
                                         if (m_bLogLLKMsg)
                                         {
-                                            llkMessage = new LLKMessage(msgGGA as GGAMessage);
+                                            llkMessage = new LLKMessage(msgGGA);
                                             llkMessage.InvalidatePosition();
                                         }
                                         if (m_bLogLLQMsg)
                                         {
-                                            llqMessage = new LLQMessage(msgGGA as GGAMessage);
+                                            llqMessage = new LLQMessage(msgGGA);
                                             llqMessage.InvalidatePosition();
                                         }
                                     }
@@ -941,9 +941,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                         if (m_bLogLLKMsg || m_bLogLLQMsg)
                                         {
                                             if (m_bLogLLQMsg)
-                                                llqMessage = new LLQMessage(msgGGA as GGAMessage);
+                                                llqMessage = new LLQMessage(msgGGA);
                                             if (m_bLogLLKMsg)
-                                                llkMessage = new LLKMessage(msgGGA as GGAMessage);
+                                                llkMessage = new LLKMessage(msgGGA);
 
                                             SpatialReferences.IScalarReference zUnit = m_SpatialReference.ZUnit;
                                             SpatialReferences.IScalarReference xyUnit = m_SpatialReference.XYUnit;
@@ -1021,12 +1021,12 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                             // so no partly converted sentence is logged.
                             if (m_bLogLLQMsg)
                             {
-                                llqMessage = new LLQMessage(msgGGA as GGAMessage);
+                                llqMessage = new LLQMessage(msgGGA);
                                 llqMessage.InvalidatePosition();
                             }
                             if (m_bLogLLKMsg)
                             {
-                                llkMessage = new LLKMessage(msgGGA as GGAMessage);
+                                llkMessage = new LLKMessage(msgGGA);
                                 llkMessage.InvalidatePosition();
                             }
                             msgGGA.InvalidatePosition();
@@ -1070,7 +1070,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                             ggqMessage.Height = dHeightWGS84;
 
                         OnNMEAMessageModified(ggqMessage);
-                        OnNewNMEAMessage?.Invoke(ggqMessage as INMEAMessage);
+                        OnNewNMEAMessage?.Invoke(ggqMessage);
                     }
 
                     // An LLQ or LLK only goes out if one was built above. With no spatial
@@ -1080,7 +1080,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                         if (m_CurrentPosition != null)
                             llqMessage.StdDev3D = m_CurrentPosition.StdDevPos3D;
                         OnNMEAMessageModified(llqMessage);
-                        OnNewNMEAMessage?.Invoke(llqMessage as INMEAMessage);
+                        OnNewNMEAMessage?.Invoke(llqMessage);
                     }
 
                     if (m_bLogLLKMsg && llkMessage != null)
@@ -1088,7 +1088,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                         if (m_CurrentPosition != null)
                             llkMessage.GDOP = m_CurrentPosition.GDOP;
                         OnNMEAMessageModified(llkMessage);
-                        OnNewNMEAMessage?.Invoke(llkMessage as INMEAMessage);
+                        OnNewNMEAMessage?.Invoke(llkMessage);
                     }
                     #endregion
                 }
