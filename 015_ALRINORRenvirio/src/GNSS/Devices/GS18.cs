@@ -1,5 +1,5 @@
 /*
- * The GS18 smart antenna's own device class, which its driver (017 SurveyDeviceDriverGS18) creates:
+ * The GS18 smart antenna's own device class, which its driver (SurveyDeviceDriverGS18) creates:
  * the NovAtel device with the sensor type that GNSSNovatelDevice reads as GS18 (GS16IRAND).
  */
 namespace ALRINOR.Renvirio.GNSS.Devices
