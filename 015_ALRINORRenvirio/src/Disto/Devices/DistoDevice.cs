@@ -702,7 +702,7 @@ namespace ALRINOR.Renvirio.Disto.Devices
                 Port.Close();
                 Port.Open();
 
-                m_tcpClientEventChannel = new TcpIpPort(((TcpIpPort) Port).IPAddress, 22223);
+                m_tcpClientEventChannel = new TcpIpPort(((TcpIpPort) Port).IPAddress, TCP_EVENT_PORT);
 
                 if (m_tcpClientEventChannel.IsOpen)
                 {

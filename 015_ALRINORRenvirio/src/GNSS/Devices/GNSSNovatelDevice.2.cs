@@ -528,7 +528,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
                     //get the binary response and unpack the TerraStar information
                     byte[] messageBuffer;
-                    ReceiveBinaryMessage(m_ComPort1, 1719, COMMAND_RESPONSE_TIMEOUT, out messageBuffer);
+                    ReceiveBinaryMessage(m_ComPort1, (UInt16)NovatelMessageType.TerraStarInfo, COMMAND_RESPONSE_TIMEOUT, out messageBuffer);
 
                     NovatelMessage messageInfo;
                     NovatelBinaryMsgFormat.Read(messageBuffer, out messageInfo);
@@ -578,7 +578,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                     }
 
                     byte[] byMsgBuffer;
-                    ReceiveBinaryMessage(m_ComPort1, 1148, COMMAND_RESPONSE_TIMEOUT, out byMsgBuffer);
+                    ReceiveBinaryMessage(m_ComPort1, (UInt16)NovatelMessageType.ChannelConfiguration, COMMAND_RESPONSE_TIMEOUT, out byMsgBuffer);
 
                     NovatelMessage NovatelMessage;
                     NovatelBinaryMsgFormat.Read(byMsgBuffer, out NovatelMessage);
@@ -625,7 +625,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
                     //read the binary message
                     byte[] MsgBuffer;
-                    ReceiveBinaryMessage(m_ComPort1, 1147, COMMAND_RESPONSE_TIMEOUT, out MsgBuffer);
+                    ReceiveBinaryMessage(m_ComPort1, (UInt16)NovatelMessageType.AntennaType, COMMAND_RESPONSE_TIMEOUT, out MsgBuffer);
 
                     NovatelMessage NovatelMessage;
                     NovatelBinaryMsgFormat.Read(MsgBuffer, out NovatelMessage);
@@ -802,7 +802,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                         return null;
                     }
                     byte[] byMsgBuffer;
-                    ReceiveBinaryMessage(m_ComPort1, 37, COMMAND_RESPONSE_TIMEOUT, out byMsgBuffer);
+                    ReceiveBinaryMessage(m_ComPort1, (UInt16)NovatelMessageType.Version, COMMAND_RESPONSE_TIMEOUT, out byMsgBuffer);
 
                     NovatelMessage NovatelMessage;
                     NovatelBinaryMsgFormat.Read(byMsgBuffer, out NovatelMessage);
@@ -1032,7 +1032,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             InitNMEAMessagingSystem();
 
             s_byHeaderBin.CopyTo(m_byNovatelRTKMsg, 0);
-            m_byNovatelRTKMsg[3] = 28;	//HeaderLength LSB
+            m_byNovatelRTKMsg[3] = MSG_HEADER_SIZE;	//HeaderLength LSB
             m_byNovatelRTKMsg[7] = 64;				//MessageType msb
 
             m_evhCorrectionDataReceived = new ALRINOR.Renvirio.GNSS.Realtime.RealtimeDeviceEvents.OnCorrectionDataReceivedEventHandler(OnCorrectionDataReceived);

@@ -100,12 +100,12 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
       for (int i = 0; i < nLength; i++)
       {
-        m_byNovatelRTKMsg[28 + i] = byRawData[i + Index];
+        m_byNovatelRTKMsg[MSG_HEADER_SIZE + i] = byRawData[i + Index];
       }
 
       //calculate CRC32:
       byte[] byCrc32 = new byte[4];
-      int nTotalMsgLength = 28 + nLength;
+      int nTotalMsgLength = MSG_HEADER_SIZE + nLength;
 
       UInt32 nCRC = (UInt32)ALRINOR.Renvirio.Utilities.CRC32.ComputeCRCValue(m_byNovatelRTKMsg, 0, nTotalMsgLength);
       fixed (byte* pTemp = &byCrc32[0])

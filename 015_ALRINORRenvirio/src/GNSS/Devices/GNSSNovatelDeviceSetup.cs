@@ -509,7 +509,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                     if (CheckResponse(this.ReceiveResponse(COMMAND_RESPONSE_TIMEOUT), out strResponse))
                     {
                         byte[] byReceiveData;
-                        ReceiveBinaryMessage(this.m_ComPort1, 93, COMMAND_RESPONSE_TIMEOUT, out byReceiveData);
+                        ReceiveBinaryMessage(this.m_ComPort1, (UInt16)NovatelMessageType.ReceiverStatus, COMMAND_RESPONSE_TIMEOUT, out byReceiveData);
                         NovatelMessage receiverResponseMsg;
                         NovatelBinaryMsgFormat.Read(byReceiveData, out receiverResponseMsg);
                         novatelReceiverStatusMsg = (NovatelReceiverStatusMessage)receiverResponseMsg;
