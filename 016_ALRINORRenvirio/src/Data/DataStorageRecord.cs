@@ -368,19 +368,19 @@ namespace ALRINOR.Renvirio.Data
       for (int i = newByteLength - 1, j = endByte; i >= 0; i--, j--)
         ret[i] = (byte)(((endBitShl == 0 || j == 0) ? 0 : (byte)(m_byBuf[j - 1] << startBitShr)) | (byte)(m_byBuf[j] >> endBitShl));
 
-      int weird = (nNumBits) % 8;
-      if (weird > 0)
+      int nBitsInFirstByte = (nNumBits) % 8;
+      if (nBitsInFirstByte > 0)
       {
         byte toClear = 0;
-        if (bSigned && (ret[0] & (1 << (weird - 1))) != 0)
+        if (bSigned && (ret[0] & (1 << (nBitsInFirstByte - 1))) != 0)
         {
-          for (int i = 0; i < 8 - weird; i++)
+          for (int i = 0; i < 8 - nBitsInFirstByte; i++)
             toClear = (byte)((toClear >> 1) | (0x80));
           ret[0] |= toClear;
         }
         else
         {
-          for (int i = 0; i < weird; i++)
+          for (int i = 0; i < nBitsInFirstByte; i++)
             toClear = (byte)((toClear << 1) | (0x01));
           ret[0] &= toClear;
         }
