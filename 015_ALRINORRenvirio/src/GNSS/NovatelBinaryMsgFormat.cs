@@ -76,25 +76,25 @@ namespace ALRINOR.Renvirio.GNSS
 
         private static bool SplitInBytes(double dValue, double dlsb, double dMaxValue, byte[] arrBytes)
         {
-            double num = dValue / dlsb;
-            if (num < -dMaxValue)
+            double dRawValue = dValue / dlsb;
+            if (dRawValue < -dMaxValue)
             {
-                log.Error("NovatelMessageFormat::SplitInBytes overflow: " + num + " < " + -dMaxValue);
+                log.Error("NovatelMessageFormat::SplitInBytes overflow: " + dRawValue + " < " + -dMaxValue);
                 return false;
             }
-            if (num > dMaxValue)
+            if (dRawValue > dMaxValue)
             {
-                log.Error("NovatelMessageFormat::SplitInBytes overflow: " + num + " > " + dMaxValue);
+                log.Error("NovatelMessageFormat::SplitInBytes overflow: " + dRawValue + " > " + dMaxValue);
                 return false;
             }
-            int num2 = (int)Math.Round(num);
-            arrBytes[0] = (byte)(num2 & 0xff);
-            num2 = num2 >> 8;
-            arrBytes[1] = (byte)(num2 & 0xff);
-            num2 = num2 >> 8;
-            arrBytes[2] = (byte)(num2 & 0xff);
-            num2 = num2 >> 8;
-            arrBytes[3] = (byte)(num2 & 0xff);
+            int nRawValue = (int)Math.Round(dRawValue);
+            arrBytes[0] = (byte)(nRawValue & 0xff);
+            nRawValue = nRawValue >> 8;
+            arrBytes[1] = (byte)(nRawValue & 0xff);
+            nRawValue = nRawValue >> 8;
+            arrBytes[2] = (byte)(nRawValue & 0xff);
+            nRawValue = nRawValue >> 8;
+            arrBytes[3] = (byte)(nRawValue & 0xff);
             return true;
         }
 
