@@ -33,11 +33,11 @@ namespace ALRINOR.Renvirio.Ports
         /// <summary>
         /// INitializes a new instance of the <see cref="TcpIpPort"/> class. 
         /// </summary>
-        public TcpIpPort(IPAddress adress, short tcpEventPort)
+        public TcpIpPort(IPAddress adress, short portNumber)
         {
             IPAddress = adress;
             PortName = adress.ToString();
-            PortNumber = tcpEventPort;
+            PortNumber = portNumber;
             //Create an instance of the tcp client class
             m_tcpClient = new TcpClient(AddressFamily.InterNetwork);
         }
