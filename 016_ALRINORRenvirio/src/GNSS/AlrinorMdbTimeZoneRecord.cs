@@ -41,8 +41,7 @@ namespace ALRINOR.Renvirio.GNSS
         public AlrinorMdbTimeZoneRecord()
         {
             m_byTimeZoneFlg = 1;
-            TimeSpan spn = GNSSTime.LEAP_SECONDS;
-            m_byLeapSeconds = (sbyte)spn.TotalSeconds;
+            m_byLeapSeconds = (sbyte)GNSSTime.LEAP_SECONDS.TotalSeconds;
         }
     }
 }

@@ -651,8 +651,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 Obs.NumUsedSatellites = (nNumSatellites << 24) | (nNumGPS << 16) | (nNumGloNass << 8);
 
 
-                int numVis = QueryNumVisibleSatellites(GNSSSystem.COUNT_VIS_SAT) << 24;
-                Obs.NumVisibleSatellites = numVis ;
+                Obs.NumVisibleSatellites = QueryNumVisibleSatellites(GNSSSystem.COUNT_VIS_SAT) << 24;
 
                 if (nNumGloNass == 0)
                     Obs.System = GNSSSystemFlag.GPS;

@@ -192,8 +192,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                         m_lstCoordinates.Add(item);
                                     }
 
-                                    GEOCOORD item2 = new GEOCOORD(dLat_rad, dLon_rad, dAntHgt_h, dStdDevPosY, dStdDevPosX, m_dStdDevHeight, 1);
-                                    m_lstCoordinates.Add(item2);
+                                    m_lstCoordinates.Add(new GEOCOORD(dLat_rad, dLon_rad, dAntHgt_h, dStdDevPosY, dStdDevPosX, m_dStdDevHeight, 1));
                                 }
                             }
 

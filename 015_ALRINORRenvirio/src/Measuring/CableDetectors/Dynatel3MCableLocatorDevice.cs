@@ -440,8 +440,7 @@ namespace ALRINOR.Renvirio.Measuring.CableDetectors
             // XORs the character codes and formats the result as at least two uppercase hex
             // digits, for example "AB" gives 0x41 ^ 0x42 = 0x03, which is "03". Empty input
             // throws, because First has no element.
-            string hex = input.Skip(1).Aggregate((int)input.First(), (l, r) => l ^ r).ToString("X2");
-            return hex;
+            return input.Skip(1).Aggregate((int)input.First(), (l, r) => l ^ r).ToString("X2");
         }
         #endregion IMeasuringDevice Members
 
