@@ -504,11 +504,11 @@ namespace ALRINOR.Renvirio.GNSS
                         bySatID -= 37;
                         break;
                     case 2: //sbas
-                        if (bySatID >= 120 && bySatID <= 158)
+                        if (bySatID >= FrequencyManager.MIN_PRN_SBAS && bySatID <= FrequencyManager.MAX_PRN_SBAS)
                         {
                             bySatID -= 119;
                         }
-                        else if (bySatID >= 183 && bySatID <= 187)
+                        else if (bySatID >= FrequencyManager.MIN_PRN_SBAS_QZSS && bySatID <= FrequencyManager.MAX_PRN_SBAS_QZSS)
                         {
                             bySatID -= 143;
                         }
@@ -518,11 +518,11 @@ namespace ALRINOR.Renvirio.GNSS
                         }
                         break;
                     case 5: //qzss
-                        if (bySatID >= 193 && bySatID <= 197)
+                        if (bySatID >= FrequencyManager.MIN_PRN_QZSS && bySatID <= FrequencyManager.MAX_PRN_QZSS)
                         {
                             bySatID -= 192;
                         }
-                        else if (bySatID >= 183 && bySatID <= 187)
+                        else if (bySatID >= FrequencyManager.MIN_PRN_SBAS_QZSS && bySatID <= FrequencyManager.MAX_PRN_SBAS_QZSS)
                         {
                             bySatID -= 143;
                         }
