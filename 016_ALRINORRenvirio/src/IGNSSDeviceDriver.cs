@@ -1,6 +1,6 @@
 namespace ALRINOR.Renvirio
 {
-    using Renvirio = ALRINOR.Renvirio.Ports;
+    using RenvirioPorts = ALRINOR.Renvirio.Ports;
     using RenvirioGnss = ALRINOR.Renvirio.GNSS;
     internal interface IGNSSDeviceDriver
    {
@@ -8,6 +8,6 @@ namespace ALRINOR.Renvirio
 
        bool IsAntennaNameValid(string strName);
 
-       bool IsConnectedAntennaSupported(Renvirio.IVirtualPort vtPort, out string strAntennaName);
+       bool IsConnectedAntennaSupported(RenvirioPorts.IVirtualPort vtPort, out string strAntennaName);
    }
 }
