@@ -117,7 +117,7 @@ namespace ALRINOR.Renvirio.GNSS
                 Write(byQxxValidityFlag);
                 Write(fM0);
                 foreach (float flt in arrQ)
-                    Write((float)flt);
+                    Write(flt);
             }
             if ((unPointContentFlag & DOPS_AV) == DOPS_AV)
             {
