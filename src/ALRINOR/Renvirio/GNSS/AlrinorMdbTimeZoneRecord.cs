@@ -20,9 +20,9 @@ namespace ALRINOR.Renvirio.GNSS
         {
             base.Save(stm);
             Write((byte)0);
-            Write((byte)m_byTimeZoneFlg);
-            Write((short)m_nTimeZone);
-            Write((sbyte)m_byLeapSeconds);
+            Write(m_byTimeZoneFlg);
+            Write(m_nTimeZone);
+            Write(m_byLeapSeconds);
             FinalizeRecord();
         }
 
@@ -41,8 +41,7 @@ namespace ALRINOR.Renvirio.GNSS
         public AlrinorMdbTimeZoneRecord()
         {
             m_byTimeZoneFlg = 1;
-            TimeSpan spn = GNSSTime.LEAP_SECONDS;
-            m_byLeapSeconds = (sbyte)spn.TotalSeconds;
+            m_byLeapSeconds = (sbyte)GNSSTime.LEAP_SECONDS.TotalSeconds;
         }
     }
 }

@@ -76,25 +76,25 @@ namespace ALRINOR.Renvirio.GNSS
 
         private static bool SplitInBytes(double dValue, double dlsb, double dMaxValue, byte[] arrBytes)
         {
-            double num = dValue / dlsb;
-            if (num < -dMaxValue)
+            double dRawValue = dValue / dlsb;
+            if (dRawValue < -dMaxValue)
             {
-                log.Error("NovatelMessageFormat::SplitInBytes overflow: " + num + " < " + -dMaxValue);
+                log.Error("NovatelMessageFormat::SplitInBytes overflow: " + dRawValue + " < " + -dMaxValue);
                 return false;
             }
-            if (num > dMaxValue)
+            if (dRawValue > dMaxValue)
             {
-                log.Error("NovatelMessageFormat::SplitInBytes overflow: " + num + " > " + dMaxValue);
+                log.Error("NovatelMessageFormat::SplitInBytes overflow: " + dRawValue + " > " + dMaxValue);
                 return false;
             }
-            int num2 = (int)Math.Round(num);
-            arrBytes[0] = (byte)(num2 & 0xff);
-            num2 = num2 >> 8;
-            arrBytes[1] = (byte)(num2 & 0xff);
-            num2 = num2 >> 8;
-            arrBytes[2] = (byte)(num2 & 0xff);
-            num2 = num2 >> 8;
-            arrBytes[3] = (byte)(num2 & 0xff);
+            int nRawValue = (int)Math.Round(dRawValue);
+            arrBytes[0] = (byte)(nRawValue & 0xff);
+            nRawValue = nRawValue >> 8;
+            arrBytes[1] = (byte)(nRawValue & 0xff);
+            nRawValue = nRawValue >> 8;
+            arrBytes[2] = (byte)(nRawValue & 0xff);
+            nRawValue = nRawValue >> 8;
+            arrBytes[3] = (byte)(nRawValue & 0xff);
             return true;
         }
 
@@ -504,11 +504,11 @@ namespace ALRINOR.Renvirio.GNSS
                         bySatID -= 37;
                         break;
                     case 2: //sbas
-                        if (bySatID >= 120 && bySatID <= 158)
+                        if (bySatID >= FrequencyManager.MIN_PRN_SBAS && bySatID <= FrequencyManager.MAX_PRN_SBAS)
                         {
                             bySatID -= 119;
                         }
-                        else if (bySatID >= 183 && bySatID <= 187)
+                        else if (bySatID >= FrequencyManager.MIN_PRN_SBAS_QZSS && bySatID <= FrequencyManager.MAX_PRN_SBAS_QZSS)
                         {
                             bySatID -= 143;
                         }
@@ -518,11 +518,11 @@ namespace ALRINOR.Renvirio.GNSS
                         }
                         break;
                     case 5: //qzss
-                        if (bySatID >= 193 && bySatID <= 197)
+                        if (bySatID >= FrequencyManager.MIN_PRN_QZSS && bySatID <= FrequencyManager.MAX_PRN_QZSS)
                         {
                             bySatID -= 192;
                         }
-                        else if (bySatID >= 183 && bySatID <= 187)
+                        else if (bySatID >= FrequencyManager.MIN_PRN_SBAS_QZSS && bySatID <= FrequencyManager.MAX_PRN_SBAS_QZSS)
                         {
                             bySatID -= 143;
                         }

@@ -69,11 +69,11 @@ namespace ALRINOR.Renvirio.GNSS.Devices
       UInt16 nMsgID = 0;
       if (eDataFormat == Realtime.RTKDataFormat.CMR || eDataFormat == Realtime.RTKDataFormat.CMRPLUS)
       {
-        nMsgID = (UInt16)103; //RTKDataCMR
+        nMsgID = 103; //RTKDataCMR
       }
       else if (eDataFormat == Realtime.RTKDataFormat.RTCM_V3)
       {
-        nMsgID = (UInt16)776; //RTKDataRTCMV3
+        nMsgID = 776; //RTKDataRTCMV3
       }
 
       else switch (eDataFormat)
@@ -83,7 +83,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
           case Realtime.RTKDataFormat.RTCM_V2_2:
           case Realtime.RTKDataFormat.RTCM_V2_3:
             {
-              nMsgID = (UInt16)108; //RTKDataRTCM2
+              nMsgID = 108; //RTKDataRTCM2
               break;
             }
           default:
@@ -100,12 +100,12 @@ namespace ALRINOR.Renvirio.GNSS.Devices
 
       for (int i = 0; i < nLength; i++)
       {
-        m_byNovatelRTKMsg[28 + i] = byRawData[i + Index];
+        m_byNovatelRTKMsg[MSG_HEADER_SIZE + i] = byRawData[i + Index];
       }
 
       //calculate CRC32:
       byte[] byCrc32 = new byte[4];
-      int nTotalMsgLength = 28 + nLength;
+      int nTotalMsgLength = MSG_HEADER_SIZE + nLength;
 
       UInt32 nCRC = (UInt32)ALRINOR.Renvirio.Utilities.CRC32.ComputeCRCValue(m_byNovatelRTKMsg, 0, nTotalMsgLength);
       fixed (byte* pTemp = &byCrc32[0])

@@ -547,9 +547,9 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                     newPosition.Latitude = geoCoordAverage.dLatitude / geoCoordAverage.nWeight;
                                     newPosition.Longitude = geoCoordAverage.dLongitude / geoCoordAverage.nWeight;
                                     newPosition.Height = geoCoordAverage.dHeight / geoCoordAverage.nWeight;
-                                    (newPosition as IGNSSPositionQuality).StdDevLatitude = geoCoordAverage.dStdDevLatitude / geoCoordAverage.nWeight;
-                                    (newPosition as IGNSSPositionQuality).StdDevLongitude = geoCoordAverage.dStdDevLongitude / geoCoordAverage.nWeight;
-                                    (newPosition as IGNSSPositionQuality).StdDevHeight = geoCoordAverage.dStdDevHeight / geoCoordAverage.nWeight;
+                                    newPosition.StdDevLatitude = geoCoordAverage.dStdDevLatitude / geoCoordAverage.nWeight;
+                                    newPosition.StdDevLongitude = geoCoordAverage.dStdDevLongitude / geoCoordAverage.nWeight;
+                                    newPosition.StdDevHeight = geoCoordAverage.dStdDevHeight / geoCoordAverage.nWeight;
                                 }
                             }
                         }
@@ -651,8 +651,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 Obs.NumUsedSatellites = (nNumSatellites << 24) | (nNumGPS << 16) | (nNumGloNass << 8);
 
 
-                int numVis = QueryNumVisibleSatellites(GNSSSystem.COUNT_VIS_SAT) << 24;
-                Obs.NumVisibleSatellites = numVis ;
+                Obs.NumVisibleSatellites = QueryNumVisibleSatellites(GNSSSystem.COUNT_VIS_SAT) << 24;
 
                 if (nNumGloNass == 0)
                     Obs.System = GNSSSystemFlag.GPS;

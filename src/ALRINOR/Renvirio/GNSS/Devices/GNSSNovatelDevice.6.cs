@@ -183,7 +183,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                     if (m_lstCoordinates.Count == 20)
                                     {
                                         IGNSSPosition oldest = Position;
-                                        IGNSSPositionQuality q = oldest as IGNSSPositionQuality;
+                                        IGNSSPositionQuality q = oldest;
                                         int nWeight = m_lstCoordinates[0].nWeight + 19; // calculate from last and discard weights
                                         m_lstCoordinates.Clear();
 
@@ -192,8 +192,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                         m_lstCoordinates.Add(item);
                                     }
 
-                                    GEOCOORD item2 = new GEOCOORD(dLat_rad, dLon_rad, dAntHgt_h, dStdDevPosY, dStdDevPosX, m_dStdDevHeight, 1);
-                                    m_lstCoordinates.Add(item2);
+                                    m_lstCoordinates.Add(new GEOCOORD(dLat_rad, dLon_rad, dAntHgt_h, dStdDevPosY, dStdDevPosX, m_dStdDevHeight, 1));
                                 }
                             }
 

@@ -470,13 +470,13 @@ namespace ALRINOR.Renvirio.GNSS.Devices
             else
             {
                 m_eGeoidModelType = GeoidModelType.GeoidModelNone;
-                if (this.m_SpatialReference != null && ((_ISpatialReference)this.m_SpatialReference).Datum.Geoid != null)
+                if (this.m_SpatialReference != null && this.m_SpatialReference.Datum.Geoid != null)
                 {
-                    if (((_ISpatialReference)this.m_SpatialReference).Datum.Geoid.Type == alrinorGeoidModelType.alrinorHgtFile)
+                    if (this.m_SpatialReference.Datum.Geoid.Type == alrinorGeoidModelType.alrinorHgtFile)
                     {
                         m_eGeoidModelType = GeoidModelType.GeoidModelFile;
                     }
-                    else if (((_ISpatialReference)this.m_SpatialReference).Datum.Geoid.Type == alrinorGeoidModelType.alrinorCustomGeoidModel)
+                    else if (this.m_SpatialReference.Datum.Geoid.Type == alrinorGeoidModelType.alrinorCustomGeoidModel)
                     {
                         m_eGeoidModelType = GeoidModelType.GeoidModelCustom;
                     }
@@ -509,7 +509,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                     if (CheckResponse(this.ReceiveResponse(COMMAND_RESPONSE_TIMEOUT), out strResponse))
                     {
                         byte[] byReceiveData;
-                        ReceiveBinaryMessage(this.m_ComPort1, 93, COMMAND_RESPONSE_TIMEOUT, out byReceiveData);
+                        ReceiveBinaryMessage(this.m_ComPort1, (UInt16)NovatelMessageType.ReceiverStatus, COMMAND_RESPONSE_TIMEOUT, out byReceiveData);
                         NovatelMessage receiverResponseMsg;
                         NovatelBinaryMsgFormat.Read(byReceiveData, out receiverResponseMsg);
                         novatelReceiverStatusMsg = (NovatelReceiverStatusMessage)receiverResponseMsg;
