@@ -1,6 +1,6 @@
 /*
- * JNI marshal delegate types that the binding generator emits next to the bindings of 002 and
- * 009: _JniMarshal_<arguments>_<result>, one letter per JNI type (P/L pointer, I int, Z boolean,
+ * JNI marshal delegate types that the binding generator emits next to the DeviceServiceStub and SDK
+ * bindings: _JniMarshal_<arguments>_<result>, one letter per JNI type (P/L pointer, I int, Z boolean,
  * J long, D double, V void). The n_ callbacks are handed to the runtime as these delegates.
  */
 using System;

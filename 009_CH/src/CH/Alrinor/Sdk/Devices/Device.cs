@@ -1,6 +1,7 @@
 /*
  * Binds the abstract Java class ch/alrinor/sdk/Devices/Device, the base of BleDevice and YetiDevice
- * (DeviceInvoker wraps instances of Java subclasses). Written from its callers in 009 and 015: the
+ * (DeviceInvoker wraps instances of Java subclasses). Written from its callers in the SDK bindings and
+ * the laser meter driver (DistoLaserRangefinderDevice, DistoLaserRangefinderDeviceDriver): the
  * identity getters, the listeners, connection state and the abstract operations the subclasses
  * override; the ReceiveData event sets a ReceivedDataListener implementor.
  */

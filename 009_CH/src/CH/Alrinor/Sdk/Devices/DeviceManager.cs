@@ -1,6 +1,7 @@
 /*
  * Binds the Java class ch/alrinor/sdk/Devices/DeviceManager, the SDK's process-wide finder of
- * laser meters. Written from its callers in 009 and 015: GetInstance, the receivers, discovery,
+ * laser meters. Written from its callers in the SDK bindings and the laser meter driver
+ * (DistoLaserRangefinderDevice, DistoLaserRangefinderDeviceDriver): GetInstance, the receivers, discovery,
  * the connected devices, the error listener and the FoundAvailableDevice event.
  */
 using System;
