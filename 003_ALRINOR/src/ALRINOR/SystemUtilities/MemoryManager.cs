@@ -160,23 +160,23 @@ namespace ALRINOR.SystemUtilities
         {
             var memoryLeft = stgType == StorageType.Internal ? AvailableInternalMemory : AvailableExternalMemory;
 
-            if (memoryLeft >= 0 && memoryLeft <= 250 * 1024 * 1024)
+            if (memoryLeft >= 0 && memoryLeft <= MEMORY_LIMIT250)
             {
                 int minutes;
 
-                if (memoryLeft > 200 * 1024 * 1024 && memoryLeft <= 250 * 1024 * 1024)
+                if (memoryLeft > MEMORY_LIMIT200 && memoryLeft <= MEMORY_LIMIT250)
                 {
                     minutes = 20 * 60 * 1000;
                 }
-                else if (memoryLeft > 150 * 1024 * 1024 && memoryLeft <= 200 * 1024 * 1024)
+                else if (memoryLeft > MEMORY_LIMIT150 && memoryLeft <= MEMORY_LIMIT200)
                 {
                     minutes = 10 * 60 * 1000;
                 }
-                else if (memoryLeft > 100 * 1024 * 1024 && memoryLeft <= 150 * 1024 * 1024)
+                else if (memoryLeft > MEMORY_LIMIT100 && memoryLeft <= MEMORY_LIMIT150)
                 {
                     minutes = 5 * 60 * 1000;
                 }
-                else if (memoryLeft > 50 * 1024 * 1024 && memoryLeft <= 100 * 1024 * 1024)
+                else if (memoryLeft > MEMORY_LIMIT50 && memoryLeft <= MEMORY_LIMIT100)
                 {
                     minutes = 2 * 60 * 1000;
                 }
