@@ -162,33 +162,33 @@ namespace ALRINOR.SystemUtilities
 
             if (memoryLeft >= 0 && memoryLeft <= MEMORY_LIMIT250)
             {
-                int minutes;
+                int eventIntervalMs;
 
                 if (memoryLeft > MEMORY_LIMIT200 && memoryLeft <= MEMORY_LIMIT250)
                 {
-                    minutes = 20 * 60 * 1000;
+                    eventIntervalMs = 20 * 60 * 1000;
                 }
                 else if (memoryLeft > MEMORY_LIMIT150 && memoryLeft <= MEMORY_LIMIT200)
                 {
-                    minutes = 10 * 60 * 1000;
+                    eventIntervalMs = 10 * 60 * 1000;
                 }
                 else if (memoryLeft > MEMORY_LIMIT100 && memoryLeft <= MEMORY_LIMIT150)
                 {
-                    minutes = 5 * 60 * 1000;
+                    eventIntervalMs = 5 * 60 * 1000;
                 }
                 else if (memoryLeft > MEMORY_LIMIT50 && memoryLeft <= MEMORY_LIMIT100)
                 {
-                    minutes = 2 * 60 * 1000;
+                    eventIntervalMs = 2 * 60 * 1000;
                 }
                 else
                 {
-                    minutes = 15 * 1000;
+                    eventIntervalMs = 15 * 1000;
 
                     m_checkMemoryLoopSleep = 15 * 1000;
                 }
 
-                if (stgType == StorageType.Internal && minutes < (DateTime.Now - m_dtLastInternalEventSent).TotalMilliseconds ||
-                    stgType == StorageType.External && minutes < (DateTime.Now - m_dtLastExternalEventSent).TotalMilliseconds)
+                if (stgType == StorageType.Internal && eventIntervalMs < (DateTime.Now - m_dtLastInternalEventSent).TotalMilliseconds ||
+                    stgType == StorageType.External && eventIntervalMs < (DateTime.Now - m_dtLastExternalEventSent).TotalMilliseconds)
                 {
                     if (stgType == StorageType.Internal)
                     {
