@@ -261,9 +261,7 @@ namespace ALRINOR.SystemUtilities
 
             StatFs stat = new StatFs(path);
 
-            var number = stat.BlockSize;
-
-            return (long)stat.AvailableBlocks * number;
+            return (long)stat.AvailableBlocks * stat.BlockSize;
         }
 
         public Int64 AvailableMemory(StorageType type)
