@@ -155,7 +155,7 @@ namespace ALRINOR.Renvirio
       item = null;
       List<InterfaceItem> lstInterfaces;
       if (m_dicInterface2Object.TryGetValue(ipInterface, out lstInterfaces)) {
-        item = lstInterfaces.Find(x => ((IntPtr)x.m_ip == ipInterface && x.objWrapper.Target is I));
+        item = lstInterfaces.Find(x => (x.m_ip == ipInterface && x.objWrapper.Target is I));
       }
 
       if (item != null) {
