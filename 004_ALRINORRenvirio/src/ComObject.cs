@@ -119,7 +119,7 @@ namespace ALRINOR.Renvirio
         }
 
         // Do not release this pointer IntPtr unmanagedInterface! ! !
-        IntPtr unmanagedInterface = (IntPtr)0;
+        IntPtr unmanagedInterface = IntPtr.Zero;
 
         // call QI on the orginal IUnknown
         GuidAttribute guid = typeof(I).GetTypeInfo().GetCustomAttribute<GuidAttribute>();
@@ -127,7 +127,7 @@ namespace ALRINOR.Renvirio
         int hr = QueryInterface(m_ip, ref iidVal_qi, out unmanagedInterface);
         // A nonzero hr and a zero pointer both count as failure, so even a positive success code
         // is reported as a COMException carrying that hr.
-        if (hr != 0 || unmanagedInterface == (IntPtr)0) {
+        if (hr != 0 || unmanagedInterface == IntPtr.Zero) {
           ex = new COMException("QI for interface failed", hr);
           return null;
         }
