@@ -174,16 +174,16 @@ namespace ALRINOR.Renvirio
     {
       // A type that does not derive from ComObjectRoot gives null here; that is logged and
       // returned as a null result, not thrown.
-      ComObjectRoot m_objBase = Activator.CreateInstance(typeOfInterface) as ComObjectRoot;
-      if (m_objBase == null) {
+      ComObjectRoot objBase = Activator.CreateInstance(typeOfInterface) as ComObjectRoot;
+      if (objBase == null) {
         log.Error(string.Format("{0}: Could not create an instance of: {1}", "CreateObject", typeOfInterface));
         return null;
       }
-      m_objBase.m_ip = ipInterface;
+      objBase.m_ip = ipInterface;
 
       // The item pairs the requested type with the new wrapper; SearchObject later reads the
       // wrapper back through objWrapper.Target.
-      InterfaceItem _Item = new InterfaceItem(typeOfInterface, m_objBase);
+      InterfaceItem _Item = new InterfaceItem(typeOfInterface, objBase);
 
       // The list is null when ipInterface had no cache entry yet, which is what TryGetValue gives
       // GetInstance on a miss.
