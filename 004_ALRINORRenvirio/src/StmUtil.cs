@@ -17,7 +17,7 @@ namespace ALRINOR.Renvirio
         public static void SaveObject(Stream stm, IPersistStream ps)
         {
             StreamClass memstrm = new StreamClass();
-            SaveObject((IStream)memstrm, ps);
+            SaveObject(memstrm, ps);
 
             ulong size, end;
             uint written;
@@ -81,7 +81,7 @@ namespace ALRINOR.Renvirio
             ulong end;
             memstrm.Seek(0,(int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out end);
 
-            LoadObject((IStream)memstrm, strAssembly, out obj);
+            LoadObject(memstrm, strAssembly, out obj);
             memstrm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out end);
             stm.Seek((long)end - count, SeekOrigin.Current);
         }
@@ -142,7 +142,7 @@ namespace ALRINOR.Renvirio
                         instance = (IPersistStream)obj;
                     else
                         instance = ((ComObjectRoot)obj).QueryInterface<IPersistStream>();
-                    instance.Load((IStream)stm);
+                    instance.Load(stm);
                     break;
                 }
             }
