@@ -43,7 +43,7 @@ namespace ALRINOR.Renvirio
                 Exception exception = null;
                 ulong posBeforeObj;
                 stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out posBeforeObj);
-                ulong dummy1, dummy2;
+                ulong posAfterObj, dummy2;
                 stm.Write(BitConverter.GetBytes((ulong)0), sizeof(ulong), out written);
                 try
                 {
@@ -53,11 +53,11 @@ namespace ALRINOR.Renvirio
                 {
                     exception = exc;
                 }
-                stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out dummy1);
-                ulong size = dummy1 - posBeforeObj - 8;
+                stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out posAfterObj);
+                ulong size = posAfterObj - posBeforeObj - 8;
                 stm.Seek((long)posBeforeObj, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy2);
                 stm.Write(BitConverter.GetBytes(size), sizeof(ulong), out written);
-                stm.Seek((long)dummy1, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy2);
+                stm.Seek((long)posAfterObj, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy2);
                 if (exception != null)
                     throw new Exception("Failed to save object", exception);
             }
@@ -91,9 +91,9 @@ namespace ALRINOR.Renvirio
             obj = null;
             uint read;
             stm.Read(m_arr8, sizeof(ulong), out read);
-            ulong size, dummy;
+            ulong objStart, dummy;
             ulong len = BitConverter.ToUInt64(m_arr8, 0);
-            stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out size);
+            stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out objStart);
 
             stm.Read(m_arr16, sizeof(ulong) * 2, out read);
             if (!NULL_OBJECT.SequenceEqual(m_arr16))
@@ -109,7 +109,7 @@ namespace ALRINOR.Renvirio
                     obj = null;
                 }
                 stm.Seek(0, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_CUR, out dummy);
-                ulong endPosition = size + len;
+                ulong endPosition = objStart + len;
                 if (endPosition != dummy)
                     stm.Seek((long)endPosition, (int)STATSTG_FLAGS.STREAM_SEEK.STREAM_SEEK_SET, out dummy);
                 if (exception != null)
