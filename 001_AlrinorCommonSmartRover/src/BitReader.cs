@@ -120,7 +120,7 @@ namespace Alrinor.Common.SmartRover
         /// <returns>Flag indicating whether read was successful.</returns>
         public bool Read(out byte result, int bitsToRead)
         {
-            if (bitsToRead > 8)
+            if (bitsToRead > BitsPerByte)
             {
                 throw new ArgumentOutOfRangeException(
                     "bitsToRead",
