@@ -176,9 +176,9 @@ namespace Alrinor.Common.SmartRover
             }
 
             byte[] hash = Alrinor.Common.SmartRover.HandshakeHelper.ComputeSha256(nonce);
-            RSA rsaCsp = certificate.GetRSAPrivateKey();
+            RSA rsa = certificate.GetRSAPrivateKey();
 
-            return rsaCsp.SignHash(hash, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            return rsa.SignHash(hash, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
         }
 
         /// <summary>
@@ -223,9 +223,9 @@ namespace Alrinor.Common.SmartRover
         public static bool VerifyNonce(byte[] nonce, byte[] signedNonceHash, X509Certificate2 certificate)
         {
             byte[] hash = Alrinor.Common.SmartRover.HandshakeHelper.ComputeSha256(nonce);
-            var rsaCsp = certificate.GetRSAPublicKey();
+            var rsa = certificate.GetRSAPublicKey();
 
-            return rsaCsp.VerifyHash(hash, signedNonceHash, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            return rsa.VerifyHash(hash, signedNonceHash, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
         }
 
         /// <summary>
