@@ -271,9 +271,8 @@ namespace ALRINOR.SystemUtilities
             // is off by the zone offset; one second after the epoch in UTC gives 1000, and the
             // cast truncates fractional milliseconds.
             TimeSpan    tsD = (dt - m_dtJan1st1970);
-            long        lJT = (long)(tsD.TotalMilliseconds);
 
-            return lJT;
+            return (long)(tsD.TotalMilliseconds);
         }
 
         //---------------------------------------------------------------
