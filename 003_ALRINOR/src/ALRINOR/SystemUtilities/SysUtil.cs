@@ -201,9 +201,9 @@ namespace ALRINOR.SystemUtilities
                     // path segment, every mount line mentioning that segment is gathered, and each
                     // such mount point that Java reports readable is kept, so one card mounted at
                     // several paths can add several, possibly equal, entries.
-                    foreach (string sder in ExternalStorageMountedDevices)
+                    foreach (string strDevice in ExternalStorageMountedDevices)
                     {
-                        List<string> lstItems = sder.Split(' ').ToList();
+                        List<string> lstItems = strDevice.Split(' ').ToList();
                         if (lstItems != null && lstItems.Count >= 2)
                         {
                             List<string> lstSubItems = new List<string>();
