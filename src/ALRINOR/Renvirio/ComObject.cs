@@ -119,7 +119,7 @@ namespace ALRINOR.Renvirio
         }
 
         // Do not release this pointer IntPtr unmanagedInterface! ! !
-        IntPtr unmanagedInterface = (IntPtr)0;
+        IntPtr unmanagedInterface = IntPtr.Zero;
 
         // call QI on the orginal IUnknown
         GuidAttribute guid = typeof(I).GetTypeInfo().GetCustomAttribute<GuidAttribute>();
@@ -127,7 +127,7 @@ namespace ALRINOR.Renvirio
         int hr = QueryInterface(m_ip, ref iidVal_qi, out unmanagedInterface);
         // A nonzero hr and a zero pointer both count as failure, so even a positive success code
         // is reported as a COMException carrying that hr.
-        if (hr != 0 || unmanagedInterface == (IntPtr)0) {
+        if (hr != 0 || unmanagedInterface == IntPtr.Zero) {
           ex = new COMException("QI for interface failed", hr);
           return null;
         }
@@ -155,7 +155,7 @@ namespace ALRINOR.Renvirio
       item = null;
       List<InterfaceItem> lstInterfaces;
       if (m_dicInterface2Object.TryGetValue(ipInterface, out lstInterfaces)) {
-        item = lstInterfaces.Find(x => ((IntPtr)x.m_ip == ipInterface && x.objWrapper.Target is I));
+        item = lstInterfaces.Find(x => (x.m_ip == ipInterface && x.objWrapper.Target is I));
       }
 
       if (item != null) {
@@ -174,16 +174,16 @@ namespace ALRINOR.Renvirio
     {
       // A type that does not derive from ComObjectRoot gives null here; that is logged and
       // returned as a null result, not thrown.
-      ComObjectRoot m_objBase = Activator.CreateInstance(typeOfInterface) as ComObjectRoot;
-      if (m_objBase == null) {
+      ComObjectRoot objBase = Activator.CreateInstance(typeOfInterface) as ComObjectRoot;
+      if (objBase == null) {
         log.Error(string.Format("{0}: Could not create an instance of: {1}", "CreateObject", typeOfInterface));
         return null;
       }
-      m_objBase.m_ip = ipInterface;
+      objBase.m_ip = ipInterface;
 
       // The item pairs the requested type with the new wrapper; SearchObject later reads the
       // wrapper back through objWrapper.Target.
-      InterfaceItem _Item = new InterfaceItem(typeOfInterface, m_objBase);
+      InterfaceItem _Item = new InterfaceItem(typeOfInterface, objBase);
 
       // The list is null when ipInterface had no cache entry yet, which is what TryGetValue gives
       // GetInstance on a miss.
