@@ -40,12 +40,12 @@ namespace ALRINOR.Renvirio
 		Mobile = RenvirioMobile,
 		RenvirioCapture = RenvirioConnect,		// its update component is UpdateCode.UPDZC_AD = RenvirioConnect_Android
 		RenvirioModelClassic = RenvirioMobile,	// UPDZM_AD = RenvirioMobile_Android
-		// The coordinate system screens (018 SpatialReferenceViewModel) take their Forms page flow for this product.
+		// The coordinate system screens (SpatialReferenceViewModel) take their Forms page flow for this product.
 		Office = RenvirioConnect,
 		Core = 10,
 		Football = 12,
 		RenvirioController,
-		// The transformation list (018 DatumTransformationSelectionViewModel) takes its Forms page flow for this product: the page has
+		// The transformation list (DatumTransformationSelectionViewModel) takes its Forms page flow for this product: the page has
 		// no OK, so a tap or an edit there applies the transformation and reports it to the coordinate system screen; later values kept.
 		RenvirioSmartNetGPS = RenvirioConnect,
 		// The location service's notification opens this app's own screens (its MainActivity) for this product; on the
@@ -60,7 +60,7 @@ namespace ALRINOR.Renvirio
 		Flexline,
 		Emlid,
 		Renvirio20,
-		// The geoid list (018 GeoidsViewModel) edits and applies the engine's system for this product, as the Office flow
+		// The geoid list (GeoidsViewModel) edits and applies the engine's system for this product, as the Office flow
 		// of SpatialReferenceViewModel expects (it hands the list no system and reads the engine's back); later values kept.
 		ProductTypeZV = RenvirioConnect,
 		LD350 = Renvirio20 + 2,
