@@ -66,10 +66,10 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                                         {
                                             ShowView<AntennaSearchViewModel>();
                                         },
-                                        animationRunning: () => ((Items[0].Items as List<SettingsItemViewModel>)[5] as SettingsItemViewModel).IsSelected,
+                                        animationRunning: () => (Items[0].Items as List<SettingsItemViewModel>)[5].IsSelected,
                                         setAnimationRunning: (bool val) =>
                                         {
-                                            ((Items[0].Items as List<SettingsItemViewModel>)[5] as SettingsItemViewModel).IsSelected = val;
+                                            (Items[0].Items as List<SettingsItemViewModel>)[5].IsSelected = val;
                                         },
                                         haptic: false
                                     );
@@ -90,10 +90,10 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                                         {
                                             ShowView<AboutRenvirioConnectViewModel>();
                                         },
-                                        animationRunning: () => ((Items[1].Items as List<SettingsItemViewModel>)[0] as SettingsItemViewModel).IsSelected,
+                                        animationRunning: () => (Items[1].Items as List<SettingsItemViewModel>)[0].IsSelected,
                                         setAnimationRunning: (bool val) =>
                                         {
-                                            ((Items[1].Items as List<SettingsItemViewModel>)[0] as SettingsItemViewModel).IsSelected = val;
+                                            (Items[1].Items as List<SettingsItemViewModel>)[0].IsSelected = val;
                                         },
                                         haptic: false
                                     );
@@ -107,10 +107,10 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                                         {
                                             ShowView<RenvirioConnectSettingsViewModel>();
                                         },
-                                        animationRunning: () => ((Items[1].Items as List<SettingsItemViewModel>)[1] as SettingsItemViewModel).IsSelected,
+                                        animationRunning: () => (Items[1].Items as List<SettingsItemViewModel>)[1].IsSelected,
                                         setAnimationRunning: (bool val) =>
                                         {
-                                            ((Items[1].Items as List<SettingsItemViewModel>)[1] as SettingsItemViewModel).IsSelected = val;
+                                            (Items[1].Items as List<SettingsItemViewModel>)[1].IsSelected = val;
                                         },
                                         haptic: false
                                     );
@@ -135,10 +135,10 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                                 {
                                     ShowView<SpatialReferenceViewModel>();
                                 },
-                                animationRunning: () => ((Items[0].Items as List<SettingsItemViewModel>)[6] as SettingsItemViewModel).IsSelected,
+                                animationRunning: () => (Items[0].Items as List<SettingsItemViewModel>)[6].IsSelected,
                                 setAnimationRunning: (bool val) =>
                                 {
-                                    ((Items[0].Items as List<SettingsItemViewModel>)[6] as SettingsItemViewModel).IsSelected = val;
+                                    (Items[0].Items as List<SettingsItemViewModel>)[6].IsSelected = val;
                                 },
                                 haptic: false
                             );
