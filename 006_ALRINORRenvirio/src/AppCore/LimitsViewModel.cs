@@ -16,12 +16,12 @@ namespace ALRINOR.Renvirio.AppCore
         public LimitsViewModel()
         {
             m_settings = RenvirioApp.SystemSettings;
-            m_unitSettings = (IUnitSettings)((IPropertySet)RenvirioApp.SystemSettings).Get("ALRINOR.Renvirio.Framework.UnitSettings");
+            m_unitSettings = (IUnitSettings)RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings");
             m_metricUnit = m_unitSettings.UnitOfLength.Abbreviation;
 
 
-            var posSettings = ((IPropertySet)RenvirioApp.SystemSettings).Get("ALRINOR.Renvirio.Framework.PositionSettings") as IPositionSettings;
-            var settings = ((IPropertySet)RenvirioApp.SystemSettings).Get("ALRINOR.Renvirio.Framework.UnitSettings");
+            var posSettings = RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.PositionSettings") as IPositionSettings;
+            var settings = RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings");
 
             m_unitSettings.UnitOfArea = (settings as IUnitSettings).UnitOfArea;
             m_unitSettings.UnitOfLength = (settings as IUnitSettings).UnitOfLength;
