@@ -84,7 +84,7 @@ namespace ALRINOR.Renvirio.AppCore
 
             foreach (SelectableListViewItem item in Items)
             {
-                ((MvxNotifyPropertyChanged)item).PropertyChanged -= ActiveChanged;
+                item.PropertyChanged -= ActiveChanged;
             }
 
             m_Messenger.Publish<DialogMessage>(new DialogMessage(this, m_Confirmed, selectedIndex));
