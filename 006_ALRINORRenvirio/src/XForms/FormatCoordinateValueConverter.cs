@@ -144,9 +144,9 @@ namespace ALRINOR.Renvirio.XForms
         private String ConvertGeographicCoordinateToDMS(double dDecimalDegrees, string strDecimals, char cHemisphere)
         {
             int nDegree = (int)dDecimalDegrees;
-            double dTemp1 = (dDecimalDegrees - (double)nDegree) * 60;
+            double dTemp1 = (dDecimalDegrees - nDegree) * 60;
             int nMinutes = (int)dTemp1;
-            double dTemp2 = (dTemp1 - (double)nMinutes) * 60;
+            double dTemp2 = (dTemp1 - nMinutes) * 60;
             int numOfDecimals = strDecimals.Length;
 
             return String.Format("{0,2:0}° {1,2:00}' {2," + (numOfDecimals == 0 ? 2 + numOfDecimals : 3 + numOfDecimals) + ":00." + strDecimals + "}'' " + cHemisphere,
