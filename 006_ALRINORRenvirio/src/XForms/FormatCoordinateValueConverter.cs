@@ -24,8 +24,8 @@ namespace ALRINOR.Renvirio.XForms
             if (point.SpatialReference != null)
             {
                 // try to read the current observation unit (which is in meters if unit settings are not set)
-                var renvirioSettings = (IUnitSettings)this.renvirioApp.SystemSettings.Get(RenvirioSettings.Units.Name);
-                var unit = renvirioSettings == null ? point.SpatialReference.XYUnit : renvirioSettings.UnitOfLength;
+                var unitSettings = (IUnitSettings)this.renvirioApp.SystemSettings.Get(RenvirioSettings.Units.Name);
+                var unit = unitSettings == null ? point.SpatialReference.XYUnit : unitSettings.UnitOfLength;
 
                 // first try to read number of decimal places
                 var numberOfDecimalPlaces = 5;
@@ -34,18 +34,18 @@ namespace ALRINOR.Renvirio.XForms
                 var decimalFormat = "";
                 if (param != null)
                 {
-                    var indexOfArrowPoint = param.IndexOf('/');
-                    if (indexOfArrowPoint < 0)
+                    var decimalPlacesIndex = param.IndexOf('/');
+                    if (decimalPlacesIndex < 0)
                     {
-                        indexOfArrowPoint = param.IndexOf(':') < 0 ? -1 : param.IndexOf(':') + 1;
+                        decimalPlacesIndex = param.IndexOf(':') < 0 ? -1 : param.IndexOf(':') + 1;
                     }
                     else
                     {
-                        indexOfArrowPoint = trycast<IProjectedCoordinateSystem>.obj(point.SpatialReference) ? indexOfArrowPoint - 1 : indexOfArrowPoint + 1;
+                        decimalPlacesIndex = trycast<IProjectedCoordinateSystem>.obj(point.SpatialReference) ? decimalPlacesIndex - 1 : decimalPlacesIndex + 1;
                     }
 
 
-                    numberOfDecimalPlaces = indexOfArrowPoint < 0 ? 0 : int.Parse(param[indexOfArrowPoint].ToString());
+                    numberOfDecimalPlaces = decimalPlacesIndex < 0 ? 0 : int.Parse(param[decimalPlacesIndex].ToString());
 
                     for (var i = 0; i < numberOfDecimalPlaces; i++)
                     {
@@ -144,13 +144,13 @@ namespace ALRINOR.Renvirio.XForms
         private String ConvertGeographicCoordinateToDMS(double dDecimalDegrees, string strDecimals, char cHemisphere)
         {
             int nDegree = (int)dDecimalDegrees;
-            double dTemp1 = (dDecimalDegrees - nDegree) * 60;
-            int nMinutes = (int)dTemp1;
-            double dTemp2 = (dTemp1 - nMinutes) * 60;
+            double dMinutes = (dDecimalDegrees - nDegree) * 60;
+            int nMinutes = (int)dMinutes;
+            double dSeconds = (dMinutes - nMinutes) * 60;
             int numOfDecimals = strDecimals.Length;
 
             return String.Format("{0,2:0}° {1,2:00}' {2," + (numOfDecimals == 0 ? 2 + numOfDecimals : 3 + numOfDecimals) + ":00." + strDecimals + "}'' " + cHemisphere,
-          Math.Abs(nDegree), Math.Abs(nMinutes), Math.Abs(dTemp2));
+          Math.Abs(nDegree), Math.Abs(nMinutes), Math.Abs(dSeconds));
         }
 
         private IApplication renvirioApp = DependencyService.Get<IApplication>();
