@@ -149,7 +149,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 
                 /// Setup Position Information
                 m_Positioning = m_Device as IGNSSPositioningSystem;
-                m_SourceRef = new ScalarReferenceFactoryClass().GetScalarReferenceByType(101);
+                m_SourceRef = new ScalarReferenceFactoryClass().GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
                 m_TargetRef = () =>
                 {
                     IUnitSettings lengthUnit = (RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings")

@@ -60,7 +60,7 @@ namespace ALRINOR.Renvirio.AppCore
                         if (result == DialogViewResult.OK)
                         {
                                 var uTo = RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings") as IUnitSettings;
-                                var uFrom = new ScalarReferenceFactoryClass().GetScalarReferenceByType(101);
+                                var uFrom = new ScalarReferenceFactoryClass().GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
                                 limitsSettings.Limits.AccuracyLimit2D = limits.AccuracyLimit2D > 0.0 ? uTo.UnitOfLength.Convert(limits.AccuracyLimit2D, uFrom) : double.NaN;
                                 limitsSettings.Limits.AccuracyLimit3D = limits.AccuracyLimit3D > 0.0 ? uTo.UnitOfLength.Convert(limits.AccuracyLimit3D, uFrom) : double.NaN;
                                 limitsSettings.Limits.AccuracyLimitHeight = limits.AccuracyLimitHeight > 0.0 ? uTo.UnitOfLength.Convert(limits.AccuracyLimitHeight, uFrom) : double.NaN;

@@ -32,7 +32,7 @@ namespace ALRINOR.Renvirio.AppCore
 
             m_scalarRefCurrentUnit = m_unitSettings.UnitOfLength;
             IScalarReferenceFactory scalarRefFactory = new ScalarReferenceFactoryClass();
-            m_scalarRefMeter = scalarRefFactory.GetScalarReferenceByType(101);
+            m_scalarRefMeter = scalarRefFactory.GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
 
             if (AccuracyLimit2D > 0)
                 StringAccuracyLimit2D = String.Format("{0:0.00}", m_scalarRefMeter.Convert(posSettings.Limits.AccuracyLimit2D, m_scalarRefCurrentUnit));

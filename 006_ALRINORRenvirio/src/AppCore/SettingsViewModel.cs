@@ -180,9 +180,9 @@ namespace ALRINOR.Renvirio.AppCore
 
                         m_ArrUnits = new int[]
                         {
-                                    101,
-                                    102,
-                                    103
+                                    (int)ALRINOR.Renvirio.SpatialReferences.alrinorScalarReferenceType.alrinorUnitMeters,
+                                    (int)ALRINOR.Renvirio.SpatialReferences.alrinorScalarReferenceType.alrinorUnitUSSurveyFeet,
+                                    (int)ALRINOR.Renvirio.SpatialReferences.alrinorScalarReferenceType.alrinorUnitInternationalFeet
                         };
                         foreach (int code in m_ArrUnits)
                         {
