@@ -427,7 +427,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 			Notification notification = new Notification();
 			notification.Title = title;
 			notification.Message = message;
-			notification.ID = 10012;
+			notification.ID = BaseUtilities.LicenseNotificationId;
 
 			// notification updates must be run on main thread, because of Monodroid
 			InvokeOnMainThread (() => 
