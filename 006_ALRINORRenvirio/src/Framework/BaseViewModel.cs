@@ -61,7 +61,7 @@ namespace ALRINOR.Renvirio.Framework
             if (animationRunning.Invoke() == haptic)
             {
                 setAnimationRunning.Invoke(!haptic);
-                Task taskAnimation = new TaskFactory().StartNew(async () =>
+                new TaskFactory().StartNew(async () =>
                 {
                     doOnFinished.Invoke();
                     await Task.Delay(200);
