@@ -352,8 +352,8 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             }
         }
 
-        string convertParam1 = latitudeConvertParam;
-        string convertParam2 = longitudeConvertParam;
+        string convertParamY = latitudeConvertParam;
+        string convertParamX = longitudeConvertParam;
 
         IApplication RenvirioApp = DependencyService.Get<IApplication>(DependencyFetchTarget.GlobalInstance);
 
@@ -374,7 +374,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     return "...";
                 }
 
-                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParam2, CultureInfo.InvariantCulture).ToString();
+                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParamX, CultureInfo.InvariantCulture).ToString();
             }
         }
         public string Northing
@@ -386,7 +386,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     return "...";
                 }
 
-                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParam1, CultureInfo.InvariantCulture).ToString();
+                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParamY, CultureInfo.InvariantCulture).ToString();
             }
         }
         public string Latitude
@@ -398,7 +398,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     return "...";
                 }
 
-                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParam1, CultureInfo.InvariantCulture).ToString();
+                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParamY, CultureInfo.InvariantCulture).ToString();
             }
         }
 
@@ -411,7 +411,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     return "...";
                 }
 
-                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParam2, CultureInfo.InvariantCulture).ToString();
+                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParamX, CultureInfo.InvariantCulture).ToString();
             }
         }
         public string Height
