@@ -36,17 +36,17 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 
 			ISystemInfo info = DependencyService.Get<ISystemInfo> ();
 
-			string item_3 = typeof (UnitSettingsItemViewModel).AssemblyQualifiedName ?? "";  
+			string systemItems = typeof (UnitSettingsItemViewModel).AssemblyQualifiedName ?? "";  
 
 			if ((null != info) && info.IsAlrinorDevice ())
-				item_3 = item_3 + ";" + typeof (ZCLicenseItemViewModel).AssemblyQualifiedName; 
+				systemItems = systemItems + ";" + typeof (ZCLicenseItemViewModel).AssemblyQualifiedName; 
 
 			Dictionary<string, string> param = new Dictionary<string, string> ();
 			param.Add ("Categories", Strings.SettingCatSensor + ";" + Strings.SettingCatPosition + ";" + Strings.SettingCatSystem);
 			param.Add (Strings.SettingCatSensor, typeof (AntennaSettingsItemViewModel).AssemblyQualifiedName + ";" +
 				typeof (NMEASettingsItemViewModel).AssemblyQualifiedName + ";" + typeof (RTKSettingsItemViewModel).AssemblyQualifiedName);
 			param.Add (Strings.SettingCatPosition, typeof (LimitsSettingsItemViewModel).AssemblyQualifiedName ?? "");
-			param.Add (Strings.SettingCatSystem, item_3);
+			param.Add (Strings.SettingCatSystem, systemItems);
 
 			MvxBundle bundle = new MvxBundle (param);
 
