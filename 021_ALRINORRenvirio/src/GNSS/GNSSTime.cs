@@ -159,7 +159,7 @@ namespace ALRINOR.Renvirio.GNSS
             }
             long iCorrection = 2 - iYear / 100 + iYear / 400;
 
-            long iDays = (long)(365.25 * iYear) + (long)(30.6001 * (iMonth + 1)) + dtDateTime.Day + iCorrection - MJD_621355968000000000_Tick;
+            long iDays = (long)(365.25 * iYear) + (long)(30.6001 * (iMonth + 1)) + dtDateTime.Day + iCorrection - MJD_DAY_OFFSET;
             double dTimeOfDay = (dtDateTime.Ticks - new DateTime(dtDateTime.Year, dtDateTime.Month, dtDateTime.Day).Ticks) / 10000.0 + 0.5;
             dMjd = iDays + dTimeOfDay / MSEC_PER_DAY;//mjd  
         }

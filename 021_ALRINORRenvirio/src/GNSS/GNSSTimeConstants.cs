@@ -11,6 +11,6 @@ namespace ALRINOR.Renvirio.GNSS
 
     const Int64 FIRST_GPSWEEK_MJD = 44244;
     const int DAYS_PER_GPSWEEK  = 7;
-    const int MJD_621355968000000000_Tick = 679006;
+    const int MJD_DAY_OFFSET = 679006;
   }
 }
