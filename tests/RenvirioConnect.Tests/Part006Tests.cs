@@ -15,7 +15,7 @@ using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    public class Part006Tests
+    public class AppCoreTests
     {
         private class FakeMaintenance : IMaintenanceInfo
         {
@@ -98,7 +98,7 @@ namespace RenvirioConnect.Tests
         private static readonly FakeLicenseManager s_licenses = new FakeLicenseManager();
         private static readonly FakeSystemSettings s_settings = new FakeSystemSettings();
 
-        static Part006Tests()
+        static AppCoreTests()
         {
             Xamarin.Forms.Device.PlatformServices = new Xamarin.Forms.Platform.Android.AndroidPlatformServices();
             DependencyService.RegisterSingleton<ILicenseManager>(s_licenses);
