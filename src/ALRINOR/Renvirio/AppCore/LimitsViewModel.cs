@@ -16,12 +16,12 @@ namespace ALRINOR.Renvirio.AppCore
         public LimitsViewModel()
         {
             m_settings = RenvirioApp.SystemSettings;
-            m_unitSettings = (IUnitSettings)((IPropertySet)RenvirioApp.SystemSettings).Get("ALRINOR.Renvirio.Framework.UnitSettings");
+            m_unitSettings = (IUnitSettings)RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings");
             m_metricUnit = m_unitSettings.UnitOfLength.Abbreviation;
 
 
-            var posSettings = ((IPropertySet)RenvirioApp.SystemSettings).Get("ALRINOR.Renvirio.Framework.PositionSettings") as IPositionSettings;
-            var settings = ((IPropertySet)RenvirioApp.SystemSettings).Get("ALRINOR.Renvirio.Framework.UnitSettings");
+            var posSettings = RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.PositionSettings") as IPositionSettings;
+            var settings = RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings");
 
             m_unitSettings.UnitOfArea = (settings as IUnitSettings).UnitOfArea;
             m_unitSettings.UnitOfLength = (settings as IUnitSettings).UnitOfLength;
@@ -32,7 +32,7 @@ namespace ALRINOR.Renvirio.AppCore
 
             m_scalarRefCurrentUnit = m_unitSettings.UnitOfLength;
             IScalarReferenceFactory scalarRefFactory = new ScalarReferenceFactoryClass();
-            m_scalarRefMeter = scalarRefFactory.GetScalarReferenceByType(101);
+            m_scalarRefMeter = scalarRefFactory.GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
 
             if (AccuracyLimit2D > 0)
                 StringAccuracyLimit2D = String.Format("{0:0.00}", m_scalarRefMeter.Convert(posSettings.Limits.AccuracyLimit2D, m_scalarRefCurrentUnit));

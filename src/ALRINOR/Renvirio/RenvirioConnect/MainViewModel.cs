@@ -66,10 +66,10 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                                         {
                                             ShowView<AntennaSearchViewModel>();
                                         },
-                                        animationRunning: () => ((Items[0].Items as List<SettingsItemViewModel>)[5] as SettingsItemViewModel).IsSelected,
+                                        animationRunning: () => (Items[0].Items as List<SettingsItemViewModel>)[5].IsSelected,
                                         setAnimationRunning: (bool val) =>
                                         {
-                                            ((Items[0].Items as List<SettingsItemViewModel>)[5] as SettingsItemViewModel).IsSelected = val;
+                                            (Items[0].Items as List<SettingsItemViewModel>)[5].IsSelected = val;
                                         },
                                         haptic: false
                                     );
@@ -90,10 +90,10 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                                         {
                                             ShowView<AboutRenvirioConnectViewModel>();
                                         },
-                                        animationRunning: () => ((Items[1].Items as List<SettingsItemViewModel>)[0] as SettingsItemViewModel).IsSelected,
+                                        animationRunning: () => (Items[1].Items as List<SettingsItemViewModel>)[0].IsSelected,
                                         setAnimationRunning: (bool val) =>
                                         {
-                                            ((Items[1].Items as List<SettingsItemViewModel>)[0] as SettingsItemViewModel).IsSelected = val;
+                                            (Items[1].Items as List<SettingsItemViewModel>)[0].IsSelected = val;
                                         },
                                         haptic: false
                                     );
@@ -107,10 +107,10 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                                         {
                                             ShowView<RenvirioConnectSettingsViewModel>();
                                         },
-                                        animationRunning: () => ((Items[1].Items as List<SettingsItemViewModel>)[1] as SettingsItemViewModel).IsSelected,
+                                        animationRunning: () => (Items[1].Items as List<SettingsItemViewModel>)[1].IsSelected,
                                         setAnimationRunning: (bool val) =>
                                         {
-                                            ((Items[1].Items as List<SettingsItemViewModel>)[1] as SettingsItemViewModel).IsSelected = val;
+                                            (Items[1].Items as List<SettingsItemViewModel>)[1].IsSelected = val;
                                         },
                                         haptic: false
                                     );
@@ -135,10 +135,10 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                                 {
                                     ShowView<SpatialReferenceViewModel>();
                                 },
-                                animationRunning: () => ((Items[0].Items as List<SettingsItemViewModel>)[6] as SettingsItemViewModel).IsSelected,
+                                animationRunning: () => (Items[0].Items as List<SettingsItemViewModel>)[6].IsSelected,
                                 setAnimationRunning: (bool val) =>
                                 {
-                                    ((Items[0].Items as List<SettingsItemViewModel>)[6] as SettingsItemViewModel).IsSelected = val;
+                                    (Items[0].Items as List<SettingsItemViewModel>)[6].IsSelected = val;
                                 },
                                 haptic: false
                             );
@@ -149,7 +149,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 
                 /// Setup Position Information
                 m_Positioning = m_Device as IGNSSPositioningSystem;
-                m_SourceRef = new ScalarReferenceFactoryClass().GetScalarReferenceByType(101);
+                m_SourceRef = new ScalarReferenceFactoryClass().GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
                 m_TargetRef = () =>
                 {
                     IUnitSettings lengthUnit = (RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings")
@@ -352,8 +352,8 @@ namespace ALRINOR.Renvirio.RenvirioConnect
             }
         }
 
-        string convertParam1 = latitudeConvertParam;
-        string convertParam2 = longitudeConvertParam;
+        string convertParamY = latitudeConvertParam;
+        string convertParamX = longitudeConvertParam;
 
         IApplication RenvirioApp = DependencyService.Get<IApplication>(DependencyFetchTarget.GlobalInstance);
 
@@ -374,7 +374,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     return "...";
                 }
 
-                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParam2, CultureInfo.InvariantCulture).ToString();
+                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParamX, CultureInfo.InvariantCulture).ToString();
             }
         }
         public string Northing
@@ -386,7 +386,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     return "...";
                 }
 
-                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParam1, CultureInfo.InvariantCulture).ToString();
+                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParamY, CultureInfo.InvariantCulture).ToString();
             }
         }
         public string Latitude
@@ -398,7 +398,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     return "...";
                 }
 
-                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParam1, CultureInfo.InvariantCulture).ToString();
+                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParamY, CultureInfo.InvariantCulture).ToString();
             }
         }
 
@@ -411,7 +411,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
                     return "...";
                 }
 
-                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParam2, CultureInfo.InvariantCulture).ToString();
+                return m_Converter.Convert(m_CurrentPoint, typeof(string), convertParamX, CultureInfo.InvariantCulture).ToString();
             }
         }
         public string Height
