@@ -70,7 +70,7 @@ namespace ALRINOR.Renvirio.Map
         alrinorFillSymbolDiagonalLineUpDashed = 12,
         alrinorFillSymbolDiagonalLineDownSolid = 13,
         alrinorFillSymbolDiagonalLineDownDashed = 14,
-        // The same values under the names 020's SymbolExtensions uses.
+        // The same values under the names SymbolExtensions uses.
         alrinorNullFillStyle = alrinorFillSymbolSolid,
         alrinorChessFillStyle = alrinorFillSymbolChess,
         alrinorGridFillStyle = alrinorFillSymbolSquare,

@@ -1,6 +1,6 @@
 namespace ALRINOR.Renvirio.SpatialReferences
 {
-	// Unit and datum names of another version of this library, as CoordUtil (020) names them;
+	// Unit and datum names of another version of this library, as CoordUtil names them;
 	// the values are the scalar reference types and datum types that the factories take.
 
 	public enum alrinorLinearUnit
