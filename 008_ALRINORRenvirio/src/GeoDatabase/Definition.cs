@@ -137,19 +137,19 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static implicit operator IDataset(IGeoDataset i)
         {
-            return i != null ? (IDataset)i.QueryInterface<IDataset>() : null;
+            return i != null ? i.QueryInterface<IDataset>() : null;
         }
         public static explicit operator IDataset(ITable i)
         {
-            return i != null ? (IDataset)i.QueryInterface<IDataset>() : null;
+            return i != null ? i.QueryInterface<IDataset>() : null;
         }
         public static explicit operator IDataset(IFeatureClass i)
         {
-            return i != null ? (IDataset)i.QueryInterface<IDataset>() : null;
+            return i != null ? i.QueryInterface<IDataset>() : null;
         }
         public static explicit operator IDataset(IGeoDatasetEdit i)
         {
-            return i != null ? (IDataset)i.QueryInterface<IDataset>() : null;
+            return i != null ? i.QueryInterface<IDataset>() : null;
         }
 
         #endregion
@@ -198,23 +198,23 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IDataset(IDataset2 i)
         {
-            return i != null ? (IDataset)i.QueryInterface<IDataset>() : null;
+            return i != null ? i.QueryInterface<IDataset>() : null;
         }
         public static explicit operator IDataset2(IDataset i)
         {
-            return i != null ? (IDataset2)i.QueryInterface<IDataset2>() : null;
+            return i != null ? i.QueryInterface<IDataset2>() : null;
         }
         public static explicit operator IDataset2(ITable i)
         {
-            return i != null ? (IDataset2)i.QueryInterface<IDataset2>() : null;
+            return i != null ? i.QueryInterface<IDataset2>() : null;
         }
         public static explicit operator IDataset2(IFeatureClass i)
         {
-            return i != null ? (IDataset2)i.QueryInterface<IDataset2>() : null;
+            return i != null ? i.QueryInterface<IDataset2>() : null;
         }
         public static explicit operator IDataset2(IGeoDatasetEdit i)
         {
-            return i != null ? (IDataset2)i.QueryInterface<IDataset2>() : null;
+            return i != null ? i.QueryInterface<IDataset2>() : null;
         }
 
         #endregion
@@ -243,7 +243,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public void Reset()
         {
-            int result = IEnumDataset_Reset(((ComObjectRoot)this).m_ip);
+            int result = IEnumDataset_Reset(this.m_ip);
             // throw com event exception
             if (result < 0)
                 throw new System.Runtime.InteropServices.COMException("Failed to call method.", result);
@@ -252,7 +252,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public IDataset Next()
         {
             IntPtr ip;
-            int result = IEnumDataset_Next(((ComObjectRoot)this).m_ip, out ip);
+            int result = IEnumDataset_Next(this.m_ip, out ip);
             // throw com event exception
             if (result < 0)
                 throw new System.Runtime.InteropServices.COMException("Failed to call method.", result);
@@ -328,27 +328,27 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IGeoDataset(ITable i)
         {
-            return i != null ? (IGeoDataset)i.QueryInterface<IGeoDataset>() : null;
+            return i != null ? i.QueryInterface<IGeoDataset>() : null;
         }
         public static explicit operator IGeoDataset(IObjectClass i)
         {
-            return i != null ? (IGeoDataset)i.QueryInterface<IGeoDataset>() : null;
+            return i != null ? i.QueryInterface<IGeoDataset>() : null;
         }
         public static explicit operator IGeoDataset(IGeoObjectClass i)
         {
-            return i != null ? (IGeoDataset)i.QueryInterface<IGeoDataset>() : null;
+            return i != null ? i.QueryInterface<IGeoDataset>() : null;
         }
         public static explicit operator IGeoDataset(IFeatureClass i)
         {
-            return i != null ? (IGeoDataset)i.QueryInterface<IGeoDataset>() : null;
+            return i != null ? i.QueryInterface<IGeoDataset>() : null;
         }
         public static explicit operator IGeoDataset(IDataset i)
         {
-            return i != null ? (IGeoDataset)i.QueryInterface<IGeoDataset>() : null;
+            return i != null ? i.QueryInterface<IGeoDataset>() : null;
         }
         public static explicit operator IGeoDataset(IGeoDatasetEdit i)
         {
-            return i != null ? (IGeoDataset)i.QueryInterface<IGeoDataset>() : null;
+            return i != null ? i.QueryInterface<IGeoDataset>() : null;
         }
 
         #endregion
@@ -395,27 +395,27 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IGeoDatasetEdit(ITable i)
         {
-            return i != null ? (IGeoDatasetEdit)i.QueryInterface<IGeoDatasetEdit>() : null;
+            return i != null ? i.QueryInterface<IGeoDatasetEdit>() : null;
         }
         public static explicit operator IGeoDatasetEdit(IFeatureClass i)
         {
-            return i != null ? (IGeoDatasetEdit)i.QueryInterface<IGeoDatasetEdit>() : null;
+            return i != null ? i.QueryInterface<IGeoDatasetEdit>() : null;
         }
         public static explicit operator IGeoDatasetEdit(IDataset i)
         {
-            return i != null ? (IGeoDatasetEdit)i.QueryInterface<IGeoDatasetEdit>() : null;
+            return i != null ? i.QueryInterface<IGeoDatasetEdit>() : null;
         }
         public static explicit operator IGeoDatasetEdit(IGeoDataset i)
         {
-            return i != null ? (IGeoDatasetEdit)i.QueryInterface<IGeoDatasetEdit>() : null;
+            return i != null ? i.QueryInterface<IGeoDatasetEdit>() : null;
         }
         public static explicit operator IGeoDatasetEdit(IWorkspace i)
         {
-            return i != null ? (IGeoDatasetEdit)i.QueryInterface<IGeoDatasetEdit>() : null;
+            return i != null ? i.QueryInterface<IGeoDatasetEdit>() : null;
         }
         public static explicit operator IWorkspace(IGeoDatasetEdit i)
         {
-            return i != null ? (IWorkspace)i.QueryInterface<IWorkspace>() : null;
+            return i != null ? i.QueryInterface<IWorkspace>() : null;
         }
 
         #endregion
@@ -471,7 +471,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public void SetWorldTransformation(double dX0, double dY0, double dXRot, double dYRot, double dXScale, double dYScale)
         {
-            int result = IRasterDataset_SetWorldTransformation(((ComObjectRoot)this).m_ip, dX0, dY0, dXRot, dYRot, dXScale, dYScale);
+            int result = IRasterDataset_SetWorldTransformation(this.m_ip, dX0, dY0, dXRot, dYRot, dXScale, dYScale);
             // throw com event exception
             if (result < 0)
                 throw new System.Runtime.InteropServices.COMException("Failed to call method.", result);
@@ -479,7 +479,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public void GetWorldTransformation(out double dX0, out double dY0, out double dXRot, out double dYRot, out double dXScale, out double dYScale)
         {
-            int result = IRasterDataset_GetWorldTransformation(((ComObjectRoot)this).m_ip, out dX0, out dY0, out dXRot, out dYRot, out dXScale, out dYScale);
+            int result = IRasterDataset_GetWorldTransformation(this.m_ip, out dX0, out dY0, out dXRot, out dYRot, out dXScale, out dYScale);
             // throw com event exception
             if (result < 0)
                 throw new System.Runtime.InteropServices.COMException("Failed to call method.", result);
@@ -489,35 +489,35 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IRasterDataset(IDataset i)
         {
-            return i != null ? (IRasterDataset)i.QueryInterface<IRasterDataset>() : null;
+            return i != null ? i.QueryInterface<IRasterDataset>() : null;
         }
         public static explicit operator IDataset(IRasterDataset i)
         {
-            return i != null ? (IDataset)i.QueryInterface<IDataset>() : null;
+            return i != null ? i.QueryInterface<IDataset>() : null;
         }
         public static explicit operator IRasterDataset(IGeoDataset i)
         {
-            return i != null ? (IRasterDataset)i.QueryInterface<IRasterDataset>() : null;
+            return i != null ? i.QueryInterface<IRasterDataset>() : null;
         }
         public static explicit operator IGeoDataset(IRasterDataset i)
         {
-            return i != null ? (IGeoDataset)i.QueryInterface<IGeoDataset>() : null;
+            return i != null ? i.QueryInterface<IGeoDataset>() : null;
         }
         public static explicit operator IRasterDataset(IGeoDatasetEdit i)
         {
-            return i != null ? (IRasterDataset)i.QueryInterface<IRasterDataset>() : null;
+            return i != null ? i.QueryInterface<IRasterDataset>() : null;
         }
         public static explicit operator IGeoDatasetEdit(IRasterDataset i)
         {
-            return i != null ? (IGeoDatasetEdit)i.QueryInterface<IGeoDatasetEdit>() : null;
+            return i != null ? i.QueryInterface<IGeoDatasetEdit>() : null;
         }
         public static explicit operator IRasterDataset(IWorkspace i)
         {
-            return i != null ? (IRasterDataset)i.QueryInterface<IRasterDataset>() : null;
+            return i != null ? i.QueryInterface<IRasterDataset>() : null;
         }
         public static explicit operator IWorkspace(IRasterDataset i)
         {
-            return i != null ? (IWorkspace)i.QueryInterface<IWorkspace>() : null;
+            return i != null ? i.QueryInterface<IWorkspace>() : null;
         }
 
         #endregion
@@ -601,7 +601,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// </param>
         public void AddField(IField Field)
         {
-            int result = ITable_AddField(((ComObjectRoot)this).m_ip, ((ComObjectRoot)Field).m_ip);
+            int result = ITable_AddField(this.m_ip, Field.m_ip);
             // throw com event exception
             if (result < 0)
                 throw new System.Runtime.InteropServices.COMException("Failed to call method.", result);
@@ -615,7 +615,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// </param>
         public void RemoveField(IField Field)
         {
-            int result = ITable_RemoveField(((ComObjectRoot)this).m_ip, ((ComObjectRoot)Field).m_ip);
+            int result = ITable_RemoveField(this.m_ip, Field.m_ip);
             // throw com event exception
             if (result < 0)
                 throw new System.Runtime.InteropServices.COMException("Failed to call method.", result);
@@ -632,7 +632,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// </param>
         public void UpdateField(int nIndex, IField Field)
         {
-            int result = ITable_UpdateField(((ComObjectRoot)this).m_ip, nIndex, ((ComObjectRoot)Field).m_ip);
+            int result = ITable_UpdateField(this.m_ip, nIndex, Field.m_ip);
             // throw com event exception
             if (result < 0)
                 throw new System.Runtime.InteropServices.COMException("Failed to call method.", result);
@@ -650,7 +650,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public IField FindField(string strName)
         {
             IntPtr ip;
-            int result = ITable_FindField(((ComObjectRoot)this).m_ip, strName, out ip);
+            int result = ITable_FindField(this.m_ip, strName, out ip);
 
             // throw com event exception
             if (result < 0)
@@ -670,7 +670,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// </param>
         public void MoveField(string strName, int nTgtIndex)
         {
-            int result = ITable_MoveField(((ComObjectRoot)this).m_ip, strName, nTgtIndex);
+            int result = ITable_MoveField(this.m_ip, strName, nTgtIndex);
             // throw com event exception
             if (result < 0)
                 throw new System.Runtime.InteropServices.COMException("Failed to call method.", result);
@@ -682,31 +682,31 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator ITable(IDataset i)
         {
-            return i != null ? (ITable)i.QueryInterface<ITable>() : null;
+            return i != null ? i.QueryInterface<ITable>() : null;
         }
         public static explicit operator ITable(IGeoDataset i)
         {
-            return i != null ? (ITable)i.QueryInterface<ITable>() : null;
+            return i != null ? i.QueryInterface<ITable>() : null;
         }
         public static explicit operator ITable(IFeatureClass i)
         {
-            return i != null ? (ITable)i.QueryInterface<ITable>() : null;
+            return i != null ? i.QueryInterface<ITable>() : null;
         }
         public static explicit operator ITable(IObjectClass i)
         {
-            return i != null ? (ITable)i.QueryInterface<ITable>() : null;
+            return i != null ? i.QueryInterface<ITable>() : null;
         }
         public static explicit operator ITable(IGeoObjectClass i)
         {
-            return i != null ? (ITable)i.QueryInterface<ITable>() : null;
+            return i != null ? i.QueryInterface<ITable>() : null;
         }
         public static explicit operator IGeoObjectClass(ITable i)
         {
-            return i != null ? (IGeoObjectClass)i.QueryInterface<IGeoObjectClass>() : null;
+            return i != null ? i.QueryInterface<IGeoObjectClass>() : null;
         }
         public static explicit operator ITable(IGeoDatasetEdit i)
         {
-            return i != null ? (ITable)i.QueryInterface<ITable>() : null;
+            return i != null ? i.QueryInterface<ITable>() : null;
         }
 
         #endregion

@@ -59,22 +59,22 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IAutoFields(IFeatureObject i)
         {
-            return (object)i != null ? i.QueryInterface<IAutoFields>() : null;
+            return i != null ? i.QueryInterface<IAutoFields>() : null;
         }
 
         public static explicit operator IFeatureObject(IAutoFields i)
         {
-            return (object)i != null ? i.QueryInterface<IFeatureObject>() : null;
+            return i != null ? i.QueryInterface<IFeatureObject>() : null;
         }
 
         public static explicit operator IAutoFields(IObject i)
         {
-            return (object)i != null ? i.QueryInterface<IAutoFields>() : null;
+            return i != null ? i.QueryInterface<IAutoFields>() : null;
         }
 
         public static explicit operator IObject(IAutoFields i)
         {
-            return (object)i != null ? i.QueryInterface<IObject>() : null;
+            return i != null ? i.QueryInterface<IObject>() : null;
         }
 
         #endregion
@@ -123,7 +123,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         {
             // Call method
             bool bCanBeUsedBy;
-            int nRet = IAutoField_CanBeUsedBy(m_ip, (object)ftClass != null ? ftClass.m_ip : IntPtr.Zero, out bCanBeUsedBy);
+            int nRet = IAutoField_CanBeUsedBy(m_ip, ftClass != null ? ftClass.m_ip : IntPtr.Zero, out bCanBeUsedBy);
 
             // Check for failure
             if (nRet < 0)
@@ -162,32 +162,32 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IAutoField(IClone i)
         {
-            return (object)i != null ? ((ComObject<IClone>)i).QueryInterface<IAutoField>() : null;
+            return i != null ? i.QueryInterface<IAutoField>() : null;
         }
 
         public static explicit operator IClone(IAutoField i)
         {
-            return (object)i != null ? i.QueryInterface<IClone>() : null;
+            return i != null ? i.QueryInterface<IClone>() : null;
         }
 
         public static explicit operator IAutoField(IField i)
         {
-            return (object)i != null ? i.QueryInterface<IAutoField>() : null;
+            return i != null ? i.QueryInterface<IAutoField>() : null;
         }
 
         public static explicit operator IField(IAutoField i)
         {
-            return (object)i != null ? i.QueryInterface<IField>() : null;
+            return i != null ? i.QueryInterface<IField>() : null;
         }
 
         public static explicit operator IField2(IAutoField i)
         {
-            return (object)i != null ? i.QueryInterface<IField2>() : null;
+            return i != null ? i.QueryInterface<IField2>() : null;
         }
 
         public static explicit operator IAutoField(IField2 i)
         {
-            return (object)i != null ? i.QueryInterface<IAutoField>() : null;
+            return i != null ? i.QueryInterface<IAutoField>() : null;
         }
 
         #endregion
@@ -218,32 +218,32 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static implicit operator IAutoField(IAutoAccuracyField i)
         {
-            return (object)i != null ? i.QueryInterface<IAutoField>() : null;
+            return i != null ? i.QueryInterface<IAutoField>() : null;
         }
 
         public static explicit operator IAutoAccuracyField(IField i)
         {
-            return (object)i != null ? i.QueryInterface<IAutoAccuracyField>() : null;
+            return i != null ? i.QueryInterface<IAutoAccuracyField>() : null;
         }
 
         public static explicit operator IField(IAutoAccuracyField i)
         {
-            return (object)i != null ? i.QueryInterface<IField>() : null;
+            return i != null ? i.QueryInterface<IField>() : null;
         }
 
         public static explicit operator IField2(IAutoAccuracyField i)
         {
-            return (object)i != null ? i.QueryInterface<IField2>() : null;
+            return i != null ? i.QueryInterface<IField2>() : null;
         }
 
         public static explicit operator IAutoAccuracyField(IField2 i)
         {
-            return (object)i != null ? i.QueryInterface<IAutoAccuracyField>() : null;
+            return i != null ? i.QueryInterface<IAutoAccuracyField>() : null;
         }
 
         public static explicit operator IAutoAccuracyField(IAutoField i)
         {
-            return (object)i != null ? i.QueryInterface<IAutoAccuracyField>() : null;
+            return i != null ? i.QueryInterface<IAutoAccuracyField>() : null;
         }
 
         #endregion

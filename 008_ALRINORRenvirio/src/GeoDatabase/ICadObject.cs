@@ -60,7 +60,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 		public bool IsColorDefinedByLayer()
 		{
 			bool bByLayer;
-			int num = ICadObject_IsColorDefinedByLayer(((ComObjectRoot)this).m_ip, out bByLayer);
+			int num = ICadObject_IsColorDefinedByLayer(this.m_ip, out bByLayer);
 			if (num < 0)
 			{
 				throw new COMException("Failed to call method.", num);
@@ -81,7 +81,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 		public bool IsWidthDefinedByLayer()
 		{
 			bool bByLayerr;
-			int num = ICadObject_IsWidthDefinedByLayer(((ComObjectRoot)this).m_ip, out bByLayerr);
+			int num = ICadObject_IsWidthDefinedByLayer(this.m_ip, out bByLayerr);
 			if (num < 0)
 			{
 				throw new COMException("Failed to call method.", num);

@@ -17,7 +17,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         {
             set
             {
-                base.SetProperty<IColor>(IColorField_putref_Color, (object)value != null ? value.m_ip : IntPtr.Zero);
+                base.SetProperty<IColor>(IColorField_putref_Color, value != null ? value.m_ip : IntPtr.Zero);
             }
             get
             {
@@ -29,27 +29,27 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IColorField(IClone i)
         {
-            return (object)i != null ? ((ComObject<IClone>)i).QueryInterface<IColorField>() : null;
+            return i != null ? i.QueryInterface<IColorField>() : null;
         }
 
         public static explicit operator IClone(IColorField i)
         {
-            return (object)i != null ? i.QueryInterface<IClone>() : null;
+            return i != null ? i.QueryInterface<IClone>() : null;
         }
 
         public static explicit operator IColorField(IField i)
         {
-            return (object)i != null ? i.QueryInterface<IColorField>() : null;
+            return i != null ? i.QueryInterface<IColorField>() : null;
         }
 
         public static explicit operator IField(IColorField i)
         {
-            return (object)i != null ? i.QueryInterface<IField>() : null;
+            return i != null ? i.QueryInterface<IField>() : null;
         }
 
         public static explicit operator IField2(IColorField i)
         {
-            return (object)i != null ? i.QueryInterface<IField2>() : null;
+            return i != null ? i.QueryInterface<IField2>() : null;
         }
 
         #endregion

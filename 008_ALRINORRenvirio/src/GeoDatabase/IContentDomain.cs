@@ -28,17 +28,17 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IContentDomain(IClone i)
         {
-            return (object)i != null ? ((ComObject<IClone>)i).QueryInterface<IContentDomain>() : null;
+            return i != null ? i.QueryInterface<IContentDomain>() : null;
         }
 
         public static explicit operator IClone(IContentDomain i)
         {
-            return (object)i != null ? i.QueryInterface<IClone>() : null;
+            return i != null ? i.QueryInterface<IClone>() : null;
         }
 
         public static explicit operator IContentDomain(IDomain i)
         {
-            return (object)i != null ? i.QueryInterface<IContentDomain>() : null;
+            return i != null ? i.QueryInterface<IContentDomain>() : null;
         }
 
         #endregion

@@ -64,17 +64,17 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IDateTimeDomain(IClone i)
         {
-            return (object)i != null ? ((ComObject<IClone>)i).QueryInterface<IDateTimeDomain>() : null;
+            return i != null ? i.QueryInterface<IDateTimeDomain>() : null;
         }
 
         public static explicit operator IClone(IDateTimeDomain i)
         {
-            return (object)i != null ? i.QueryInterface<IClone>() : null;
+            return i != null ? i.QueryInterface<IClone>() : null;
         }
 
         public static explicit operator IDateTimeDomain(IDomain i)
         {
-            return (object)i != null ? i.QueryInterface<IDateTimeDomain>() : null;
+            return i != null ? i.QueryInterface<IDateTimeDomain>() : null;
         }
 
         #endregion

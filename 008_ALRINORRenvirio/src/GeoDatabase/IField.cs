@@ -71,7 +71,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         {
             set
             {
-                base.SetProperty<IScalarReference>(IField_putref_Unit, (object)value != null ? value.m_ip : IntPtr.Zero);
+                base.SetProperty<IScalarReference>(IField_putref_Unit, value != null ? value.m_ip : IntPtr.Zero);
             }
             get
             {
@@ -89,7 +89,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         {
             set
             {
-                base.SetProperty<IDomain>(IField_putref_Domain, (object)value != null ? value.m_ip : IntPtr.Zero);
+                base.SetProperty<IDomain>(IField_putref_Domain, value != null ? value.m_ip : IntPtr.Zero);
             }
             get
             {
@@ -287,12 +287,12 @@ namespace ALRINOR.Renvirio.GeoDatabase
     {
         public static explicit operator IField(IClone i)
         {
-            return (object)i != null ? ((ComObject<IClone>)i).QueryInterface<IField>() : null;
+            return i != null ? i.QueryInterface<IField>() : null;
         }
 
         public static explicit operator IClone(IField i)
         {
-            return (object)i != null ? i.QueryInterface<IClone>() : null;
+            return i != null ? i.QueryInterface<IClone>() : null;
         }
     }
 
@@ -333,22 +333,22 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static implicit operator IField(IField2 i)
         {
-            return (object)i != null ? i.QueryInterface<IField>() : null;
+            return i != null ? i.QueryInterface<IField>() : null;
         }
 
         public static explicit operator IField2(IClone i)
         {
-            return (object)i != null ? ((ComObject<IClone>)i).QueryInterface<IField2>() : null;
+            return i != null ? i.QueryInterface<IField2>() : null;
         }
 
         public static explicit operator IClone(IField2 i)
         {
-            return (object)i != null ? i.QueryInterface<IClone>() : null;
+            return i != null ? i.QueryInterface<IClone>() : null;
         }
 
         public static explicit operator IField2(IField i)
         {
-            return (object)i != null ? i.QueryInterface<IField2>() : null;
+            return i != null ? i.QueryInterface<IField2>() : null;
         }
 
         #endregion

@@ -8,7 +8,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
     {
         public static implicit operator IObjectClass(IGeoObjectClass i)
         {
-            if (((object)i != null))
+            if (i != null)
             {
                 return i.QueryInterface<IObjectClass>();
             }
@@ -17,7 +17,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IGeoObjectClass(IObjectClass i)
         {
-            if (((object)i != null))
+            if (i != null)
             {
                 return i.QueryInterface<IGeoObjectClass>();
             }
@@ -26,7 +26,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IGeoObjectClass(IDataset i)
         {
-            if (((object)i != null))
+            if (i != null)
             {
                 return i.QueryInterface<IGeoObjectClass>();
             }
@@ -35,7 +35,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IDataset(IGeoObjectClass i)
         {
-            if (((object)i != null))
+            if (i != null)
             {
                 return i.QueryInterface<IDataset>();
             }

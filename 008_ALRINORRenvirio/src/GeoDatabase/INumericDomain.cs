@@ -158,17 +158,17 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator INumericDomain(IClone i)
         {
-            return (object)i != null ? ((ComObject<IClone>)i).QueryInterface<INumericDomain>() : null;
+            return i != null ? i.QueryInterface<INumericDomain>() : null;
         }
 
         public static explicit operator IClone(INumericDomain i)
         {
-            return (object)i != null ? i.QueryInterface<IClone>() : null;
+            return i != null ? i.QueryInterface<IClone>() : null;
         }
 
         public static explicit operator INumericDomain(IDomain i)
         {
-            return (object)i != null ? i.QueryInterface<INumericDomain>() : null;
+            return i != null ? i.QueryInterface<INumericDomain>() : null;
         }
 
         #endregion

@@ -8,7 +8,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
     {
         public static explicit operator IObjectClass(IDataset i)
         {
-            if (((object)i != null))
+            if (i != null)
             {
                 return i.QueryInterface<IObjectClass>();
             }
@@ -17,7 +17,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator IDataset(IObjectClass i)
         {
-            if (((object)i != null))
+            if (i != null)
             {
                 return i.QueryInterface<IDataset>();
             }

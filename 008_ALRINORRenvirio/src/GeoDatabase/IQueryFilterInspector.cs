@@ -22,7 +22,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
 		public bool CheckFilter(IObject Object)
 		{
 			bool bValid = false;
-			int num = IQueryFilterInspector_CheckObject(((ComObjectRoot)this).m_ip, (Object != null) ? ((ComObjectRoot)Object).m_ip : IntPtr.Zero, out bValid);
+			int num = IQueryFilterInspector_CheckObject(this.m_ip, (Object != null) ? Object.m_ip : IntPtr.Zero, out bValid);
 			if (num < 0)
 			{
 				throw new COMException("Failed to call method.", num);

@@ -17,7 +17,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         {
             set
             {
-                base.SetProperty<ISymbol>(ISymbolField_putref_Symbol, (object)value != null ? value.m_ip : IntPtr.Zero);
+                base.SetProperty<ISymbol>(ISymbolField_putref_Symbol, value != null ? value.m_ip : IntPtr.Zero);
             }
             get
             {
@@ -29,27 +29,27 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         public static explicit operator ISymbolField(IClone i)
         {
-            return (object)i != null ? ((ComObject<IClone>)i).QueryInterface<ISymbolField>() : null;
+            return i != null ? i.QueryInterface<ISymbolField>() : null;
         }
 
         public static explicit operator IClone(ISymbolField i)
         {
-            return (object)i != null ? i.QueryInterface<IClone>() : null;
+            return i != null ? i.QueryInterface<IClone>() : null;
         }
 
         public static explicit operator ISymbolField(IField i)
         {
-            return (object)i != null ? i.QueryInterface<ISymbolField>() : null;
+            return i != null ? i.QueryInterface<ISymbolField>() : null;
         }
 
         public static explicit operator IField(ISymbolField i)
         {
-            return (object)i != null ? i.QueryInterface<IField>() : null;
+            return i != null ? i.QueryInterface<IField>() : null;
         }
 
         public static explicit operator IField2(ISymbolField i)
         {
-            return (object)i != null ? i.QueryInterface<IField2>() : null;
+            return i != null ? i.QueryInterface<IField2>() : null;
         }
 
         #endregion

@@ -73,7 +73,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public int GetNumberOfObjects(IQueryFilter Filter)
         {
             int numObjects = 0;
-            int num = _IObjectClass.IObjectClass_GetNumberOfObjects(this.m_ip, ((object)Filter == null) ? IntPtr.Zero : Filter.m_ip, out numObjects);
+            int num = _IObjectClass.IObjectClass_GetNumberOfObjects(this.m_ip, (Filter == null) ? IntPtr.Zero : Filter.m_ip, out numObjects);
             if (num < 0)
             {
                 throw new COMException("Failed to call method.", num);
@@ -112,7 +112,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public IObjectCursor Search(IQueryFilter QueryFilter, bool bRecycling)
         {
             IntPtr ptr;
-            int num = _IObjectClass.IObjectClass_Search(this.m_ip, ((object)QueryFilter == null) ? IntPtr.Zero : QueryFilter.m_ip, bRecycling, out ptr);
+            int num = _IObjectClass.IObjectClass_Search(this.m_ip, (QueryFilter == null) ? IntPtr.Zero : QueryFilter.m_ip, bRecycling, out ptr);
             if (num < 0)
             {
                 throw new COMException("Failed to call method.", num);
