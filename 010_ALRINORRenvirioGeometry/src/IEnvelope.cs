@@ -127,22 +127,22 @@ namespace ALRINOR.Renvirio.Geometry
 
     public static explicit operator IClone(IEnvelope i)
     {
-      return i == null ? (IClone) null : i.QueryInterface<IClone>();
+      return i == null ? null : i.QueryInterface<IClone>();
     }
 
     public static explicit operator IEnvelope(IClone i)
     {
-      return i == null ? (IEnvelope) null : i.QueryInterface<IEnvelope>();
+      return i == null ? null : i.QueryInterface<IEnvelope>();
     }
 
     public static explicit operator IEnvelope(IGeometry i)
     {
-      return i == null ? (IEnvelope) null : i.QueryInterface<IEnvelope>();
+      return i == null ? null : i.QueryInterface<IEnvelope>();
     }
 
     public static explicit operator IEnvelope(IRelationalOperator i)
     {
-      return i == null ? (IEnvelope) null : i.QueryInterface<IEnvelope>();
+      return i == null ? null : i.QueryInterface<IEnvelope>();
     }
   }
 }

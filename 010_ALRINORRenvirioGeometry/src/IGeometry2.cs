@@ -10,102 +10,102 @@ namespace ALRINOR.Renvirio.Geometry
   {
     public static implicit operator IGeometry(IGeometry2 i)
     {
-      return i == null ? (IGeometry) null : i.QueryInterface<IGeometry>();
+      return i == null ? null : i.QueryInterface<IGeometry>();
     }
 
     public static implicit operator IGeometry2(IGeometry i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(IEnvelope i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(IPoint i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(IRay i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(ICurve i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(ISegment i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(IPolycurve i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(IStraightLine i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(ICircularArc i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(IPolyline i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(IPolygon i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(PolylineClass i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static implicit operator IGeometry2(PolygonClass i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static explicit operator IClone(IGeometry2 i)
     {
-      return i == null ? (IClone) null : i.QueryInterface<IClone>();
+      return i == null ? null : i.QueryInterface<IClone>();
     }
 
     public static explicit operator IGeometry2(IClone i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static explicit operator IGeometry2(IPointCollection i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static explicit operator IGeometry2(ISegmentCollection i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static explicit operator IGeometry2(IRelationalOperator i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
 
     public static explicit operator IGeometry2(ITransform i)
     {
-      return i == null ? (IGeometry2) null : i.QueryInterface<IGeometry2>();
+      return i == null ? null : i.QueryInterface<IGeometry2>();
     }
   }
 }

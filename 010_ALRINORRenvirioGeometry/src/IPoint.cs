@@ -9,27 +9,27 @@ namespace ALRINOR.Renvirio.Geometry
   {
     public static explicit operator IClone(IPoint i)
     {
-      return i == null ? (IClone) null : i.QueryInterface<IClone>();
+      return i == null ? null : i.QueryInterface<IClone>();
     }
 
     public static explicit operator IPoint(IClone i)
     {
-      return i == null ? (IPoint) null : i.QueryInterface<IPoint>();
+      return i == null ? null : i.QueryInterface<IPoint>();
     }
 
     public static explicit operator IPoint(IGeometry i)
     {
-      return i == null ? (IPoint) null : i.QueryInterface<IPoint>();
+      return i == null ? null : i.QueryInterface<IPoint>();
     }
 
     public static explicit operator IPoint(IRelationalOperator i)
     {
-      return i == null ? (IPoint) null : i.QueryInterface<IPoint>();
+      return i == null ? null : i.QueryInterface<IPoint>();
     }
 
     public static explicit operator IPoint(ITransform i)
     {
-      return i == null ? (IPoint) null : i.QueryInterface<IPoint>();
+      return i == null ? null : i.QueryInterface<IPoint>();
     }
 
     public void SetStandardDeviations(double dStdDevX, double dStdDevY, double dStdDevZ)

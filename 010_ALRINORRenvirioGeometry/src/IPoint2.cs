@@ -30,8 +30,8 @@ namespace ALRINOR.Renvirio.Geometry
 
 		public double M
 		{
-			get { return GetProperty((dlgGetDoubleProperty)IPoint2_get_M); }
-			set { SetProperty((dlgSetDoubleProperty)IPoint2_put_M, (double)value); }
+			get { return GetProperty(IPoint2_get_M); }
+			set { SetProperty(IPoint2_put_M, (double)value); }
 		}
 
 		public void SetCoordinates(alrinorPointType Type, double X, double Y, double Z = 0.0, double M = 0.0)

@@ -25,7 +25,7 @@ namespace ALRINOR.Renvirio.Geometry
         /// </summary>
 	    public static explicit operator IPolygon( IClone i )
         {
-            return ( i != null ) ? ((ComObject<IClone>)i).QueryInterface<IPolygon>() : null;
+            return ( i != null ) ? i.QueryInterface<IPolygon>() : null;
         }
 
         /// <summary>

@@ -35,18 +35,18 @@ namespace ALRINOR.Renvirio.Geometry
 
 		public IPoint StartPoint
 		{
-			set { SetProperty<IPoint>((dlgSetInterfaceProperty)IRay_putref_StartPoint, (value == null) ? IntPtr.Zero : ((ComObjectRoot)value).m_ip); }
-			get { return GetProperty<IPoint>((dlgGetInterfaceProperty)IRay_get_StartPoint); }
+			set { SetProperty<IPoint>(IRay_putref_StartPoint, (value == null) ? IntPtr.Zero : value.m_ip); }
+			get { return GetProperty<IPoint>(IRay_get_StartPoint); }
 		}
 
 		public double Direction
 		{
-			get { return GetProperty((dlgGetDoubleProperty)IRay_get_Direction); }
-			set { SetProperty((dlgSetDoubleProperty)IRay_put_Direction, (double)value); }
+			get { return GetProperty(IRay_get_Direction); }
+			set { SetProperty(IRay_put_Direction, (double)value); }
 		}
 
 		public IPoint IntermediatePoint
-		{ get { return GetProperty<IPoint>((dlgGetInterfaceProperty)IRay_get_IntermediatePoint); } }
+		{ get { return GetProperty<IPoint>(IRay_get_IntermediatePoint); } }
 
 		public IPoint ComputeIntermediatePoint(double dDistance)
 		{

@@ -22,10 +22,10 @@ namespace ALRINOR.Renvirio.Geometry
 		static extern int ISpline_get_ApproximateCurve(IntPtr ipI, out IntPtr ipApproximateCurve);
 
 		public IPointCollection ControlPoints
-		{ get { return GetProperty<IPointCollection>((dlgGetInterfaceProperty)ISpline_get_ControlPoints); } }
+		{ get { return GetProperty<IPointCollection>(ISpline_get_ControlPoints); } }
 
 		public ICurve ApproximateCurve
-		{ get { return GetProperty<ICurve>((dlgGetInterfaceProperty)ISpline_get_ApproximateCurve); } }
+		{ get { return GetProperty<ICurve>(ISpline_get_ApproximateCurve); } }
 
 		public static explicit operator ISpline(IGeometry i)
 		{ return (i == null) ? null : i.QueryInterface<ISpline>(); }

@@ -54,7 +54,7 @@ namespace ALRINOR.Renvirio.Geometry
         /// </summary>
 	    public void Transform( alrinorTransformationDirection eDirection, ITransformation Transformation )
         {
-            int nResult = ITransform_Transform( m_ip, eDirection, ( Transformation == null ) ? IntPtr.Zero : ((ComObject<ALRINOR.Renvirio.SpatialReferences.ITransformation>)Transformation).m_ip );
+            int nResult = ITransform_Transform( m_ip, eDirection, ( Transformation == null ) ? IntPtr.Zero : Transformation.m_ip );
 		    if ( nResult < 0 ) throw new COMException( "Failed to call method.", nResult );
         }
 

@@ -47,22 +47,22 @@ namespace ALRINOR.Renvirio.Geometry
 
 		public IPoint StartPoint
 		{
-			set { SetProperty<IPoint>((dlgSetInterfaceProperty)ICurve_putref_StartPoint, (value == null) ? IntPtr.Zero : ((ComObjectRoot)value).m_ip); }
-			get { return GetProperty<IPoint>((dlgGetInterfaceProperty)ICurve_get_StartPoint); }
+			set { SetProperty<IPoint>(ICurve_putref_StartPoint, (value == null) ? IntPtr.Zero : value.m_ip); }
+			get { return GetProperty<IPoint>(ICurve_get_StartPoint); }
 		}
 
 		public IPoint EndPoint
 		{
-			set { SetProperty<IPoint>((dlgSetInterfaceProperty)ICurve_putref_EndPoint, (value == null) ? IntPtr.Zero : ((ComObjectRoot)value).m_ip); }
-			get { return GetProperty<IPoint>((dlgGetInterfaceProperty)ICurve_get_EndPoint); }
+			set { SetProperty<IPoint>(ICurve_putref_EndPoint, (value == null) ? IntPtr.Zero : value.m_ip); }
+			get { return GetProperty<IPoint>(ICurve_get_EndPoint); }
 		}
 
 		public double Length
-		{ get { return GetProperty((dlgGetDoubleProperty)ICurve_get_Length); } }
+		{ get { return GetProperty(ICurve_get_Length); } }
 
 		public void SetPoints(IPoint StartPt, IPoint EndPt)
 		{
-			int result = ICurve_SetPoints(m_ip, (StartPt == null) ? IntPtr.Zero : ((ComObjectRoot)StartPt).m_ip, (EndPt == null) ? IntPtr.Zero : ((ComObjectRoot)EndPt).m_ip);
+			int result = ICurve_SetPoints(m_ip, (StartPt == null) ? IntPtr.Zero : StartPt.m_ip, (EndPt == null) ? IntPtr.Zero : EndPt.m_ip);
 			if(result < 0)
 				throw new COMException("Failed to call method.", result);
 		}
@@ -87,14 +87,14 @@ namespace ALRINOR.Renvirio.Geometry
 
 		public void ComputePointAtDistance(double dDistAlongCurve, double dDistFromCurve, alrinorSegmentExtensionType eExtensionType, IPoint Pt, IPoint PtOnCurve)
 		{
-			int result = ICurve_ComputePointAtDistance(m_ip, dDistAlongCurve, dDistFromCurve, (int)eExtensionType, (Pt == null) ? IntPtr.Zero : ((ComObjectRoot)Pt).m_ip, (PtOnCurve == null) ? IntPtr.Zero : ((ComObjectRoot)PtOnCurve).m_ip);
+			int result = ICurve_ComputePointAtDistance(m_ip, dDistAlongCurve, dDistFromCurve, (int)eExtensionType, (Pt == null) ? IntPtr.Zero : Pt.m_ip, (PtOnCurve == null) ? IntPtr.Zero : PtOnCurve.m_ip);
 			if(result < 0)
 				throw new COMException("Failed to call method.", result);
 		}
 
 		public void ComputePointPerpendicular(IPoint Pt, alrinorSegmentExtensionType eExtensionType, out double dDistAlongCurve, out double dDistFromCurve, IPoint PtOnCurve)
 		{
-			int result = ICurve_ComputePointPerpendicular(m_ip, (Pt == null) ? IntPtr.Zero : ((ComObjectRoot)Pt).m_ip, (int)eExtensionType, out dDistAlongCurve, out dDistFromCurve, (PtOnCurve == null) ? IntPtr.Zero : ((ComObjectRoot)PtOnCurve).m_ip);
+			int result = ICurve_ComputePointPerpendicular(m_ip, (Pt == null) ? IntPtr.Zero : Pt.m_ip, (int)eExtensionType, out dDistAlongCurve, out dDistFromCurve, (PtOnCurve == null) ? IntPtr.Zero : PtOnCurve.m_ip);
 			if(result < 0)
 				throw new COMException("Failed to call method.", result);
 		}

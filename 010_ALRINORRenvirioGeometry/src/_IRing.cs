@@ -28,10 +28,10 @@ namespace ALRINOR.Renvirio.Geometry
 		static extern int IRing_IsClockwise(IntPtr ipI, out bool bClockwise);
 
 		public bool Outside
-		{ set { SetProperty((dlgSetBoolProperty)IRing_put_Outside, (bool)value); } }
+		{ set { SetProperty(IRing_put_Outside, value); } }
 
 		public IPath Boundary
-		{ get { return GetProperty<IPath>((dlgGetInterfaceProperty)IRing_get_Boundary); } }
+		{ get { return GetProperty<IPath>(IRing_get_Boundary); } }
 
 		public bool IsOutside()
 		{

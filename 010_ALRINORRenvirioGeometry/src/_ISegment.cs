@@ -22,10 +22,10 @@ namespace ALRINOR.Renvirio.Geometry
 		static extern int ISegment_get_DirectionAtEndPoint(IntPtr ipI, out double dDirection);
 
 		public double DirectionAtStartPoint
-		{ get { return GetProperty((dlgGetDoubleProperty)ISegment_get_DirectionAtStartPoint); } }
+		{ get { return GetProperty(ISegment_get_DirectionAtStartPoint); } }
 
 		public double DirectionAtEndPoint
-		{ get { return GetProperty((dlgGetDoubleProperty)ISegment_get_DirectionAtEndPoint); } }
+		{ get { return GetProperty(ISegment_get_DirectionAtEndPoint); } }
 
 	};
 }
