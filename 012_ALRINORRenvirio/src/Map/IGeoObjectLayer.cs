@@ -32,7 +32,7 @@ namespace ALRINOR.Renvirio.Map
     public IGeoObjectCursor Search( IQueryFilter QueryFilter, bool bRecycling)
     {
       IntPtr ipGeoObjectCursor;
-			Int32 iReturnValue = IGeoObjectLayer_Search(m_ip,(QueryFilter != null) ? ((ComObjectRoot)QueryFilter).m_ip : IntPtr.Zero ,bRecycling, out ipGeoObjectCursor);
+			Int32 iReturnValue = IGeoObjectLayer_Search(m_ip,(QueryFilter != null) ? QueryFilter.m_ip : IntPtr.Zero ,bRecycling, out ipGeoObjectCursor);
 			if( iReturnValue < 0 ) { throw new COMException("Failed to call method.", iReturnValue); }
 			return ComObject<IGeoObjectLayer>.GetInstance< IGeoObjectCursor >(ipGeoObjectCursor, false); 
     }

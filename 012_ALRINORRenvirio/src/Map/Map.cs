@@ -228,7 +228,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( ALRINOR.Renvirio.IClone i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -238,7 +238,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IClone object</returns>
 		public static explicit operator ALRINOR.Renvirio.IClone( ILayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IClone>();
+			return i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IClone>();
 		}
 
 		/// <summary>
@@ -248,7 +248,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( ALRINOR.Renvirio.IPersistStream i )
 		{
-			return (object)i == null ? null : ((ALRINOR.Renvirio.ComObject<ALRINOR.Renvirio.IPersist>)i).QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -258,7 +258,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IPersistStream object</returns>
 		public static explicit operator ALRINOR.Renvirio.IPersistStream( ILayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IPersistStream>();
+			return i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IPersistStream>();
 		}
 
 		/// <summary>
@@ -268,7 +268,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( ICompositeLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -278,7 +278,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IOpenStreetMapLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -288,7 +288,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IShapefileLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -298,7 +298,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IGraphicLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -308,7 +308,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IFeatureLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -318,7 +318,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IWebMapLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -328,7 +328,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IWebMapServiceLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -338,7 +338,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IWebMapLayerConnection i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -348,7 +348,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IObjectClassPermissions object</returns>
 		public static explicit operator ALRINOR.Renvirio.GeoDatabase.IObjectClassPermissions( ILayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<ALRINOR.Renvirio.GeoDatabase.IObjectClassPermissions>();
+			return i == null ? null : i.QueryInterface<ALRINOR.Renvirio.GeoDatabase.IObjectClassPermissions>();
 		}
 
 		/// <summary>
@@ -358,7 +358,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( ALRINOR.Renvirio.GeoDatabase.IObjectClassPermissions i )
 		{
-			return (object)i == null ? null : ((ALRINOR.Renvirio.ComObject<ALRINOR.Renvirio.GeoDatabase.IObjectClassPermissions>)i).QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 	}
 
@@ -402,7 +402,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static implicit operator ILayer( ILayer2 i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -412,7 +412,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer2 object</returns>
 		public static implicit operator ILayer2( ILayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer2>();
+			return i == null ? null : i.QueryInterface<Map.ILayer2>();
 		}
 
 		/// <summary>
@@ -422,7 +422,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer2 object</returns>
 		public static explicit operator ILayer2( ALRINOR.Renvirio.IClone i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer2>();
+			return i == null ? null : i.QueryInterface<Map.ILayer2>();
 		}
 
 		/// <summary>
@@ -432,7 +432,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IClone object</returns>
 		public static explicit operator ALRINOR.Renvirio.IClone( ILayer2 i )
 		{
-			return (object)i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IClone>();
+			return i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IClone>();
 		}
 
 		/// <summary>
@@ -442,7 +442,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer2 object</returns>
 		public static explicit operator ILayer2( ALRINOR.Renvirio.IPersistStream i )
 		{
-			return (object)i == null ? null : ((ALRINOR.Renvirio.ComObject<ALRINOR.Renvirio.IPersist>)i).QueryInterface<Map.ILayer2>();
+			return i == null ? null : i.QueryInterface<Map.ILayer2>();
 		}
 
 		/// <summary>
@@ -452,7 +452,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IPersistStream object</returns>
 		public static explicit operator ALRINOR.Renvirio.IPersistStream( ILayer2 i )
 		{
-			return (object)i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IPersistStream>();
+			return i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IPersistStream>();
 		}
 
 		/// <summary>
@@ -462,7 +462,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer2 object</returns>
 		public static explicit operator ILayer2( IShapefileLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer2>();
+			return i == null ? null : i.QueryInterface<Map.ILayer2>();
 		}
 
 		/// <summary>
@@ -472,7 +472,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer2 object</returns>
 		public static explicit operator ILayer2( IFeatureLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer2>();
+			return i == null ? null : i.QueryInterface<Map.ILayer2>();
 		}
 	}
 
@@ -508,7 +508,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IDataLayer object</returns>
 		public static explicit operator IDataLayer( ILayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IDataLayer>();
+			return i == null ? null : i.QueryInterface<Map.IDataLayer>();
 		}
 
 		/// <summary>
@@ -518,7 +518,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IDataLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -528,7 +528,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IDataLayer object</returns>
 		public static explicit operator IDataLayer( IFeatureLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IDataLayer>();
+			return i == null ? null : i.QueryInterface<Map.IDataLayer>();
 		}
 
 		/// <summary>
@@ -538,7 +538,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IFeatureLayer object</returns>
 		public static explicit operator IFeatureLayer( IDataLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IFeatureLayer>();
+			return i == null ? null : i.QueryInterface<Map.IFeatureLayer>();
 		}
 
 		/// <summary>
@@ -548,7 +548,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IDataLayer object</returns>
 		public static explicit operator IDataLayer( IShapefileLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IDataLayer>();
+			return i == null ? null : i.QueryInterface<Map.IDataLayer>();
 		}
 
 		/// <summary>
@@ -558,7 +558,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IShapefileLayer object</returns>
 		public static explicit operator IShapefileLayer( IDataLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IShapefileLayer>();
+			return i == null ? null : i.QueryInterface<Map.IShapefileLayer>();
 		}
 	}
 
@@ -577,7 +577,7 @@ namespace ALRINOR.Renvirio.Map
 		{
 			set
 			{
-				SetProperty<ALRINOR.Renvirio.GeoDatabase.IQueryFilter>( IQueryLayer_putref_Filter, (object)value == null ? System.IntPtr.Zero : value.m_ip );
+				SetProperty<ALRINOR.Renvirio.GeoDatabase.IQueryFilter>( IQueryLayer_putref_Filter, value == null ? System.IntPtr.Zero : value.m_ip );
 			}
 			get
 			{
@@ -592,7 +592,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IQueryLayer object</returns>
 		public static explicit operator IQueryLayer( ILayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IQueryLayer>();
+			return i == null ? null : i.QueryInterface<Map.IQueryLayer>();
 		}
 
 		/// <summary>
@@ -602,7 +602,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IQueryLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 
 		/// <summary>
@@ -612,7 +612,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IQueryLayer object</returns>
 		public static explicit operator IQueryLayer( IFeatureLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IQueryLayer>();
+			return i == null ? null : i.QueryInterface<Map.IQueryLayer>();
 		}
 
 		/// <summary>
@@ -622,7 +622,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IFeatureLayer object</returns>
 		public static explicit operator IFeatureLayer( IQueryLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IFeatureLayer>();
+			return i == null ? null : i.QueryInterface<Map.IFeatureLayer>();
 		}
 
 		/// <summary>
@@ -632,7 +632,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IQueryLayer object</returns>
 		public static explicit operator IQueryLayer( IShapefileLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IQueryLayer>();
+			return i == null ? null : i.QueryInterface<Map.IQueryLayer>();
 		}
 
 		/// <summary>
@@ -642,7 +642,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IShapefileLayer object</returns>
 		public static explicit operator IShapefileLayer( IQueryLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IShapefileLayer>();
+			return i == null ? null : i.QueryInterface<Map.IShapefileLayer>();
 		}
 	}
 
@@ -661,7 +661,7 @@ namespace ALRINOR.Renvirio.Map
 		{
 			set
 			{
-				SetProperty<ALRINOR.Renvirio.GeoDatabase.IRasterDataset>( IRasterLayer_putref_Dataset, (object)value == null ? System.IntPtr.Zero : value.m_ip );
+				SetProperty<ALRINOR.Renvirio.GeoDatabase.IRasterDataset>( IRasterLayer_putref_Dataset, value == null ? System.IntPtr.Zero : value.m_ip );
 			}
 			get
 			{
@@ -676,7 +676,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IRasterLayer object</returns>
 		public static explicit operator IRasterLayer( ALRINOR.Renvirio.IClone i )
 		{
-			return (object)i == null ? null : ((ALRINOR.Renvirio.ComObject<ALRINOR.Renvirio.IClone>)i).QueryInterface<Map.IRasterLayer>();
+			return i == null ? null : i.QueryInterface<Map.IRasterLayer>();
 		}
 
 		/// <summary>
@@ -686,7 +686,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IClone object</returns>
 		public static explicit operator ALRINOR.Renvirio.IClone( IRasterLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IClone>();
+			return i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IClone>();
 		}
 
 		/// <summary>
@@ -696,7 +696,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IRasterLayer object</returns>
 		public static explicit operator IRasterLayer( ALRINOR.Renvirio.IPersistStream i )
 		{
-			return (object)i == null ? null : ((ALRINOR.Renvirio.ComObject<ALRINOR.Renvirio.IPersist>)i).QueryInterface<Map.IRasterLayer>();
+			return i == null ? null : i.QueryInterface<Map.IRasterLayer>();
 		}
 
 		/// <summary>
@@ -706,7 +706,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IPersistStream object</returns>
 		public static explicit operator ALRINOR.Renvirio.IPersistStream( IRasterLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IPersistStream>();
+			return i == null ? null : i.QueryInterface<ALRINOR.Renvirio.IPersistStream>();
 		}
 
 		/// <summary>
@@ -716,7 +716,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted IRasterLayer object</returns>
 		public static explicit operator IRasterLayer( ILayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.IRasterLayer>();
+			return i == null ? null : i.QueryInterface<Map.IRasterLayer>();
 		}
 
 		/// <summary>
@@ -726,7 +726,7 @@ namespace ALRINOR.Renvirio.Map
 		/// <returns>The casted ILayer object</returns>
 		public static explicit operator ILayer( IRasterLayer i )
 		{
-			return (object)i == null ? null : i.QueryInterface<Map.ILayer>();
+			return i == null ? null : i.QueryInterface<Map.ILayer>();
 		}
 	}
 }

@@ -98,7 +98,7 @@ namespace ALRINOR.Renvirio.MapRenderEngine
         }
         public int Id
         {
-            get { return (int)GetProperty (IMapComposite_get_Id); }
+            get { return GetProperty (IMapComposite_get_Id); }
         }
         public void Render ()
         {
@@ -208,7 +208,7 @@ namespace ALRINOR.Renvirio.MapRenderEngine
         #region Implementation of IGraphicObjectContainer
         int IGraphicObjectContainer.NumObjects
         {
-            get { return (int)GetProperty(IGraphicObjectContainer_get_NumObjects); }
+            get { return GetProperty(IGraphicObjectContainer_get_NumObjects); }
         }
 
         IGraphicObject IGraphicObjectContainer.GetObject(int nIndex)

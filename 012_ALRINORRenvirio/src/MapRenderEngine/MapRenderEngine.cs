@@ -67,7 +67,7 @@ namespace ALRINOR.Renvirio.MapRenderEngine
 
 		public void SetSymbols ( ALRINOR.Renvirio.Map.ISymbol FloatingSymbol,  ALRINOR.Renvirio.Map.ISymbol SnappedSymbol )
 		{
-			int ret = ISnappingEnvironment_SetSymbols( m_ip, (object)FloatingSymbol == null ? System.IntPtr.Zero : FloatingSymbol.m_ip,  (object)SnappedSymbol == null ? System.IntPtr.Zero : SnappedSymbol.m_ip );
+			int ret = ISnappingEnvironment_SetSymbols( m_ip, FloatingSymbol == null ? System.IntPtr.Zero : FloatingSymbol.m_ip,  SnappedSymbol == null ? System.IntPtr.Zero : SnappedSymbol.m_ip );
 			if ( ret < 0 )
 			{
 				throw new System.Runtime.InteropServices.COMException( "Failed to call method.", ret );
@@ -99,7 +99,7 @@ namespace ALRINOR.Renvirio.MapRenderEngine
 		public ALRINOR.Renvirio.GeoDatabase.IObjectCursor SnapObjects ( ALRINOR.Renvirio.Geometry.IPoint Pt,  double dSnapRadiusInPixels,  ALRINOR.Renvirio.Geometry.alrinorGeometryHitType eHitType )
 		{
 			System.IntPtr ipCursor;
-			int ret = ISnappingEnvironment_SnapObjects( m_ip, (object)Pt == null ? System.IntPtr.Zero : Pt.m_ip,  dSnapRadiusInPixels,  (int)eHitType, out ipCursor );
+			int ret = ISnappingEnvironment_SnapObjects( m_ip, Pt == null ? System.IntPtr.Zero : Pt.m_ip,  dSnapRadiusInPixels,  (int)eHitType, out ipCursor );
 			if ( ret < 0 )
 			{
 				throw new System.Runtime.InteropServices.COMException( "Failed to call method.", ret );
