@@ -141,7 +141,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// 	</remarks>
 		public void Advise(IDataModificationEvent Listener)
 		{
-			int hr = IDataModificationEvent_Advise(m_ip, ((ComObjectRoot)Listener).m_ip);
+			int hr = IDataModificationEvent_Advise(m_ip, Listener.m_ip);
 			if (hr < 0) { throw new COMException("Failed to call method.", hr); }
 		}
 
@@ -166,7 +166,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// 	</remarks>
 		public void Unadvise(IDataModificationEvent Listener)
 		{
-			int hr = IDataModificationEvent_Unadvise(m_ip, ((ComObjectRoot)Listener).m_ip);
+			int hr = IDataModificationEvent_Unadvise(m_ip, Listener.m_ip);
 			if (hr < 0) { throw new COMException("Failed to call method.", hr); }
 		}
 

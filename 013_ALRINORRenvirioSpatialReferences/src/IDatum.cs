@@ -169,7 +169,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		public bool IsEqual( IDatum OtherDatum)
 		{
 			bool bEqual;
-			int hr = IDatum_IsEqual(m_ip, ((ComObjectRoot)OtherDatum).m_ip, out bEqual);
+			int hr = IDatum_IsEqual(m_ip, OtherDatum.m_ip, out bEqual);
 			if (hr < 0) { throw new COMException("Failed to call method.", hr); }
 			return bEqual;
 		}

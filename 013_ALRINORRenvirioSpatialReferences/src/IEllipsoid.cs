@@ -182,7 +182,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		public bool IsEqual( IEllipsoid OtherEllipsoid)
 		{
 			bool bEqual;
-			int hr = IEllipsoid_IsEqual(m_ip, ((ComObjectRoot)OtherEllipsoid).m_ip, out bEqual);
+			int hr = IEllipsoid_IsEqual(m_ip, OtherEllipsoid.m_ip, out bEqual);
 			if (hr < 0) { throw new COMException("Failed to call method.", hr); }
 			return bEqual;
 		}

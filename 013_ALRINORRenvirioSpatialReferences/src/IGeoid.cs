@@ -110,7 +110,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// 	</value>
 		public IGeoidModel GeoidModel
 		{
-			set { SetProperty<IGeoidModel>(IGeoid_putref_GeoidModel, (value == null) ? System.IntPtr.Zero : ((ComObjectRoot)value).m_ip); }
+			set { SetProperty<IGeoidModel>(IGeoid_putref_GeoidModel, (value == null) ? System.IntPtr.Zero : value.m_ip); }
 			get { return GetProperty<IGeoidModel>(IGeoid_get_GeoidModel); }
 		}
 
@@ -146,7 +146,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		/// 	</remarks>
 		public void DefineEx( string Name,  IGeoidModel GeoidModel)
 		{
-			int hr = IGeoid_DefineEx(m_ip, Name,((ComObjectRoot)GeoidModel).m_ip);
+			int hr = IGeoid_DefineEx(m_ip, Name,GeoidModel.m_ip);
 			if (hr < 0) { throw new COMException("Failed to call method.", hr); }
 		}
 

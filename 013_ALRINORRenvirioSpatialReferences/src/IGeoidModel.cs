@@ -153,7 +153,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
 		public static explicit operator IGeoidModel(IClone value)
 		{
 			if (value != null)
-				return ((ComObject<IClone>)value).QueryInterface<IGeoidModel>();
+				return value.QueryInterface<IGeoidModel>();
 			return null;
 		}
 		public static explicit operator IClone(IGeoidModel value)

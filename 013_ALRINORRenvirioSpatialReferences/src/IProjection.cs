@@ -78,7 +78,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
 				
 				pInVarPtr = SafeArray.Marshal(ref arrInXYZ);
 				pOutVarPtr = SafeArray.Marshal(ref arrOutXYZ);
-				hr = IProjection_Project(m_ip, ((ComObjectRoot)Datum).m_ip, (int)InPtsType, (int)OutPtsType, pInVarPtr, pOutVarPtr);
+				hr = IProjection_Project(m_ip, Datum.m_ip, (int)InPtsType, (int)OutPtsType, pInVarPtr, pOutVarPtr);
 				if (hr >= 0)
 				{
 					SafeArray.Marshal(ref pOutVarPtr, ref arrOutXYZ);

@@ -33,7 +33,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         public static explicit operator IScalarReference (IPersistStream value)
         {
             if (value != null)
-                return (IScalarReference)value.QueryInterface<IScalarReference>(); 
+                return value.QueryInterface<IScalarReference>(); 
 
             return null;
         }

@@ -22,7 +22,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         public static explicit operator IScalarReferenceAngular (IPersistStream value)
         {
             if (value != null)
-                return (IScalarReferenceAngular)value.QueryInterface<IScalarReferenceAngular>(); 
+                return value.QueryInterface<IScalarReferenceAngular>(); 
 
             return null;
         }
@@ -39,7 +39,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         public static explicit operator IScalarReferenceAngular (IScalarReference value)
         {
             if (value != null)
-                return (IScalarReferenceAngular)value.QueryInterface<IScalarReferenceAngular>(); 
+                return value.QueryInterface<IScalarReferenceAngular>(); 
 
             return null;
         }

@@ -19,7 +19,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         public static explicit operator IScalarReferenceLinear (IPersistStream value)
         {
             if (value != null)
-                return (IScalarReferenceLinear)value.QueryInterface<IScalarReferenceLinear>(); 
+                return value.QueryInterface<IScalarReferenceLinear>(); 
 
             return null;
         }
@@ -36,7 +36,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         public static explicit operator IScalarReferenceLinear (IScalarReference value)
         {
             if (value != null)
-                return (IScalarReferenceLinear)value.QueryInterface<IScalarReferenceLinear>(); 
+                return value.QueryInterface<IScalarReferenceLinear>(); 
 
             return null;
         }

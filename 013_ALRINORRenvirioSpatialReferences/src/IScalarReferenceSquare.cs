@@ -19,7 +19,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         public static explicit operator IScalarReferenceSquare (IPersistStream value)
         {
             if (value != null)
-                return (IScalarReferenceSquare)value.QueryInterface<IScalarReferenceSquare>(); 
+                return value.QueryInterface<IScalarReferenceSquare>(); 
 
             return null;
         }
@@ -36,7 +36,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         public static explicit operator IScalarReferenceSquare (IScalarReference value)
         {
             if (value != null)
-                return (IScalarReferenceSquare)value.QueryInterface<IScalarReferenceSquare>(); 
+                return value.QueryInterface<IScalarReferenceSquare>(); 
 
             return null;
         }

@@ -21,7 +21,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         public static implicit operator ITransformation (IDatumTransformation i)
         {
             if (i != null)
-                return (ITransformation)i.QueryInterface<ITransformation>(); 
+                return i.QueryInterface<ITransformation>(); 
 
             return null;
         }
@@ -36,7 +36,7 @@ namespace ALRINOR.Renvirio.SpatialReferences
         public static explicit operator ITransformation (ALRINOR.Renvirio.Geometry.IHelmertTransformation2D i)
         {
             if (i != null)
-                return (ITransformation)i.QueryInterface<ITransformation>(); 
+                return i.QueryInterface<ITransformation>(); 
 
             return null;
         }

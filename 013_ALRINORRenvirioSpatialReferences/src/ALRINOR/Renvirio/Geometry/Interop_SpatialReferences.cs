@@ -174,7 +174,7 @@ namespace ALRINOR.Renvirio.Geometry {
 
         public static explicit operator ALRINOR.Renvirio.Geometry.IHelmertTransformation2D(ALRINOR.Renvirio.SpatialReferences.ITransformation i) {
 
-            if ((object)i != null) {
+            if (i != null) {
 
                 return i.QueryInterface<ALRINOR.Renvirio.Geometry.IHelmertTransformation2D>();
 
