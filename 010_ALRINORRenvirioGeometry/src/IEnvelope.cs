@@ -50,9 +50,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void SetCorners(IPoint ptLowerLeft, IPoint ptUpperRight)
     {
-      int num = IEnvelope.IEnvelope_SetCorners(this.m_ip, ptLowerLeft.m_ip, ptUpperRight.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = IEnvelope.IEnvelope_SetCorners(this.m_ip, ptLowerLeft.m_ip, ptUpperRight.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IEnvelope_SetCoordinates")]
@@ -65,9 +65,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void SetCoordinates(double dXMin, double dYMin, double dXMax, double dYMax)
     {
-      int num = IEnvelope.IEnvelope_SetCoordinates(this.m_ip, dXMin, dYMin, dXMax, dYMax);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = IEnvelope.IEnvelope_SetCoordinates(this.m_ip, dXMin, dYMin, dXMax, dYMax);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IEnvelope_GetCoordinates")]
@@ -80,9 +80,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void GetCoordinates(out double dXMin, out double dYMin, out double dXMax, out double dYMax)
     {
-      int num = IEnvelope.IEnvelope_GetCoordinates(this.m_ip, out dXMin, out dYMin, out dXMax, out dYMax);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = IEnvelope.IEnvelope_GetCoordinates(this.m_ip, out dXMin, out dYMin, out dXMax, out dYMax);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IEnvelope_CenterAt")]
@@ -90,9 +90,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void CenterAt(IPoint ptCenter)
     {
-      int num = IEnvelope.IEnvelope_CenterAt(this.m_ip, ptCenter == null ? IntPtr.Zero : ptCenter.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = IEnvelope.IEnvelope_CenterAt(this.m_ip, ptCenter == null ? IntPtr.Zero : ptCenter.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IEnvelope_Union")]
@@ -100,9 +100,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void Union(IEnvelope ptOther)
     {
-      int num = IEnvelope.IEnvelope_Union(this.m_ip, ptOther == null ? IntPtr.Zero : ptOther.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = IEnvelope.IEnvelope_Union(this.m_ip, ptOther == null ? IntPtr.Zero : ptOther.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IEnvelope_Intersect")]
@@ -110,9 +110,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void Intersect(IEnvelope ptOther)
     {
-      int num = IEnvelope.IEnvelope_Intersect(this.m_ip, ptOther == null ? IntPtr.Zero : ptOther.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = IEnvelope.IEnvelope_Intersect(this.m_ip, ptOther == null ? IntPtr.Zero : ptOther.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IEnvelope_Expand")]
@@ -120,9 +120,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void Expand(double dX, double dY, bool asRatio)
     {
-      int num = IEnvelope.IEnvelope_Expand(this.m_ip, dX, dY, asRatio);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = IEnvelope.IEnvelope_Expand(this.m_ip, dX, dY, asRatio);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     public static explicit operator IClone(IEnvelope i)

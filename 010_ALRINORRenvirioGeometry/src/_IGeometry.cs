@@ -36,9 +36,9 @@ namespace ALRINOR.Renvirio.Geometry
     public bool IsEmpty()
     {
       bool empty;
-      int num = _IGeometry.IGeometry_IsEmpty(this.m_ip, out empty);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IGeometry.IGeometry_IsEmpty(this.m_ip, out empty);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
       return empty;
     }
 
@@ -47,9 +47,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void GetEnvelope(ref IEnvelope Envelope)
     {
-      int num = _IGeometry.IGeometry_GetEnvelope(this.m_ip, Envelope == null ? IntPtr.Zero : Envelope.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IGeometry.IGeometry_GetEnvelope(this.m_ip, Envelope == null ? IntPtr.Zero : Envelope.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IGeometry_Project")]
@@ -62,9 +62,9 @@ namespace ALRINOR.Renvirio.Geometry
       ALRINOR.Renvirio.SpatialReferences.ISpatialReference SpatialRef,
       ALRINOR.Renvirio.SpatialReferences.IDatumTransformation DatumTrf = null)
     {
-      int num = _IGeometry.IGeometry_Project(this.m_ip, SpatialRef.m_ip, DatumTrf == null ? IntPtr.Zero : DatumTrf.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IGeometry.IGeometry_Project(this.m_ip, SpatialRef.m_ip, DatumTrf == null ? IntPtr.Zero : DatumTrf.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     #endregion

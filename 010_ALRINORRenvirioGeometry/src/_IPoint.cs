@@ -78,9 +78,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void SetCoordinates(alrinorPointType Type, double X, double Y, double Z = 0.0)
     {
-      int num = _IPoint.IPoint_SetCoordinates(this.m_ip, (int) Type, X, Y, Z);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IPoint.IPoint_SetCoordinates(this.m_ip, (int) Type, X, Y, Z);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IPoint_GetCoordinates")]
@@ -98,9 +98,9 @@ namespace ALRINOR.Renvirio.Geometry
       out alrinorPointType Type)
     {
       int type;
-      int num = _IPoint.IPoint_GetCoordinates(this.m_ip, out X, out Y, out Z, out type);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IPoint.IPoint_GetCoordinates(this.m_ip, out X, out Y, out Z, out type);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
       Type = (alrinorPointType) type;
     }
 
@@ -114,9 +114,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void ComputeOffsets(IPoint TgtPt, out double dDeltaX, out double dDeltaY, out double dDeltaZ)
     {
-      int num = _IPoint.IPoint_ComputeOffsets(this.m_ip, TgtPt == null ? IntPtr.Zero : TgtPt.m_ip, out dDeltaX, out dDeltaY, out dDeltaZ);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IPoint.IPoint_ComputeOffsets(this.m_ip, TgtPt == null ? IntPtr.Zero : TgtPt.m_ip, out dDeltaX, out dDeltaY, out dDeltaZ);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IPoint_ComputePointAtDistance")]
@@ -133,9 +133,9 @@ namespace ALRINOR.Renvirio.Geometry
       double dInclination,
       IPoint TgtPt)
     {
-      int num = _IPoint.IPoint_ComputePointAtDistance(this.m_ip, dDirection, dDistance, dInclination, TgtPt == null ? IntPtr.Zero : TgtPt.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IPoint.IPoint_ComputePointAtDistance(this.m_ip, dDirection, dDistance, dInclination, TgtPt == null ? IntPtr.Zero : TgtPt.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IPoint_ComputePointAtOffset")]
@@ -148,9 +148,9 @@ namespace ALRINOR.Renvirio.Geometry
 
     public void ComputePointAtOffset(double dDeltaX, double dDeltaY, double dDeltaZ, IPoint TgtPt)
     {
-      int num = _IPoint.IPoint_ComputePointAtOffset(this.m_ip, dDeltaX, dDeltaY, dDeltaZ, TgtPt == null ? IntPtr.Zero : TgtPt.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IPoint.IPoint_ComputePointAtOffset(this.m_ip, dDeltaX, dDeltaY, dDeltaZ, TgtPt == null ? IntPtr.Zero : TgtPt.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IPoint_ComputeDirectionAndDistance")]
@@ -165,9 +165,9 @@ namespace ALRINOR.Renvirio.Geometry
       out double dDirection,
       out double dDistance)
     {
-      int num = _IPoint.IPoint_ComputeDirectionAndDistance(this.m_ip, TgtPt == null ? IntPtr.Zero : TgtPt.m_ip, out dDirection, out dDistance);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IPoint.IPoint_ComputeDirectionAndDistance(this.m_ip, TgtPt == null ? IntPtr.Zero : TgtPt.m_ip, out dDirection, out dDistance);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IPoint_ComputePointPerpendicular")]
@@ -186,9 +186,9 @@ namespace ALRINOR.Renvirio.Geometry
       out double dDistFromLine,
       IPoint PtOnLine)
     {
-      int num = _IPoint.IPoint_ComputePointPerpendicular(this.m_ip, Pt == null ? IntPtr.Zero : Pt.m_ip, dDirection, out dDistAlongLine, out dDistFromLine, PtOnLine == null ? IntPtr.Zero : PtOnLine.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IPoint.IPoint_ComputePointPerpendicular(this.m_ip, Pt == null ? IntPtr.Zero : Pt.m_ip, dDirection, out dDistAlongLine, out dDistFromLine, PtOnLine == null ? IntPtr.Zero : PtOnLine.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
 
     [DllImport("Geometry", EntryPoint = "IPoint_Project")]
@@ -205,9 +205,9 @@ namespace ALRINOR.Renvirio.Geometry
       IDatumTransformation DatumTrf = null,
       IPoint Pt = null)
     {
-      int num = _IPoint.IPoint_Project(this.m_ip, (int) Type, SpatialRef == null ? IntPtr.Zero : SpatialRef.m_ip, DatumTrf == null ? IntPtr.Zero : DatumTrf.m_ip, Pt == null ? IntPtr.Zero : Pt.m_ip);
-      if (num < 0)
-        throw new COMException("Failed to call method.", num);
+      int hr = _IPoint.IPoint_Project(this.m_ip, (int) Type, SpatialRef == null ? IntPtr.Zero : SpatialRef.m_ip, DatumTrf == null ? IntPtr.Zero : DatumTrf.m_ip, Pt == null ? IntPtr.Zero : Pt.m_ip);
+      if (hr < 0)
+        throw new COMException("Failed to call method.", hr);
     }
   }
 }

@@ -120,10 +120,10 @@ namespace ALRINOR.Renvirio.Map
 
 		public void SetScale(double dXScale, double dYScale)
 		{
-			int num = IGraphicSymbol_SetScale(this.m_ip, dXScale, dYScale);
-			if (num < 0)
+			int hr = IGraphicSymbol_SetScale(this.m_ip, dXScale, dYScale);
+			if (hr < 0)
 			{
-				throw new COMException("Failed to call method.", num);
+				throw new COMException("Failed to call method.", hr);
 			}
 		}
 

@@ -84,10 +84,10 @@ namespace ALRINOR.Renvirio.Map
 
 		public void QueryExtent(out double dX, out double dY)
 		{
-			int num = IImageSymbol_QueryExtent(this.m_ip, out dX, out dY);
-			if (num < 0)
+			int hr = IImageSymbol_QueryExtent(this.m_ip, out dX, out dY);
+			if (hr < 0)
 			{
-				throw new COMException("Failed to call method.", num);
+				throw new COMException("Failed to call method.", hr);
 			}
 		}
 	}

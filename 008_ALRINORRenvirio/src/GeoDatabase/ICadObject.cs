@@ -60,10 +60,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
 		public bool IsColorDefinedByLayer()
 		{
 			bool bByLayer;
-			int num = ICadObject_IsColorDefinedByLayer(this.m_ip, out bByLayer);
-			if (num < 0)
+			int hr = ICadObject_IsColorDefinedByLayer(this.m_ip, out bByLayer);
+			if (hr < 0)
 			{
-				throw new COMException("Failed to call method.", num);
+				throw new COMException("Failed to call method.", hr);
 			}
 			return bByLayer;
 		}
@@ -81,10 +81,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
 		public bool IsWidthDefinedByLayer()
 		{
 			bool bByLayerr;
-			int num = ICadObject_IsWidthDefinedByLayer(this.m_ip, out bByLayerr);
-			if (num < 0)
+			int hr = ICadObject_IsWidthDefinedByLayer(this.m_ip, out bByLayerr);
+			if (hr < 0)
 			{
-				throw new COMException("Failed to call method.", num);
+				throw new COMException("Failed to call method.", hr);
 			}
 			return bByLayerr;
 		}

@@ -22,10 +22,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
 		public bool CheckFilter(IObject Object)
 		{
 			bool bValid = false;
-			int num = IQueryFilterInspector_CheckObject(this.m_ip, (Object != null) ? Object.m_ip : IntPtr.Zero, out bValid);
-			if (num < 0)
+			int hr = IQueryFilterInspector_CheckObject(this.m_ip, (Object != null) ? Object.m_ip : IntPtr.Zero, out bValid);
+			if (hr < 0)
 			{
-				throw new COMException("Failed to call method.", num);
+				throw new COMException("Failed to call method.", hr);
 			}
 			return bValid;
 		}

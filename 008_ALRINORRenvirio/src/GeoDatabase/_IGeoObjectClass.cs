@@ -22,10 +22,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public bool IsZRequired()
         {
             bool required = false;
-            int num = _IGeoObjectClass.IGeoObjectClass_IsZRequired(this.m_ip, out required);
-            if (num < 0)
+            int hr = _IGeoObjectClass.IGeoObjectClass_IsZRequired(this.m_ip, out required);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
             return required;
         }

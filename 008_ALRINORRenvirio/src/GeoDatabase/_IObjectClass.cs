@@ -73,10 +73,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public int GetNumberOfObjects(IQueryFilter Filter)
         {
             int numObjects = 0;
-            int num = _IObjectClass.IObjectClass_GetNumberOfObjects(this.m_ip, (Filter == null) ? IntPtr.Zero : Filter.m_ip, out numObjects);
-            if (num < 0)
+            int hr = _IObjectClass.IObjectClass_GetNumberOfObjects(this.m_ip, (Filter == null) ? IntPtr.Zero : Filter.m_ip, out numObjects);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
             return numObjects;
         }
@@ -86,10 +86,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public IObject CreateObject()
         {
             IntPtr ptr;
-            int num = _IObjectClass.IObjectClass_CreateObject(this.m_ip, out ptr);
-            if (num < 0)
+            int hr = _IObjectClass.IObjectClass_CreateObject(this.m_ip, out ptr);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
             return ComObject<IObjectClass>.GetInstance<IObject>(ptr, false);
         }
@@ -99,10 +99,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public IObject GetObject(long nID)
         {
             IntPtr ptr;
-            int num = _IObjectClass.IObjectClass_GetObject(this.m_ip, nID, out ptr);
-            if (num < 0)
+            int hr = _IObjectClass.IObjectClass_GetObject(this.m_ip, nID, out ptr);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
             return ComObject<IObjectClass>.GetInstance<IObject>(ptr, false);
         }
@@ -112,10 +112,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public IObjectCursor Search(IQueryFilter QueryFilter, bool bRecycling)
         {
             IntPtr ptr;
-            int num = _IObjectClass.IObjectClass_Search(this.m_ip, (QueryFilter == null) ? IntPtr.Zero : QueryFilter.m_ip, bRecycling, out ptr);
-            if (num < 0)
+            int hr = _IObjectClass.IObjectClass_Search(this.m_ip, (QueryFilter == null) ? IntPtr.Zero : QueryFilter.m_ip, bRecycling, out ptr);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
             return ComObject<IObjectClass>.GetInstance<IObjectCursor>(ptr, false);
         }
@@ -125,10 +125,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public IObjectEditCursor CreateEditCursor(alrinorEditCursorType eEditCursorType)
         {
             IntPtr ptr;
-            int num = _IObjectClass.IObjectClass_CreateEditCursor(this.m_ip, (int) eEditCursorType, out ptr);
-            if (num < 0)
+            int hr = _IObjectClass.IObjectClass_CreateEditCursor(this.m_ip, (int) eEditCursorType, out ptr);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
             return ComObject<IObjectClass>.GetInstance<IObjectEditCursor>(ptr, false);
         }

@@ -85,7 +85,7 @@ namespace ALRINOR.Renvirio.Geometry {
 
             [Out, MarshalAs(UnmanagedType.R8)]out double dStdDevZ) {
 
-            int num = 0;
+            int hr = 0;
 
             IntPtr ptr = IntPtr.Zero;
 
@@ -97,7 +97,7 @@ namespace ALRINOR.Renvirio.Geometry {
 
                 ptr2 = SafeArray.Marshal(ref arrToXYZ);
 
-                num = IHelmertTransformation2D_DefineFromControlPoints(this.m_ip, ptr, ptr2, out dStdDevX, out dStdDevY, out dStdDevZ);
+                hr = IHelmertTransformation2D_DefineFromControlPoints(this.m_ip, ptr, ptr2, out dStdDevX, out dStdDevY, out dStdDevZ);
 
             }
 
@@ -117,9 +117,9 @@ namespace ALRINOR.Renvirio.Geometry {
 
             }
 
-            if (num < 0) {
+            if (hr < 0) {
 
-                throw new COMException("Method call failed", num);
+                throw new COMException("Method call failed", hr);
 
             }
 
@@ -138,11 +138,11 @@ namespace ALRINOR.Renvirio.Geometry {
             [In, MarshalAs(UnmanagedType.R8)] double dScale)
         {
 
-            int num = IHelmertTransformation2D_SetParameters(this.m_ip, dX0, dY0, dRotationAngle, dScale);
+            int hr = IHelmertTransformation2D_SetParameters(this.m_ip, dX0, dY0, dRotationAngle, dScale);
 
-            if (num < 0) {
+            if (hr < 0) {
 
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
 
             }
 
@@ -160,11 +160,11 @@ namespace ALRINOR.Renvirio.Geometry {
 
             [Out, MarshalAs(UnmanagedType.R8)]out double dScale) {
 
-            int num = IHelmertTransformation2D_GetParameters(this.m_ip, out dX0, out dY0, out dRotationAngle, out dScale);
+            int hr = IHelmertTransformation2D_GetParameters(this.m_ip, out dX0, out dY0, out dRotationAngle, out dScale);
 
-            if (num < 0) {
+            if (hr < 0) {
 
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
 
             }
 
