@@ -22,21 +22,21 @@ namespace ALRINOR.Renvirio.GeoDatabase
         }
         public IObjectAttachment CreateAttachment()
         {
-            IntPtr pOut0 = new IntPtr();
-            int hResult = IObjectAttachments_CreateAttachment(m_ip, out pOut0);
+            IntPtr ipAttachment = new IntPtr();
+            int hResult = IObjectAttachments_CreateAttachment(m_ip, out ipAttachment);
             if (hResult < 0)
                 throw new COMException("Failed to call method.", hResult);
 
-            return ComObject<IObjectAttachments>.GetInstance<IObjectAttachment>(pOut0, false);
+            return ComObject<IObjectAttachments>.GetInstance<IObjectAttachment>(ipAttachment, false);
         }
         public IObjectAttachment GetAttachment(int nIndex)
         {
-            IntPtr pOut1 = new IntPtr();
-            int hResult = IObjectAttachments_GetAttachment(m_ip, nIndex, out pOut1);
+            IntPtr ipAttachment = new IntPtr();
+            int hResult = IObjectAttachments_GetAttachment(m_ip, nIndex, out ipAttachment);
             if (hResult < 0)
                 throw new COMException("Failed to call method.", hResult);
 
-            return ComObject<IObjectAttachments>.GetInstance<IObjectAttachment>(pOut1, false);
+            return ComObject<IObjectAttachments>.GetInstance<IObjectAttachment>(ipAttachment, false);
         }
 
         public static explicit operator IObjectAttachments(IObject i)

@@ -28,30 +28,30 @@ namespace ALRINOR.Renvirio.GeoDatabase
         }
         public IObjectLabel FindLabel(string strName)
         {
-            IntPtr pOut0 = new IntPtr();
-            int hResult = IObjectLabels_FindLabel(m_ip, (strName), out pOut0);
+            IntPtr ipLabel = new IntPtr();
+            int hResult = IObjectLabels_FindLabel(m_ip, (strName), out ipLabel);
             if (hResult < 0)
                 throw new COMException("Failed to call method.", hResult);
 
-            return ComObject<IObjectLabels>.GetInstance<IObjectLabel>(pOut0, false);
+            return ComObject<IObjectLabels>.GetInstance<IObjectLabel>(ipLabel, false);
         }
         public IObjectLabel GetLabel(int nIndex)
         {
-            IntPtr pOut1 = new IntPtr();
-            int hResult = IObjectLabels_GetLabel(m_ip, (nIndex), out pOut1);
+            IntPtr ipLabel = new IntPtr();
+            int hResult = IObjectLabels_GetLabel(m_ip, (nIndex), out ipLabel);
             if (hResult < 0)
                 throw new COMException("Failed to call method.", hResult);
 
-            return ComObject<IObjectLabels>.GetInstance<IObjectLabel>(pOut1, false);
+            return ComObject<IObjectLabels>.GetInstance<IObjectLabel>(ipLabel, false);
         }
         public IObjectLabel RemoveLabel(string strName)
         {
-            IntPtr pOut2 = new IntPtr();
-            int hResult = IObjectLabels_RemoveLabel(m_ip, (strName), out pOut2);
+            IntPtr ipLabel = new IntPtr();
+            int hResult = IObjectLabels_RemoveLabel(m_ip, (strName), out ipLabel);
             if (hResult < 0)
                 throw new COMException("Failed to call method.", hResult);
 
-            return ComObject<IObjectLabels>.GetInstance<IObjectLabel>(pOut2, false);
+            return ComObject<IObjectLabels>.GetInstance<IObjectLabel>(ipLabel, false);
         }
         public void RepositionLabels(double dXOffset, double dYOffset)
         {

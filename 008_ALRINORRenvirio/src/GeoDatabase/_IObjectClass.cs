@@ -85,52 +85,52 @@ namespace ALRINOR.Renvirio.GeoDatabase
         private static extern int IObjectClass_CreateObject(IntPtr ipI, out IntPtr ipObject);
         public IObject CreateObject()
         {
-            IntPtr ptr;
-            int hr = _IObjectClass.IObjectClass_CreateObject(this.m_ip, out ptr);
+            IntPtr ipObject;
+            int hr = _IObjectClass.IObjectClass_CreateObject(this.m_ip, out ipObject);
             if (hr < 0)
             {
                 throw new COMException("Failed to call method.", hr);
             }
-            return ComObject<IObjectClass>.GetInstance<IObject>(ptr, false);
+            return ComObject<IObjectClass>.GetInstance<IObject>(ipObject, false);
         }
 
         [DllImport("DataSources", EntryPoint="IObjectClass_GetObject")]
         private static extern int IObjectClass_GetObject(IntPtr ipI, long nID, out IntPtr ipObject);
         public IObject GetObject(long nID)
         {
-            IntPtr ptr;
-            int hr = _IObjectClass.IObjectClass_GetObject(this.m_ip, nID, out ptr);
+            IntPtr ipObject;
+            int hr = _IObjectClass.IObjectClass_GetObject(this.m_ip, nID, out ipObject);
             if (hr < 0)
             {
                 throw new COMException("Failed to call method.", hr);
             }
-            return ComObject<IObjectClass>.GetInstance<IObject>(ptr, false);
+            return ComObject<IObjectClass>.GetInstance<IObject>(ipObject, false);
         }
 
         [DllImport("DataSources", EntryPoint="IObjectClass_Search")]
         private static extern int IObjectClass_Search(IntPtr ipI, IntPtr ipQueryFilter, bool bRecycling, out IntPtr ipObjectCursor);
         public IObjectCursor Search(IQueryFilter QueryFilter, bool bRecycling)
         {
-            IntPtr ptr;
-            int hr = _IObjectClass.IObjectClass_Search(this.m_ip, (QueryFilter == null) ? IntPtr.Zero : QueryFilter.m_ip, bRecycling, out ptr);
+            IntPtr ipObjectCursor;
+            int hr = _IObjectClass.IObjectClass_Search(this.m_ip, (QueryFilter == null) ? IntPtr.Zero : QueryFilter.m_ip, bRecycling, out ipObjectCursor);
             if (hr < 0)
             {
                 throw new COMException("Failed to call method.", hr);
             }
-            return ComObject<IObjectClass>.GetInstance<IObjectCursor>(ptr, false);
+            return ComObject<IObjectClass>.GetInstance<IObjectCursor>(ipObjectCursor, false);
         }
 
         [DllImport("DataSources", EntryPoint="IObjectClass_CreateEditCursor")]
         private static extern int IObjectClass_CreateEditCursor(IntPtr ipI, int eEditCursorType, out IntPtr ipCursor);
         public IObjectEditCursor CreateEditCursor(alrinorEditCursorType eEditCursorType)
         {
-            IntPtr ptr;
-            int hr = _IObjectClass.IObjectClass_CreateEditCursor(this.m_ip, (int) eEditCursorType, out ptr);
+            IntPtr ipCursor;
+            int hr = _IObjectClass.IObjectClass_CreateEditCursor(this.m_ip, (int) eEditCursorType, out ipCursor);
             if (hr < 0)
             {
                 throw new COMException("Failed to call method.", hr);
             }
-            return ComObject<IObjectClass>.GetInstance<IObjectEditCursor>(ptr, false);
+            return ComObject<IObjectClass>.GetInstance<IObjectEditCursor>(ipCursor, false);
         }
 
         private event ObjectClassEvents.OnObjectCreatedEventHandler m_evOnObjectCreated;

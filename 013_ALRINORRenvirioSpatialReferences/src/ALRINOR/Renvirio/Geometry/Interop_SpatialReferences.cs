@@ -87,31 +87,31 @@ namespace ALRINOR.Renvirio.Geometry {
 
             int hr = 0;
 
-            IntPtr ptr = IntPtr.Zero;
+            IntPtr saFromXYZ = IntPtr.Zero;
 
-            IntPtr ptr2 = IntPtr.Zero;
+            IntPtr saToXYZ = IntPtr.Zero;
 
             try {
 
-                ptr = SafeArray.Marshal(ref arrFromXYZ);
+                saFromXYZ = SafeArray.Marshal(ref arrFromXYZ);
 
-                ptr2 = SafeArray.Marshal(ref arrToXYZ);
+                saToXYZ = SafeArray.Marshal(ref arrToXYZ);
 
-                hr = IHelmertTransformation2D_DefineFromControlPoints(this.m_ip, ptr, ptr2, out dStdDevX, out dStdDevY, out dStdDevZ);
+                hr = IHelmertTransformation2D_DefineFromControlPoints(this.m_ip, saFromXYZ, saToXYZ, out dStdDevX, out dStdDevY, out dStdDevZ);
 
             }
 
             finally {
 
-                if (ptr != IntPtr.Zero) {
+                if (saFromXYZ != IntPtr.Zero) {
 
-                    SafeArray.Free(ptr);
+                    SafeArray.Free(saFromXYZ);
 
                 }
 
-                if (ptr2 != IntPtr.Zero) {
+                if (saToXYZ != IntPtr.Zero) {
 
-                    SafeArray.Free(ptr2);
+                    SafeArray.Free(saToXYZ);
 
                 }
 
