@@ -80,8 +80,8 @@ namespace ALRINOR.Renvirio.Geometry
         public Boolean IsClockwise()
         {
             Boolean bClockwise;
-            System.Int32 i = ICircularArc_IsClockwise(m_ip, out bClockwise);
-            if (i < 0) throw new System.Runtime.InteropServices.COMException("Failed to call method.", i);
+            System.Int32 hr = ICircularArc_IsClockwise(m_ip, out bClockwise);
+            if (hr < 0) throw new System.Runtime.InteropServices.COMException("Failed to call method.", hr);
 
             return bClockwise;
         }
