@@ -6,7 +6,7 @@ using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Runs the part 013 wrappers on the native stand-ins (stubs/native). Expected values are worked
+    // Runs the ALRINOR.Renvirio.SpatialReferences wrappers on the native stand-ins (stubs/native). Expected values are worked
     // out independently: UTM with Krueger's series to n^6 (Karney 2011) for WGS 84, the datum shift
     // with a plain Bursa-Wolf (position vector) over geocentric coordinates.
     public class SpatialReferencesTests

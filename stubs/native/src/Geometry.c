@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's native library Geometry: the point object only (the one geometry that
- * the app's jobs reach through the part 010 wrappers): coordinates, type, id, spatial reference,
+ * the app's jobs reach through the ALRINOR.Renvirio.Geometry wrappers): coordinates, type, id, spatial reference,
  * position quality, and projection into another coordinate system (handed on to the
  * SpatialReferences stand-in's ISpatialReference_Project).
  */

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's native library SpatialReferences (the entry points that the app's
- * coordinate-system jobs reach through the part 013 wrappers): units and their conversion,
+ * coordinate-system jobs reach through the ALRINOR.Renvirio.SpatialReferences wrappers): units and their conversion,
  * ellipsoids, datums, projections and their parameters, geographic and projected coordinate
  * systems, the saved coordinate-system library (a folder tree of files), save/load as a string,
  * Bursa-Wolf datum transformations (with a CSCS grid model: an NTv2 file, see below), geoids (an
