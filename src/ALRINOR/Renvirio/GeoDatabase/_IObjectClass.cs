@@ -73,10 +73,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
         public int GetNumberOfObjects(IQueryFilter Filter)
         {
             int numObjects = 0;
-            int num = _IObjectClass.IObjectClass_GetNumberOfObjects(this.m_ip, ((object)Filter == null) ? IntPtr.Zero : Filter.m_ip, out numObjects);
-            if (num < 0)
+            int hr = _IObjectClass.IObjectClass_GetNumberOfObjects(this.m_ip, (Filter == null) ? IntPtr.Zero : Filter.m_ip, out numObjects);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
             return numObjects;
         }
@@ -85,52 +85,52 @@ namespace ALRINOR.Renvirio.GeoDatabase
         private static extern int IObjectClass_CreateObject(IntPtr ipI, out IntPtr ipObject);
         public IObject CreateObject()
         {
-            IntPtr ptr;
-            int num = _IObjectClass.IObjectClass_CreateObject(this.m_ip, out ptr);
-            if (num < 0)
+            IntPtr ipObject;
+            int hr = _IObjectClass.IObjectClass_CreateObject(this.m_ip, out ipObject);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
-            return ComObject<IObjectClass>.GetInstance<IObject>(ptr, false);
+            return ComObject<IObjectClass>.GetInstance<IObject>(ipObject, false);
         }
 
         [DllImport("DataSources", EntryPoint="IObjectClass_GetObject")]
         private static extern int IObjectClass_GetObject(IntPtr ipI, long nID, out IntPtr ipObject);
         public IObject GetObject(long nID)
         {
-            IntPtr ptr;
-            int num = _IObjectClass.IObjectClass_GetObject(this.m_ip, nID, out ptr);
-            if (num < 0)
+            IntPtr ipObject;
+            int hr = _IObjectClass.IObjectClass_GetObject(this.m_ip, nID, out ipObject);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
-            return ComObject<IObjectClass>.GetInstance<IObject>(ptr, false);
+            return ComObject<IObjectClass>.GetInstance<IObject>(ipObject, false);
         }
 
         [DllImport("DataSources", EntryPoint="IObjectClass_Search")]
         private static extern int IObjectClass_Search(IntPtr ipI, IntPtr ipQueryFilter, bool bRecycling, out IntPtr ipObjectCursor);
         public IObjectCursor Search(IQueryFilter QueryFilter, bool bRecycling)
         {
-            IntPtr ptr;
-            int num = _IObjectClass.IObjectClass_Search(this.m_ip, ((object)QueryFilter == null) ? IntPtr.Zero : QueryFilter.m_ip, bRecycling, out ptr);
-            if (num < 0)
+            IntPtr ipObjectCursor;
+            int hr = _IObjectClass.IObjectClass_Search(this.m_ip, (QueryFilter == null) ? IntPtr.Zero : QueryFilter.m_ip, bRecycling, out ipObjectCursor);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
-            return ComObject<IObjectClass>.GetInstance<IObjectCursor>(ptr, false);
+            return ComObject<IObjectClass>.GetInstance<IObjectCursor>(ipObjectCursor, false);
         }
 
         [DllImport("DataSources", EntryPoint="IObjectClass_CreateEditCursor")]
         private static extern int IObjectClass_CreateEditCursor(IntPtr ipI, int eEditCursorType, out IntPtr ipCursor);
         public IObjectEditCursor CreateEditCursor(alrinorEditCursorType eEditCursorType)
         {
-            IntPtr ptr;
-            int num = _IObjectClass.IObjectClass_CreateEditCursor(this.m_ip, (int) eEditCursorType, out ptr);
-            if (num < 0)
+            IntPtr ipCursor;
+            int hr = _IObjectClass.IObjectClass_CreateEditCursor(this.m_ip, (int) eEditCursorType, out ipCursor);
+            if (hr < 0)
             {
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
             }
-            return ComObject<IObjectClass>.GetInstance<IObjectEditCursor>(ptr, false);
+            return ComObject<IObjectClass>.GetInstance<IObjectEditCursor>(ipCursor, false);
         }
 
         private event ObjectClassEvents.OnObjectCreatedEventHandler m_evOnObjectCreated;

@@ -85,41 +85,41 @@ namespace ALRINOR.Renvirio.Geometry {
 
             [Out, MarshalAs(UnmanagedType.R8)]out double dStdDevZ) {
 
-            int num = 0;
+            int hr = 0;
 
-            IntPtr ptr = IntPtr.Zero;
+            IntPtr saFromXYZ = IntPtr.Zero;
 
-            IntPtr ptr2 = IntPtr.Zero;
+            IntPtr saToXYZ = IntPtr.Zero;
 
             try {
 
-                ptr = SafeArray.Marshal(ref arrFromXYZ);
+                saFromXYZ = SafeArray.Marshal(ref arrFromXYZ);
 
-                ptr2 = SafeArray.Marshal(ref arrToXYZ);
+                saToXYZ = SafeArray.Marshal(ref arrToXYZ);
 
-                num = IHelmertTransformation2D_DefineFromControlPoints(this.m_ip, ptr, ptr2, out dStdDevX, out dStdDevY, out dStdDevZ);
+                hr = IHelmertTransformation2D_DefineFromControlPoints(this.m_ip, saFromXYZ, saToXYZ, out dStdDevX, out dStdDevY, out dStdDevZ);
 
             }
 
             finally {
 
-                if (ptr != IntPtr.Zero) {
+                if (saFromXYZ != IntPtr.Zero) {
 
-                    SafeArray.Free(ptr);
+                    SafeArray.Free(saFromXYZ);
 
                 }
 
-                if (ptr2 != IntPtr.Zero) {
+                if (saToXYZ != IntPtr.Zero) {
 
-                    SafeArray.Free(ptr2);
+                    SafeArray.Free(saToXYZ);
 
                 }
 
             }
 
-            if (num < 0) {
+            if (hr < 0) {
 
-                throw new COMException("Method call failed", num);
+                throw new COMException("Method call failed", hr);
 
             }
 
@@ -138,11 +138,11 @@ namespace ALRINOR.Renvirio.Geometry {
             [In, MarshalAs(UnmanagedType.R8)] double dScale)
         {
 
-            int num = IHelmertTransformation2D_SetParameters(this.m_ip, dX0, dY0, dRotationAngle, dScale);
+            int hr = IHelmertTransformation2D_SetParameters(this.m_ip, dX0, dY0, dRotationAngle, dScale);
 
-            if (num < 0) {
+            if (hr < 0) {
 
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
 
             }
 
@@ -160,11 +160,11 @@ namespace ALRINOR.Renvirio.Geometry {
 
             [Out, MarshalAs(UnmanagedType.R8)]out double dScale) {
 
-            int num = IHelmertTransformation2D_GetParameters(this.m_ip, out dX0, out dY0, out dRotationAngle, out dScale);
+            int hr = IHelmertTransformation2D_GetParameters(this.m_ip, out dX0, out dY0, out dRotationAngle, out dScale);
 
-            if (num < 0) {
+            if (hr < 0) {
 
-                throw new COMException("Failed to call method.", num);
+                throw new COMException("Failed to call method.", hr);
 
             }
 
@@ -174,7 +174,7 @@ namespace ALRINOR.Renvirio.Geometry {
 
         public static explicit operator ALRINOR.Renvirio.Geometry.IHelmertTransformation2D(ALRINOR.Renvirio.SpatialReferences.ITransformation i) {
 
-            if ((object)i != null) {
+            if (i != null) {
 
                 return i.QueryInterface<ALRINOR.Renvirio.Geometry.IHelmertTransformation2D>();
 
