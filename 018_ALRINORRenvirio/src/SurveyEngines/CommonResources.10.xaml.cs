@@ -6,7 +6,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 {
     public partial class CommonResources : ResourceDictionary
     {
-        private sealed partial class dq
+        private sealed partial class RadioItemWithImageLoader
         {
             internal object LoadDataTemplate()
             {

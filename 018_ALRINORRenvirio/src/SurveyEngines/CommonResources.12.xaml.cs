@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace ALRINOR.Renvirio.SurveyEngines {
 	public partial class CommonResources : ResourceDictionary {
-		private sealed partial class dr {
+		private sealed partial class RadioItemNoImageButtonHidableLoader {
 			internal object LoadDataTemplate () {
 				var grid = new Grid {
 					Padding = new Thickness (10d),

@@ -7,7 +7,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 {
 	public partial class CommonResources : ResourceDictionary
 	{
-		private sealed partial class ds
+		private sealed partial class RadioItemNoImageLoader
 		{
 			internal object LoadDataTemplate()
 			{

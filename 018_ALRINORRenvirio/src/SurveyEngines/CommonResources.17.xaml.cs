@@ -9,7 +9,7 @@ using ALRINOR.Renvirio.XForms;
 
 namespace ALRINOR.Renvirio.SurveyEngines {
 	public partial class CommonResources : ResourceDictionary {
-		private sealed partial class dx {
+		private sealed partial class CutOffAngleLoader {
 			internal object LoadDataTemplate() {
 				var __d = new BindingExtension();
 				var __e = new StaticResourceExtension();
@@ -80,7 +80,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				return __k;
 			}
 		}
-		private sealed class dy {
+		private sealed class AntennaHeightLoader {
 			internal object[] parentValues;
 			internal CommonResources root;
 			internal object LoadDataTemplate() {
@@ -143,7 +143,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				return __h;
 			}
 		}
-		private sealed class dz {
+		private sealed class NMEALoggingRateLoader {
 			internal object[] parentValues;
 			internal CommonResources root;
 			internal object LoadDataTemplate() {
@@ -206,7 +206,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				return __q;
 			}
 		}
-		private sealed partial class ea {
+		private sealed partial class LimitsLoader {
 			internal object[] parentValues;
 			internal CommonResources root;
 		}

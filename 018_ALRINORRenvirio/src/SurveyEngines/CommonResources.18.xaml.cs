@@ -7,7 +7,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 {
     public partial class CommonResources : ResourceDictionary
     {
-        private sealed partial class ea
+        private sealed partial class LimitsLoader
         {
             internal object LoadDataTemplate()
             {
@@ -65,7 +65,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             }
         }
 
-        private sealed partial class eb
+        private sealed partial class SeparationLoader
         {
             internal object[] parentValues;
             internal CommonResources root;

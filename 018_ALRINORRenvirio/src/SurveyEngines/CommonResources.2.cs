@@ -1,7 +1,7 @@
 namespace ALRINOR.Renvirio.SurveyEngines {
     public partial class CommonResources {
         
-        private sealed partial class ee {
+        private sealed partial class SmartPositionsServerLoader {
             
             internal object LoadDataTemplate() {
                 global::Xamarin.Forms.Entry nameEntry = new global::Xamarin.Forms.Entry();

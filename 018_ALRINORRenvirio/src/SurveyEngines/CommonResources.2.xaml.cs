@@ -143,7 +143,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             var pageTitleUnderlined = new Style(typeof(ContentControl));
             var pageTitleUnderlinedSetter = new Setter { Property = ContentControl.ContentTemplateProperty };
             var pageTitleUnderlinedTemplate = new DataTemplate();
-            ((IDataTemplate)pageTitleUnderlinedTemplate).LoadTemplate = new df { parentValues = new object[] { pageTitleUnderlinedTemplate, pageTitleUnderlinedSetter, pageTitleUnderlined, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)pageTitleUnderlinedTemplate).LoadTemplate = new PageTitleUnderlinedLoader { parentValues = new object[] { pageTitleUnderlinedTemplate, pageTitleUnderlinedSetter, pageTitleUnderlined, this }, root = this }.LoadDataTemplate;
             pageTitleUnderlinedSetter.Value = pageTitleUnderlinedTemplate;
             pageTitleUnderlined.Setters.Add(pageTitleUnderlinedSetter);
             Add("PageTitleUnderlined", pageTitleUnderlined);
@@ -151,7 +151,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             var dialogTitle = new Style(typeof(ContentControl));
             var dialogTitleSetter = new Setter { Property = ContentControl.ContentTemplateProperty };
             var dialogTitleTemplate = new DataTemplate();
-            ((IDataTemplate)dialogTitleTemplate).LoadTemplate = new dg { parentValues = new object[] { dialogTitleTemplate, dialogTitleSetter, dialogTitle, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)dialogTitleTemplate).LoadTemplate = new DialogTitleLoader { parentValues = new object[] { dialogTitleTemplate, dialogTitleSetter, dialogTitle, this }, root = this }.LoadDataTemplate;
             dialogTitleSetter.Value = dialogTitleTemplate;
             dialogTitle.Setters.Add(dialogTitleSetter);
             Add("DialogTitle", dialogTitle);
@@ -182,151 +182,151 @@ namespace ALRINOR.Renvirio.SurveyEngines
             Add("ButtonRadio", buttonRadio);
 
             var twoLineListItem = new DataTemplate();
-            ((IDataTemplate)twoLineListItem).LoadTemplate = new dh { parentValues = new object[] { twoLineListItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)twoLineListItem).LoadTemplate = new TwoLineListItemLoader { parentValues = new object[] { twoLineListItem, this }, root = this }.LoadDataTemplate;
             Add("TwoLineListItem", twoLineListItem);
 
             var selectableListItem = new DataTemplate();
-            ((IDataTemplate)selectableListItem).LoadTemplate = new di { parentValues = new object[] { selectableListItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)selectableListItem).LoadTemplate = new SelectableListItemLoader { parentValues = new object[] { selectableListItem, this }, root = this }.LoadDataTemplate;
             Add("SelectableListItem", selectableListItem);
 
             var selectableListItemWithImage = new DataTemplate();
-            ((IDataTemplate)selectableListItemWithImage).LoadTemplate = new dj { parentValues = new object[] { selectableListItemWithImage, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)selectableListItemWithImage).LoadTemplate = new SelectableListItemWithImageLoader { parentValues = new object[] { selectableListItemWithImage, this }, root = this }.LoadDataTemplate;
             Add("SelectableListItemWithImage", selectableListItemWithImage);
 
             var activatableListItem = new DataTemplate();
-            ((IDataTemplate)activatableListItem).LoadTemplate = new dk { parentValues = new object[] { activatableListItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)activatableListItem).LoadTemplate = new ActivatableListItemLoader { parentValues = new object[] { activatableListItem, this }, root = this }.LoadDataTemplate;
             Add("ActivatableListItem", activatableListItem);
 
             var selectableItem = new DataTemplate();
-            ((IDataTemplate)selectableItem).LoadTemplate = new dl { parentValues = new object[] { selectableItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)selectableItem).LoadTemplate = new SelectableItemLoader { parentValues = new object[] { selectableItem, this }, root = this }.LoadDataTemplate;
             Add("SelectableItem", selectableItem);
 
             var groupSelectableItem = new DataTemplate();
-            ((IDataTemplate)groupSelectableItem).LoadTemplate = new dm { parentValues = new object[] { groupSelectableItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)groupSelectableItem).LoadTemplate = new GroupSelectableItemLoader { parentValues = new object[] { groupSelectableItem, this }, root = this }.LoadDataTemplate;
             Add("GroupSelectableItem", groupSelectableItem);
 
             var sensorWithImage = new DataTemplate();
-            ((IDataTemplate)sensorWithImage).LoadTemplate = new dn { parentValues = new object[] { sensorWithImage, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)sensorWithImage).LoadTemplate = new SensorWithImageLoader { parentValues = new object[] { sensorWithImage, this }, root = this }.LoadDataTemplate;
             Add("SensorWithImage", sensorWithImage);
 
             var dataListItem = new DataTemplate();
-            ((IDataTemplate)dataListItem).LoadTemplate = new dp { parentValues = new object[] { dataListItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)dataListItem).LoadTemplate = new DataListItemLoader { parentValues = new object[] { dataListItem, this }, root = this }.LoadDataTemplate;
             Add("DataListItem", dataListItem);
 
             var radioItemWithImage = new DataTemplate();
-            ((IDataTemplate)radioItemWithImage).LoadTemplate = new dq { parentValues = new object[] { radioItemWithImage, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)radioItemWithImage).LoadTemplate = new RadioItemWithImageLoader { parentValues = new object[] { radioItemWithImage, this }, root = this }.LoadDataTemplate;
             Add("RadioItemWithImage", radioItemWithImage);
 
             var radioItemNoImageButtonHidable = new DataTemplate();
-            ((IDataTemplate)radioItemNoImageButtonHidable).LoadTemplate = new dr { parentValues = new object[] { radioItemNoImageButtonHidable, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)radioItemNoImageButtonHidable).LoadTemplate = new RadioItemNoImageButtonHidableLoader { parentValues = new object[] { radioItemNoImageButtonHidable, this }, root = this }.LoadDataTemplate;
             Add("RadioItemNoImageButtonHidable", radioItemNoImageButtonHidable);
 
             var radioItemNoImage = new DataTemplate();
-            ((IDataTemplate)radioItemNoImage).LoadTemplate = new ds { parentValues = new object[] { radioItemNoImage, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)radioItemNoImage).LoadTemplate = new RadioItemNoImageLoader { parentValues = new object[] { radioItemNoImage, this }, root = this }.LoadDataTemplate;
             Add("RadioItemNoImage", radioItemNoImage);
 
             var radioItem = new DataTemplate();
-            ((IDataTemplate)radioItem).LoadTemplate = new dt { parentValues = new object[] { radioItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)radioItem).LoadTemplate = new RadioItemLoader { parentValues = new object[] { radioItem, this }, root = this }.LoadDataTemplate;
             Add("RadioItem", radioItem);
 
             var btRadioItem = new DataTemplate();
-            ((IDataTemplate)btRadioItem).LoadTemplate = new du { parentValues = new object[] { btRadioItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)btRadioItem).LoadTemplate = new BTRadioItemLoader { parentValues = new object[] { btRadioItem, this }, root = this }.LoadDataTemplate;
             Add("BTRadioItem", btRadioItem);
 
             var dropdownItem = new DataTemplate();
-            ((IDataTemplate)dropdownItem).LoadTemplate = new dv { parentValues = new object[] { dropdownItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)dropdownItem).LoadTemplate = new DropdownItemLoader { parentValues = new object[] { dropdownItem, this }, root = this }.LoadDataTemplate;
             Add("DropdownItem", dropdownItem);
 
             var checkableGroupedItem = new DataTemplate();
-            ((IDataTemplate)checkableGroupedItem).LoadTemplate = new dw { parentValues = new object[] { checkableGroupedItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)checkableGroupedItem).LoadTemplate = new CheckableGroupedItemLoader { parentValues = new object[] { checkableGroupedItem, this }, root = this }.LoadDataTemplate;
             Add("CheckableGroupedItem", checkableGroupedItem);
 
             var cutOffAngle = new DataTemplate();
-            ((IDataTemplate)cutOffAngle).LoadTemplate = new dx { parentValues = new object[] { cutOffAngle, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)cutOffAngle).LoadTemplate = new CutOffAngleLoader { parentValues = new object[] { cutOffAngle, this }, root = this }.LoadDataTemplate;
             Add("CutOffAngleViewModel", cutOffAngle);
 
             var antennaHeight = new DataTemplate();
-            ((IDataTemplate)antennaHeight).LoadTemplate = new dy { parentValues = new object[] { antennaHeight, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)antennaHeight).LoadTemplate = new AntennaHeightLoader { parentValues = new object[] { antennaHeight, this }, root = this }.LoadDataTemplate;
             Add("AntennaHeightViewModel", antennaHeight);
 
             var nmeaLoggingRate = new DataTemplate();
-            ((IDataTemplate)nmeaLoggingRate).LoadTemplate = new dz { parentValues = new object[] { nmeaLoggingRate, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)nmeaLoggingRate).LoadTemplate = new NMEALoggingRateLoader { parentValues = new object[] { nmeaLoggingRate, this }, root = this }.LoadDataTemplate;
             Add("NMEALoggingRateViewModel", nmeaLoggingRate);
 
             var limits = new DataTemplate();
-            ((IDataTemplate)limits).LoadTemplate = new ea { parentValues = new object[] { limits, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)limits).LoadTemplate = new LimitsLoader { parentValues = new object[] { limits, this }, root = this }.LoadDataTemplate;
             Add("LimitsViewModel", limits);
 
             var separation = new DataTemplate();
-            ((IDataTemplate)separation).LoadTemplate = new eb { parentValues = new object[] { separation, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)separation).LoadTemplate = new SeparationLoader { parentValues = new object[] { separation, this }, root = this }.LoadDataTemplate;
             Add("SeparationViewModel", separation);
 
             var antennaInfo = new DataTemplate();
-            ((IDataTemplate)antennaInfo).LoadTemplate = new ec { parentValues = new object[] { antennaInfo, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)antennaInfo).LoadTemplate = new AntennaInfoLoader { parentValues = new object[] { antennaInfo, this }, root = this }.LoadDataTemplate;
             Add("AntennaInfoViewModel", antennaInfo);
 
             var ntripServer = new DataTemplate();
-            ((IDataTemplate)ntripServer).LoadTemplate = new ed { parentValues = new object[] { ntripServer, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)ntripServer).LoadTemplate = new NTRIPServerLoader { parentValues = new object[] { ntripServer, this }, root = this }.LoadDataTemplate;
             Add("NTRIPServerViewModel", ntripServer);
 
             var smartPositionsServer = new DataTemplate();
-            ((IDataTemplate)smartPositionsServer).LoadTemplate = new ee { parentValues = new object[] { smartPositionsServer, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)smartPositionsServer).LoadTemplate = new SmartPositionsServerLoader { parentValues = new object[] { smartPositionsServer, this }, root = this }.LoadDataTemplate;
             Add("SmartPositionsServerViewModel", smartPositionsServer);
 
             var queryItem = new DataTemplate();
-            ((IDataTemplate)queryItem).LoadTemplate = new ef { parentValues = new object[] { queryItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)queryItem).LoadTemplate = new QueryItemLoader { parentValues = new object[] { queryItem, this }, root = this }.LoadDataTemplate;
             Add("QueryItem", queryItem);
 
             var taskTracker = new DataTemplate();
-            ((IDataTemplate)taskTracker).LoadTemplate = new eg { parentValues = new object[] { taskTracker, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)taskTracker).LoadTemplate = new TaskTrackerLoader { parentValues = new object[] { taskTracker, this }, root = this }.LoadDataTemplate;
             Add("TaskTrackerViewModel", taskTracker);
 
             var progressDialog = new DataTemplate();
-            ((IDataTemplate)progressDialog).LoadTemplate = new eh { parentValues = new object[] { progressDialog, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)progressDialog).LoadTemplate = new ProgressDialogLoader { parentValues = new object[] { progressDialog, this }, root = this }.LoadDataTemplate;
             Add("ProgressDialogViewModel", progressDialog);
 
             var featureServiceValidation = new DataTemplate();
-            ((IDataTemplate)featureServiceValidation).LoadTemplate = new ei { parentValues = new object[] { featureServiceValidation, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)featureServiceValidation).LoadTemplate = new FeatureServiceValidationLoader { parentValues = new object[] { featureServiceValidation, this }, root = this }.LoadDataTemplate;
             Add("FeatureServiceValidationViewModel", featureServiceValidation);
 
             var radioBaseStation = new DataTemplate();
-            ((IDataTemplate)radioBaseStation).LoadTemplate = new ej { parentValues = new object[] { radioBaseStation, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)radioBaseStation).LoadTemplate = new RadioBaseStationLoader { parentValues = new object[] { radioBaseStation, this }, root = this }.LoadDataTemplate;
             Add("RadioBaseStationViewModel", radioBaseStation);
 
             var occupationTimeDialog = new DataTemplate();
-            ((IDataTemplate)occupationTimeDialog).LoadTemplate = new ek { parentValues = new object[] { occupationTimeDialog, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)occupationTimeDialog).LoadTemplate = new OccupationTimeDialogLoader { parentValues = new object[] { occupationTimeDialog, this }, root = this }.LoadDataTemplate;
             Add("OccupationTimeDialogViewModel", occupationTimeDialog);
 
             var arcGisOnlinePublish = new DataTemplate();
-            ((IDataTemplate)arcGisOnlinePublish).LoadTemplate = new el { parentValues = new object[] { arcGisOnlinePublish, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)arcGisOnlinePublish).LoadTemplate = new ArcGISOnlinePublishLoader { parentValues = new object[] { arcGisOnlinePublish, this }, root = this }.LoadDataTemplate;
             Add("ArcGISOnlinePublishViewModel", arcGisOnlinePublish);
 
             var arcGisOnlinePublishRename = new DataTemplate();
-            ((IDataTemplate)arcGisOnlinePublishRename).LoadTemplate = new em { parentValues = new object[] { arcGisOnlinePublishRename, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)arcGisOnlinePublishRename).LoadTemplate = new ArcGISOnlinePublishRenameLoader { parentValues = new object[] { arcGisOnlinePublishRename, this }, root = this }.LoadDataTemplate;
             Add("ArcGISOnlinePublishRenameViewModel", arcGisOnlinePublishRename);
 
             var listItemSwitch = new DataTemplate();
-            ((IDataTemplate)listItemSwitch).LoadTemplate = new en { parentValues = new object[] { listItemSwitch, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)listItemSwitch).LoadTemplate = new ListItemSwitchLoader { parentValues = new object[] { listItemSwitch, this }, root = this }.LoadDataTemplate;
             Add("ListItemSwitch", listItemSwitch);
 
             var nmeaListItemSwitch = new DataTemplate();
-            ((IDataTemplate)nmeaListItemSwitch).LoadTemplate = new eo { parentValues = new object[] { nmeaListItemSwitch, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)nmeaListItemSwitch).LoadTemplate = new NMEAListItemSwitchLoader { parentValues = new object[] { nmeaListItemSwitch, this }, root = this }.LoadDataTemplate;
             Add("NMEAListItemSwitch", nmeaListItemSwitch);
 
             var listDataExplorer = new DataTemplate();
-            ((IDataTemplate)listDataExplorer).LoadTemplate = new ep { parentValues = new object[] { listDataExplorer, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)listDataExplorer).LoadTemplate = new ListDataExplorerLoader { parentValues = new object[] { listDataExplorer, this }, root = this }.LoadDataTemplate;
             Add("ListDataExplorerViewModel", listDataExplorer);
 
             var coordinateSystemInfo = new DataTemplate();
-            ((IDataTemplate)coordinateSystemInfo).LoadTemplate = new er { parentValues = new object[] { coordinateSystemInfo, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)coordinateSystemInfo).LoadTemplate = new CoordinateSystemInfoLoader { parentValues = new object[] { coordinateSystemInfo, this }, root = this }.LoadDataTemplate;
             Add("CoordinateSystemInfoViewModel", coordinateSystemInfo);
 
             var datumTransformationEdit = new DataTemplate();
-            ((IDataTemplate)datumTransformationEdit).LoadTemplate = new es { parentValues = new object[] { datumTransformationEdit, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)datumTransformationEdit).LoadTemplate = new DatumTransformationEditLoader { parentValues = new object[] { datumTransformationEdit, this }, root = this }.LoadDataTemplate;
             Add("DatumTransformationEditViewModel", datumTransformationEdit);
 
             var twoLineListViewItem = new DataTemplate();
-            ((IDataTemplate)twoLineListViewItem).LoadTemplate = new et { parentValues = new object[] { twoLineListViewItem, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)twoLineListViewItem).LoadTemplate = new TwoLineListViewItemLoader { parentValues = new object[] { twoLineListViewItem, this }, root = this }.LoadDataTemplate;
             Add("TwoLineListViewItem", twoLineListViewItem);
 
             var profilePropTemplates = new TemplateSelector();
@@ -334,7 +334,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
             var rtkAutoConnectWrapper = new DataTemplateWrapper { Type = typeof(RTKAutoConnectItem) };
             var rtkAutoConnectTemplate = new DataTemplate();
-            ((IDataTemplate)rtkAutoConnectTemplate).LoadTemplate = new eu { parentValues = new object[] { rtkAutoConnectTemplate, rtkAutoConnectWrapper, profilePropTemplates, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)rtkAutoConnectTemplate).LoadTemplate = new RTKAutoConnectItemLoader { parentValues = new object[] { rtkAutoConnectTemplate, rtkAutoConnectWrapper, profilePropTemplates, this }, root = this }.LoadDataTemplate;
             rtkAutoConnectWrapper.WrappedTemplate = rtkAutoConnectTemplate;
             templates.Add(rtkAutoConnectWrapper);
 

@@ -12,7 +12,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
     /// </summary>
     public partial class CommonResources : ResourceDictionary
     {
-        private sealed partial class ed
+        private sealed partial class NTRIPServerLoader
         {
             /// <summary>
             /// New Ntrip Eigenscahften Data Template 

@@ -6,7 +6,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 {
 	public partial class CommonResources : ResourceDictionary
 	{
-		private sealed partial class es
+		private sealed partial class DatumTransformationEditLoader
 		{
 			internal object LoadDataTemplate()
 			{

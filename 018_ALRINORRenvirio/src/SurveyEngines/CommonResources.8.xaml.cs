@@ -7,7 +7,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 {
 	public partial class CommonResources : global::Xamarin.Forms.ResourceDictionary
 	{
-		private sealed partial class dm
+		private sealed partial class GroupSelectableItemLoader
 		{
 			internal object LoadDataTemplate()
 			{
@@ -94,12 +94,12 @@ namespace ALRINOR.Renvirio.SurveyEngines
 			}
 		}
 
-		private sealed partial class dn
+		private sealed partial class SensorWithImageLoader
 		{
 			internal object[] parentValues;
 			internal CommonResources root;
 
-			public dn()
+			public SensorWithImageLoader()
 			{
 			}
 		}

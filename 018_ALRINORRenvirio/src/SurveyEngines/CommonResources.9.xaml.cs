@@ -64,7 +64,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             }
         }
 
-        private sealed partial class dq
+        private sealed partial class RadioItemWithImageLoader
         {
             internal object[] parentValues;
             internal CommonResources root;

@@ -11,14 +11,14 @@ namespace ALRINOR.Renvirio.SurveyEngines
     public partial class CommonResources
     {
         // The loaders of the pieces that read parentValues and root but do not declare them.
-        private sealed partial class dh { internal object[] parentValues; internal CommonResources root; }
-        private sealed partial class dm { internal object[] parentValues; internal CommonResources root; }
-        private sealed partial class dr { internal object[] parentValues; internal CommonResources root; }
-        private sealed partial class ds { internal object[] parentValues; internal CommonResources root; }
-        private sealed partial class dx { internal object[] parentValues; internal CommonResources root; }
-        private sealed partial class ed { internal object[] parentValues; internal CommonResources root; }
-        private sealed partial class ee { internal object[] parentValues; internal CommonResources root; }
-        private sealed partial class es { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class TwoLineListItemLoader { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class GroupSelectableItemLoader { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class RadioItemNoImageButtonHidableLoader { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class RadioItemNoImageLoader { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class CutOffAngleLoader { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class NTRIPServerLoader { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class SmartPositionsServerLoader { internal object[] parentValues; internal CommonResources root; }
+        private sealed partial class DatumTransformationEditLoader { internal object[] parentValues; internal CommonResources root; }
         private sealed partial class DeviceInformationTemplate { internal object[] parentValues; internal CommonResources root; }
         private sealed partial class GeoidSeparationTemplate { internal object[] parentValues; internal CommonResources root; }
         private sealed partial class ProgressTemplate { internal object[] parentValues; internal CommonResources root; }
@@ -31,13 +31,13 @@ namespace ALRINOR.Renvirio.SurveyEngines
         }
 
         // SensorWithImage: the device row of Resources.Common.
-        private sealed partial class dn
+        private sealed partial class SensorWithImageLoader
         {
             internal object LoadDataTemplate() { return root.LoadDeviceItemTemplate(); }
         }
 
         // SeparationViewModel: the geoid separation dialog.
-        private sealed partial class eb
+        private sealed partial class SeparationLoader
         {
             internal object LoadDataTemplate() { return new GeoidSeparationTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
@@ -52,175 +52,175 @@ namespace ALRINOR.Renvirio.SurveyEngines
         }
 
         // PageTitleUnderlined
-        private sealed class df
+        private sealed class PageTitleUnderlinedLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return root.CreateUnderlinedTitleTemplate().CreateContent(); }
         }
 
         // DialogTitle
-        private sealed class dg
+        private sealed class DialogTitleLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return root.CreateAccentHeaderTemplate().CreateContent(); }
         }
 
         // SelectableListItemWithImage
-        private sealed class dj
+        private sealed class SelectableListItemWithImageLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new SelectableItemTemplate { root = root }.LoadDataTemplate(); }
         }
 
         // ActivatableListItem: a row with a switch.
-        private sealed class dk
+        private sealed class ActivatableListItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new SwitchItemTemplateLoader { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // SelectableItem
-        private sealed class dl
+        private sealed class SelectableItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return root.LoadSelectableItemTemplate(); }
         }
 
         // DataListItem
-        private sealed class dp
+        private sealed class DataListItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new ListItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // RadioItem
-        private sealed class dt
+        private sealed class RadioItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new FirstRadioItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // BTRadioItem
-        private sealed class du
+        private sealed class BTRadioItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new SecondRadioItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // DropdownItem
-        private sealed class dv
+        private sealed class DropdownItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return root.CreateDropdownItemTemplate().CreateContent(); }
         }
 
         // CheckableGroupedItem: the grouped row of piece 16.
-        private sealed class dw
+        private sealed class CheckableGroupedItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return root.LoadDataTemplate(); }
         }
 
         // AntennaInfoViewModel
-        private sealed class ec
+        private sealed class AntennaInfoLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new DeviceInformationTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // QueryItem
-        private sealed class ef
+        private sealed class QueryItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new FilterConditionTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // TaskTrackerViewModel
-        private sealed class eg
+        private sealed class TaskTrackerLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new WarningMessageTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // ProgressDialogViewModel
-        private sealed class eh
+        private sealed class ProgressDialogLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new ProgressHeaderTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // FeatureServiceValidationViewModel
-        private sealed class ei
+        private sealed class FeatureServiceValidationLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new FeatureServiceNameTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // RadioBaseStationViewModel
-        private sealed class ej
+        private sealed class RadioBaseStationLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new BaseStationTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // OccupationTimeDialogViewModel
-        private sealed class ek
+        private sealed class OccupationTimeDialogLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return CreateOccupyPointTemplate().CreateContent(); }
         }
 
         // ArcGISOnlinePublishViewModel
-        private sealed class el
+        private sealed class ArcGISOnlinePublishLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return root.CreatePublishingTemplate().CreateContent(); }
         }
 
         // ArcGISOnlinePublishRenameViewModel
-        private sealed class em
+        private sealed class ArcGISOnlinePublishRenameLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new FeatureServiceNameTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // ListItemSwitch
-        private sealed class en
+        private sealed class ListItemSwitchLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new SwitchItemTemplateLoader { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // NMEAListItemSwitch
-        private sealed class eo
+        private sealed class NMEAListItemSwitchLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new ToggleItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // ListDataExplorerViewModel
-        private sealed class ep
+        private sealed class ListDataExplorerLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new ItemListTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // CoordinateSystemInfoViewModel
-        private sealed class er
+        private sealed class CoordinateSystemInfoLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new ErrorInfoTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // TwoLineListViewItem
-        private sealed class et
+        private sealed class TwoLineListViewItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
-            internal object LoadDataTemplate() { return new dh { parentValues = parentValues, root = root }.LoadDataTemplate(); }
+            internal object LoadDataTemplate() { return new TwoLineListItemLoader { parentValues = parentValues, root = root }.LoadDataTemplate(); }
         }
 
         // RTKAutoConnectItem
-        private sealed class eu
+        private sealed class RTKAutoConnectItemLoader
         {
             internal object[] parentValues; internal CommonResources root;
             internal object LoadDataTemplate() { return new AutoConnectItemTemplate { parentValues = parentValues, root = root }.LoadDataTemplate(); }

@@ -6,7 +6,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 {
 	public partial class CommonResources : ResourceDictionary
 	{
-		private sealed partial class dh
+		private sealed partial class TwoLineListItemLoader
 		{
 			internal object LoadDataTemplate()
 			{
@@ -75,12 +75,12 @@ namespace ALRINOR.Renvirio.SurveyEngines
 			}
 		}
 
-		private sealed partial class di
+		private sealed partial class SelectableListItemLoader
 		{
 			internal object[] parentValues;
 			internal CommonResources root;
 
-			public di()
+			public SelectableListItemLoader()
 			{
 			}
 		}

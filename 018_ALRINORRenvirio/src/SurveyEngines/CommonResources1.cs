@@ -8,7 +8,7 @@ using Xamarin.Forms.Xaml;
 namespace ALRINOR.Renvirio.SurveyEngines {
 	public partial class CommonResources : global::Xamarin.Forms.ResourceDictionary {
 
-		private sealed partial class di {
+		private sealed partial class SelectableListItemLoader {
 
 			internal object LoadDataTemplate() {
 				var buttonFrame = new ButtonFrame();
