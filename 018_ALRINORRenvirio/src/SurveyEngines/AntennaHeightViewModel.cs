@@ -32,13 +32,13 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 //get the current unit type
                 ISystemSettings systemSetting = RenvirioApp.SystemSettings;
-                m_scalarRefCurrentUnit = ((IUnitSettings)((IPropertySet)systemSetting).Get("ALRINOR.Renvirio.Framework.UnitSettings")).UnitOfLength;
+                m_scalarRefCurrentUnit = ((IUnitSettings)systemSetting.Get("ALRINOR.Renvirio.Framework.UnitSettings")).UnitOfLength;
                 //create the refrence to meter
                 IScalarReferenceFactory scalarRefFactory = new ScalarReferenceFactoryClass();
                 m_scalarRefMeter = scalarRefFactory.GetScalarReferenceByType(101);
 
                 //get the antenna height
-                double dAntHN = ((ISurveySettings)(((IPropertySet)systemSetting).Get("ALRINOR.Renvirio.Framework.SurveySettings"))).AntennaHeight;
+                double dAntHN = ((ISurveySettings)(systemSetting.Get("ALRINOR.Renvirio.Framework.SurveySettings"))).AntennaHeight;
                 //get the antenna height in user's current unit type
                 m_dAntennaHt = m_scalarRefMeter.Convert(dAntHN, m_scalarRefCurrentUnit);
             }
@@ -93,7 +93,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 double ndAntHn = m_scalarRefCurrentUnit.Convert( m_dAntennaHt,m_scalarRefMeter);
                 //save the antenna height to the system setting
                 ISystemSettings systemSettings = RenvirioApp.SystemSettings;
-                ((ISurveySettings)(((IPropertySet)systemSettings).Get("ALRINOR.Renvirio.Framework.SurveySettings"))).AntennaHeight = ndAntHn;
+                ((ISurveySettings)(systemSettings.Get("ALRINOR.Renvirio.Framework.SurveySettings"))).AntennaHeight = ndAntHn;
                 systemSettings.Save();
 
                 if (OnClosed != null)

@@ -604,7 +604,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         vmStatusIndicator.OnClosed += new DialogEvents.OnClosedEventHandler(vmStatusIndicator_OnClosed);
 
                         CompositeDialogViewModel vmStatus = new CompositeDialogViewModel();
-                        ((DialogViewModelBase)vmStatus).CloseOnBackgroundClick = false;
+                        vmStatus.CloseOnBackgroundClick = false;
                         vmStatus.Content = vmStatusIndicator;
                         vmStatus.OnClosed += (DialogViewResult result) =>
                         {

@@ -30,7 +30,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
 				var arrowImage = new Image
 				{
-					Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension { Source = "arrow_down" }).ProvideValue(null),
+					Source = (ImageSource)(new ImageResourceExtension { Source = "arrow_down" }).ProvideValue(null),
 					WidthRequest = 32,
 					HeightRequest = 32,
 					Margin = new Thickness(4),

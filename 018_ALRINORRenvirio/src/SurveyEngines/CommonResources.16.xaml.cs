@@ -57,8 +57,8 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                         __value2.SetValue(VisualElement.HeightRequestProperty, 0.0);
                         __value2.Color = (Color)this["LineLight"];
                         __value2.SetValue(View.VerticalOptionsProperty, LayoutOptions.End) ;
-                        (__value1.Children).Add((View) __value2);
-                        (__value.Children).Add((View) __value1);
+                        (__value1.Children).Add(__value2);
+                        (__value.Children).Add(__value1);
                 return __value;
             }
     }

@@ -44,7 +44,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				var __o = new XamlTypeResolver(__h, typeof (ALRINOR.Renvirio.SurveyEngines.CommonResources).GetTypeInfo().Assembly);
 				__g.Add(typeof(IXamlTypeResolver), __o);
 				__g.Add(typeof(IXmlLineInfoProvider), new XmlLineInfoProvider(new XmlLineInfo(641, 49)));
-				var __i = ((IMarkupExtension)__f).ProvideValue(__g);
+				var __i = __f.ProvideValue(__g);
 				(__c).Style = (Style)__i;
 				__c.SetValue (Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter ().ConvertFromInvariantString ("Center"));
 				__k.Children.Add (__c);
@@ -74,7 +74,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				var __u = new XamlTypeResolver(__t, typeof (ALRINOR.Renvirio.SurveyEngines.CommonResources).GetTypeInfo().Assembly);
 				__s.Add(typeof(IXamlTypeResolver), __u);
 				__s.Add(typeof(IXmlLineInfoProvider), new XmlLineInfoProvider(new XmlLineInfo(642, 103)));
-				var __w = ((IMarkupExtension)__r).ProvideValue(__s);
+				var __w = __r.ProvideValue(__s);
 				(__l).MinimumTrackColor = (Color)__w;
 				__k.Children.Add (__l);
 				return __k;
@@ -119,7 +119,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				var __s = new XamlTypeResolver(__p, typeof (ALRINOR.Renvirio.SurveyEngines.CommonResources).GetTypeInfo().Assembly);
 				__g.Add(typeof(IXamlTypeResolver), __s);
 				__g.Add(typeof(IXmlLineInfoProvider), new XmlLineInfoProvider(new XmlLineInfo(647, 43)));
-				var __q = ((IMarkupExtension)__f).ProvideValue(__g);
+				var __q = __f.ProvideValue(__g);
 				(__c).Style = (Style)__q;
 				__c.SetValue (Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter ().ConvertFromInvariantString ("Start"));
 				__h.Children.Add (__c);

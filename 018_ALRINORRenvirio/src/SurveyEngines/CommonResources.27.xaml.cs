@@ -20,7 +20,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				};
 				Grid.SetColumn (occupyLabel, 0);
 				Grid.SetRow (occupyLabel, 0);
-				occupyLabel.Text = (string)((IMarkupExtension)new TransExtension { Key = "OccupyPointForLabel" }).ProvideValue (null);
+				occupyLabel.Text = (string)(new TransExtension { Key = "OccupyPointForLabel" }).ProvideValue (null);
 				grid.Children.Add (occupyLabel);
 
 				var periodEntry = new Entry {
@@ -52,7 +52,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				Grid.SetRow (conditionGrid, 1);
 
 				var arrowImage = new Image {
-					Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension { Source = "arrow_down" }).ProvideValue (null),
+					Source = (ImageSource)(new ImageResourceExtension { Source = "arrow_down" }).ProvideValue (null),
 					WidthRequest = 32d,
 					HeightRequest = 32d,
 					Margin = new Thickness (4, 8, 0, 0),

@@ -34,7 +34,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 var sharingOptions = new Label
                 {
-                    Text = (string)((IMarkupExtension)new TransExtension { Key = "SharingOptions" }).ProvideValue(null),
+                    Text = (string)(new TransExtension { Key = "SharingOptions" }).ProvideValue(null),
                     TextColor = Color.Black,
                     FontAttributes = FontAttributes.Bold,
                     FontSize = Xamarin.Forms.Device.GetNamedSize(NamedSize.Large, typeof(Label)),

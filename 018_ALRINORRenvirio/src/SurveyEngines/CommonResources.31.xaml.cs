@@ -92,7 +92,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 					var serviceProvider = new global::Xamarin.Forms.Xaml.Internals.XamlServiceProvider ();
 					serviceProvider.Add (typeof(global::Xamarin.Forms.Xaml.IProvideValueTarget), valueTarget);
 					serviceProvider.Add (typeof(global::Xamarin.Forms.Xaml.IReferenceProvider), valueTarget);
-					return ((global::Xamarin.Forms.Xaml.IMarkupExtension) resource).ProvideValue (serviceProvider);
+					return resource.ProvideValue (serviceProvider);
 				}
 			}
 		}

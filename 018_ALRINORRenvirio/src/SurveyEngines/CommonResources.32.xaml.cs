@@ -15,7 +15,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
 				var nameLabel = new Label
 				{
-					Text = (string)((IMarkupExtension)new TransExtension { Key = "Name" }).ProvideValue(null)
+					Text = (string)(new TransExtension { Key = "Name" }).ProvideValue(null)
 				};
 				stackLayout.Children.Add(nameLabel);
 
@@ -26,7 +26,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
 				var typeLabel = new Label
 				{
-					Text = (string)((IMarkupExtension)new TransExtension { Key = "Type" }).ProvideValue(null)
+					Text = (string)(new TransExtension { Key = "Type" }).ProvideValue(null)
 				};
 				stackLayout.Children.Add(typeLabel);
 
@@ -37,7 +37,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 				};
 				var typeArrowImage = new Image
 				{
-					Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension { Source = "arrow_down" }).ProvideValue(null),
+					Source = (ImageSource)(new ImageResourceExtension { Source = "arrow_down" }).ProvideValue(null),
 					WidthRequest = 32,
 					HeightRequest = 32,
 					Margin = new Thickness(4),
@@ -56,7 +56,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
 				var parametersLabel = new Label
 				{
-					Text = (string)((IMarkupExtension)new TransExtension { Key = "Parameters" }).ProvideValue(null)
+					Text = (string)(new TransExtension { Key = "Parameters" }).ProvideValue(null)
 				};
 				stackLayout.Children.Add(parametersLabel);
 
@@ -242,7 +242,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
 				var cscsModelLabel = new Label
 				{
-					Text = (string)((IMarkupExtension)new TransExtension { Key = "CSCSModel" }).ProvideValue(null)
+					Text = (string)(new TransExtension { Key = "CSCSModel" }).ProvideValue(null)
 				};
 				stackLayout.Children.Add(cscsModelLabel);
 
@@ -254,7 +254,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 				cscsGrid.SetBinding(VisualElement.IsEnabledProperty, "IsCSCSFileAvailable");
 				var cscsImage = new Image
 				{
-					Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension { Source = "Menu_Points_Light" }).ProvideValue(null),
+					Source = (ImageSource)(new ImageResourceExtension { Source = "Menu_Points_Light" }).ProvideValue(null),
 					WidthRequest = 32,
 					HeightRequest = 32,
 					Margin = new Thickness(4),

@@ -66,7 +66,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 var menuImage = new Image
                 {
-                    Source = (ImageSource)((Xamarin.Forms.Xaml.IMarkupExtension)new ALRINOR.Renvirio.XForms.ImageResourceExtension { Source = "Menu_Points_Light" }).ProvideValue(null),
+                    Source = (ImageSource)(new ALRINOR.Renvirio.XForms.ImageResourceExtension { Source = "Menu_Points_Light" }).ProvideValue(null),
                     Margin = 4,
                     WidthRequest = 32,
                     HeightRequest = 32,

@@ -102,7 +102,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                 lbl_ConfigurationValue_193_24.SetValue(global::Xamarin.Forms.Grid.RowProperty, 4);
                 gridTaskInformation_152_18.Children.Add(lbl_ConfigurationValue_193_24);
                 var lbl_PPPHeader_194_24 = new global::Xamarin.Forms.Label {
-                    Text = (string)((global::Xamarin.Forms.Xaml.IMarkupExtension)new global::ALRINOR.Renvirio.XForms.TransExtension { Key = "PPP" }).ProvideValue(null),
+                    Text = (string)(new global::ALRINOR.Renvirio.XForms.TransExtension { Key = "PPP" }).ProvideValue(null),
                 };
                 lbl_PPPHeader_194_24.SetValue(global::Xamarin.Forms.Label.FontProperty, (new global::Xamarin.Forms.FontTypeConverter()).ConvertFromInvariantString("Bold,16"));
                 lbl_PPPHeader_194_24.SetBinding(global::Xamarin.Forms.VisualElement.IsVisibleProperty, new global::Xamarin.Forms.Binding("IsPPPSupported"));

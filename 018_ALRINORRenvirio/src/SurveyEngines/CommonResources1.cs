@@ -57,7 +57,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				rootGrid.Children.Add(textStack);
 
 				var settingsImage = new Image();
-				settingsImage.Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension {
+				settingsImage.Source = (ImageSource)(new ImageResourceExtension {
 					Source = "Menu_Points_Light"
 				}).ProvideValue(null);
 				settingsImage.Margin = new Thickness(4.0);

@@ -888,7 +888,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     }
                     else
 					{
-						mvxExtensionsClass.ShowDialogViewModel(this, (MvxViewModel)MsgViewModel);
+						mvxExtensionsClass.ShowDialogViewModel(this, MsgViewModel);
                     }
 					return false;
 				}
@@ -897,7 +897,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 				// Value.
 				if (m_datumTrans != null)
 				{
-					((IDatumTransformation)m_datumTrans).HeightKind = alrinorHeightKind.alrinorHeightKindEllipsoidFixHeight;
+					m_datumTrans.HeightKind = alrinorHeightKind.alrinorHeightKindEllipsoidFixHeight;
 				}
                 if (RenvirioApp.Product == ProductType.RenvirioSmartNetGPS)
                 {

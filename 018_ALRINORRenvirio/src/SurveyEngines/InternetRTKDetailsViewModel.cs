@@ -123,7 +123,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         vmStatusIndicator.OnClosed += vmStatusIndicator_OnClosed;
 
                         CompositeDialogViewModel dlgCompositeView = new CompositeDialogViewModel();
-                        ((DialogViewModelBase)dlgCompositeView).CloseOnBackgroundClick = false;
+                        dlgCompositeView.CloseOnBackgroundClick = false;
                         dlgCompositeView.Content = vmStatusIndicator;
                         dlgCompositeView.OnClosed += (DialogViewResult result) =>
                         {

@@ -68,13 +68,13 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
 					foreach (var message in m_nmeaMsgSystem.GetLoggingInfo().Select(info => info.MessageType))
 					{
-						if (!m_ignoreList.Contains((NMEAMessageType)message))
+						if (!m_ignoreList.Contains(message))
 						{
-							var loggingInfo = m_nmeaMsgSystem.GetLoggingInfo((NMEAMessageType)message);
+							var loggingInfo = m_nmeaMsgSystem.GetLoggingInfo(message);
 							var logRate = new LoggingRateItemViewModel
 							{
-								Title = ((NMEAMessageType)message).ToString(),
-								MessageType = ((NMEAMessageType)message),
+								Title = message.ToString(),
+								MessageType = message,
 								LoggingRate = loggingInfo.LoggingRate,
 								IsActive = !double.IsNaN(loggingInfo.LoggingRate),
                                 Subtitle = NMEALoggingRateViewModel.ConvertLoggingRateToText(loggingInfo.LoggingRate)

@@ -179,7 +179,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 InvokeOnClosed(DialogViewResult.Cancel);
             });
-            ISmartPositionSettings sps = ((IPositionSettings)((IPropertySet)(Xamarin.Forms.DependencyService.Get<IApplication>().SystemSettings)).Get("ALRINOR.Renvirio.Framework.PositionSettings")).SmartPositions;
+            ISmartPositionSettings sps = ((IPositionSettings)(Xamarin.Forms.DependencyService.Get<IApplication>().SystemSettings).Get("ALRINOR.Renvirio.Framework.PositionSettings")).SmartPositions;
             this.OccupationConditions = new List<SelectableListViewItem>
             {
                 new SelectableListViewItem(){Name = Strings.OccupyPointAlways},
@@ -228,7 +228,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             try
             {
-                ISmartPositionSettings sps = (ISmartPositionSettings)((IPropertySet)(Xamarin.Forms.DependencyService.Get<IApplication>().SystemSettings)).Get("ALRINOR.Renvirio.Framework.PositionSettings+SmartPositionSettings");
+                ISmartPositionSettings sps = (ISmartPositionSettings)(Xamarin.Forms.DependencyService.Get<IApplication>().SystemSettings).Get("ALRINOR.Renvirio.Framework.PositionSettings+SmartPositionSettings");
                 if (result == DialogViewResult.Success)
                 {
                     sps.OccupationTime = Period;

@@ -68,9 +68,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     Image = "Menu_Points_Light"
                 };
 
-                Items.Add(m_itemCoordSys as SelectableListViewItem);
-                Items.Add(m_itemGeoid as SelectableListViewItem);
-                Items.Add(m_itemDatumTrf as SelectableListViewItem);
+                Items.Add(m_itemCoordSys);
+                Items.Add(m_itemGeoid);
+                Items.Add(m_itemDatumTrf);
 
                 if(RenvirioApp.Product == ProductType.Office)
                 {

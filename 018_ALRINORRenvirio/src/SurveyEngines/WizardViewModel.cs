@@ -175,7 +175,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             if (m_stkPageInfo.Count == 0)
                 return null;
 
-            PageInfo pi = (PageInfo)m_stkPageInfo.Pop();
+            PageInfo pi = m_stkPageInfo.Pop();
             if (pi != null)
             {
                 // this page is not first page of this package
@@ -186,7 +186,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             if (m_stkPageInfo.Count == 0)
                 return null;
 
-            PageInfo ppi = (PageInfo)m_stkPageInfo.Peek();
+            PageInfo ppi = m_stkPageInfo.Peek();
             m_lstWizardInfo[ppi.nInfoIndex].nCurrentPageIndex = ppi.nPageIndex;
 
             return ppi;
