@@ -56,7 +56,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// <summary>
         /// WGS84 geographic coordinate system object
         /// </summary>
-        private ISpatialReference wgs48;
+        private ISpatialReference wgs84;
         /// <summary>
         /// Renvirio application object
         /// </summary>
@@ -266,7 +266,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
 
             // Fetched before the reload because the reload compares every stored system with it.
-            wgs48 = CoordUtil.GetGeographicCoordinateSystemForWGS84(true);
+            wgs84 = CoordUtil.GetGeographicCoordinateSystemForWGS84(true);
 
             ReloadCoordinateSystems();
 
@@ -362,7 +362,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 while (currentNames != null)
                 {
                     var sr = m_spatialRefSet.GetSpatialReferenceByName(currentNames.Name);
-                    if (((IClone)sr).IsEqual((IClone)wgs48))
+                    if (((IClone)sr).IsEqual((IClone)wgs84))
                     {
                         bFoundWgs84 = true;
                     }
@@ -374,7 +374,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         Value = currentNames,
                         IsButtonVisible = false,
                         IsButtonClickable = true,
-                        IsLocked = (((IClone)sr).IsEqual((IClone)wgs48))
+                        IsLocked = (((IClone)sr).IsEqual((IClone)wgs84))
                     });
                     currentNames = coordinateSystems.Next();
                 }
@@ -387,9 +387,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     DataItems.Add(new ALRINOR.Renvirio.Framework.DataExplorerBaseViewModel.DataItem
                         {
-                            Name = wgs48.Name,
+                            Name = wgs84.Name,
                             Image = "ic_globe_light",
-                            Value = wgs48.Name,
+                            Value = wgs84.Name,
                             IsButtonVisible = false,
                             IsButtonClickable = true,
                             IsLocked = true
@@ -491,7 +491,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         foreach (SelectableListViewItem listItem in m_lstSelectedItems)
                         {
                             var sr = m_spatialRefSet.GetSpatialReferenceByName(listItem.Name);
-                            // Compares with a freshly fetched WGS84 rather than the cached wgs48.
+                            // Compares with a freshly fetched WGS84 rather than the cached wgs84.
                             if (!((IClone)sr).IsEqual((IClone)CoordUtil.GetGeographicCoordinateSystemForWGS84(true))) //dont allow to delete wgs84
                                 m_spatialRefFactory.GetSpatialReferenceSet(String.Empty).DeleteSpatialReference(sr.Name);
                             // FirstOrDefault yields null when no row has the name; removing null
@@ -578,9 +578,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     ISpatialReference currentItem = null;
                     // WGS84 is resolved from the cached object by name, because it may exist only
                     // as the appended entry and not in the stored set.
-                    if (csItem.Name.Equals(wgs48.Name))
+                    if (csItem.Name.Equals(wgs84.Name))
                     {
-                        currentItem = wgs48;
+                        currentItem = wgs84;
                     }
                     else
                     {
