@@ -25,7 +25,7 @@ namespace ALRINOR.Renvirio.GNSS
     private IRealtimeProfile m_rtProfile;
     private MvxCommand m_cmdOkBtnClicked;
     private MvxCommand m_cmdCancelBtnClicked;
-    protected BluetoothDeviceHelper m_activetItem;
+    protected BluetoothDeviceHelper m_activeItem;
     private IBluetoothManager m_btManager = DependencyService.Get<IBluetoothManager>();
     private MvxCommand<BluetoothDeviceHelper> m_cmdSelBTDevice;
     private ObservableCollection<BluetoothDeviceHelper> m_lstBtDevices;
@@ -185,10 +185,10 @@ namespace ALRINOR.Renvirio.GNSS
     {
       try
       {
-        m_rtProfile.Device.DeviceConnection = m_activetItem.DeviceConnection;
+        m_rtProfile.Device.DeviceConnection = m_activeItem.DeviceConnection;
 
         MvxNotificationMessage notificationMsg = new MvxNotificationMessage(this, MvxNotificationMessage.MessageId.BluetoothRadioAttributeChanged);
-        notificationMsg.Parameters = m_activetItem.DeviceConnection;
+        notificationMsg.Parameters = m_activeItem.DeviceConnection;
 
         m_messenger.Publish<MvxNotificationMessage>(notificationMsg);
 
@@ -206,7 +206,7 @@ namespace ALRINOR.Renvirio.GNSS
       {
         StopScan();
 
-        if (m_activetItem == null)
+        if (m_activeItem == null)
         {
           ShowErrorMessage(SurveyEngines.Strings.MsgNoBTDeviceSelected);
           return;
@@ -230,12 +230,12 @@ namespace ALRINOR.Renvirio.GNSS
     {
       try
       {
-        if (m_activetItem != null)
-          m_activetItem.IsActive = false;
+        if (m_activeItem != null)
+          m_activeItem.IsActive = false;
 
         StopScan();
         item.IsActive = true;
-        m_activetItem = item;
+        m_activeItem = item;
       }
       catch (Exception ex)
       {
@@ -270,7 +270,7 @@ namespace ALRINOR.Renvirio.GNSS
       {
         StopScan();
 
-        if (m_activetItem == null)
+        if (m_activeItem == null)
         {
           ShowErrorMessage(SurveyEngines.Strings.MsgNoBTDeviceSelected);
           return false;

@@ -61,7 +61,7 @@ namespace ALRINOR.Renvirio.GNSS
         {
           StopScan();
 
-          if (m_activetItem == null)
+          if (m_activeItem == null)
           {
             ShowErrorMessage(SurveyEngines.Strings.MsgNoBTDeviceSelected);
             return false;
