@@ -113,18 +113,18 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
         }
 
-        DataExplorerBaseViewModel.DataItem _yourSelectedItem;
+        DataExplorerBaseViewModel.DataItem _selectedItem;
 
         public DataExplorerBaseViewModel.DataItem SelectedItem
         {
-            get { return _yourSelectedItem; }
+            get { return _selectedItem; }
             // Stores the item and then runs its SelectCommand, if it has one, with the item as
             // argument. Clearing the selection to null runs nothing.
             set
             {
-                SetProperty(ref _yourSelectedItem, value);
-                if (_yourSelectedItem != null)
-                    _yourSelectedItem.SelectCommand?.Execute(_yourSelectedItem);
+                SetProperty(ref _selectedItem, value);
+                if (_selectedItem != null)
+                    _selectedItem.SelectCommand?.Execute(_selectedItem);
             }
         }
 

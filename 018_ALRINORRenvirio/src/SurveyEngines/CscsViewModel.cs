@@ -54,19 +54,19 @@ namespace ALRINOR.Renvirio.SurveyEngines {
         public string Title {
             get { return Strings.CSCSModel; } 
         }
-        DataExplorerBaseViewModel.DataItem _yourSelectedItem;
+        DataExplorerBaseViewModel.DataItem _selectedItem;
 
         /// <summary>
         /// The item itself is passed to its own SelectCommand, so the selection logic lives in the
         /// command. Setting null only clears the property.
         /// </summary>
         public DataExplorerBaseViewModel.DataItem SelectedItem {
-            get { return _yourSelectedItem; }
+            get { return _selectedItem; }
             set {
 
-                SetProperty(ref _yourSelectedItem, value, "SelectedItem");
-                if(_yourSelectedItem != null)
-                    _yourSelectedItem?.SelectCommand?.Execute(_yourSelectedItem);
+                SetProperty(ref _selectedItem, value, "SelectedItem");
+                if(_selectedItem != null)
+                    _selectedItem?.SelectCommand?.Execute(_selectedItem);
 
             }
         }

@@ -78,7 +78,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// </summary>
         private List<DataItem> m_lstSelectedItems;
         private IGeoidFileManager m_geoidFileManager = DependencyService.Get<IGeoidFileManager>();
-        private DataItem _yourSelectedItem;
+        private DataItem _selectedItem;
         #endregion
 
         #region Constructors
@@ -654,13 +654,13 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// </summary>
         public DataItem SelectedItem
         {
-            get { return _yourSelectedItem; }
+            get { return _selectedItem; }
             set
             {
-                SetProperty(ref _yourSelectedItem, value);
-                if (_yourSelectedItem != null)
+                SetProperty(ref _selectedItem, value);
+                if (_selectedItem != null)
                 {
-                    _yourSelectedItem.SelectCommand?.Execute(_yourSelectedItem);
+                    _selectedItem.SelectCommand?.Execute(_selectedItem);
                 }
             }
         }
