@@ -22,7 +22,6 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				NameScope.SetNameScope(__k, nameScope);
 				__k.SetValue (StackLayout.MarginProperty, new Thickness (10.0));
 				__e.Key = "ItemHeader";
-				var __f = __e;
 				var __g = new XamlServiceProvider();
 				__d.Path = "CutOffAngle";
 				var __j = ((IMarkupExtension<BindingBase>)__d).ProvideValue(null);
@@ -44,7 +43,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				var __o = new XamlTypeResolver(__h, typeof (ALRINOR.Renvirio.SurveyEngines.CommonResources).GetTypeInfo().Assembly);
 				__g.Add(typeof(IXamlTypeResolver), __o);
 				__g.Add(typeof(IXmlLineInfoProvider), new XmlLineInfoProvider(new XmlLineInfo(641, 49)));
-				var __i = __f.ProvideValue(__g);
+				var __i = __e.ProvideValue(__g);
 				(__c).Style = (Style)__i;
 				__c.SetValue (Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter ().ConvertFromInvariantString ("Center"));
 				__k.Children.Add (__c);
@@ -55,7 +54,6 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				__l.SetValue (Slider.MaximumProperty, 15.0);
 				__l.SetValue (Slider.MaximumTrackColorProperty, Color.Gray);
 				__m.Key = "LineLight";
-				var __r = __m;
 				var __s = new XamlServiceProvider();
 				var __v = new SimpleValueTargetProvider(new object[] { __l, __k }.Concat(parentValues).ToArray(), Slider.MinimumTrackColorProperty, nameScope);
 				__s.Add(typeof(IProvideValueTarget), __v);
@@ -74,7 +72,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				var __u = new XamlTypeResolver(__t, typeof (ALRINOR.Renvirio.SurveyEngines.CommonResources).GetTypeInfo().Assembly);
 				__s.Add(typeof(IXamlTypeResolver), __u);
 				__s.Add(typeof(IXmlLineInfoProvider), new XmlLineInfoProvider(new XmlLineInfo(642, 103)));
-				var __w = __r.ProvideValue(__s);
+				var __w = __m.ProvideValue(__s);
 				(__l).MinimumTrackColor = (Color)__w;
 				__k.Children.Add (__l);
 				return __k;
@@ -97,7 +95,6 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				NameScope.SetNameScope(__h, nameScope);
 				__h.SetValue (StackLayout.MarginProperty, new Thickness (20.0));
 				__d.Key = "ItemHeader";
-				var __f = __d;
 				var __g = new XamlServiceProvider();
 				__e.Path = "Title";
 				var __r = ((IMarkupExtension<BindingBase>)__e).ProvideValue(null);
@@ -119,7 +116,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				var __s = new XamlTypeResolver(__p, typeof (ALRINOR.Renvirio.SurveyEngines.CommonResources).GetTypeInfo().Assembly);
 				__g.Add(typeof(IXamlTypeResolver), __s);
 				__g.Add(typeof(IXmlLineInfoProvider), new XmlLineInfoProvider(new XmlLineInfo(647, 43)));
-				var __q = __f.ProvideValue(__g);
+				var __q = __d.ProvideValue(__g);
 				(__c).Style = (Style)__q;
 				__c.SetValue (Label.HorizontalTextAlignmentProperty, new TextAlignmentConverter ().ConvertFromInvariantString ("Start"));
 				__h.Children.Add (__c);
