@@ -11,11 +11,11 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 
         private object LoadDataTemplate() {
 
-                    var __value = new StackLayout { Margin = new Thickness (0.0, 0.0, 0.0, 0.0) };
+                    var layout = new StackLayout { Margin = new Thickness (0.0, 0.0, 0.0, 0.0) };
 
-                    var __value1 = new Grid ();
-                    __value1.SetBinding(VisualElement.IsVisibleProperty, new Binding {Path = "IsVisible", Mode = BindingMode.Default,});
-                    __value1.Triggers.Add(
+                    var grid = new Grid ();
+                    grid.SetBinding(VisualElement.IsVisibleProperty, new Binding {Path = "IsVisible", Mode = BindingMode.Default,});
+                    grid.Triggers.Add(
                 new DataTrigger (typeof(Grid)) {
                     Binding = new Binding {Path = "Level", Mode = BindingMode.Default,},
                 Setters = {
@@ -51,15 +51,15 @@ namespace ALRINOR.Renvirio.SurveyEngines {
                     expandButton.SetValue(View.MarginProperty, new Thickness (4.0));
                     rowLayout.Children.Add(expandButton);
 
-                    __value1.Children.Add(rowLayout);
+                    grid.Children.Add(rowLayout);
 
-                        var __value2 = new BoxView ();
-                        __value2.SetValue(VisualElement.HeightRequestProperty, 0.0);
-                        __value2.Color = (Color)this["LineLight"];
-                        __value2.SetValue(View.VerticalOptionsProperty, LayoutOptions.End) ;
-                        (__value1.Children).Add(__value2);
-                        (__value.Children).Add(__value1);
-                return __value;
+                        var separator = new BoxView ();
+                        separator.SetValue(VisualElement.HeightRequestProperty, 0.0);
+                        separator.Color = (Color)this["LineLight"];
+                        separator.SetValue(View.VerticalOptionsProperty, LayoutOptions.End) ;
+                        (grid.Children).Add(separator);
+                        (layout.Children).Add(grid);
+                return layout;
             }
     }
 }
