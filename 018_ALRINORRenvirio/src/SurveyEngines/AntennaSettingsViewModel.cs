@@ -269,7 +269,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             object oCutOffAngle;
 
-            m_surveyEngSettings.Get(15000, out oCutOffAngle);
+            m_surveyEngSettings.Get((int)RenvirioSettingsKey.SurveyEngineCutOffAngle, out oCutOffAngle);
 
             return (oCutOffAngle.ToString() + "°");
         }

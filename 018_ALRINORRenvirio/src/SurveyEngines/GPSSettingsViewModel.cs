@@ -191,7 +191,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             //get the stored value for the current unit setting
             object vsetting;
-            m_zApp.SurveyEngine.Settings.Get(15000, out vsetting);
+            m_zApp.SurveyEngine.Settings.Get((int)RenvirioSettingsKey.SurveyEngineCutOffAngle, out vsetting);
             //convert it to the string with the correct unit text and return         
             return vsetting.ToString() + "°";
         }
