@@ -86,7 +86,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 					}
 
 					if (gnss == null)
-						m_gnssSettings.Set(115000, driver.ID);
+						m_gnssSettings.Set((int)PrivateGNSSSurveyEngineSettingIDs.SurveyDeviceDriverID, driver.ID);
 					else
 						m_zcApp.SurveyEngine.Device = gnss as IGNSSDevice;
 				}
