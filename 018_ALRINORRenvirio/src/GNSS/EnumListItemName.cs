@@ -1,7 +1,7 @@
 namespace ALRINOR.Renvirio.GNSS
 {
   /// <summary>
-  /// The survey screens read an EnumListItem's text as Name (017's EnumListItem keeps it as DisplayText).
+  /// The survey screens read an EnumListItem's text as Name (EnumListItem itself keeps it as DisplayText).
   /// </summary>
   public static class EnumListItemName
   {
