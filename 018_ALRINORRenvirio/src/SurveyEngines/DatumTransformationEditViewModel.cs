@@ -746,7 +746,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                     m_datumTrans.Name = m_strTransName;
                     m_datumTrans.Created = DateTime.Now;
-                    m_datumTrans.Datum1 = m_spatialRefFactory.GetDatumByType(6326);
+                    m_datumTrans.Datum1 = m_spatialRefFactory.GetDatumByType((int)alrinorDatumType.alrinorDatumWGS1984);
                     m_datumTrans.Datum2 = m_spatialRef.Datum;
                     m_datumTrans.TransformationDirection = alrinorTransformationDirection.alrinorTransformationForward;
                 }

@@ -93,7 +93,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
             try {
                 IRenvirioApplication RenvirioApp = DependencyService.Get<IRenvirioApplication>();
                 ISpatialReferenceFactory spatRefFac = new SpatialReferenceFactoryClass();
-                ISpatialReference spatialReference =  spatRefFac.CreateGeographicCoordinateSystem("WGS 1984", spatRefFac.GetDatumByType(6326));
+                ISpatialReference spatialReference =  spatRefFac.CreateGeographicCoordinateSystem("WGS 1984", spatRefFac.GetDatumByType((int)alrinorDatumType.alrinorDatumWGS1984));
 
                 IGeoid geoid = new GeoidClass();
 
