@@ -8,7 +8,7 @@ using Xamarin.Forms.Xaml;
 namespace ALRINOR.Renvirio.SurveyEngines {
 	public partial class CommonResources : global::Xamarin.Forms.ResourceDictionary {
 
-		private sealed partial class di {
+		private sealed partial class SelectableListItemLoader {
 
 			internal object LoadDataTemplate() {
 				var buttonFrame = new ButtonFrame();
@@ -57,7 +57,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 				rootGrid.Children.Add(textStack);
 
 				var settingsImage = new Image();
-				settingsImage.Source = (ImageSource)((IMarkupExtension)new ImageResourceExtension {
+				settingsImage.Source = (ImageSource)(new ImageResourceExtension {
 					Source = "Menu_Points_Light"
 				}).ProvideValue(null);
 				settingsImage.Margin = new Thickness(4.0);
