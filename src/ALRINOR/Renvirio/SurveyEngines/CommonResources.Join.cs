@@ -1,5 +1,5 @@
 /*
- * Joins the pieces of CommonResources: InitializeComponent (CommonResources.2.xaml.cs) builds every
+ * Joins the pieces of CommonResources: InitializeComponent (CommonResources.InitializeComponent.cs) builds every
  * template through a loader { parentValues, root }.LoadDataTemplate. The loaders below give the
  * pieces that lack them those two fields, and stand for the loaders that the dictionary names but
  * that stand in the pieces under other names (the template each one hands on to is named at it).
