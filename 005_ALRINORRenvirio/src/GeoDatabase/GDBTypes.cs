@@ -1,8 +1,8 @@
 using SQLite;
 using System;
 using System.Diagnostics.CodeAnalysis;
-using ZGV = ALRINOR.Renvirio.Survey.SyncState;
-using ZGT = ALRINOR.Renvirio.Survey.SyncType;
+using SyncState = ALRINOR.Renvirio.Survey.SyncState;
+using SyncType = ALRINOR.Renvirio.Survey.SyncType;
 using ALRINOR.Renvirio.Geometry;
 using System.Xml.Serialization;
 
@@ -76,7 +76,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         [Column("SyncId")]
         public Int64? SyncId { get; set; }
         [Column("SyncType")]
-        public ZGT? SyncType { get; set; }
+        public SyncType? SyncType { get; set; }
         [Column("SyncTarget")]
         public string SyncTarget { get; set; }
 
@@ -106,7 +106,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
             set { m_dt = value.Kind == DateTimeKind.Utc ? value : DatabaseEngine.ConvertTimeToUTC(value); }
         }
 		[Column("State")]
-		public ZGV State { get; set; }
+		public SyncState State { get; set; }
     }
 
     [Table("GDB_FeatureAttachment")]
@@ -139,7 +139,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
             set { m_dt = value.Kind == DateTimeKind.Utc ? value : DatabaseEngine.ConvertTimeToUTC(value); }
         }
         [Column("State")]
-        public ZGV? State { get; set; }
+        public SyncState? State { get; set; }
 
     }
 
