@@ -119,12 +119,12 @@ namespace ALRINOR.Renvirio.Framework
         {
             m_layout.RemoveAllViews();
             // Number of rows is the tool count divided by four, rounded up. For example, 10 tools
-            // gives liner 2, likosr 2, so 3 rows of 4, 4 and 2. With 8 tools likosr is 0 and there
+            // gives rows 2, remainder 2, so 3 rows of 4, 4 and 2. With 8 tools remainder is 0 and there
             // are 2 full rows; with 0 tools no rows are added.
-            int liner = m_category.NumberOfTools / 4;
-            int likosr = m_category.NumberOfTools % 4;
-            if (likosr != 0) liner++;
-            for (int i = 0; i < liner; i++)
+            int rows = m_category.NumberOfTools / 4;
+            int remainder = m_category.NumberOfTools % 4;
+            if (remainder != 0) rows++;
+            for (int i = 0; i < rows; i++)
             {
 
                 LinearLayout layoutParent = new LinearLayout(this.Activity);
@@ -136,10 +136,10 @@ namespace ALRINOR.Renvirio.Framework
                 l1.Width = ViewGroup.LayoutParams.MatchParent;
                 l1.Height = ViewGroup.LayoutParams.WrapContent;
                 layoutParent.LayoutParameters = l1;
-                int cc = 4;
+                int columns = 4;
                 // Only the last row is short, and only when the count isn't a multiple of four.
-                if (i == liner - 1 && likosr != 0) cc = likosr;
-                for (int j = 0; j < cc; j++)
+                if (i == rows - 1 && remainder != 0) columns = remainder;
+                for (int j = 0; j < columns; j++)
                 {
                     ToolButtonCtrl button = new ToolButtonCtrl(this.Activity);
                     // Flat tool index is column plus four per row. For example, row 2, column 1
