@@ -1163,17 +1163,17 @@ namespace ALRINOR.Renvirio.AppCore
                             }
                             else if (value.Type == JTokenType.Integer)
                             {
-                                var msSince1975 = (long) value;
-                                var date = new DateTime(1970, 1, 1).AddMilliseconds(msSince1975);
+                                var msSince1970 = (long) value;
+                                var date = new DateTime(1970, 1, 1).AddMilliseconds(msSince1970);
                                 ((IRow)feature).SetValue(i, TimeZoneInfo.ConvertTimeFromUtc(date, TimeZoneInfo.Local));
                             }
                             else if (value.Type == JTokenType.String)
                             {
                                 // A string of digits such as "1000" is treated as milliseconds;
                                 // any other string is stored as the raw text.
-                                if (long.TryParse((string) value, out var msSince1975))
+                                if (long.TryParse((string) value, out var msSince1970))
                                 {
-                                    var date = new DateTime(1970, 1, 1).AddMilliseconds(msSince1975);
+                                    var date = new DateTime(1970, 1, 1).AddMilliseconds(msSince1970);
                                     ((IRow)feature).SetValue(i,
                                         TimeZoneInfo.ConvertTimeFromUtc(date, TimeZoneInfo.Local));
                                 }
