@@ -1605,11 +1605,11 @@ namespace ALRINOR.Renvirio.AppCore
                         var first = firstElement.Name.LocalName;
                         var firstChild = firstElement.Elements().First().Name.LocalName;
 
-                        var sss = new XElement(xNsGml + first);
+                        var xMultiGeometry = new XElement(xNsGml + first);
                         var xLineStringMember = new XElement(xNsGml + firstChild);
                         xLineStringMember.Add(xLineString);
-                        sss.Add(xLineStringMember);
-                        xGeomProp.Add(sss);
+                        xMultiGeometry.Add(xLineStringMember);
+                        xGeomProp.Add(xMultiGeometry);
                     }
                     else
                     {
@@ -1713,11 +1713,11 @@ namespace ALRINOR.Renvirio.AppCore
                         var first = firstElement.Name.LocalName;
                         var firstChild = firstElement.Elements().First().Name.LocalName;
                         
-                        var sss = new XElement(xNsGml + first);
+                        var xMultiGeometry = new XElement(xNsGml + first);
                         var xLineStringMember = new XElement(xNsGml + firstChild);
                         xLineStringMember.Add(xPolygon);
-                        sss.Add(xLineStringMember);
-                        xGeomProp.Add(sss);
+                        xMultiGeometry.Add(xLineStringMember);
+                        xGeomProp.Add(xMultiGeometry);
                     }
                     else
                     {
