@@ -49,8 +49,8 @@ namespace ALRINOR.Renvirio.AppCore
                 EnsureBindingContextSet(savedInstanceState);
 
                 var view = (BindingContext as MvxAndroidBindingContext).BindingInflate(Resource.Layout.placement_dialog, null);
-                var view2 = new Android.Graphics.Rect();
-                Activity.Window.DecorView.GetWindowVisibleDisplayFrame(view2);
+                var visibleFrame = new Android.Graphics.Rect();
+                Activity.Window.DecorView.GetWindowVisibleDisplayFrame(visibleFrame);
 
                 builder.SetView(view);
             }
