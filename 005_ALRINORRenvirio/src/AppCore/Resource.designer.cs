@@ -1,5 +1,5 @@
-// The Android resource ids of part 005 (the class Xamarin.Android generates from the library's Resources folder),
-// one per name the code uses and per layout file in 005_ALRINORRenvirio/Resources (the other layout, drawable and style files are not in the repo).
+// The Android resource ids of ALRINOR.Renvirio.AppCore (the class Xamarin.Android generates from the library's Resources folder),
+// one per name the code uses and per layout file in that Resources folder (the other layout, drawable and style files are not in the repo).
 #pragma warning disable 1591
 
 namespace ALRINOR.Renvirio.AppCore
