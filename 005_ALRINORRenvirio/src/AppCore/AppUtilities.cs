@@ -888,13 +888,13 @@ namespace ALRINOR.Renvirio.AppCore
                 var vPoint = (IPoint2)pt;
                 double? m = double.IsNaN(vPoint.M) ? (double?)null : vPoint.M;
                 if (!aoLayerInfo.HasZ && !aoLayerInfo.HasM)
-                    jArrayPointCollection.Add(new JArray((double)pt.X, (double)pt.Y));
+                    jArrayPointCollection.Add(new JArray(pt.X, pt.Y));
                 else if (aoLayerInfo.HasZ && !aoLayerInfo.HasM)
-                    jArrayPointCollection.Add(new JArray((double)pt.X, (double)pt.Y, (double)pt.Z));
+                    jArrayPointCollection.Add(new JArray(pt.X, pt.Y, pt.Z));
                 else if (aoLayerInfo.HasZ && aoLayerInfo.HasM)
-                    jArrayPointCollection.Add(new JArray((double)pt.X, (double)pt.Y, (double)pt.Z, m));
+                    jArrayPointCollection.Add(new JArray(pt.X, pt.Y, pt.Z, m));
                 else
-                    jArrayPointCollection.Add(new JArray((double)pt.X, (double)pt.Y, m));
+                    jArrayPointCollection.Add(new JArray(pt.X, pt.Y, m));
             }
 
             JObject oGeomJsonObject = null;
@@ -1140,13 +1140,13 @@ namespace ALRINOR.Renvirio.AppCore
                             break;
                         case alrinorFieldType.FLOAT:
                             if (((float?) value).HasValue)
-                                ((IRow)feature).SetValue(i, (float)(float)value);
+                                ((IRow)feature).SetValue(i, (float)value);
                             else
                                 ((IRow)feature).SetValue(i, null);
                             break;
                         case alrinorFieldType.REAL64:
                             if (((double?) value).HasValue)
-                                ((IRow)feature).SetValue(i, (double)(double)value);
+                                ((IRow)feature).SetValue(i, (double)value);
                             else
                                 ((IRow)feature).SetValue(i, null);
                             break;

@@ -186,7 +186,7 @@ namespace ALRINOR.Renvirio.AppCore
                 m_paintText = new Paint(PaintFlags.AntiAlias);
                 // 18 dp text scaled to pixels, for example 36 px at density 2.0; this paint only
                 // measures the longest name in Show.
-                m_paintText.TextSize = (float)m_fDispDensity * (float)c_nTextSize;
+                m_paintText.TextSize = m_fDispDensity * c_nTextSize;
                 m_paintText.Color = Color.White;
                 m_paintText.FakeBoldText = true;
 

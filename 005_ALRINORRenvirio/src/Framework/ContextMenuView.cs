@@ -123,7 +123,7 @@ namespace ALRINOR.Renvirio.Framework
                     // still hit the bubble.
                     for (int i = 0; i < m_listTouchSurfaces.Count; i++)
                     {
-                        IContextMenuItem item = m_listMenuItems[i] as IContextMenuItem;
+                        IContextMenuItem item = m_listMenuItems[i];
                         if (m_listTouchSurfaces[i].IsInside(new Point((int)x, (int)y)))
                         {
                             // An item with a sub-menu hides this menu, which stays attached to its

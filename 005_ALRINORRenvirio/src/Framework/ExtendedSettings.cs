@@ -649,7 +649,7 @@ namespace ALRINOR.Renvirio.Framework
                 PropertySet properties = (PropertySet)Get(strName);
                 IWebServiceConnection connection = (IWebServiceConnection)wmsService;
 
-                wmsService.Name = (string) strName;
+                wmsService.Name = strName;
                 connection.Url = (string)properties.Get("Url");
                 connection.User = (string)properties.Get("User");
                 connection.Password = (string)properties.Get("Password");
@@ -746,7 +746,7 @@ namespace ALRINOR.Renvirio.Framework
                 
                 IWebServiceConnection connection = (IWebServiceConnection)wfsService;
 
-                wfsService.Name = (string) strName;
+                wfsService.Name = strName;
                 connection.Url = (string)properties.Get("Url");
                 connection.User = (string)properties.Get("User");
                 connection.Password = (string)properties.Get("Password");

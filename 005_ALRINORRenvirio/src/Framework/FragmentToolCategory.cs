@@ -149,7 +149,7 @@ namespace ALRINOR.Renvirio.Framework
 
                     l1 = button.LayoutParameters as LinearLayout.LayoutParams;
                     // 5 dp in pixels; at density 2.0 each side gets a 10 px margin.
-                    int mar = (int)((float)5 * m_dm.Density);
+                    int mar = (int)(5 * m_dm.Density);
                     l1.TopMargin = l1.RightMargin = l1.BottomMargin = l1.LeftMargin = mar;
 
                 }
