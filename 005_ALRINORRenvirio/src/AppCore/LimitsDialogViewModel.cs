@@ -54,11 +54,11 @@ namespace ALRINOR.Renvirio.AppCore
 
             // The unit abbreviation is read once, so a unit change while the dialog is open does
             // not appear here.
-            m_metricUnit = (((IPropertySet)m_settings).Get(UnitSettings.Name) as UnitSettings).UnitOfLength.Abbreviation;
+            m_metricUnit = (m_settings.Get(UnitSettings.Name) as UnitSettings).UnitOfLength.Abbreviation;
 
             // The doubles are copied rather than bound to the settings object, so Cancel leaves
             // PositionSettings exactly as it was.
-            PositionSettings posSet = ((IPropertySet)m_settings).Get(PositionSettings.Name) as PositionSettings;
+            PositionSettings posSet = m_settings.Get(PositionSettings.Name) as PositionSettings;
             AccuracyLimit2D = posSet.Limits.AccuracyLimit2D;
             AccuracyLimit3D = posSet.Limits.AccuracyLimit3D;
             AccuracyLimitHeight = posSet.Limits.AccuracyLimitHeight;
@@ -138,7 +138,7 @@ namespace ALRINOR.Renvirio.AppCore
         {
             try
             {
-                PositionSettings positionSettings = ((IPropertySet)m_settings).Get(PositionSettings.Name) as PositionSettings;
+                PositionSettings positionSettings = m_settings.Get(PositionSettings.Name) as PositionSettings;
                 if (result == DialogViewResult.OK)
                 {
                     positionSettings.Limits.AccuracyLimit2D = AccuracyLimit2D;

@@ -45,7 +45,7 @@ namespace ALRINOR.Renvirio.AppCore
                 InvokeOnClosed(DialogViewResult.Cancel);
             });
 
-            m_metricUnit = (((IPropertySet)m_settings).Get(UnitSettings.Name) as UnitSettings).UnitOfLength.Abbreviation;
+            m_metricUnit = (m_settings.Get(UnitSettings.Name) as UnitSettings).UnitOfLength.Abbreviation;
             // Cancel does not restore these starting values; any edits remain on the instance
             // whatever the result.
             OffsetX = offsetX;

@@ -48,10 +48,10 @@ namespace ALRINOR.Renvirio.AppCore
             });
 
             // Read once; a unit change during the dialog is not reflected.
-            m_metricUnit = (((IPropertySet)m_settings).Get(UnitSettings.Name) as UnitSettings).UnitOfLength.Abbreviation;
+            m_metricUnit = (m_settings.Get(UnitSettings.Name) as UnitSettings).UnitOfLength.Abbreviation;
 
             // Values are copied, so edits made before Cancel never reach the settings.
-            PositionSettings posSet = ((IPropertySet)m_settings).Get(PositionSettings.Name) as PositionSettings;
+            PositionSettings posSet = m_settings.Get(PositionSettings.Name) as PositionSettings;
             TimeInterval = posSet.Streaming.TimeInterval;
             DistanceInterval = posSet.Streaming.DistanceInterval;
         }
@@ -105,7 +105,7 @@ namespace ALRINOR.Renvirio.AppCore
             try
             {
                 // Fetched again at close and changed in place.
-                PositionSettings positionSettings = ((IPropertySet)m_settings).Get(PositionSettings.Name) as PositionSettings;
+                PositionSettings positionSettings = m_settings.Get(PositionSettings.Name) as PositionSettings;
                 if (result == DialogViewResult.OK)
                 {
                     positionSettings.Streaming.TimeInterval = TimeInterval;

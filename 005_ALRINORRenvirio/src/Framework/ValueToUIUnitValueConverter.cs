@@ -49,7 +49,7 @@ namespace ALRINOR.Renvirio.Framework
 
 				if ( scalarRef != null )
 				{
-					var assignedUnit = ((IPropertySet)RenvirioApp.GetInstance().SystemSettings).Get( UnitSettings.Name ) as UnitSettings;
+					var assignedUnit = RenvirioApp.GetInstance().SystemSettings.Get( UnitSettings.Name ) as UnitSettings;
 					// The base type code of the stored unit picks the matching display unit from
 					// the settings.
 					IScalarReference convertToUnit = assignedUnit.GetUnitByType( (alrinorScalarReferenceBaseType)scalarRef.Base.Code );
@@ -81,7 +81,7 @@ namespace ALRINOR.Renvirio.Framework
 
 				if ( scalarRef != null )
 				{
-					var assignedUnit = ((IPropertySet)RenvirioApp.GetInstance().SystemSettings).Get( UnitSettings.Name ) as UnitSettings;
+					var assignedUnit = RenvirioApp.GetInstance().SystemSettings.Get( UnitSettings.Name ) as UnitSettings;
 					IScalarReference convertToUnit = assignedUnit.GetUnitByType( (alrinorScalarReferenceBaseType)scalarRef.Base.Code );
 					if ( convertToUnit != null )
 						return convertToUnit.Convert( value , scalarRef );
