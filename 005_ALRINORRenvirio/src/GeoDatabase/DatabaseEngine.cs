@@ -1067,12 +1067,12 @@ namespace ALRINOR.Renvirio.GeoDatabase
             }
 
             // finally register delegates
-            DatabaseEngine.RegisterMethod_ObjectClass_GetAttachments(((ComObjectRoot)ftClass).m_ip, this.m_fpGetAttachments);
-            DatabaseEngine.RegisterMethod_ObjectClass_SaveAttachment(((ComObjectRoot)ftClass).m_ip, this.m_fpSaveAttachment);
-            DatabaseEngine.RegisterMethod_ObjectClass_DeleteAttachment(((ComObjectRoot)ftClass).m_ip, this.m_fpDeleteAttachment);
-            DatabaseEngine.RegisterMethod_ObjectClass_GetGnssMetadata(((ComObjectRoot)ftClass).m_ip, this.m_fpGetGnssMetadata);
-            DatabaseEngine.RegisterMethod_ObjectClass_IsSynchronizable(((ComObjectRoot)ftClass).m_ip, this.m_fpIsSynchronizable);
-            DatabaseEngine.RegisterMethod_ObjectClass_SetObjectSynchronizationData(((ComObjectRoot)ftClass).m_ip, this.m_fpSetObjectSynchronizationData);
+            DatabaseEngine.RegisterMethod_ObjectClass_GetAttachments(ftClass.m_ip, this.m_fpGetAttachments);
+            DatabaseEngine.RegisterMethod_ObjectClass_SaveAttachment(ftClass.m_ip, this.m_fpSaveAttachment);
+            DatabaseEngine.RegisterMethod_ObjectClass_DeleteAttachment(ftClass.m_ip, this.m_fpDeleteAttachment);
+            DatabaseEngine.RegisterMethod_ObjectClass_GetGnssMetadata(ftClass.m_ip, this.m_fpGetGnssMetadata);
+            DatabaseEngine.RegisterMethod_ObjectClass_IsSynchronizable(ftClass.m_ip, this.m_fpIsSynchronizable);
+            DatabaseEngine.RegisterMethod_ObjectClass_SetObjectSynchronizationData(ftClass.m_ip, this.m_fpSetObjectSynchronizationData);
         }
 
         /// <summary>
@@ -1091,12 +1091,12 @@ namespace ALRINOR.Renvirio.GeoDatabase
             m_fpSetObjectSynchronizationData = IntPtr.Zero;
 
             // Unregister methods
-            DatabaseEngine.UnregisterMethod_ObjectClass_GetAttachments(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_SaveAttachment(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_DeleteAttachment(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_GetGnssMetadata(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_IsSynchronizable(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_SetObjectSynchronizationData(((ComObjectRoot)ftClass).m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_GetAttachments(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_SaveAttachment(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_DeleteAttachment(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_GetGnssMetadata(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_IsSynchronizable(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_SetObjectSynchronizationData(ftClass.m_ip);
         }
 
         /// <summary>
