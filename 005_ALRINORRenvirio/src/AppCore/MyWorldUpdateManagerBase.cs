@@ -449,8 +449,7 @@ namespace ALRINOR.Renvirio.AppCore
             log.Debug(strStream);
             TextReader reader = new StringReader(strStream);
             XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
-            UpdateResponse resp = (UpdateResponse)serializer.Deserialize(xmlReader);
-            return resp;
+            return (UpdateResponse)serializer.Deserialize(xmlReader);
         }
 
         protected enum ReturnCode

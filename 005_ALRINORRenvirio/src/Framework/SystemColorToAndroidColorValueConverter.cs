@@ -14,8 +14,7 @@ namespace ALRINOR.Renvirio.Framework
         
         protected override Android.Graphics.Color Convert(System.Drawing.Color value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var color = new Android.Graphics.Color(value.R, value.G, value.B, value.A);
-            return color;
+            return new Android.Graphics.Color(value.R, value.G, value.B, value.A);
             
         }
         

@@ -25,8 +25,7 @@ namespace ALRINOR.Renvirio.Framework
 
 			Assembly assembly = Assembly.Load( strAssemblyFile );
 			Type t = assembly.GetType( String.IsNullOrEmpty( strAssemblyNamespace ) ? strClassName : strAssemblyNamespace + "." + strClassName ) ?? assembly.GetType( strClassName );
-			ITool tool = (ITool)Activator.CreateInstance( t );
-			return tool;
+			return (ITool)Activator.CreateInstance( t );
 		}
 	}
 }

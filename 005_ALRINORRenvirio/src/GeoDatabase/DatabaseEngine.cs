@@ -213,8 +213,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
                 int nFCID = ftClass.Id;
                 string strTable = typeof(GDB_FVToSP).Name;
                 var command = CreateCommand($"SELECT * FROM {strTable} WHERE FCID={nFCID} AND FOID={lngOID}{(string.IsNullOrEmpty(strQuery) ? "" : " AND " + strQuery)}");
-                List<GDB_FVToSP> lst = command.ExecuteQuery<GDB_FVToSP>();
-                return lst;
+                return command.ExecuteQuery<GDB_FVToSP>();
             }
             catch (Exception e)
             {
@@ -232,8 +231,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
             {
                 string strTable = typeof(GDB_FVToSP).Name;
                 var command = CreateCommand($"SELECT * FROM {strTable} WHERE SPID={nSPID}");
-                List<GDB_FVToSP> lst = command.ExecuteQuery<GDB_FVToSP>();
-                return lst;
+                return command.ExecuteQuery<GDB_FVToSP>();
             }
             catch (Exception e)
             {
