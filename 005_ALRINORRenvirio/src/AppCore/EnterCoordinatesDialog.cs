@@ -55,7 +55,7 @@ namespace ALRINOR.Renvirio.AppCore
 				dlg.SetOnKeyListener(new DialogOnKeyListener(
 					keycode => keycode == Keycode.Back
 					));
-				var topView1 = new OnKeyListener(
+				var enterKeyListener = new OnKeyListener(
 							(view1, keycode, arg3) =>
 							{
 								// On Enter the view named by the current view's NextFocusDownId
