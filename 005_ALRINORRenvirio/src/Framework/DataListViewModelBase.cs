@@ -637,10 +637,10 @@ namespace ALRINOR.Renvirio.Framework
 						// added to the download. The loop walks a copy because it adds to files.
 						foreach (string item in files.Where(x => x.EndsWith(".gml", StringComparison.OrdinalIgnoreCase)).ToList())
 						{
-							string item2 = item.Substring(0, item.Length - 4) + ".xsd";
-							if (System.IO.File.Exists(item2))
+							string xsdFile = item.Substring(0, item.Length - 4) + ".xsd";
+							if (System.IO.File.Exists(xsdFile))
 							{
-								files.Add(item2);
+								files.Add(xsdFile);
 							}
 						}
 						foreach (string file in files)
@@ -649,12 +649,12 @@ namespace ALRINOR.Renvirio.Framework
 							// for that one file. All the downloads are chained with
 							// CombineDownloads into one transfer, so a single set of events covers
 							// them all.
-							IFileTransfer t2 = m_fileTransferClient.Download(
+							IFileTransfer transfer = m_fileTransferClient.Download(
 								file.Substring(0, file.LastIndexOf('/')),
 								m_downloadDir,
 								new FileNameTransferFilter(Path.GetFileName(file), false)
 							);
-							fileTransfer = (fileTransfer == null) ? t2 : m_fileTransferClient.CombineDownloads(fileTransfer, t2);
+							fileTransfer = (fileTransfer == null) ? transfer : m_fileTransferClient.CombineDownloads(fileTransfer, transfer);
 						}
 						DownloadVisibleFiles(fileTransfer);
 					}
