@@ -357,17 +357,17 @@ namespace ALRINOR.Renvirio.Framework
                     // Each row sits 60 degrees further round the wheel, shifted by the drag as a
                     // fraction of a row. At rest the rows are at -60, 0 and 60 degrees, and a drag
                     // of half a row adds 30 degrees to each.
-                    double dRaidus = (i + fRelScrolled) * Math.PI / 3;
+                    double dAngle = (i + fRelScrolled) * Math.PI / 3;
                     // Rows turned past 90 degrees either way lie behind the wheel; they get the
                     // empty rect and so draw nothing.
-                    if (dRaidus * Math.Sign(dRaidus) <= Math.PI / 2 && iPos >= 0 && iPos < m_listTags.Count)
+                    if (dAngle * Math.Sign(dAngle) <= Math.PI / 2 && iPos >= 0 && iPos < m_listTags.Count)
                     {
                         // The drawn height is rowHeight*cos(angle), and the row's centre lies
                         // rowHeight*sin(angle) from the wheel centre. For a 70 pixel row at 60
                         // degrees, that is 35 pixels tall, centred about 60.6 pixels below the
                         // centre.
-                        double dXp = m_listBmp[0].Height * Math.Cos(dRaidus);
-                        double dYp = m_listBmp[0].Height * Math.Sin(dRaidus) + m_fRollRadius;
+                        double dXp = m_listBmp[0].Height * Math.Cos(dAngle);
+                        double dYp = m_listBmp[0].Height * Math.Sin(dAngle) + m_fRollRadius;
 
                         rectCurDraw = new RectF();
                         rectCurDraw.Left = m_iFrameWidth;
