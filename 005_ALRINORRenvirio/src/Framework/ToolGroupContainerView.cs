@@ -256,14 +256,14 @@ namespace ALRINOR.Renvirio.Framework
             LayoutParams tc_param = m_toolScroller.LayoutParameters as LayoutParams;
 
             // Placement rules, with a 1080 px screen: a row wider than the screen fills the width
-            // (-1 is MatchParent) and scrolls. A control in the left half starts the row at
+            // (MatchParent) and scrolls. A control in the left half starts the row at
             // ctrlLeft if it fits; otherwise the row is shifted left so its right edge meets the
             // screen edge (width 900, ctrlLeft 300 gives LeftMargin 180). A control in the right
             // half ends the row at ctrlRight when it fits (ctrlRight 1000, width 520 gives
             // RightMargin 80); otherwise the row starts at 0.
             if (toolContainerWidth > metrics.WidthPixels)
             {
-                tc_param.Width = -1;
+                tc_param.Width = ViewGroup.LayoutParams.MatchParent;
                 tc_param.AddRule(LayoutRules.AlignParentLeft);
             }
             else if (ctrlLeft < metrics.WidthPixels / 2)
