@@ -68,7 +68,7 @@ namespace ALRINOR.Renvirio.AppCore
         private void OnDownloadFinished(string finishedfile)
         {
             var nm = Android.App.NotificationManager.FromContext(Application.Context);
-            nm.Cancel(10011);
+            nm.Cancel(AppUtilities.UpdateNotificationId);
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace ALRINOR.Renvirio.AppCore
                     }
 
                     var nm = Android.App.NotificationManager.FromContext(Application.Context);
-                    nm.Notify(10011, notificationBuilder.Build());
+                    nm.Notify(AppUtilities.UpdateNotificationId, notificationBuilder.Build());
                 }
                 catch (Exception e)
                 {
@@ -190,7 +190,7 @@ namespace ALRINOR.Renvirio.AppCore
                     }
 
                     var nm = Android.App.NotificationManager.FromContext(Application.Context);
-                    nm.Notify(10011, notificationBuilder.Build());
+                    nm.Notify(AppUtilities.UpdateNotificationId, notificationBuilder.Build());
                 }
                 catch (Exception e)
                 {
@@ -219,7 +219,7 @@ namespace ALRINOR.Renvirio.AppCore
                         .SetContentText(string.Format("{0} ({1} MB)", Strings.Loading, percent));
 
                     var nm = Android.App.NotificationManager.FromContext(Application.Context);
-                    nm.Notify(10011, notificationBuilder.Build());
+                    nm.Notify(AppUtilities.UpdateNotificationId, notificationBuilder.Build());
                 }
                 catch (Exception e)
                 {

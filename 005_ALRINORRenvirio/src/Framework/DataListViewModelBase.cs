@@ -933,7 +933,7 @@ namespace ALRINOR.Renvirio.Framework
 							// A notification with this id is updated if one already exists.
 							// Otherwise a new one is added, so repeated downloads reuse a single
 							// entry.
-							var notification = m_NotificationManager.Find(10005);
+							var notification = m_NotificationManager.Find(AppUtilities.DownloadNotificationId);
 							if (notification != null)
 							{
 								notification.Message = "";
@@ -942,7 +942,7 @@ namespace ALRINOR.Renvirio.Framework
 							}
 							else
 							{
-								var currentNotification = new Notification(10005, (m_fileSelectionController as ICloudStorageFileSelectionController).FilesDownloadSuccess, "");
+								var currentNotification = new Notification(AppUtilities.DownloadNotificationId, (m_fileSelectionController as ICloudStorageFileSelectionController).FilesDownloadSuccess, "");
 								InvokeOnMainThread(() => NotificationManager.GetInstance().Add(currentNotification));
 							}
 						}
@@ -1020,7 +1020,7 @@ namespace ALRINOR.Renvirio.Framework
 				if (controller != null)
 				{
 					var resumeNotification = new Notification();
-					resumeNotification.ID = 10006;
+					resumeNotification.ID = AppUtilities.ResumeNotificationId;
 					resumeNotification.Title = controller.ResumeDownloadTitle;
 					resumeNotification.Message = controller.ResumeDownloadMessage;
 					(resumeNotification as INotificationMessageEvents).NotificationClicked += (notification) =>

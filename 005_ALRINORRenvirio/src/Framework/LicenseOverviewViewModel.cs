@@ -304,7 +304,7 @@ namespace ALRINOR.Renvirio.Framework {
             Notification notification = new Notification();
             notification.Title = title;
             notification.Message = message;
-            notification.ID = 10012;
+            notification.ID = AppUtilities.LicenseNotificationId;
 
             InvokeOnMainThread(() => {
                 try
