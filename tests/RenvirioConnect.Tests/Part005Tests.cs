@@ -9,9 +9,9 @@ using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Part 005: the update manager's requests go to the base address the setting names; the licence
+    // The update manager's requests go to the base address the setting names; the licence
     // server stand-in (stubs/licence-server) refuses them.
-    public class Part005Tests
+    public class UpdateManagerTests
     {
         private static Process StartLicenceServer(int port)
         {
