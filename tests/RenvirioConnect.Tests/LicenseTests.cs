@@ -10,7 +10,7 @@ using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Part 005: the licence manager with the native stand-in (stubs/native, which holds no licence
+    // The licence manager with the native stand-in (stubs/native, which holds no licence
     // and decodes no key): a key file is refused and the app's product stays not licensed.
     public class LicenseTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Part 005: the settings file written by SystemSettingsManager.Save (BinaryFormatter) and read back by Load.
+    // The settings file written by SystemSettingsManager.Save (BinaryFormatter) and read back by Load.
     public class SettingsTests
     {
         [Fact]
