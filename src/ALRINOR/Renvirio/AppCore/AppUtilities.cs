@@ -888,13 +888,13 @@ namespace ALRINOR.Renvirio.AppCore
                 var vPoint = (IPoint2)pt;
                 double? m = double.IsNaN(vPoint.M) ? (double?)null : vPoint.M;
                 if (!aoLayerInfo.HasZ && !aoLayerInfo.HasM)
-                    jArrayPointCollection.Add(new JArray((double)pt.X, (double)pt.Y));
+                    jArrayPointCollection.Add(new JArray(pt.X, pt.Y));
                 else if (aoLayerInfo.HasZ && !aoLayerInfo.HasM)
-                    jArrayPointCollection.Add(new JArray((double)pt.X, (double)pt.Y, (double)pt.Z));
+                    jArrayPointCollection.Add(new JArray(pt.X, pt.Y, pt.Z));
                 else if (aoLayerInfo.HasZ && aoLayerInfo.HasM)
-                    jArrayPointCollection.Add(new JArray((double)pt.X, (double)pt.Y, (double)pt.Z, m));
+                    jArrayPointCollection.Add(new JArray(pt.X, pt.Y, pt.Z, m));
                 else
-                    jArrayPointCollection.Add(new JArray((double)pt.X, (double)pt.Y, m));
+                    jArrayPointCollection.Add(new JArray(pt.X, pt.Y, m));
             }
 
             JObject oGeomJsonObject = null;
@@ -1140,13 +1140,13 @@ namespace ALRINOR.Renvirio.AppCore
                             break;
                         case alrinorFieldType.FLOAT:
                             if (((float?) value).HasValue)
-                                ((IRow)feature).SetValue(i, (float)(float)value);
+                                ((IRow)feature).SetValue(i, (float)value);
                             else
                                 ((IRow)feature).SetValue(i, null);
                             break;
                         case alrinorFieldType.REAL64:
                             if (((double?) value).HasValue)
-                                ((IRow)feature).SetValue(i, (double)(double)value);
+                                ((IRow)feature).SetValue(i, (double)value);
                             else
                                 ((IRow)feature).SetValue(i, null);
                             break;
@@ -1163,17 +1163,17 @@ namespace ALRINOR.Renvirio.AppCore
                             }
                             else if (value.Type == JTokenType.Integer)
                             {
-                                var msSince1975 = (long) value;
-                                var date = new DateTime(1970, 1, 1).AddMilliseconds(msSince1975);
+                                var msSince1970 = (long) value;
+                                var date = new DateTime(1970, 1, 1).AddMilliseconds(msSince1970);
                                 ((IRow)feature).SetValue(i, TimeZoneInfo.ConvertTimeFromUtc(date, TimeZoneInfo.Local));
                             }
                             else if (value.Type == JTokenType.String)
                             {
                                 // A string of digits such as "1000" is treated as milliseconds;
                                 // any other string is stored as the raw text.
-                                if (long.TryParse((string) value, out var msSince1975))
+                                if (long.TryParse((string) value, out var msSince1970))
                                 {
-                                    var date = new DateTime(1970, 1, 1).AddMilliseconds(msSince1975);
+                                    var date = new DateTime(1970, 1, 1).AddMilliseconds(msSince1970);
                                     ((IRow)feature).SetValue(i,
                                         TimeZoneInfo.ConvertTimeFromUtc(date, TimeZoneInfo.Local));
                                 }
@@ -1605,11 +1605,11 @@ namespace ALRINOR.Renvirio.AppCore
                         var first = firstElement.Name.LocalName;
                         var firstChild = firstElement.Elements().First().Name.LocalName;
 
-                        var sss = new XElement(xNsGml + first);
+                        var xMultiGeometry = new XElement(xNsGml + first);
                         var xLineStringMember = new XElement(xNsGml + firstChild);
                         xLineStringMember.Add(xLineString);
-                        sss.Add(xLineStringMember);
-                        xGeomProp.Add(sss);
+                        xMultiGeometry.Add(xLineStringMember);
+                        xGeomProp.Add(xMultiGeometry);
                     }
                     else
                     {
@@ -1713,11 +1713,11 @@ namespace ALRINOR.Renvirio.AppCore
                         var first = firstElement.Name.LocalName;
                         var firstChild = firstElement.Elements().First().Name.LocalName;
                         
-                        var sss = new XElement(xNsGml + first);
+                        var xMultiGeometry = new XElement(xNsGml + first);
                         var xLineStringMember = new XElement(xNsGml + firstChild);
                         xLineStringMember.Add(xPolygon);
-                        sss.Add(xLineStringMember);
-                        xGeomProp.Add(sss);
+                        xMultiGeometry.Add(xLineStringMember);
+                        xGeomProp.Add(xMultiGeometry);
                     }
                     else
                     {

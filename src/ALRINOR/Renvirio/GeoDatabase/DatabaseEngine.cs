@@ -213,8 +213,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
                 int nFCID = ftClass.Id;
                 string strTable = typeof(GDB_FVToSP).Name;
                 var command = CreateCommand($"SELECT * FROM {strTable} WHERE FCID={nFCID} AND FOID={lngOID}{(string.IsNullOrEmpty(strQuery) ? "" : " AND " + strQuery)}");
-                List<GDB_FVToSP> lst = command.ExecuteQuery<GDB_FVToSP>();
-                return lst;
+                return command.ExecuteQuery<GDB_FVToSP>();
             }
             catch (Exception e)
             {
@@ -232,8 +231,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
             {
                 string strTable = typeof(GDB_FVToSP).Name;
                 var command = CreateCommand($"SELECT * FROM {strTable} WHERE SPID={nSPID}");
-                List<GDB_FVToSP> lst = command.ExecuteQuery<GDB_FVToSP>();
-                return lst;
+                return command.ExecuteQuery<GDB_FVToSP>();
             }
             catch (Exception e)
             {
@@ -1067,12 +1065,12 @@ namespace ALRINOR.Renvirio.GeoDatabase
             }
 
             // finally register delegates
-            DatabaseEngine.RegisterMethod_ObjectClass_GetAttachments(((ComObjectRoot)ftClass).m_ip, this.m_fpGetAttachments);
-            DatabaseEngine.RegisterMethod_ObjectClass_SaveAttachment(((ComObjectRoot)ftClass).m_ip, this.m_fpSaveAttachment);
-            DatabaseEngine.RegisterMethod_ObjectClass_DeleteAttachment(((ComObjectRoot)ftClass).m_ip, this.m_fpDeleteAttachment);
-            DatabaseEngine.RegisterMethod_ObjectClass_GetGnssMetadata(((ComObjectRoot)ftClass).m_ip, this.m_fpGetGnssMetadata);
-            DatabaseEngine.RegisterMethod_ObjectClass_IsSynchronizable(((ComObjectRoot)ftClass).m_ip, this.m_fpIsSynchronizable);
-            DatabaseEngine.RegisterMethod_ObjectClass_SetObjectSynchronizationData(((ComObjectRoot)ftClass).m_ip, this.m_fpSetObjectSynchronizationData);
+            DatabaseEngine.RegisterMethod_ObjectClass_GetAttachments(ftClass.m_ip, this.m_fpGetAttachments);
+            DatabaseEngine.RegisterMethod_ObjectClass_SaveAttachment(ftClass.m_ip, this.m_fpSaveAttachment);
+            DatabaseEngine.RegisterMethod_ObjectClass_DeleteAttachment(ftClass.m_ip, this.m_fpDeleteAttachment);
+            DatabaseEngine.RegisterMethod_ObjectClass_GetGnssMetadata(ftClass.m_ip, this.m_fpGetGnssMetadata);
+            DatabaseEngine.RegisterMethod_ObjectClass_IsSynchronizable(ftClass.m_ip, this.m_fpIsSynchronizable);
+            DatabaseEngine.RegisterMethod_ObjectClass_SetObjectSynchronizationData(ftClass.m_ip, this.m_fpSetObjectSynchronizationData);
         }
 
         /// <summary>
@@ -1091,12 +1089,12 @@ namespace ALRINOR.Renvirio.GeoDatabase
             m_fpSetObjectSynchronizationData = IntPtr.Zero;
 
             // Unregister methods
-            DatabaseEngine.UnregisterMethod_ObjectClass_GetAttachments(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_SaveAttachment(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_DeleteAttachment(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_GetGnssMetadata(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_IsSynchronizable(((ComObjectRoot)ftClass).m_ip);
-            DatabaseEngine.UnregisterMethod_ObjectClass_SetObjectSynchronizationData(((ComObjectRoot)ftClass).m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_GetAttachments(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_SaveAttachment(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_DeleteAttachment(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_GetGnssMetadata(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_IsSynchronizable(ftClass.m_ip);
+            DatabaseEngine.UnregisterMethod_ObjectClass_SetObjectSynchronizationData(ftClass.m_ip);
         }
 
         /// <summary>
