@@ -5,9 +5,9 @@ using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Part 020: the WKT (.prj) model that CoordUtil reads and writes, CoordUtil's local TM rule, and the
+    // The WKT (.prj) model that CoordUtil reads and writes, CoordUtil's local TM rule, and the
     // equipment number SystemInfo keeps in the handheld's manufacturing data (decoded by stubs/native).
-    public class Part020Tests
+    public class CoordUtilAndSystemInfoTests
     {
         const string TmWkt =
             "PROJCS[\"Local_TM\",GEOGCS[\"GCS_WGS_1984\",DATUM[\"D_WGS_1984\",SPHEROID[\"WGS_1984\",6378137.0,298.257223563]]," +
