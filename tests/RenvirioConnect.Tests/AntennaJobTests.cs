@@ -8,7 +8,7 @@ using Xunit;
 namespace RenvirioConnect.Tests
 {
     /// <summary>
-    /// Issue 15 as a user does it on the host: Antenna, pick the paired antenna (the receiver stand-in
+    /// The antenna job as a user does it on the host: Antenna, pick the paired antenna (the receiver stand-in
     /// on a free port), the engine connects it and the licence check of its driver refuses, with the
     /// app's connection error, whose notification opens the antenna search; after a restart the engine takes the saved
     /// antenna again.

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Part 019: the scale bar's unit choice, its rounded length, and the bar hidden when it would stand for more than 2000 km.
+    // UIControls: the scale bar's unit choice, its rounded length, and the bar hidden when it would stand for more than 2000 km.
     public class UIControlsScaleBarTests
     {
         [Theory]

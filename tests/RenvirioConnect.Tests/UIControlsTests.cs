@@ -12,7 +12,7 @@ using Xunit;
 
 namespace RenvirioConnect.Tests
 {
-    // Part 019: ItemsControl lays out one view per item and follows the source collection; the draggable
+    // UIControls: ItemsControl lays out one view per item and follows the source collection; the draggable
     // list's moves; the decimal entry's filter.
     public class UIControlsTests
     {
