@@ -1,5 +1,5 @@
 // Stands in for Android.Content.Res.AssetManager (the files packed into the app as assets) and for
-// Context.Assets, which this stand-in lacked (added for parts 019/020: CoordUtil opens its grid model
+// Context.Assets, which this stand-in lacked (added for the app: CoordUtil opens its grid model
 // archive there, CustomDecimalEntryRenderer a font). The assets are the files in assets/ beside the app
 // (copied there by the app's project) and in the folder that ANDROID_STANDIN_ASSETS names (default: <storage>/assets).
 using System.IO;

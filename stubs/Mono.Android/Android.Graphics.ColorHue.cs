@@ -1,4 +1,4 @@
-// Stands in for Android.Graphics.Color.GetHue, which this stand-in lacked (added for part 019's ColorUtils).
+// Stands in for Android.Graphics.Color.GetHue, which this stand-in lacked (added for the app's ColorUtils).
 using System;
 
 namespace Android.Graphics

@@ -1,5 +1,5 @@
 // Stands in for Android's raw GNSS API (Android.Locations: GnssStatus, GnssMeasurementsEvent, GnssClock,
-// GnssMeasurement, GnssNavigationMessage and their callbacks and enums), added for part 015's
+// GnssMeasurement, GnssNavigationMessage and their callbacks and enums), added for the app's
 // GeneralLocationProvider. The Android values of the enums; this stand-in's phone reports fixes only
 // (ANDROID_STANDIN_GPS), no raw measurements, so no callback is ever called.
 using System;

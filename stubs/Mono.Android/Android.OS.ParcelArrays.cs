@@ -1,5 +1,5 @@
 // Stands in for the Android OS parcels (Android.OS.Parcel): the float and int array members the
-// location service's binder stubs (part 017) marshal satellite data with.
+// location service's binder stubs (Com.Alrinor.Renvirio) marshal satellite data with.
 namespace Android.OS
 {
     public sealed partial class Parcel

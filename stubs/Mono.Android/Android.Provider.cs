@@ -1,5 +1,5 @@
 // Stands in for Android.Provider.Settings.Secure (the system's secure settings), which this stand-in
-// lacked (added for part 020's SystemInfo.IsLocationEnabled). A setting "name" is read from
+// lacked (added for the app's SystemInfo.IsLocationEnabled). A setting "name" is read from
 // ANDROID_STANDIN_SECURE_<NAME>; location is on (high accuracy, GPS and network) unless the settings say otherwise.
 using System;
 using Android.Content;

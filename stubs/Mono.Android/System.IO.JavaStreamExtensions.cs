@@ -1,4 +1,4 @@
-// Stands in for the Stream.IsDataAvailable extension that part 015's Bluetooth adapter calls (the Java
+// Stands in for the Stream.IsDataAvailable extension that the app's BluetoothDataAdapter calls (the Java
 // reflection it also calls, Object.Class, Class.GetDeclaredMethods and Reflect.Method, is in Java.Lang.cs).
 using System;
 

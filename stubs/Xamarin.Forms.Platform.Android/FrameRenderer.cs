@@ -1,5 +1,5 @@
 // Stands in for FrameRenderer and ViewExtensions of Xamarin.Forms.Platform.Android: the renderer of a
-// Xamarin.Forms Frame (an Android view that follows the Frame); ViewExtensions is named by part 019 only.
+// Xamarin.Forms Frame (an Android view that follows the Frame); ViewExtensions is named by ButtonFrameRenderer only.
 using Android.Content;
 
 namespace Xamarin.Forms.Platform.Android
