@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's native library SystemUtilities: the COM-style object runtime that
- * every wrapper of part 004 calls (AddRef, Release, QueryInterface, IClone). It holds the one
+ * every wrapper in ALRINOR.Renvirio calls (AddRef, Release, QueryInterface, IClone). It holds the one
  * object table that the SpatialReferences and Geometry stand-ins register their objects in.
  */
 #include "su.h"
@@ -119,7 +119,7 @@ char *su_utf8(const uint16_t *w) {
     return s;
 }
 
-/* ---- exports called by 004 ComObjectRoot / ComObject<T> / IClone ---- */
+/* ---- exports called by ComObjectRoot / ComObject<T> / IClone ---- */
 
 SU_EXPORT uint32_t AddRef(void *ip) {
     uint32_t n = 0;
@@ -171,7 +171,7 @@ SU_EXPORT int32_t IClone_IsEqual(void *ip, void *other, int32_t *equal) {
     return S_OK;
 }
 
-/* ---- application folders (004 Sys.GetApplicationPath) ---- */
+/* ---- application folders (Sys.GetApplicationPath) ---- */
 
 static int mkdirs(char *path) {
     for (char *p = path + 1; *p; p++)

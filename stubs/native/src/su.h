@@ -20,7 +20,7 @@
 
 typedef struct { uint32_t d1; uint16_t d2, d3; uint8_t d4[8]; } IID;
 
-/* The SAFEARRAY layout that 004 SafeArray marshals (one dimension of doubles). */
+/* The SAFEARRAY layout that ALRINOR.Renvirio.SafeArray marshals (one dimension of doubles). */
 typedef struct {
     uint16_t cDims, fFeatures;
     uint32_t cbElements, cLocks;
