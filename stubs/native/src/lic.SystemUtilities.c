@@ -1,9 +1,9 @@
 /*
  * Stand-in for the licence entry points of the maker's native library SystemUtilities that the
- * app's licence manager (LicenseManager) calls. The stand-in holds no licence store and
+ * app's licence manager (part 005 LicenseManager) calls. The stand-in holds no licence store and
  * decodes no key: no key is accepted, added or decoded, no licence is installed for any product,
  * and the device has no production key. The app's own rules then treat every product as not
- * licensed. It also decodes the handheld's manufacturing data for SystemInfo (DecodeSystemInfo).
+ * licensed. It also decodes the handheld's manufacturing data for 020 SystemInfo (DecodeSystemInfo).
  */
 #include "su.h"
 #include <string.h>
@@ -62,7 +62,7 @@ SU_EXPORT int32_t DecodeLicenseInfo(const char *key, uint32_t *serialNumber, uin
     return 0;
 }
 
-/* The handheld's manufacturing data block (SystemInfo.GetEquipmentInfo): the equipment number is
+/* The handheld's manufacturing data block (020 SystemInfo.GetEquipmentInfo): the equipment number is
  * its first four bytes in the machine's byte order, as SystemInfo.SetEquipmentId writes them. What
  * else the block holds is not known, so the serial number, hardware number and sensor type are 0. */
 SU_EXPORT int32_t DecodeSystemInfo(const uint8_t *data, uint32_t *equipmentId, uint32_t *serialNumber, int64_t *hardwareNumber, uint8_t *sensorType) {
