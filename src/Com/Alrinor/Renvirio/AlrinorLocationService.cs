@@ -61,13 +61,13 @@ namespace Com.Alrinor.Renvirio
                         return true;
                     }
                     break;
-                case 1:
+                case TransactionIsLicensed:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     bool _result = IsLicensed();
                     reply.WriteNoException();
                     reply.WriteInt(((_result) ? (1) : (0)));
                     return true;
-                case 2:
+                case TransactionAddServiceEventListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     global::Android.OS.IBinder _arg0 = null;
                     _arg0 = data.ReadStrongBinder();
@@ -75,7 +75,7 @@ namespace Com.Alrinor.Renvirio
                     reply.WriteNoException();
                     reply.WriteInt(_result1);
                     return true;
-                case 3:
+                case TransactionRemoveServiceEventListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     int _arg0_2 = 0;
                     _arg0_2 = data.ReadInt();
@@ -85,19 +85,19 @@ namespace Com.Alrinor.Renvirio
                     reply.WriteNoException();
                     reply.WriteInt(((_result2) ? (1) : (0)));
                     return true;
-                case 4:
+                case TransactionGetCurrentPosition:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     IAlrinorPosition _result3 = this.GetCurrentPosition();
                     reply.WriteNoException();
                     reply.WriteStrongBinder((_result3 != null) ? (((global::Android.OS.IInterface)_result3).AsBinder()) : (null));
                     return true;
-                case 5:
+                case TransactionGetNewRawDataLogger:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     Com.Alrinor.Renvirio.Gnss.IAlrinorRawDataLogger _result4 = this.GetNewRawDataLogger();
                     reply.WriteNoException();
                     reply.WriteStrongBinder((_result4 != null) ? (((global::Android.OS.IInterface)_result4).AsBinder()) : (null));
                     return true;
-                case 6:
+                case TransactionAddNmeaMessageListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     Com.Alrinor.Renvirio.Gnss.INmeaMessageListener _arg0_6 = null;
                     _arg0_6 = Com.Alrinor.Renvirio.Gnss.INmeaMessageListenerStub.AsInterface(data.ReadStrongBinder());
@@ -105,7 +105,7 @@ namespace Com.Alrinor.Renvirio
                     reply.WriteNoException();
                     reply.WriteInt(((_result6) ? (1) : (0)));
                     return true;
-                case 7:
+                case TransactionRemoveNmeaMessageListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     Com.Alrinor.Renvirio.Gnss.INmeaMessageListener _arg0_7 = null;
                     _arg0_7 = Com.Alrinor.Renvirio.Gnss.INmeaMessageListenerStub.AsInterface(data.ReadStrongBinder());
@@ -113,7 +113,7 @@ namespace Com.Alrinor.Renvirio
                     reply.WriteNoException();
                     reply.WriteInt(((_result7) ? (1) : (0)));
                     return true;
-                case 8:
+                case TransactionAddPositionListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     IAlrinorPositionListener _arg0_8 = null;
                     _arg0_8 = IAlrinorPositionListenerStub.AsInterface(data.ReadStrongBinder());
@@ -121,7 +121,7 @@ namespace Com.Alrinor.Renvirio
                     reply.WriteNoException();
                     reply.WriteInt(((_result8) ? (1) : (0)));
                     return true;
-                case 9:
+                case TransactionRemovePositionListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     IAlrinorPositionListener _arg0_9 = null;
                     _arg0_9 = IAlrinorPositionListenerStub.AsInterface(data.ReadStrongBinder());
@@ -428,14 +428,14 @@ namespace Com.Alrinor.Renvirio
                         return true;
                     }
                     break;
-                case 1:
+                case TransactionOnNMEAMessage:
                     data.EnforceInterface(IAlrinorLocationServiceEventsStub.descriptor);
                     string _arg0 = null;
                     _arg0 = data.ReadString();
                     this.OnNMEAMessage(_arg0);
                     reply.WriteNoException();
                     return true;
-                case 2:
+                case TransactionOnPositionChanged:
                     data.EnforceInterface(IAlrinorLocationServiceEventsStub.descriptor);
 
                     double _arg0_1 = 0;
@@ -459,7 +459,7 @@ namespace Com.Alrinor.Renvirio
                     this.OnPositionChanged(_arg0_1, _arg1, _arg2, _arg3, _arg4, _arg5);
                     reply.WriteNoException();
                     return true;
-                case 3:
+                case TransactionOnSatellitesChanged:
                     data.EnforceInterface(IAlrinorLocationServiceEventsStub.descriptor);
                     int _arg0_2 = 0;
                     _arg0_2 = data.ReadInt();
@@ -607,85 +607,85 @@ namespace Com.Alrinor.Renvirio
                         return true;
                     }
                     break;
-                case 1:
+                case TransactionGetX:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _result = this.GetX();
                     reply.WriteNoException();
                     reply.WriteDouble(_result);
                     return true;
-                case 2:
+                case TransactionSetX:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _arg0 = 0;
                     _arg0 = data.ReadDouble();
                     this.SetX(_arg0);
                     reply.WriteNoException();
                     return true;
-                case 3:
+                case TransactionGetY:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _result2 = this.GetY();
                     reply.WriteNoException();
                     reply.WriteDouble(_result2);
                     return true;
-                case 4:
+                case TransactionSetY:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _arg0_2 = 0;
                     _arg0_2 = data.ReadDouble();
                     this.SetY(_arg0_2);
                     reply.WriteNoException();
                     return true;
-                case 5:
+                case TransactionGetZ:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _result5 = this.GetZ();
                     reply.WriteNoException();
                     reply.WriteDouble(_result5);
                     return true;
-                case 6:
+                case TransactionSetZ:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _arg0_3 = 0;
                     _arg0_3 = data.ReadDouble();
                     this.SetZ(_arg0_3);
                     reply.WriteNoException();
                     return true;
-                case 7:
+                case TransactionGetPositionType:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     int _result7 = this.GetPositionType();
                     reply.WriteNoException();
                     reply.WriteInt(_result7);
                     return true;
-                case 8:
+                case TransactionSetPositionType:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     int _arg0_4 = 0;
                     _arg0_4 = data.ReadInt();
                     this.SetPositionType(_arg0_4);
                     reply.WriteNoException();
                     return true;
-                case 9:
+                case TransactionGetPositionAccuracy:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _result9 = this.GetPositionAccuracy();
                     reply.WriteNoException();
                     reply.WriteDouble(_result9);
                     return true;
-                case 10:
+                case TransactionSetPositionAccuracy:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _arg0_5 = 0;
                     _arg0_5 = data.ReadDouble();
                     this.SetPositionAccuracy(_arg0_5);
                     reply.WriteNoException();
                     return true;
-                case 11:
+                case TransactionGetHeightAccuracy:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _result11 = this.GetHeightAccuracy();
                     reply.WriteNoException();
                     reply.WriteDouble(_result11);
                     return true;
-                case 12:
+                case TransactionSetHeightAccuracy:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _arg0_6 = 0;
                     _arg0_6 = data.ReadDouble();
                     this.SetHeightAccuracy(_arg0_6);
                     reply.WriteNoException();
                     return true;
-                case 13:
+                case TransactionSetCoordinates:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
                     double _arg0_7 = 0;
                     _arg0_7 = data.ReadDouble();
