@@ -55,7 +55,7 @@ namespace Com.Alrinor.Renvirio
             switch (code)
             {
                 default:
-                    if (code == 1598968902)
+                    if (code == global::Android.OS.BinderConsts.InterfaceTransaction)
                     {
                         reply.WriteString(IAlrinorLocationServiceStub.descriptor);
                         return true;
@@ -422,7 +422,7 @@ namespace Com.Alrinor.Renvirio
             switch (code)
             {
                 default:
-                    if (code == 1598968902)
+                    if (code == global::Android.OS.BinderConsts.InterfaceTransaction)
                     {
                         reply.WriteString(IAlrinorLocationServiceEventsStub.descriptor);
                         return true;
@@ -601,7 +601,7 @@ namespace Com.Alrinor.Renvirio
             switch (code)
             {
                 default:
-                    if (code == 1598968902)
+                    if (code == global::Android.OS.BinderConsts.InterfaceTransaction)
                     {
                         reply.WriteString(IAlrinorPositionStub.descriptor);
                         return true;
