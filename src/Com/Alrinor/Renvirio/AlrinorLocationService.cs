@@ -89,13 +89,13 @@ namespace Com.Alrinor.Renvirio
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     IAlrinorPosition _result3 = this.GetCurrentPosition();
                     reply.WriteNoException();
-                    reply.WriteStrongBinder((_result3 != null) ? (((global::Android.OS.IInterface)_result3).AsBinder()) : (null));
+                    reply.WriteStrongBinder((_result3 != null) ? (_result3.AsBinder()) : (null));
                     return true;
                 case TransactionGetNewRawDataLogger:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
                     Com.Alrinor.Renvirio.Gnss.IAlrinorRawDataLogger _result4 = this.GetNewRawDataLogger();
                     reply.WriteNoException();
-                    reply.WriteStrongBinder((_result4 != null) ? (((global::Android.OS.IInterface)_result4).AsBinder()) : (null));
+                    reply.WriteStrongBinder((_result4 != null) ? (_result4.AsBinder()) : (null));
                     return true;
                 case TransactionAddNmeaMessageListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
@@ -270,7 +270,7 @@ namespace Com.Alrinor.Renvirio
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (listener.AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionAddNmeaMessageListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -291,7 +291,7 @@ namespace Com.Alrinor.Renvirio
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (listener.AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionRemoveNmeaMessageListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -312,7 +312,7 @@ namespace Com.Alrinor.Renvirio
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (listener.AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionAddPositionListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -333,7 +333,7 @@ namespace Com.Alrinor.Renvirio
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (listener.AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionRemovePositionListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -354,7 +354,7 @@ namespace Com.Alrinor.Renvirio
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (listener.AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionAddSatelliteSystemListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
@@ -375,7 +375,7 @@ namespace Com.Alrinor.Renvirio
                 try
                 {
                     _data.WriteInterfaceToken(IAlrinorLocationServiceStub.descriptor);
-                    _data.WriteStrongBinder((listener != null) ? (((global::Android.OS.IInterface)(listener)).AsBinder()) : (null));
+                    _data.WriteStrongBinder((listener != null) ? (listener.AsBinder()) : (null));
                     this.remote.Transact(IAlrinorLocationServiceStub.TransactionRemoveSatelliteSystemListener, _data, _reply, 0);
                     _reply.ReadException();
                     _result = (0 != _reply.ReadInt());
