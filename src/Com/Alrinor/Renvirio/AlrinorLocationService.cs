@@ -63,87 +63,87 @@ namespace Com.Alrinor.Renvirio
                     break;
                 case TransactionIsLicensed:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    bool _result = IsLicensed();
+                    bool licensed = IsLicensed();
                     reply.WriteNoException();
-                    reply.WriteInt(((_result) ? (1) : (0)));
+                    reply.WriteInt(((licensed) ? (1) : (0)));
                     return true;
                 case TransactionAddServiceEventListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    global::Android.OS.IBinder _arg0 = null;
-                    _arg0 = data.ReadStrongBinder();
-                    int _result1 = AddServiceEventListener(_arg0);
+                    global::Android.OS.IBinder listenerBinder = null;
+                    listenerBinder = data.ReadStrongBinder();
+                    int token = AddServiceEventListener(listenerBinder);
                     reply.WriteNoException();
-                    reply.WriteInt(_result1);
+                    reply.WriteInt(token);
                     return true;
                 case TransactionRemoveServiceEventListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    int _arg0_2 = 0;
-                    _arg0_2 = data.ReadInt();
-                    global::Android.OS.IBinder _arg1 = null;
-                    _arg1 = data.ReadStrongBinder();
-                    bool _result2 = RemoveServiceEventListener(_arg0_2, _arg1);
+                    int tokenToRemove = 0;
+                    tokenToRemove = data.ReadInt();
+                    global::Android.OS.IBinder listenerBinderToRemove = null;
+                    listenerBinderToRemove = data.ReadStrongBinder();
+                    bool listenerBinderRemoved = RemoveServiceEventListener(tokenToRemove, listenerBinderToRemove);
                     reply.WriteNoException();
-                    reply.WriteInt(((_result2) ? (1) : (0)));
+                    reply.WriteInt(((listenerBinderRemoved) ? (1) : (0)));
                     return true;
                 case TransactionGetCurrentPosition:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    IAlrinorPosition _result3 = this.GetCurrentPosition();
+                    IAlrinorPosition position = this.GetCurrentPosition();
                     reply.WriteNoException();
-                    reply.WriteStrongBinder((_result3 != null) ? (_result3.AsBinder()) : (null));
+                    reply.WriteStrongBinder((position != null) ? (position.AsBinder()) : (null));
                     return true;
                 case TransactionGetNewRawDataLogger:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    Com.Alrinor.Renvirio.Gnss.IAlrinorRawDataLogger _result4 = this.GetNewRawDataLogger();
+                    Com.Alrinor.Renvirio.Gnss.IAlrinorRawDataLogger rawDataLogger = this.GetNewRawDataLogger();
                     reply.WriteNoException();
-                    reply.WriteStrongBinder((_result4 != null) ? (_result4.AsBinder()) : (null));
+                    reply.WriteStrongBinder((rawDataLogger != null) ? (rawDataLogger.AsBinder()) : (null));
                     return true;
                 case TransactionAddNmeaMessageListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    Com.Alrinor.Renvirio.Gnss.INmeaMessageListener _arg0_6 = null;
-                    _arg0_6 = Com.Alrinor.Renvirio.Gnss.INmeaMessageListenerStub.AsInterface(data.ReadStrongBinder());
-                    bool _result6 = AddNmeaMessageListener(_arg0_6);
+                    Com.Alrinor.Renvirio.Gnss.INmeaMessageListener nmeaListener = null;
+                    nmeaListener = Com.Alrinor.Renvirio.Gnss.INmeaMessageListenerStub.AsInterface(data.ReadStrongBinder());
+                    bool nmeaListenerAdded = AddNmeaMessageListener(nmeaListener);
                     reply.WriteNoException();
-                    reply.WriteInt(((_result6) ? (1) : (0)));
+                    reply.WriteInt(((nmeaListenerAdded) ? (1) : (0)));
                     return true;
                 case TransactionRemoveNmeaMessageListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    Com.Alrinor.Renvirio.Gnss.INmeaMessageListener _arg0_7 = null;
-                    _arg0_7 = Com.Alrinor.Renvirio.Gnss.INmeaMessageListenerStub.AsInterface(data.ReadStrongBinder());
-                    bool _result7 = RemoveNmeaMessageListener(_arg0_7);
+                    Com.Alrinor.Renvirio.Gnss.INmeaMessageListener nmeaListenerToRemove = null;
+                    nmeaListenerToRemove = Com.Alrinor.Renvirio.Gnss.INmeaMessageListenerStub.AsInterface(data.ReadStrongBinder());
+                    bool nmeaListenerRemoved = RemoveNmeaMessageListener(nmeaListenerToRemove);
                     reply.WriteNoException();
-                    reply.WriteInt(((_result7) ? (1) : (0)));
+                    reply.WriteInt(((nmeaListenerRemoved) ? (1) : (0)));
                     return true;
                 case TransactionAddPositionListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    IAlrinorPositionListener _arg0_8 = null;
-                    _arg0_8 = IAlrinorPositionListenerStub.AsInterface(data.ReadStrongBinder());
-                    bool _result8 = AddPositionListener(_arg0_8);
+                    IAlrinorPositionListener positionListener = null;
+                    positionListener = IAlrinorPositionListenerStub.AsInterface(data.ReadStrongBinder());
+                    bool positionListenerAdded = AddPositionListener(positionListener);
                     reply.WriteNoException();
-                    reply.WriteInt(((_result8) ? (1) : (0)));
+                    reply.WriteInt(((positionListenerAdded) ? (1) : (0)));
                     return true;
                 case TransactionRemovePositionListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    IAlrinorPositionListener _arg0_9 = null;
-                    _arg0_9 = IAlrinorPositionListenerStub.AsInterface(data.ReadStrongBinder());
-                    bool _result9 = RemovePositionListener(_arg0_9);
+                    IAlrinorPositionListener positionListenerToRemove = null;
+                    positionListenerToRemove = IAlrinorPositionListenerStub.AsInterface(data.ReadStrongBinder());
+                    bool positionListenerRemoved = RemovePositionListener(positionListenerToRemove);
                     reply.WriteNoException();
-                    reply.WriteInt(((_result9) ? (1) : (0)));
+                    reply.WriteInt(((positionListenerRemoved) ? (1) : (0)));
                     return true;
                 case TransactionAddSatelliteSystemListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListener _arg0_10 = null;
-                    _arg0_10 = Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListenerStub.AsInterface(data.ReadStrongBinder());
-                    bool _result10 = AddSatelliteSystemListener(_arg0_10);
+                    Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListener satelliteListener = null;
+                    satelliteListener = Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListenerStub.AsInterface(data.ReadStrongBinder());
+                    bool satelliteListenerAdded = AddSatelliteSystemListener(satelliteListener);
                     reply.WriteNoException();
-                    reply.WriteInt(((_result10) ? (1) : (0)));
+                    reply.WriteInt(((satelliteListenerAdded) ? (1) : (0)));
                     return true;
                 case TransactionRemoveSatelliteSystemListener:
                     data.EnforceInterface(IAlrinorLocationServiceStub.descriptor);
-                    Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListener _arg0_11 = null;
-                    _arg0_11 = Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListenerStub.AsInterface(data.ReadStrongBinder());
-                    bool _result11 = RemoveSatelliteSystemListener(_arg0_11);
+                    Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListener satelliteListenerToRemove = null;
+                    satelliteListenerToRemove = Com.Alrinor.Renvirio.Gnss.ISatelliteSystemListenerStub.AsInterface(data.ReadStrongBinder());
+                    bool satelliteListenerRemoved = RemoveSatelliteSystemListener(satelliteListenerToRemove);
                     reply.WriteNoException();
-                    reply.WriteInt(((_result11) ? (1) : (0)));
+                    reply.WriteInt(((satelliteListenerRemoved) ? (1) : (0)));
                     return true;
             }
             return base.OnTransact(code,data, reply,flags);
@@ -430,54 +430,54 @@ namespace Com.Alrinor.Renvirio
                     break;
                 case TransactionOnNMEAMessage:
                     data.EnforceInterface(IAlrinorLocationServiceEventsStub.descriptor);
-                    string _arg0 = null;
-                    _arg0 = data.ReadString();
-                    this.OnNMEAMessage(_arg0);
+                    string nmeaMsg = null;
+                    nmeaMsg = data.ReadString();
+                    this.OnNMEAMessage(nmeaMsg);
                     reply.WriteNoException();
                     return true;
                 case TransactionOnPositionChanged:
                     data.EnforceInterface(IAlrinorLocationServiceEventsStub.descriptor);
 
-                    double _arg0_1 = 0;
-                    _arg0_1 = data.ReadDouble();
+                    double latitude = 0;
+                    latitude = data.ReadDouble();
 
-                    double _arg1 = 0;
-                    _arg1 = data.ReadDouble();
+                    double longitude = 0;
+                    longitude = data.ReadDouble();
 
-                    double _arg2 = 0;
-                    _arg2 = data.ReadDouble();
+                    double altitude = 0;
+                    altitude = data.ReadDouble();
 
-                    float _arg3 = 0;
-                    _arg3 = data.ReadFloat();
+                    float speed = 0;
+                    speed = data.ReadFloat();
 
-                    float _arg4 = 0;
-                    _arg4 = data.ReadFloat();
+                    float bearing = 0;
+                    bearing = data.ReadFloat();
 
-                    float _arg5 = 0;
-                    _arg5 = data.ReadFloat();
+                    float accuracy = 0;
+                    accuracy = data.ReadFloat();
 
-                    this.OnPositionChanged(_arg0_1, _arg1, _arg2, _arg3, _arg4, _arg5);
+                    this.OnPositionChanged(latitude, longitude, altitude, speed, bearing, accuracy);
                     reply.WriteNoException();
                     return true;
                 case TransactionOnSatellitesChanged:
                     data.EnforceInterface(IAlrinorLocationServiceEventsStub.descriptor);
-                    int _arg0_2 = 0;
-                    _arg0_2 = data.ReadInt();
-                    int[] _arg1_2 = null;
-                    _arg1_2 = data.CreateIntArray();
-                    float[] _arg2_2 = null;
-                    _arg2_2 = data.CreateFloatArray();
-                    float[] _arg3_2 = null;
-                    _arg3_2 = data.CreateFloatArray();
-                    float[] _arg4_2 = null;
-                    _arg4_2 = data.CreateFloatArray();
-                    int _arg5_2 = 0;
-                    _arg5_2 = data.ReadInt();
-                    int _arg6_1 = 0;
-                    _arg6_1 = data.ReadInt();
-                    int _arg7 = 0;
-                    _arg7 = data.ReadInt();
-                    this.OnSatellitesChanged(_arg0_2, _arg1_2, _arg2_2, _arg3_2, _arg4_2, _arg5_2, _arg6_1, _arg7);
+                    int svCount = 0;
+                    svCount = data.ReadInt();
+                    int[] prns = null;
+                    prns = data.CreateIntArray();
+                    float[] snrs = null;
+                    snrs = data.CreateFloatArray();
+                    float[] elevations = null;
+                    elevations = data.CreateFloatArray();
+                    float[] azimuths = null;
+                    azimuths = data.CreateFloatArray();
+                    int ephemerisMask = 0;
+                    ephemerisMask = data.ReadInt();
+                    int almanacMask = 0;
+                    almanacMask = data.ReadInt();
+                    int usedInFixMask = 0;
+                    usedInFixMask = data.ReadInt();
+                    this.OnSatellitesChanged(svCount, prns, snrs, elevations, azimuths, ephemerisMask, almanacMask, usedInFixMask);
                     reply.WriteNoException();
                     return true;
             }
@@ -609,91 +609,91 @@ namespace Com.Alrinor.Renvirio
                     break;
                 case TransactionGetX:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _result = this.GetX();
+                    double x = this.GetX();
                     reply.WriteNoException();
-                    reply.WriteDouble(_result);
+                    reply.WriteDouble(x);
                     return true;
                 case TransactionSetX:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _arg0 = 0;
-                    _arg0 = data.ReadDouble();
-                    this.SetX(_arg0);
+                    double newX = 0;
+                    newX = data.ReadDouble();
+                    this.SetX(newX);
                     reply.WriteNoException();
                     return true;
                 case TransactionGetY:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _result2 = this.GetY();
+                    double y = this.GetY();
                     reply.WriteNoException();
-                    reply.WriteDouble(_result2);
+                    reply.WriteDouble(y);
                     return true;
                 case TransactionSetY:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _arg0_2 = 0;
-                    _arg0_2 = data.ReadDouble();
-                    this.SetY(_arg0_2);
+                    double newY = 0;
+                    newY = data.ReadDouble();
+                    this.SetY(newY);
                     reply.WriteNoException();
                     return true;
                 case TransactionGetZ:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _result5 = this.GetZ();
+                    double z = this.GetZ();
                     reply.WriteNoException();
-                    reply.WriteDouble(_result5);
+                    reply.WriteDouble(z);
                     return true;
                 case TransactionSetZ:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _arg0_3 = 0;
-                    _arg0_3 = data.ReadDouble();
-                    this.SetZ(_arg0_3);
+                    double newZ = 0;
+                    newZ = data.ReadDouble();
+                    this.SetZ(newZ);
                     reply.WriteNoException();
                     return true;
                 case TransactionGetPositionType:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    int _result7 = this.GetPositionType();
+                    int positionType = this.GetPositionType();
                     reply.WriteNoException();
-                    reply.WriteInt(_result7);
+                    reply.WriteInt(positionType);
                     return true;
                 case TransactionSetPositionType:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    int _arg0_4 = 0;
-                    _arg0_4 = data.ReadInt();
-                    this.SetPositionType(_arg0_4);
+                    int newPositionType = 0;
+                    newPositionType = data.ReadInt();
+                    this.SetPositionType(newPositionType);
                     reply.WriteNoException();
                     return true;
                 case TransactionGetPositionAccuracy:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _result9 = this.GetPositionAccuracy();
+                    double positionAccuracy = this.GetPositionAccuracy();
                     reply.WriteNoException();
-                    reply.WriteDouble(_result9);
+                    reply.WriteDouble(positionAccuracy);
                     return true;
                 case TransactionSetPositionAccuracy:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _arg0_5 = 0;
-                    _arg0_5 = data.ReadDouble();
-                    this.SetPositionAccuracy(_arg0_5);
+                    double newPositionAccuracy = 0;
+                    newPositionAccuracy = data.ReadDouble();
+                    this.SetPositionAccuracy(newPositionAccuracy);
                     reply.WriteNoException();
                     return true;
                 case TransactionGetHeightAccuracy:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _result11 = this.GetHeightAccuracy();
+                    double heightAccuracy = this.GetHeightAccuracy();
                     reply.WriteNoException();
-                    reply.WriteDouble(_result11);
+                    reply.WriteDouble(heightAccuracy);
                     return true;
                 case TransactionSetHeightAccuracy:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _arg0_6 = 0;
-                    _arg0_6 = data.ReadDouble();
-                    this.SetHeightAccuracy(_arg0_6);
+                    double newHeightAccuracy = 0;
+                    newHeightAccuracy = data.ReadDouble();
+                    this.SetHeightAccuracy(newHeightAccuracy);
                     reply.WriteNoException();
                     return true;
                 case TransactionSetCoordinates:
                     data.EnforceInterface(IAlrinorPositionStub.descriptor);
-                    double _arg0_7 = 0;
-                    _arg0_7 = data.ReadDouble();
-                    double _arg1 = 0;
-                    _arg1 = data.ReadDouble();
-                    double _arg2 = 0;
-                    _arg2 = data.ReadDouble();
-                    this.SetCoordinates(_arg0_7, _arg1, _arg2);
+                    double coordX = 0;
+                    coordX = data.ReadDouble();
+                    double coordY = 0;
+                    coordY = data.ReadDouble();
+                    double coordZ = 0;
+                    coordZ = data.ReadDouble();
+                    this.SetCoordinates(coordX, coordY, coordZ);
                     reply.WriteNoException();
                     return true;
             }
