@@ -52,9 +52,9 @@ namespace Com.Alrinor.Renvirio
                 case TransactionOnPositionChanged:
                     {
                         data.EnforceInterface(descriptor);
-                        IAlrinorPosition _arg0 = null;
-                        _arg0 = IAlrinorPositionStub.AsInterface(data.ReadStrongBinder());
-                        OnPositionChanged(_arg0);
+                        IAlrinorPosition pos = null;
+                        pos = IAlrinorPositionStub.AsInterface(data.ReadStrongBinder());
+                        OnPositionChanged(pos);
                         reply.WriteNoException();
                         return true;
                     }

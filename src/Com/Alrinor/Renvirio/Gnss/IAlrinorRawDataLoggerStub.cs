@@ -73,9 +73,9 @@ namespace Com.Alrinor.Renvirio.Gnss
                 case TransactionSetStorageName:
                     {
                         data.EnforceInterface(descriptor);
-                        String _arg0 = null;
-                        _arg0 = data.ReadString();
-                        IAlrinorResult _result = this.SetStorageName(_arg0);
+                        String strStorage = null;
+                        strStorage = data.ReadString();
+                        IAlrinorResult _result = this.SetStorageName(strStorage);
                         reply.WriteNoException();
                         reply.WriteStrongBinder(_result != null ? _result.AsBinder() : null);
                         return true;
@@ -115,9 +115,9 @@ namespace Com.Alrinor.Renvirio.Gnss
                 case TransactionStopPointOccupation:
                     {
                         data.EnforceInterface(descriptor);
-                        String _arg0 = null;
-                        _arg0 = data.ReadString();
-                        IAlrinorResult _result = this.StopPointOccupation(_arg0);
+                        String strPointID = null;
+                        strPointID = data.ReadString();
+                        IAlrinorResult _result = this.StopPointOccupation(strPointID);
                         reply.WriteNoException();
                         reply.WriteStrongBinder(_result != null ? _result.AsBinder() : null);
                         return true;

@@ -43,9 +43,9 @@ namespace Com.Alrinor.Renvirio.Gnss
                 case TransactionOnNMEAMessage:
                     {
                         data.EnforceInterface(descriptor);
-                        String _arg0 = null;
-                        _arg0 = data.ReadString();
-                        OnNMEAMessage(_arg0);
+                        String strMsg = null;
+                        strMsg = data.ReadString();
+                        OnNMEAMessage(strMsg);
                         reply.WriteNoException();
                         return true;
                     }

@@ -43,17 +43,17 @@ namespace Com.Alrinor.Renvirio.Gnss
                 case TransactionOnSatellitesChanged:
                     {
                         data.EnforceInterface(descriptor);
-                        int _arg0;
-                        _arg0 = data.ReadInt();
-                        int[] _arg1;
-                        _arg1 = data.CreateIntArray();
-                        float[] _arg2;
-                        _arg2 = data.CreateFloatArray();
-                        float[] _arg3;
-                        _arg3 = data.CreateFloatArray();
-                        float[] _arg4;
-                        _arg4 = data.CreateFloatArray();
-                        OnSatellitesChanged(_arg0, _arg1, _arg2, _arg3, _arg4);
+                        int svCount;
+                        svCount = data.ReadInt();
+                        int[] prns;
+                        prns = data.CreateIntArray();
+                        float[] snrs;
+                        snrs = data.CreateFloatArray();
+                        float[] elevations;
+                        elevations = data.CreateFloatArray();
+                        float[] azimuths;
+                        azimuths = data.CreateFloatArray();
+                        OnSatellitesChanged(svCount, prns, snrs, elevations, azimuths);
                         reply.WriteNoException();
                         return true;
                     }
