@@ -33,18 +33,18 @@ namespace Com.Alrinor.Renvirio
 
         public IAlrinorLocationServiceStub() { this.AttachInterface(this, IAlrinorLocationServiceStub.descriptor); }
 
-        public static IAlrinorLocationService AsInterface(global::Android.OS.IBinder obj)
+        public static IAlrinorLocationService AsInterface(global::Android.OS.IBinder binder)
         {
-            if (obj == null)
+            if (binder == null)
             {
                 return null;
             }
-            global::Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
+            global::Android.OS.IInterface iin = binder.QueryLocalInterface(descriptor);
             if (((iin != null) && ((iin is IAlrinorLocationService))))
             {
                 return (IAlrinorLocationService)iin;
             }
-            return new IAlrinorLocationServiceStub.Proxy(obj);
+            return new IAlrinorLocationServiceStub.Proxy(binder);
         }
 
         public global::Android.OS.IBinder AsBinder() { return this; }
@@ -407,12 +407,12 @@ namespace Com.Alrinor.Renvirio
 
         public IAlrinorLocationServiceEventsStub() { this.AttachInterface(this, IAlrinorLocationServiceEventsStub.descriptor); }
 
-        public static IAlrinorLocationServiceEvents AsInterface(global::Android.OS.IBinder obj) {
-            if ((obj == null)) { return null; }
-            global::Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
+        public static IAlrinorLocationServiceEvents AsInterface(global::Android.OS.IBinder binder) {
+            if ((binder == null)) { return null; }
+            global::Android.OS.IInterface iin = binder.QueryLocalInterface(descriptor);
             if (((iin != null) && (iin is IAlrinorLocationServiceEvents)))
             { return ((IAlrinorLocationServiceEvents)(iin)); }
-            return new IAlrinorLocationServiceEventsStub.Proxy(obj);
+            return new IAlrinorLocationServiceEventsStub.Proxy(binder);
         }
 
         public global::Android.OS.IBinder AsBinder() { return this; }
@@ -585,12 +585,12 @@ namespace Com.Alrinor.Renvirio
 
         public IAlrinorPositionStub() { this.AttachInterface(this, IAlrinorPositionStub.descriptor); }
 
-        public static IAlrinorPosition AsInterface(global::Android.OS.IBinder obj) {
-            if ((obj == null)) { return null; }
-            global::Android.OS.IInterface iin = obj.QueryLocalInterface(IAlrinorPositionStub.descriptor);
+        public static IAlrinorPosition AsInterface(global::Android.OS.IBinder binder) {
+            if ((binder == null)) { return null; }
+            global::Android.OS.IInterface iin = binder.QueryLocalInterface(IAlrinorPositionStub.descriptor);
             if (((iin != null) && ((iin is IAlrinorPosition))))
             { return ((IAlrinorPosition)(iin)); }
-            return new IAlrinorPositionStub.Proxy(obj);
+            return new IAlrinorPositionStub.Proxy(binder);
         }
 
 

@@ -23,16 +23,16 @@ namespace Com.Alrinor.Renvirio
             AttachInterface(this, descriptor);
         }
 
-        public static IAlrinorResult AsInterface(IBinder obj)
+        public static IAlrinorResult AsInterface(IBinder binder)
         {
-            if (obj == null)
+            if (binder == null)
                 return null;
             
-            global::Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
+            global::Android.OS.IInterface iin = binder.QueryLocalInterface(descriptor);
             if (iin != null && (iin is IAlrinorResult))
                 return (IAlrinorResult)iin;
 
-            return new Proxy(obj);
+            return new Proxy(binder);
         }
 
         public IBinder AsBinder()

@@ -31,16 +31,16 @@ namespace Com.Alrinor.Renvirio.Gnss
             AttachInterface(this, descriptor);
         }
 
-        public static IAlrinorRawDataLogger AsInterface(IBinder obj)
+        public static IAlrinorRawDataLogger AsInterface(IBinder binder)
         {
-            if (obj == null)
+            if (binder == null)
                 return null;
             
-            global::Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
+            global::Android.OS.IInterface iin = binder.QueryLocalInterface(descriptor);
             if (iin != null && (iin is IAlrinorRawDataLogger))
                 return (IAlrinorRawDataLogger)iin;
 
-            return new Proxy(obj);
+            return new Proxy(binder);
         }
 
         public IBinder AsBinder()

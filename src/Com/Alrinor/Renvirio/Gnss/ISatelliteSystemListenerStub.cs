@@ -17,16 +17,16 @@ namespace Com.Alrinor.Renvirio.Gnss
             AttachInterface(this, descriptor);
         }
 
-        public static ISatelliteSystemListener AsInterface(IBinder obj)
+        public static ISatelliteSystemListener AsInterface(IBinder binder)
         {
-            if (obj == null)
+            if (binder == null)
                 return null;
             
-            global::Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
+            global::Android.OS.IInterface iin = binder.QueryLocalInterface(descriptor);
             if (iin != null && (iin is ISatelliteSystemListener))
                 return (ISatelliteSystemListener)iin;
 
-            return new Proxy(obj);
+            return new Proxy(binder);
         }
 
         public IBinder AsBinder()
