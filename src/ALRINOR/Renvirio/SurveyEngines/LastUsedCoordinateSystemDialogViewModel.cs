@@ -332,7 +332,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             Refresh();
         }
 
-        void OnSpatialReferenceSelected(SpatialReferenceSelectedMessage obj)
+        void OnSpatialReferenceSelected(SpatialReferenceSelectedMessage message)
         {
             ReleaseSubscriptions();
             Close(this);

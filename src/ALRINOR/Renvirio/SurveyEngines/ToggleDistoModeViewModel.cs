@@ -588,10 +588,10 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// Matches only the exact wizard type, not subclasses, and only the back id; other
         /// notifications are ignored.
         /// </summary>
-        private void HandleDistoWizardBack(MvxNotificationMessage obj)
+        private void HandleDistoWizardBack(MvxNotificationMessage message)
         {
-            if (obj.Sender.GetType() == typeof (DistoControlWizardViewModel) &&
-                obj.Id == MvxNotificationMessage.MessageId.DistoWizardBack)
+            if (message.Sender.GetType() == typeof (DistoControlWizardViewModel) &&
+                message.Id == MvxNotificationMessage.MessageId.DistoWizardBack)
             {
                 Disable();
             }
