@@ -204,9 +204,9 @@ namespace ALRINOR.Renvirio.Measuring
                     {
                         // The connection direction is taken from the driver, so each driver is
                         // tested with a port built the way it would connect.
-                        BluetoothPort bufsrvPort = new BluetoothPort(btModel.Address, "-1",
+                        BluetoothPort btPort = new BluetoothPort(btModel.Address, "-1",
                             driver.SensorInitiatesConnection() ? BluetoothConnectionType.SensorInitiated : BluetoothConnectionType.AppInitiated);
-                        if (driver.IsDeviceSupported(btDevice.Name, bufsrvPort))
+                        if (driver.IsDeviceSupported(btDevice.Name, btPort))
                         {
                             IMeasuringDevice measuringDevice;
                             // Reuses the system's current device when the names match, so its
@@ -223,7 +223,7 @@ namespace ALRINOR.Renvirio.Measuring
                             // A port that is already set is kept; only a new device gets the
                             // probed port.
                             if (measuringDevice.Port == null)
-                                measuringDevice.Port = bufsrvPort;
+                                measuringDevice.Port = btPort;
                             m_lstDeviceNames.Add(measuringDevice.Name);
                             MeasuringDeviceViewModel vmDevice = new MeasuringDeviceViewModel()
                             {
