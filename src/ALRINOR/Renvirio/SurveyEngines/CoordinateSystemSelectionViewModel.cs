@@ -226,9 +226,9 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     // Reached only for a set that has a parent, so a set without one lists folders
                     // only.
-                    var pEnum1 = m_spatialRefSet.GetSpatialReferences();
+                    var pNameEnum = m_spatialRefSet.GetSpatialReferences();
                     IName pName = null;
-                    while ((pName = pEnum1.Next()) != null)
+                    while ((pName = pNameEnum.Next()) != null)
                     {
                         // Coordinate system rows keep the unopened name object as Value; it is
                         // opened only when the row is chosen or its information is requested.
