@@ -18,8 +18,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
         protected override void OnResume()
         {
             base.OnResume();
-            var GPSSettingsViewModel = ViewModel as GPSSettingsViewModel;
-            GPSSettingsViewModel?.OnResume();
+            var gpsSettingsViewModel = ViewModel as GPSSettingsViewModel;
+            gpsSettingsViewModel?.OnResume();
         }
     }
 }
