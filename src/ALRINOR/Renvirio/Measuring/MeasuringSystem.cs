@@ -182,10 +182,10 @@ namespace ALRINOR.Renvirio.Measuring
                 BinaryFormatter formatter = new BinaryFormatter();
                 using (FileStream stream = new FileStream(this.SettingsFile, FileMode.Open, FileAccess.Read))
                 {
-                    MeasuringSystem<T> MeasuringSystem = (MeasuringSystem<T>)formatter.Deserialize(stream);
-                    this.Device = MeasuringSystem.m_Device;
-                    m_bActive = MeasuringSystem.m_bActive;
-                    m_bRequiresPosition = MeasuringSystem.m_bRequiresPosition;
+                    MeasuringSystem<T> savedSystem = (MeasuringSystem<T>)formatter.Deserialize(stream);
+                    this.Device = savedSystem.m_Device;
+                    m_bActive = savedSystem.m_bActive;
+                    m_bRequiresPosition = savedSystem.m_bRequiresPosition;
                 }
             }
         }
