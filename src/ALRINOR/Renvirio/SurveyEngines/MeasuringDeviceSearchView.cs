@@ -63,7 +63,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             {
                 base.OnDestroy();
 
-                var m = GNSSMeasurementEngine.Device;
+                var engineDevice = GNSSMeasurementEngine.Device;
                 // Example: Bluetooth is off at start, turned on during the search, and no device
                 // is picked, so the adapter is disabled. If a device was picked, Bluetooth stays
                 // on so the connection is kept. If Bluetooth was on at start, it is never touched.
