@@ -29,7 +29,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         public DistoControlMeasureHeightViewModel()
         {
             Title = Strings.DistoMeasureHeightTitle;
-            Unit = (((IPropertySet)RenvirioApp.GetInstance().SystemSettings).Get(UnitSettings.Name) as UnitSettings).UnitOfLength.Abbreviation;
+            Unit = (RenvirioApp.GetInstance().SystemSettings.Get(UnitSettings.Name) as UnitSettings).UnitOfLength.Abbreviation;
         }
 
         /// <summary>
