@@ -63,10 +63,9 @@ namespace ALRINOR.Renvirio.Measuring
                     InvokeOnClosed(DialogViewResult.Cancel);
                 });
 
-                ISystemSettings _systemSettings = RenvirioApp.GetInstance().SystemSettings;
                 // If the settings entry is missing or not a UnitSettings, the dereference throws
                 // and is logged, and MetricUnit stays null.
-                UnitSettings unitSettings = _systemSettings.Get(UnitSettings.Name) as UnitSettings;
+                UnitSettings unitSettings = RenvirioApp.GetInstance().SystemSettings.Get(UnitSettings.Name) as UnitSettings;
                 m_strUnit = unitSettings.UnitOfLength.Abbreviation;
             }
             catch (Exception e)
