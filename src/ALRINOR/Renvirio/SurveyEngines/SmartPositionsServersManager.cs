@@ -95,8 +95,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             try
             {
-                HttpClient client = s_httpClient;
-                var response = await client.GetAsync("https://positioning-servers.example/data/servers.json");
+                var response = await s_httpClient.GetAsync("https://positioning-servers.example/data/servers.json");
                 var content = await response.Content.ReadAsStringAsync();
                 if (content != null && content != "")
                 {
