@@ -56,7 +56,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         /// hold the sums of the sines and cosines of exactly these values, so any change to the
         /// queue has to update them as well.
         /// </summary>
-        private Queue<float> m_filteredValues = new Queue<float>(10);
+        private Queue<float> m_filteredValues = new Queue<float>(m_filterValuesLength);
 
         private Display m_dsp;
 
