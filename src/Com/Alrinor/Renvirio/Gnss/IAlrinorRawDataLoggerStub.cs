@@ -31,16 +31,16 @@ namespace Com.Alrinor.Renvirio.Gnss
             AttachInterface(this, descriptor);
         }
 
-        public static IAlrinorRawDataLogger AsInterface(IBinder obj)
+        public static IAlrinorRawDataLogger AsInterface(IBinder binder)
         {
-            if (obj == null)
+            if (binder == null)
                 return null;
             
-            global::Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
+            global::Android.OS.IInterface iin = binder.QueryLocalInterface(descriptor);
             if (iin != null && (iin is IAlrinorRawDataLogger))
                 return (IAlrinorRawDataLogger)iin;
 
-            return new Proxy(obj);
+            return new Proxy(binder);
         }
 
         public IBinder AsBinder()
@@ -73,9 +73,9 @@ namespace Com.Alrinor.Renvirio.Gnss
                 case TransactionSetStorageName:
                     {
                         data.EnforceInterface(descriptor);
-                        String _arg0 = null;
-                        _arg0 = data.ReadString();
-                        IAlrinorResult _result = this.SetStorageName(_arg0);
+                        String strStorage = null;
+                        strStorage = data.ReadString();
+                        IAlrinorResult _result = this.SetStorageName(strStorage);
                         reply.WriteNoException();
                         reply.WriteStrongBinder(_result != null ? _result.AsBinder() : null);
                         return true;
@@ -115,9 +115,9 @@ namespace Com.Alrinor.Renvirio.Gnss
                 case TransactionStopPointOccupation:
                     {
                         data.EnforceInterface(descriptor);
-                        String _arg0 = null;
-                        _arg0 = data.ReadString();
-                        IAlrinorResult _result = this.StopPointOccupation(_arg0);
+                        String strPointID = null;
+                        strPointID = data.ReadString();
+                        IAlrinorResult _result = this.StopPointOccupation(strPointID);
                         reply.WriteNoException();
                         reply.WriteStrongBinder(_result != null ? _result.AsBinder() : null);
                         return true;

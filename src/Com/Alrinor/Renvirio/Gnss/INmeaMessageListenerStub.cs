@@ -17,16 +17,16 @@ namespace Com.Alrinor.Renvirio.Gnss
             AttachInterface(this, descriptor);
         }
 
-        public static INmeaMessageListener AsInterface(IBinder obj)
+        public static INmeaMessageListener AsInterface(IBinder binder)
         {
-            if (obj == null)
+            if (binder == null)
                 return null;
             
-            global::Android.OS.IInterface iin = obj.QueryLocalInterface(descriptor);
+            global::Android.OS.IInterface iin = binder.QueryLocalInterface(descriptor);
             if (iin != null && (iin is INmeaMessageListener))
                 return (INmeaMessageListener)iin;
 
-            return new Proxy(obj);
+            return new Proxy(binder);
         }
 
         public IBinder AsBinder()
@@ -43,9 +43,9 @@ namespace Com.Alrinor.Renvirio.Gnss
                 case TransactionOnNMEAMessage:
                     {
                         data.EnforceInterface(descriptor);
-                        String _arg0 = null;
-                        _arg0 = data.ReadString();
-                        OnNMEAMessage(_arg0);
+                        String strMsg = null;
+                        strMsg = data.ReadString();
+                        OnNMEAMessage(strMsg);
                         reply.WriteNoException();
                         return true;
                     }
