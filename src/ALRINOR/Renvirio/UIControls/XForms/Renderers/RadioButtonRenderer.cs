@@ -7,7 +7,6 @@ using AndroidRadioButton = Android.Widget.RadioButton;
 using RadioButton = ALRINOR.Renvirio.XForms.RadioButton;
 using ALRINOR.Renvirio.XForms;
 using System.Diagnostics;
-using subj = System.Diagnostics.Trace;
 using System.Diagnostics.CodeAnalysis;
 
 namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
@@ -60,7 +59,7 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
                 }
                 catch(Exception ex)
                 {
-                    subj.WriteLine(ex);
+                    Trace.WriteLine(ex);
                 }
             }
             if (e.IsChecked)
@@ -85,7 +84,7 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
             }
             catch (Exception ex)
             {
-                subj.WriteLine(ex);
+                Trace.WriteLine(ex);
             }
         }
     }
