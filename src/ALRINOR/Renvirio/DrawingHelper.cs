@@ -53,13 +53,13 @@ namespace ALRINOR.Renvirio
 
 			float centerX = viewSize.Width / 2f - 2;
 			float maxOuterStrokeWidth = viewSize.Width / 4f;
-			float radius = (float) strokeWidth / 2;
+			float radius = strokeWidth / 2;
 			if (radius > maxOuterStrokeWidth)
 			{
 				radius = maxOuterStrokeWidth;
 			}
 
-			float outerStrokeWidth = (float) (borderStrokeWidth - strokeWidth) / 2;
+			float outerStrokeWidth = (borderStrokeWidth - strokeWidth) / 2;
 			outerStrokeWidth += radius;
 			if (outerStrokeWidth > centerX)
 			{
@@ -543,7 +543,7 @@ namespace ALRINOR.Renvirio
 			paint.PathEffect = SKPathEffect.Create2DPath(matrix, path);
 			paint.Color = color;
 
-			var viewRect = SKRectI.Create((int)size.Width, (int)size.Height);
+			var viewRect = SKRectI.Create(size.Width, size.Height);
 			canvas.DrawRect(viewRect, paint);
 		}
 
