@@ -292,7 +292,7 @@ namespace ALRINOR.Renvirio
         #region Private Methods
         private static SKColor GetColor(IColor color, System.Drawing.Color bkgColor)
         {
-            SKColor c = new SKColor((byte)color.Red, (byte)color.Green, (byte)color.Blue, (byte)color.Alpha);
+            SKColor c = new SKColor(color.Red, color.Green, color.Blue, color.Alpha);
             if (c.Red == bkgColor.R && c.Green == bkgColor.G && c.Blue == bkgColor.B)
             {
                 c = new SKColor((byte)(255 - c.Red), (byte)(255 - c.Green), (byte)(255 - c.Blue), c.Alpha);
@@ -355,7 +355,7 @@ namespace ALRINOR.Renvirio
             try
             {
                 GetEnvelope(gObj, ref env);
-                SKRect rcClient = (SKRect)skCanvas.DeviceClipBounds;
+                SKRect rcClient = skCanvas.DeviceClipBounds;
                 if (double.IsNaN(dScale))
                 {
                     double dInflate = rcClient.Width < rcClient.Height ? (rcClient.Width / 6f) : (rcClient.Height / 6f);
@@ -416,7 +416,7 @@ namespace ALRINOR.Renvirio
                     paint = new SKPaint();
                     paint.StrokeWidth = 0;
                     paint.Style = SKPaintStyle.Fill;
-                    paint.Color = new SKColor((byte)fillSym.Color.Red, (byte)fillSym.Color.Green, (byte)fillSym.Color.Blue, (byte)fillSym.Color.Alpha);
+                    paint.Color = new SKColor(fillSym.Color.Red, fillSym.Color.Green, fillSym.Color.Blue, fillSym.Color.Alpha);
                     DrawPolygon((IPolygon)sgObj.Shape, env, skCanvas, paint, dXTrans, dYTrans, dScale);
                     break;
                 default:
