@@ -1,7 +1,7 @@
 namespace ALRINOR.Renvirio
 {
-	// Resource ids of this part's drawables (the point symbol images RenvirioUtil maps by file name),
-	// as the Android build generates them for the resources of the app.
+	// Resource ids of the point symbol drawables that RenvirioUtil maps by file name, as the Android
+	// build generates them for the resources of the app.
 	public partial class Resource
 	{
 		public partial class Drawable

@@ -1,6 +1,6 @@
 namespace ALRINOR.Renvirio.UIControls
 {
-	// Resource ids of this part's drawables (the tab host's arrows and strip background), as the
+	// Resource ids of the drawables of TabHostControl (its arrows and strip background), as the
 	// Android build generates them for the resources of the app.
 	public partial class Resource
 	{
