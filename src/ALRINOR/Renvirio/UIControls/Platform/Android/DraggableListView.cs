@@ -329,10 +329,10 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
         {
             try
             {
-                for (int childCount = 0; childCount < ChildCount; childCount++)
+                for (int childIndex = 0; childIndex < ChildCount; childIndex++)
                 {
-                    View v = GetChildAt(childCount);
-                    int position = FirstVisiblePosition + childCount;
+                    View v = GetChildAt(childIndex);
+                    int position = FirstVisiblePosition + childIndex;
                     if (Adapter.GetItemId(position) == itemID)
                     {
                         return v;
