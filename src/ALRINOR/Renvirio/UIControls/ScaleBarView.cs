@@ -279,7 +279,7 @@ namespace ALRINOR.Renvirio.UIControls
             // Average of the horizontal and vertical physical DPI, so pixels per meter below is
             // DPI / 0.0254.
             double dDpi = (metrics.Xdpi + metrics.Ydpi) / 2.0;
-            bool bIsFt = false;
+            bool bIsMile = false;
 
             // Get the meter value of scale bar
             // the meter per pixel when DPI=163 
@@ -288,7 +288,7 @@ namespace ALRINOR.Renvirio.UIControls
             // 25.4mm/in, 25.4mm * dDpi/inch /25.4 
             double dScaleValue = dMeterPerPixel * (dDpi / 0.0254) * MAX_SCALEBAR_WIDTH;
             // In feet mode, a distance under one mile (1609.344 m) is converted to feet; a longer
-            // one is converted to miles, and bIsFt marks that mile case.
+            // one is converted to miles, and bIsMile marks that case.
             if (m_eUnit == Units.FTUnit)
             {
                 // if the scale is less then a mile we display it in feet 
@@ -299,7 +299,7 @@ namespace ALRINOR.Renvirio.UIControls
                 // else we display it in miles
                 else
                 {
-                    bIsFt = true;
+                    bIsMile = true;
                     dScaleValue /= 1609.344;
                 }
             }
@@ -323,7 +323,7 @@ namespace ALRINOR.Renvirio.UIControls
             // in some cases the iScaleValueRange is 0
             // in meter there are source pixels that generate more than 2.000.000 m
             if (m_iScaleValueRange == 0 ||
-                (m_eUnit == Units.MMUnit || bIsFt) && m_iScaleValueRange > 2000000)
+                (m_eUnit == Units.MMUnit || bIsMile) && m_iScaleValueRange > 2000000)
             {
                 // A zero range, or a metric or mile range above 2,000,000, hides the bar and keeps
                 // the previous resolution and text.
@@ -336,7 +336,7 @@ namespace ALRINOR.Renvirio.UIControls
             // accepted resolution or the initial 1.
             m_dMeterByPixels = dMeterPerPixel;
 
-            if (bIsFt)
+            if (bIsMile)
             {
                 // Mile ranges are stored in feet so OnDraw's feet-to-pixel conversion covers both
                 // cases: 2 mi becomes 10560.
