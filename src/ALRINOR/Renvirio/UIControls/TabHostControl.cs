@@ -413,13 +413,13 @@ namespace ALRINOR.Renvirio.UIControls
 
             if (group != null)
             {
-                IKeyEvents tmp = null;
-                for (int i = 0; (i < group.ChildCount) && (tmp == null); i++)
+                IKeyEvents keyEvents = null;
+                for (int i = 0; (i < group.ChildCount) && (keyEvents == null); i++)
                 {
-                    tmp = SearchView(group.GetChildAt(i));
+                    keyEvents = SearchView(group.GetChildAt(i));
                 }
 
-                return tmp;
+                return keyEvents;
             }
 
             return view.Context as IKeyEvents;
