@@ -58,7 +58,7 @@ namespace ALRINOR.Renvirio.UIControls
         /// <summary>
         /// Arrow box size (45 dp) and inset (5 dp), both in pixels, set in Init.
         /// </summary>
-        private int pixels;
+        private int arrowBoxSize;
         private int padding;
         public static class BundleParameters
         {
@@ -144,15 +144,15 @@ namespace ALRINOR.Renvirio.UIControls
             hostLayout.Orientation = Orientation.Vertical;
 
             var density = Context.Resources.DisplayMetrics.Density;
-            // Converts dp to pixels with rounding: at density 2, pixels is 90 and padding is 10,
-            // so each arrow is 70 by 90 px.
-            pixels = (int)(45 * density + 0.5f);
+            // Converts dp to pixels with rounding: at density 2, arrowBoxSize is 90 and padding is
+            // 10, so each arrow is 70 by 90 px.
+            arrowBoxSize = (int)(45 * density + 0.5f);
             padding = (int)(5 * density + 0.5f);
 
             leftButton = new ImageView(Context);
             leftButton.SetImageResource(Resource.Drawable.arrow_left);
             leftButton.SetScaleType(ImageView.ScaleType.FitStart);
-            leftButton.LayoutParameters = new FrameLayout.LayoutParams(pixels - 2 * padding, pixels);
+            leftButton.LayoutParameters = new FrameLayout.LayoutParams(arrowBoxSize - 2 * padding, arrowBoxSize);
             leftButton.SetPadding(0, padding, 0, padding);
             leftButton.SetX(0);
             leftButton.SetY(0);
@@ -186,11 +186,11 @@ namespace ALRINOR.Renvirio.UIControls
             rightButton = new ImageView(Context);
             rightButton.SetImageResource(Resource.Drawable.arrow_right);
             rightButton.SetScaleType(ImageView.ScaleType.FitEnd);
-            rightButton.LayoutParameters = new FrameLayout.LayoutParams(pixels - 2 * padding, pixels);
+            rightButton.LayoutParameters = new FrameLayout.LayoutParams(arrowBoxSize - 2 * padding, arrowBoxSize);
             rightButton.SetPadding(0, padding, 0, padding);
             // Placed against the right screen edge: at a width of 1080 px and density 2, its x is
             // 1080 - 80 = 1000.
-            rightButton.SetX(Context.Resources.DisplayMetrics.WidthPixels - (pixels - padding));
+            rightButton.SetX(Context.Resources.DisplayMetrics.WidthPixels - (arrowBoxSize - padding));
             rightButton.SetY(0);
             rightButton.Visibility = ViewStates.Invisible;
 
@@ -448,7 +448,7 @@ namespace ALRINOR.Renvirio.UIControls
             {
                 leftButton.Visibility = ViewStates.Invisible;
                 rightButton.Visibility = ViewStates.Visible;
-                rightButton.SetX(Context.Resources.DisplayMetrics.WidthPixels - (pixels - padding));
+                rightButton.SetX(Context.Resources.DisplayMetrics.WidthPixels - (arrowBoxSize - padding));
             }
             else
             {
