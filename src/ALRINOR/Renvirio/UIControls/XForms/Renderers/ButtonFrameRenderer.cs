@@ -148,10 +148,8 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
                     _normalBitmap = CreateBitmap(false, width, height);
                 }
 
-                var bmp = _normalBitmap;
-
                 using (var p = new Paint())
-                    canvas.DrawBitmap(bmp, 0, 0, p);
+                    canvas.DrawBitmap(_normalBitmap, 0, 0, p);
             }
 
             public override void SetAlpha(int alpha)
