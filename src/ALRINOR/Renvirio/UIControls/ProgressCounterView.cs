@@ -136,16 +136,16 @@ namespace ALRINOR.Renvirio.UIControls
 
                 // Uses the shorter canvas side as the ring's diameter so the circle fits a canvas
                 // that is not square.
-                int iRadius = canvas.Width;
+                int iDiameter = canvas.Width;
                 if (canvas.Height < canvas.Width)
                 {
-                    iRadius = canvas.Height;
+                    iDiameter = canvas.Height;
                 }
 
                 // Subtracting the arc's stroke width keeps the thick arc, which is centred on the
                 // circle line, inside the canvas: a 320 px side with a 20 px stroke gives a radius
                 // of 150 px.
-                int iCircleRadius = (iRadius - m_iValueLineWidth) / 2;
+                int iCircleRadius = (iDiameter - m_iValueLineWidth) / 2;
                 canvas.DrawCircle(canvas.Width / 2, canvas.Height / 2, iCircleRadius, m_paintBaseLine);
 
                 // Bounding square of the circle, which DrawArc needs so the arc follows the base
