@@ -691,8 +691,8 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
             {
                 // The controller's verdict on dropping onto the target is awaited; a rejection
                 // moves the item back.
-                var b = await Reorderable.Accept(mSelectedItem, m_DropTarget);
-                moveBack = !b;
+                var accepted = await Reorderable.Accept(mSelectedItem, m_DropTarget);
+                moveBack = !accepted;
             }
             if (moveBack)
             {
