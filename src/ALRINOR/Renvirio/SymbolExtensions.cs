@@ -19,10 +19,10 @@ namespace ALRINOR.Renvirio
 
         public static void RemoveImage(ISymbol symbol)
         {
-            var tuple = m_dictSymbol2Bmp.Keys.Where(x => x.Item1 == symbol).ToList();
-            if (tuple != null)
+            var keys = m_dictSymbol2Bmp.Keys.Where(x => x.Item1 == symbol).ToList();
+            if (keys != null)
             {
-                foreach (var item in tuple)
+                foreach (var item in keys)
                 {
                     var imgName = item.Item1.GetImageName(item.Item2);
                     if (!string.IsNullOrEmpty(imgName))
