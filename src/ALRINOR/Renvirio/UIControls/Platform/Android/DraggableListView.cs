@@ -118,10 +118,10 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
         /// </summary>
         void HandleHoverAnimationEnd(object sender, EventArgs e)
         {
-            mAboveItemId = -1;
-            mMobileItemId = -1;
-            mMobileItemIdOnDragStart = -1;
-            mBelowItemId = -1;
+            mAboveItemId = INVALID_ID;
+            mMobileItemId = INVALID_ID;
+            mMobileItemIdOnDragStart = INVALID_ID;
+            mBelowItemId = INVALID_ID;
             mSnappedCell = null;
             mValidHoverCell = null;
             Enabled = true;
