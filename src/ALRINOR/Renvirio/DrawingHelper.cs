@@ -601,7 +601,7 @@ namespace ALRINOR.Renvirio
 		{
 			var strokeWidth = 5;
 			var paint = new SKPaint { Style = SKPaintStyle.Stroke, Color = color, StrokeWidth = strokeWidth, StrokeCap = SKStrokeCap.Butt };
-			if (linePattern != -1)
+			if (linePattern != RenvirioUtil.LINE_PATTERN_SOLID)
 			{
 				var dasharray = new System.Collections.Generic.List<float>();
 				var dashExtra = 0f;
