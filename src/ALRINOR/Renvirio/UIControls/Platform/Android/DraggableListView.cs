@@ -118,10 +118,10 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
         /// </summary>
         void HandleHoverAnimationEnd(object sender, EventArgs e)
         {
-            mAboveItemId = -1;
-            mMobileItemId = -1;
-            mMobileItemIdOnDragStart = -1;
-            mBelowItemId = -1;
+            mAboveItemId = INVALID_ID;
+            mMobileItemId = INVALID_ID;
+            mMobileItemIdOnDragStart = INVALID_ID;
+            mBelowItemId = INVALID_ID;
             mSnappedCell = null;
             mValidHoverCell = null;
             Enabled = true;
@@ -329,10 +329,10 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
         {
             try
             {
-                for (int childCount = 0; childCount < ChildCount; childCount++)
+                for (int childIndex = 0; childIndex < ChildCount; childIndex++)
                 {
-                    View v = GetChildAt(childCount);
-                    int position = FirstVisiblePosition + childCount;
+                    View v = GetChildAt(childIndex);
+                    int position = FirstVisiblePosition + childIndex;
                     if (Adapter.GetItemId(position) == itemID)
                     {
                         return v;
@@ -691,8 +691,8 @@ namespace ALRINOR.Renvirio.UIControls.Platform.Android
             {
                 // The controller's verdict on dropping onto the target is awaited; a rejection
                 // moves the item back.
-                var b = await Reorderable.Accept(mSelectedItem, m_DropTarget);
-                moveBack = !b;
+                var accepted = await Reorderable.Accept(mSelectedItem, m_DropTarget);
+                moveBack = !accepted;
             }
             if (moveBack)
             {
