@@ -1589,7 +1589,7 @@ namespace ALRINOR.Renvirio.GNSS
                     // Direct unboxing cast: objData must be a boxed ProductType.
                     GNSSMeasurementEngine.ApplicationType = (ProductType)objData;
                     break;
-                case 115001:
+                case (int)PrivateGNSSSurveyEngineSettingIDs.EnableRawDataLogging:
                     {
                         // Convert.ToBoolean accepts bools, numbers and strings such as "True";
                         // null converts to false.
@@ -1606,12 +1606,12 @@ namespace ALRINOR.Renvirio.GNSS
                         this.Save();
                         break;
                     }
-                case 115002:
+                case (int)PrivateGNSSSurveyEngineSettingIDs.PermitRawDataLogging:
                     {
                         General.PermitRawDataLogging = System.Convert.ToBoolean(objData);
                         break;
                     }
-                case 115003:
+                case (int)PrivateGNSSSurveyEngineSettingIDs.GeoidFile:
                     {
                         // Null becomes an empty string; a value that is not a string throws on the
                         // cast.
@@ -1629,7 +1629,7 @@ namespace ALRINOR.Renvirio.GNSS
                         this.Save();
                         break;
                     }
-                case 115004:
+                case (int)PrivateGNSSSurveyEngineSettingIDs.GeoidFileUsedByArcPad:
                     {
                         ICoordinateSystemSupport cs = GNSSMeasurementEngine.Device as ICoordinateSystemSupport;
                         // Clears the geoid model on the device's datum and assigns the spatial
@@ -1653,7 +1653,7 @@ namespace ALRINOR.Renvirio.GNSS
 
                         break;
                     }
-                case 115005:
+                case (int)PrivateGNSSSurveyEngineSettingIDs.PermitCoordinateSystemModification:
                     {
                         bool bPermitChanging = System.Convert.ToBoolean(objData);
 						this.CoordinateSystem.PermitChanging = bPermitChanging;
@@ -1662,7 +1662,7 @@ namespace ALRINOR.Renvirio.GNSS
 						this.CoordinateSystem.GeoidModelUsedByArcPad = !bPermitChanging;
 						break;
                     }
-                case 15000:
+                case (int)RenvirioSettingsKey.SurveyEngineCutOffAngle:
                     {
                         double cutOffAngle;
 
@@ -1690,7 +1690,7 @@ namespace ALRINOR.Renvirio.GNSS
                         this.Save();
                         break;
                     }
-                case 15001:
+                case (int)GNSSSurveyEngineSettingIDs.AutoConnectRealtimeSource:
                     {
                         bool autoConnect;
                         try
@@ -1706,7 +1706,7 @@ namespace ALRINOR.Renvirio.GNSS
                         this.Save();
                         break;
                     }
-			case 115000:
+			case (int)PrivateGNSSSurveyEngineSettingIDs.SurveyDeviceDriverID:
 				// Direct unboxing cast: objData must be a boxed Guid, not its text. The property
 				// setter also resets the active device.
 				this.Devices.GNSSSettings.LastUsedDriverID = (System.Guid)objData;
@@ -1729,30 +1729,30 @@ namespace ALRINOR.Renvirio.GNSS
                 case 100000:
                     objData = GNSSMeasurementEngine.ApplicationType;
                     break;
-				case 115000:
+				case (int)PrivateGNSSSurveyEngineSettingIDs.SurveyDeviceDriverID:
 					// Returns text, not a Guid: the braced form in upper case, such as
 					// {XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX}. Set for this ID needs a boxed Guid,
 					// so this value cannot be passed straight back.
 					objData = this.Devices.GNSSSettings.LastUsedDriverID.ToString("B").ToUpper();
 					break;
-				case 115001:
+				case (int)PrivateGNSSSurveyEngineSettingIDs.EnableRawDataLogging:
                     objData = General.LogRawData;
                     break;
-                case 115002:
+                case (int)PrivateGNSSSurveyEngineSettingIDs.PermitRawDataLogging:
                     objData = General.PermitRawDataLogging;
                     break;
-                case 115003:
+                case (int)PrivateGNSSSurveyEngineSettingIDs.GeoidFile:
                 // Both geoid IDs read the same stored model, through the engine's Settings object.
-                case 115004:
+                case (int)PrivateGNSSSurveyEngineSettingIDs.GeoidFileUsedByArcPad:
                     objData = GNSSMeasurementEngine.Settings.CoordinateSystem.GeoidModel;
                     break;
-                case 115005:
+                case (int)PrivateGNSSSurveyEngineSettingIDs.PermitCoordinateSystemModification:
                     objData = CoordinateSystem.PermitChanging;
                     break;
-                case 15000:
+                case (int)RenvirioSettingsKey.SurveyEngineCutOffAngle:
                     objData = GNSSMeasurementEngine.Settings.General.CutOffAngle;
                     break;
-                case 15001:
+                case (int)GNSSSurveyEngineSettingIDs.AutoConnectRealtimeSource:
                     objData = GNSSMeasurementEngine.Settings.Realtime.AutoConnect;
                     break;
                 default:
