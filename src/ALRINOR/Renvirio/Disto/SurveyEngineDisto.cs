@@ -269,7 +269,7 @@ namespace ALRINOR.Renvirio.Disto
             try
             {
                 log.Debug("ip for broadcast will be" + netAddr);
-                m_udpPort = new UdpIpPort(netAddr, 22222);
+                m_udpPort = new UdpIpPort(netAddr, DistoDevice.UDP_BROADCAST_PORT);
                 m_udpPort.Open();
 
                 m_udpReader.Start();
@@ -335,7 +335,7 @@ namespace ALRINOR.Renvirio.Disto
             newDevice.FirmwareVersion = whoArgs.SoftwareVersion;
             // The new device gets a TCP port on the address that answered, using the same port
             // number as the broadcast.
-            newDevice.Port = new TcpIpPort(whoArgs.IpAddress, 22222);
+            newDevice.Port = new TcpIpPort(whoArgs.IpAddress, DistoDevice.TCP_COMMUNICATION_PORT);
 
             devices.Add(newDevice);
 
