@@ -8,7 +8,7 @@ namespace ALRINOR.Renvirio.GNSS
 {
     internal class NMEAOutputPortManager
     {
-        public NMEAOutputPortManager(string str) { }
+        public NMEAOutputPortManager(string strSettingsPath) { }
 
         public void Load() { }
 

@@ -11,9 +11,9 @@ namespace ALRINOR.Renvirio.GNSS {
         /// <summary>
         /// Public constructor
         /// </summary>
-        /// <param name="str"></param>
+        /// <param name="strSettingsPath"></param>
 
-        public RealtimeDeviceManager(string str) {
+        public RealtimeDeviceManager(string strSettingsPath) {
         }
 
         public void Load() {
