@@ -1110,7 +1110,7 @@ namespace ALRINOR.Renvirio.GNSS
 				if (gnssDevice == null || (gnssDevice is IGNSSRealtimeConfiguration) == false)
 					return;
 
-				if (((ISurveyDevice)gnssDevice).IsConnected() == false)
+				if (gnssDevice.IsConnected() == false)
 					return;
 
 				if (gnssDevice.SensorType == GNSSSensorType.SBAS)

@@ -285,7 +285,7 @@ namespace ALRINOR.Renvirio.GNSS
 					// port, and the catch below turns that into false. A null port casts to null,
 					// so the test after it only matters for null, which then returns true with an
 					// empty name.
-					ISerialPort p = (ISerialPort)(object)virtualPort;
+					ISerialPort p = (ISerialPort)virtualPort;
 					if(p != null){
 						m_Parity = (Parity)p.Parity;
 						m_nBaudrate = p.BaudRate;

@@ -145,8 +145,8 @@ namespace ALRINOR.Renvirio.GNSS
                     catch (Exception) { }
                 }
 
-                b.PutInt("usedsatellites", (int)posInfo.NumberOfUsedSatellites);
-                b.PutInt("trackedsatellites", (int)posInfo.NumberOfTrackedSatellites);
+                b.PutInt("usedsatellites", posInfo.NumberOfUsedSatellites);
+                b.PutInt("trackedsatellites", posInfo.NumberOfTrackedSatellites);
                 b.PutString("refstation", posInfo.ReferenceStationId);
                 b.PutDouble("diffcorrectionage", posInfo.AgeOfDifferentialCorrections);
                 // SINGLE maps to 1, DGPS to 2, FLOAT to 4 and FIXED to 5. Any other type is
