@@ -1064,28 +1064,28 @@ namespace ALRINOR.Renvirio
                     m_nIndexOfSatSysToDisplay = 0;
                     m_lstSupportedSatelliteSystems = new List<GNSSSystem>();
                     var ssdev2 = m_SurveyDevice as IGNSSSatelliteInfoSystem;
-                    var flag = ((IGNSSDevice)m_SurveyDevice).SupportedSatelliteSystems;
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_GPS) == GNSSSystemFlag.GNSSSystemFlag_GPS)
+                    var supportedSystems = ((IGNSSDevice)m_SurveyDevice).SupportedSatelliteSystems;
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_GPS) == GNSSSystemFlag.GNSSSystemFlag_GPS)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.GPS);
                         m_arrNumSats[(int)GNSSSystem.GPS - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.GPS);
                     }
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_GLONASS) == GNSSSystemFlag.GNSSSystemFlag_GLONASS)
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_GLONASS) == GNSSSystemFlag.GNSSSystemFlag_GLONASS)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.Glonass);
                         m_arrNumSats[(int)GNSSSystem.Glonass - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.Glonass);
                     }
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_GALILEO) == GNSSSystemFlag.GNSSSystemFlag_GALILEO)
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_GALILEO) == GNSSSystemFlag.GNSSSystemFlag_GALILEO)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.Galileo);
                         m_arrNumSats[(int)GNSSSystem.Galileo - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.Galileo);
                     }
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_BeiDou) == GNSSSystemFlag.GNSSSystemFlag_BeiDou)
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_BeiDou) == GNSSSystemFlag.GNSSSystemFlag_BeiDou)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.Beidou);
                         m_arrNumSats[(int)GNSSSystem.Beidou - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.Beidou);
                     }
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_Japan) == GNSSSystemFlag.GNSSSystemFlag_Japan)
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_Japan) == GNSSSystemFlag.GNSSSystemFlag_Japan)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.Japan);
                         m_arrNumSats[(int)GNSSSystem.Japan - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.Japan);
