@@ -1436,7 +1436,7 @@ namespace ALRINOR.Renvirio.GNSS
 			};
 			// Separate list for the device section, so the formatter can resolve the different
 			// port record kinds held by each Driver.
-			System.Type[] ptra = new System.Type[]{
+			System.Type[] deviceTypes = new System.Type[]{
 														typeof(GNSSSettings.PortSettings),
 														typeof(GNSSSettings.BluetoothPortSettings),
 														typeof(GNSSSettings.COMPortSettings),
@@ -1448,23 +1448,23 @@ namespace ALRINOR.Renvirio.GNSS
 														typeof(List<Driver>)
 			};
 
-			object obj = formatter.Deserialize("GeneralSettings", types);
+			object section = formatter.Deserialize("GeneralSettings", types);
 			// A null result keeps the current section, so a file lacking one section still loads
 			// the others.
-			if(obj != null)
-				m_GeneralSettings = (GNSSSettings.GeneralSettings)obj;
-			obj = formatter.Deserialize("DeviceSettings", ptra);
-			if(obj != null)
-				m_DeviceSettings = (GNSSSettings.DeviceSettings)obj;
-			obj = formatter.Deserialize("RealtimeSettings", types);
-			if(obj != null)
-				m_RealtimeSettings = (GNSSSettings.RealtimeSettings)obj;
-			obj = formatter.Deserialize("NMEASettings", types);
-			if(obj != null)
-				m_NMEASettings = (GNSSSettings.NMEASettings)obj;
-			obj = formatter.Deserialize("CoordinateSystemSettings", types);
-			if(obj != null)
-				m_CoordinateSystemSettings = (GNSSSettings.CoordinateSystemSettings)obj;
+			if(section != null)
+				m_GeneralSettings = (GNSSSettings.GeneralSettings)section;
+			section = formatter.Deserialize("DeviceSettings", deviceTypes);
+			if(section != null)
+				m_DeviceSettings = (GNSSSettings.DeviceSettings)section;
+			section = formatter.Deserialize("RealtimeSettings", types);
+			if(section != null)
+				m_RealtimeSettings = (GNSSSettings.RealtimeSettings)section;
+			section = formatter.Deserialize("NMEASettings", types);
+			if(section != null)
+				m_NMEASettings = (GNSSSettings.NMEASettings)section;
+			section = formatter.Deserialize("CoordinateSystemSettings", types);
+			if(section != null)
+				m_CoordinateSystemSettings = (GNSSSettings.CoordinateSystemSettings)section;
 				}
             }
             }
