@@ -374,12 +374,10 @@ namespace ALRINOR.Renvirio.GNSS
                     item = new EnumListItem(nBaseValue, str);
                     break;
                 case RealtimeDeviceConnectionType.InternalGSM:
-                    string str2 = "Internal Modem";
-                    item = new EnumListItem(nBaseValue, str2);
+                    item = new EnumListItem(nBaseValue, "Internal Modem");
                     break;
                 case RealtimeDeviceConnectionType.Cable:
-                    string str3 = "Cable";
-                    item = new EnumListItem(nBaseValue, str3);
+                    item = new EnumListItem(nBaseValue, "Cable");
                     break;
             }
             return item;
