@@ -216,13 +216,13 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                 using (SysIO.FileStream TmpFile = File.Open(path, SysIO.FileMode.Open,
                     SysIO.FileAccess.Read))
                 {
-                    using (XmlFormatter xmlSerializer = new XmlFormatter(XmlFormatter.CreateReader(TmpFile)))
+                    using (XmlFormatter xmlDeserializer = new XmlFormatter(XmlFormatter.CreateReader(TmpFile)))
                     {
                         Type[] allTypes = { typeof(SortedList<Guid, RealtimeDataServer>), typeof(KeyValuePair<Guid, RealtimeDataServer>), 
                                           typeof(RealtimeDataServer) };
 
                         SortedList<Guid, RealtimeDataServer> tmpSortedList = 
-                            (SortedList<Guid, RealtimeDataServer>)xmlSerializer.Deserialize("ServerDefinitions", allTypes);
+                            (SortedList<Guid, RealtimeDataServer>)xmlDeserializer.Deserialize("ServerDefinitions", allTypes);
 
                         if (tmpSortedList != null)
                         {
@@ -284,11 +284,11 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
             using (SysIO.FileStream TmpFile = File.Open(FilePath, SysIO.FileMode.Create,
                 SysIO.FileAccess.Write))
             {
-                using (XmlFormatter xmlDeserializer = new XmlFormatter(XmlFormatter.CreateWriter(TmpFile)))
+                using (XmlFormatter xmlSerializer = new XmlFormatter(XmlFormatter.CreateWriter(TmpFile)))
                 {
-                    XmlWriter xw = xmlDeserializer.Writer;
+                    XmlWriter xw = xmlSerializer.Writer;
                     xw.WriteStartElement("Root");
-                    xmlDeserializer.Serialize("ServerDefinitions", m_slstServer);
+                    xmlSerializer.Serialize("ServerDefinitions", m_slstServer);
                     xw.WriteEndElement();
                     xw.Flush();
                 }
