@@ -151,9 +151,9 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
 
                 foreach(BT_DEVICE sBTDevice in m_slstBTDevices.Values)
                 {
-                    string sztest = SysUtil.ConvertBluetoothAddressToString(sBTDevice.DeviceAddress);
+                    string strBTAddress = SysUtil.ConvertBluetoothAddressToString(sBTDevice.DeviceAddress);
 
-                    BluetoothDevice btDevice = BluetoothAdapter.DefaultAdapter.GetRemoteDevice(sztest); 
+                    BluetoothDevice btDevice = BluetoothAdapter.DefaultAdapter.GetRemoteDevice(strBTAddress); 
                    
                     this.m_slstPairedRadioDevices.Add(sBTDevice.DeviceAddress, btDevice); 
                 }
