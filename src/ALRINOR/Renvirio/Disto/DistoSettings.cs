@@ -143,17 +143,17 @@ namespace ALRINOR.Renvirio.Disto
         {
             switch (nID)
             {
-                case 20000:
+                case (int)DistoSurveyEngineSettingIDs.SetupType:
                     DistoMeasurementEngine.Settings.General.SetupType = (DistoSetupType)objData;
                     Save();
                     break;
 
-                case 20001:
+                case (int)DistoSurveyEngineSettingIDs.SetupConfiguration:
                     DistoMeasurementEngine.Settings.General.SetupConfiguration = (DistoSetupConfig)objData;
                     Save();
                     break;
 
-                case 20002:
+                case (int)DistoSurveyEngineSettingIDs.InstrumentHeight:
                     double dblHeight;
                     try
                     {
@@ -183,15 +183,15 @@ namespace ALRINOR.Renvirio.Disto
 
             switch (nID)
             {
-                case 20000:
+                case (int)DistoSurveyEngineSettingIDs.SetupType:
                     objData = DistoMeasurementEngine.Settings.General.SetupType;
                     break;
 
-                case 20001:
+                case (int)DistoSurveyEngineSettingIDs.SetupConfiguration:
                     objData = DistoMeasurementEngine.Settings.General.SetupConfiguration;
                     break;
 
-                case 20002:
+                case (int)DistoSurveyEngineSettingIDs.InstrumentHeight:
                     objData = DistoMeasurementEngine.Settings.General.InstrumentHeight;
                     break;
 
