@@ -206,7 +206,7 @@ namespace ALRINOR.Renvirio
                     builder.SetCategory(NotificationCompat.CategoryStatus);
 
 
-                    StartForeground(10020, builder.Build());
+                    StartForeground(AppCore.AppUtilities.SensorNotificationViewId, builder.Build());
                     m_bStartedInForeground = true;
                 }
                 m_arrEvents[(int)SyncEvent.ResumeThread].Set();
@@ -441,7 +441,7 @@ namespace ALRINOR.Renvirio
                         builder.SetContent(m_ServiceNotificationView);
                         builder.SetCategory(NotificationCompat.CategoryStatus);
 
-                        StartForeground(10020, builder.Build());
+                        StartForeground(AppCore.AppUtilities.SensorNotificationViewId, builder.Build());
                         m_bStartedInForeground = true;
                     }
 
@@ -522,7 +522,7 @@ namespace ALRINOR.Renvirio
                 {
                     notification.SetShowWhen(false);
                 }
-                ((Android.App.NotificationManager)Application.Context.GetSystemService(Context.NotificationService)).Notify(10021, notification.Build());
+                ((Android.App.NotificationManager)Application.Context.GetSystemService(Context.NotificationService)).Notify(AppCore.AppUtilities.SensorNotificationId, notification.Build());
             }
         }
 
@@ -819,7 +819,7 @@ namespace ALRINOR.Renvirio
                 builder.SetContent(m_ServiceNotificationView);
                 builder.SetCategory(NotificationCompat.CategoryStatus);
 
-                Android.App.NotificationManager.FromContext(Application.Context).Notify(10020, builder.Build());
+                Android.App.NotificationManager.FromContext(Application.Context).Notify(AppCore.AppUtilities.SensorNotificationViewId, builder.Build());
             }
         }
 
@@ -1097,7 +1097,7 @@ namespace ALRINOR.Renvirio
                     }
                     m_ServiceNotificationTimer.Start();
 
-                    Android.App.NotificationManager.FromContext(Application.Context).Cancel(10021);
+                    Android.App.NotificationManager.FromContext(Application.Context).Cancel(AppCore.AppUtilities.SensorNotificationId);
                     ssdev = (IGNSSPositioningSystem)m_SurveyDevice;
                     UpdatePositionType(ssdev.PositionType);
                     UpdatePositionAccuracy(ssdev.StdDevPosition);
