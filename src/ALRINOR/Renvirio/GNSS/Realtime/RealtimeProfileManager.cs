@@ -81,7 +81,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
         /// </summary>
         public IRealtimeProfile this[int pos]
         {
-            get { return (IRealtimeProfile)m_lstProfiles[pos]; }
+            get { return m_lstProfiles[pos]; }
              
         }//this[]
         
@@ -537,7 +537,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                 {
                     iIndex = i;
                     
-                    return (IRealtimeProfile)m_lstProfiles[i];
+                    return m_lstProfiles[i];
                 }
 
             }
