@@ -254,7 +254,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                     {
                         // Converts the receiver's current position into a GGA NMEA sentence and
                         // sends its text.
-                        byte[] ggaData = Encoding.ASCII.GetBytes(((INMEAMessage)GNSSPosition.ToGGAMessage(m_gnssPosSystem.Position)).Message);
+                        byte[] ggaData = Encoding.ASCII.GetBytes(GNSSPosition.ToGGAMessage(m_gnssPosSystem.Position).Message);
                         clientSocket.Send(ggaData);
                         m_bSendGGAMsg = false;
                     }

@@ -326,7 +326,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                     if (!bIsEstablishingConn && gnssDevice != null &&
                         gnssDevice.PositionType != Renvirio.GNSS.GNSSSolutionType.None && m_bSendGGAMsg)
                     {
-                        string sGGAMsg = ((GNSS.NMEA.INMEAMessage)GNSS.GNSSPosition.ToGGAMessage(gnssDevice.Position)).Message;
+                        string sGGAMsg = GNSS.GNSSPosition.ToGGAMessage(gnssDevice.Position).Message;
                         byRequest = System.Text.Encoding.ASCII.GetBytes(sGGAMsg + "\r\n");
                         int nSent = m_socket.Send(byRequest);
                         log.Debug(string.Format("Sent GGA message to the NTRIP Caster: Message: {0}, ToSend: {1} bytes, Sent: {2} Bytes", 
