@@ -206,7 +206,7 @@ namespace ALRINOR.Renvirio
                     builder.SetCategory(NotificationCompat.CategoryStatus);
 
 
-                    StartForeground(10020, builder.Build());
+                    StartForeground(AppCore.AppUtilities.SensorNotificationViewId, builder.Build());
                     m_bStartedInForeground = true;
                 }
                 m_arrEvents[(int)SyncEvent.ResumeThread].Set();
@@ -441,7 +441,7 @@ namespace ALRINOR.Renvirio
                         builder.SetContent(m_ServiceNotificationView);
                         builder.SetCategory(NotificationCompat.CategoryStatus);
 
-                        StartForeground(10020, builder.Build());
+                        StartForeground(AppCore.AppUtilities.SensorNotificationViewId, builder.Build());
                         m_bStartedInForeground = true;
                     }
 
@@ -522,7 +522,7 @@ namespace ALRINOR.Renvirio
                 {
                     notification.SetShowWhen(false);
                 }
-                ((Android.App.NotificationManager)Application.Context.GetSystemService(Context.NotificationService)).Notify(10021, notification.Build());
+                ((Android.App.NotificationManager)Application.Context.GetSystemService(Context.NotificationService)).Notify(AppCore.AppUtilities.SensorNotificationId, notification.Build());
             }
         }
 
@@ -819,7 +819,7 @@ namespace ALRINOR.Renvirio
                 builder.SetContent(m_ServiceNotificationView);
                 builder.SetCategory(NotificationCompat.CategoryStatus);
 
-                Android.App.NotificationManager.FromContext(Application.Context).Notify(10020, builder.Build());
+                Android.App.NotificationManager.FromContext(Application.Context).Notify(AppCore.AppUtilities.SensorNotificationViewId, builder.Build());
             }
         }
 
@@ -1064,28 +1064,28 @@ namespace ALRINOR.Renvirio
                     m_nIndexOfSatSysToDisplay = 0;
                     m_lstSupportedSatelliteSystems = new List<GNSSSystem>();
                     var ssdev2 = m_SurveyDevice as IGNSSSatelliteInfoSystem;
-                    var flag = ((IGNSSDevice)m_SurveyDevice).SupportedSatelliteSystems;
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_GPS) == GNSSSystemFlag.GNSSSystemFlag_GPS)
+                    var supportedSystems = ((IGNSSDevice)m_SurveyDevice).SupportedSatelliteSystems;
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_GPS) == GNSSSystemFlag.GNSSSystemFlag_GPS)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.GPS);
                         m_arrNumSats[(int)GNSSSystem.GPS - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.GPS);
                     }
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_GLONASS) == GNSSSystemFlag.GNSSSystemFlag_GLONASS)
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_GLONASS) == GNSSSystemFlag.GNSSSystemFlag_GLONASS)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.Glonass);
                         m_arrNumSats[(int)GNSSSystem.Glonass - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.Glonass);
                     }
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_GALILEO) == GNSSSystemFlag.GNSSSystemFlag_GALILEO)
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_GALILEO) == GNSSSystemFlag.GNSSSystemFlag_GALILEO)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.Galileo);
                         m_arrNumSats[(int)GNSSSystem.Galileo - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.Galileo);
                     }
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_BeiDou) == GNSSSystemFlag.GNSSSystemFlag_BeiDou)
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_BeiDou) == GNSSSystemFlag.GNSSSystemFlag_BeiDou)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.Beidou);
                         m_arrNumSats[(int)GNSSSystem.Beidou - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.Beidou);
                     }
-                    if ((flag & GNSSSystemFlag.GNSSSystemFlag_Japan) == GNSSSystemFlag.GNSSSystemFlag_Japan)
+                    if ((supportedSystems & GNSSSystemFlag.GNSSSystemFlag_Japan) == GNSSSystemFlag.GNSSSystemFlag_Japan)
                     {
                         m_lstSupportedSatelliteSystems.Add(GNSSSystem.Japan);
                         m_arrNumSats[(int)GNSSSystem.Japan - 1] = ssdev2.QueryNumTrackedSatellites(GNSSSystem.Japan);
@@ -1097,7 +1097,7 @@ namespace ALRINOR.Renvirio
                     }
                     m_ServiceNotificationTimer.Start();
 
-                    Android.App.NotificationManager.FromContext(Application.Context).Cancel(10021);
+                    Android.App.NotificationManager.FromContext(Application.Context).Cancel(AppCore.AppUtilities.SensorNotificationId);
                     ssdev = (IGNSSPositioningSystem)m_SurveyDevice;
                     UpdatePositionType(ssdev.PositionType);
                     UpdatePositionAccuracy(ssdev.StdDevPosition);
