@@ -1647,7 +1647,7 @@ namespace ALRINOR.Renvirio.GNSS
 
                         string strGeoidModel = objData == null ? "" : (string)objData;
 						this.CoordinateSystem.GeoidModel = strGeoidModel ;
-						// True exactly when a non-empty model was given; unlike 115003, this case
+						// True exactly when a non-empty model was given; unlike GeoidFile, this case
 						// does not save.
 						this.CoordinateSystem.GeoidModelUsedByArcPad = strGeoidModel != null && strGeoidModel.Length != 0;
 
