@@ -318,7 +318,7 @@ namespace ALRINOR.Renvirio.Utilities
 							if (bSkip)
 								continue;
 						}
-						object obj1 = info.GetValue(obj);
+						object objFieldValue = info.GetValue(obj);
 
 
 						if (strFieldTag == null)
@@ -329,22 +329,22 @@ namespace ALRINOR.Renvirio.Utilities
 							if (tVal.IsClass || tVal.IsInterface ||
 								(tVal.IsValueType && !tVal.IsPrimitive && tVal.Namespace != null && !tVal.Namespace.StartsWith("System")))
 							{
-								if (obj1 is IEnumerable)
+								if (objFieldValue is IEnumerable)
 								{
 									m_xmlWriter.WriteStartElement(strFieldTag);
-									SerializeTypeInfo(obj1);
-									SerializeObjectList(obj1);
+									SerializeTypeInfo(objFieldValue);
+									SerializeObjectList(objFieldValue);
 									m_xmlWriter.WriteEndElement();
 									continue;
 								}
-								else if (obj1 != null && tVal != typeof(string) && obj1.GetType() != typeof(System.Guid))
+								else if (objFieldValue != null && tVal != typeof(string) && objFieldValue.GetType() != typeof(System.Guid))
 								{
-									SerializeObject(strFieldTag, obj1);
+									SerializeObject(strFieldTag, objFieldValue);
 									continue;
 								}
 							}
 						}
-                        SerializeValue(strFieldTag, obj1);
+                        SerializeValue(strFieldTag, objFieldValue);
 
 					}
 				}
