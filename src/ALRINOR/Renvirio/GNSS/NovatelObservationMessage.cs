@@ -35,9 +35,9 @@ namespace ALRINOR.Renvirio.GNSS
                 // The count comes from the message itself. A zero or negative value skips the loop
                 // and leaves an empty list. Each call to Read replaces any list built by an
                 // earlier call.
-                Int64 num = m_BinaryReader.ReadInt32();
+                Int64 lObservations = m_BinaryReader.ReadInt32();
                 m_lstSatInfo = new List<SatelliteRangeInfo>();
-                for (Int64 i = 0; i < num; i++)
+                for (Int64 i = 0; i < lObservations; i++)
                 {
                     SatelliteRangeInfo SatInfo = new SatelliteRangeInfo();
 
