@@ -7,7 +7,7 @@ using ALRINOR.Renvirio.SurveyEngines;
 using Strings = ALRINOR.Renvirio.SurveyEngines.Strings;
 using log4net;
 using Plugin.FilePicker;
-using my = ALRINOR.SystemUtilities;
+using SystemUtilities = ALRINOR.SystemUtilities;
 
 namespace ALRINOR.Renvirio.RenvirioConnect
 {
@@ -16,7 +16,7 @@ namespace ALRINOR.Renvirio.RenvirioConnect
 	/// </summary>
 	public class RenvirioConnectSettingsViewModel : RenvirioSettingsViewModel
 	{
-		private my.ISettingsManagementService m_settingsManagerService = DependencyService.Get<my.ISettingsManagementService> ();
+		private SystemUtilities.ISettingsManagementService m_settingsManagerService = DependencyService.Get<SystemUtilities.ISettingsManagementService> ();
 
 		private static readonly ILog s_log = LogManager.GetLogger (typeof (RenvirioConnectSettingsViewModel));
 
