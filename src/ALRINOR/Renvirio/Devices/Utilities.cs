@@ -83,28 +83,28 @@ namespace ALRINOR.Renvirio.Devices
                     case MeasurementUnit.Meters:
                         if (m_unitOfDepthMeters == null)
                         {
-                            m_unitOfDepthMeters = new ScalarReferenceFactoryClass().GetScalarReferenceByType(101);
+                            m_unitOfDepthMeters = new ScalarReferenceFactoryClass().GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
                         }
                         scRef = m_unitOfDepthMeters;
                         break;
                     case MeasurementUnit.Feet:
                         if (m_unitOfDepthFeets == null)
                         {
-                            m_unitOfDepthFeets = new ScalarReferenceFactoryClass().GetScalarReferenceByType(103);
+                            m_unitOfDepthFeets = new ScalarReferenceFactoryClass().GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitInternationalFeet);
                         }
                         scRef = m_unitOfDepthFeets;
                         break;
                     case MeasurementUnit.Inches:
                         if (m_unitOfDepthInches == null)
                         {
-                            m_unitOfDepthInches = new ScalarReferenceFactoryClass().GetScalarReferenceByType(105);
+                            m_unitOfDepthInches = new ScalarReferenceFactoryClass().GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitInches);
                         }
                         scRef = m_unitOfDepthInches;
                         break;
                     case MeasurementUnit.Centimeters:
                         if (m_unitOfDepthCentimeters == null)
                         {
-                            m_unitOfDepthCentimeters = new ScalarReferenceFactoryClass().GetScalarReferenceByType(104);
+                            m_unitOfDepthCentimeters = new ScalarReferenceFactoryClass().GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitCentimeters);
                         }
                         scRef = m_unitOfDepthCentimeters;
                         break;

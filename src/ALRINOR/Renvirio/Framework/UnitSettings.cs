@@ -41,7 +41,7 @@ namespace ALRINOR.Renvirio.Framework
         public string ConvertDistanceToString(double dVal, bool bAutoFormat = false)
         {
             IScalarReference unit = UnitOfLength;
-            double dConverted = new ScalarReferenceFactoryClass().GetScalarReferenceByType(101).Convert(dVal, unit);
+            double dConverted = new ScalarReferenceFactoryClass().GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters).Convert(dVal, unit);
             string strFormat = !bAutoFormat ? "0.000" : Math.Abs(dConverted) < 10 ? "0.00" : Math.Abs(dConverted) < 100 ? "0.0" : "0";
             return string.Format("{0} {1}", dConverted.ToString(strFormat), unit.Abbreviation);
         }

@@ -102,7 +102,7 @@ namespace ALRINOR.Renvirio.GNSS
         public void Project(alrinorPointType Type, ISpatialReference SpatialRef, IDatumTransformation Trf, IPoint Pt)
         {
             ISpatialReferenceFactory factory = new SpatialReferenceFactoryClass();
-            ISpatialReference wgs84 = factory.CreateGeographicCoordinateSystem("WGS 1984", factory.GetDatumByType(6326));
+            ISpatialReference wgs84 = factory.CreateGeographicCoordinateSystem("WGS 1984", factory.GetDatumByType((int)alrinorDatumType.alrinorDatumWGS1984));
             double[] arrIn = new double[] { Longitude * 180 / Math.PI, Latitude * 180 / Math.PI, Height };   // in the system's unit, degrees
             double[] arrOut = new double[3];
             wgs84.Project(alrinorPointType.alrinorPointTypeGeographicEllipsoidal, Type, SpatialRef, Trf, arrIn, arrOut);

@@ -35,7 +35,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 m_scalarRefCurrentUnit = ((IUnitSettings)systemSetting.Get("ALRINOR.Renvirio.Framework.UnitSettings")).UnitOfLength;
                 //create the refrence to meter
                 IScalarReferenceFactory scalarRefFactory = new ScalarReferenceFactoryClass();
-                m_scalarRefMeter = scalarRefFactory.GetScalarReferenceByType(101);
+                m_scalarRefMeter = scalarRefFactory.GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
 
                 //get the antenna height
                 double dAntHN = ((ISurveySettings)(systemSetting.Get("ALRINOR.Renvirio.Framework.SurveySettings"))).AntennaHeight;

@@ -65,7 +65,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 m_scalarRefCurrentUnit = m_UnitSettings.UnitOfLength;
 
                 IScalarReferenceFactory scalarRefFactory = new ScalarReferenceFactoryClass();
-                m_scalarRefMeter = scalarRefFactory.GetScalarReferenceByType(101);
+                m_scalarRefMeter = scalarRefFactory.GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
 
                 m_setCutOffAngle = new SelectableListViewItem
                 {

@@ -137,7 +137,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 m_strUnitLengthInBrackets = "(" + m_scalarRefCurrentUnit.Abbreviation + ")";
 
                 IScalarReferenceFactory scalarReferenceFactory = new ScalarReferenceFactoryClass();
-                m_scalarRefMeter = scalarReferenceFactory.GetScalarReferenceByType(101);
+                m_scalarRefMeter = scalarReferenceFactory.GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
 
                 m_lstCscsModels = new List<SelectableListViewItem>();
                 var models = m_spatialRefFactory.GetDatumTransformationModels(alrinorGridBasedTransformationModelType.alrinorCCSModelType);

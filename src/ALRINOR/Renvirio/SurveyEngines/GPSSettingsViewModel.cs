@@ -181,7 +181,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             var sysSettings = m_zApp.SystemSettings;
             IScalarReference dspUnit = (sysSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings") as IUnitSettings).UnitOfLength;
 
-            IScalarReference intUnit_m = new ScalarReferenceFactoryClass().GetScalarReferenceByType(101);
+            IScalarReference intUnit_m = new ScalarReferenceFactoryClass().GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
             double dOffset = (sysSettings.Get("ALRINOR.Renvirio.Framework.SurveySettings") as ISurveySettings).AntennaHeight;
 
             return intUnit_m.Convert(dOffset, dspUnit).ToString(c_strNumFormat, CultureInfo.CurrentUICulture) + dspUnit.Abbreviation;

@@ -157,7 +157,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
             // it for the life of this instance.
             m_scalarRefCurrentUnit = ((IUnitSettings)RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings")).UnitOfLength;
             IScalarReferenceFactory scalarReferenceFactory = new ScalarReferenceFactoryClass();
-            m_scalarRefMeter = scalarReferenceFactory.GetScalarReferenceByType(101);
+            m_scalarRefMeter = scalarReferenceFactory.GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
             // Must be set before ReloadGeoidItems, which reads SpatialReference to decide the
             // active entry.
             SpatialReference = spatialReference;

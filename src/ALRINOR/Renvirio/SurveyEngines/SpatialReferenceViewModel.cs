@@ -36,7 +36,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     ((IUnitSettings)RenvirioApp.SystemSettings.Get("ALRINOR.Renvirio.Framework.UnitSettings")).UnitOfLength;
 
                 IScalarReferenceFactory factory = new ScalarReferenceFactoryClass();
-                m_scalarRefMeter = factory.GetScalarReferenceByType(101);
+                m_scalarRefMeter = factory.GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
                 m_spatialRefFactory = new SpatialReferenceFactoryClass();
 
                 m_itemCoordSys = new SelectableListViewItem

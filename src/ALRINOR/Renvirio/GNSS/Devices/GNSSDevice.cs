@@ -2247,7 +2247,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 m_SpatialReference = value;
                 SetGeoidModelType();
                 ISpatialReferenceFactory SRFactory = new SpatialReferenceFactoryClass();
-                m_CrdSysWGS84 = SRFactory.CreateGeographicCoordinateSystem("WGS 1984", SRFactory.GetDatumByType(6326));
+                m_CrdSysWGS84 = SRFactory.CreateGeographicCoordinateSystem("WGS 1984", SRFactory.GetDatumByType((int)alrinorDatumType.alrinorDatumWGS1984));
                 ((IVerticalDatum)m_CrdSysWGS84.Datum).Geoid = CoordUtil.GetDefaultGeoid(m_CrdSysWGS84); // take the default geoid of the spatial reference
             }
         }

@@ -136,7 +136,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                 SetGeoidModelType();
 
                 SpatialReferenceFactoryClass factory = new SpatialReferenceFactoryClass();
-                m_CrdSysWGS84 = factory.CreateGeographicCoordinateSystem("WGS 1984", factory.GetDatumByType(6326));
+                m_CrdSysWGS84 = factory.CreateGeographicCoordinateSystem("WGS 1984", factory.GetDatumByType((int)alrinorDatumType.alrinorDatumWGS1984));
                 ((ALRINOR.Renvirio.SpatialReferences.IVerticalDatum)m_CrdSysWGS84.Datum).Geoid = Renvirio.Utilities.CoordUtil.GetDefaultGeoid(m_CrdSysWGS84);
             }
         }

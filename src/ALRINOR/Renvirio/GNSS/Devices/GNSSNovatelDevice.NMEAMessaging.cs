@@ -419,7 +419,7 @@ namespace ALRINOR.Renvirio.GNSS.Devices
                                                     if (m_UnitMeter == null)
                                                     {
                                                         ALRINOR.Renvirio.SpatialReferences.IScalarReferenceFactory unitFactory = new ALRINOR.Renvirio.SpatialReferences.ScalarReferenceFactoryClass();
-                                                        m_UnitMeter = unitFactory.GetScalarReferenceByType(101);
+                                                        m_UnitMeter = unitFactory.GetScalarReferenceByType((int)alrinorScalarReferenceType.alrinorUnitMeters);
                                                     }
                                                     // the NMEA message has to be in meters by definition
                                                     // so we have to convert back from e.g. US Feed
