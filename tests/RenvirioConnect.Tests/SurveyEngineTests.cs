@@ -61,7 +61,7 @@ namespace RenvirioConnect.Tests
         [Fact]
         public void DataServersSavedAndReadBack()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "p017-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "survey-engine-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             try
             {
@@ -109,7 +109,7 @@ namespace RenvirioConnect.Tests
         [Fact]
         public void RtkProfileSavedAndReadBackWithItsCredentials()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "p017-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "survey-engine-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             try
             {
@@ -152,7 +152,7 @@ namespace RenvirioConnect.Tests
             var fields = typeof(GNSSMeasurementEngine).GetFields(BindingFlags.Static | BindingFlags.NonPublic)
                 .Where(f => !f.IsInitOnly && !f.IsLiteral).ToList();
             var saved = fields.ToDictionary(f => f, f => f.GetValue(null));
-            string dir = Path.Combine(Path.GetTempPath(), "p017-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "survey-engine-" + Guid.NewGuid().ToString("N"));
             void Fresh()    // a new start of the app: nothing of the engine in memory but its settings folder
             {
                 foreach (var f in fields.Where(f => f.Name == "m_GNSSSettings" || f.Name == "m_GNSSDevice" || f.Name.EndsWith("Manager")))

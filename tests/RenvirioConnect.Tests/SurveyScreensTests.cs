@@ -21,7 +21,7 @@ namespace RenvirioConnect.Tests
         [Fact]
         public void GeoidOnOffer_IsCopiedIntoTheModelFolderAndReportedByName()
         {
-            string root = Path.Combine(Path.GetTempPath(), "p018-" + Path.GetRandomFileName());
+            string root = Path.Combine(Path.GetTempPath(), "survey-screens-" + Path.GetRandomFileName());
             string source = Path.Combine(root, "offer"), target = Path.Combine(root, "models");
             Directory.CreateDirectory(source);
             Directory.CreateDirectory(target);
