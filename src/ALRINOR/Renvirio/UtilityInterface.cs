@@ -12,8 +12,8 @@ namespace ALRINOR.Renvirio
   [StructLayout(LayoutKind.Sequential)]
   public struct FILETIME
   {
-    public int dwHighDateTime;
     public int dwLowDateTime;
+    public int dwHighDateTime;
   };
 
   /// <summary>
