@@ -144,6 +144,21 @@ namespace RenvirioConnect.Tests
             }
         }
 
+        // The accuracy check passes a position within its 2D limit and fails one past it, as CheckLimits does.
+        [Fact]
+        public void AccuracyLimitsPassAPositionWithinTheLimit()
+        {
+            var settings = new GNSSSettings();
+            settings.General.QualityGates.GNSS.PosAccuracy = 0.05;
+            var inspector = new QualityGatesInspector(settings);
+            var pos = new GNSSPosition();
+            pos.SetStandardDeviations(0.01, 0.01, 0.02);
+            Assert.True(inspector.CheckLimits(pos));
+            Assert.True(inspector.CheckAccuracyLimits(pos));
+            pos.SetStandardDeviations(0.1, 0.1, 0.02);
+            Assert.False(inspector.CheckAccuracyLimits(pos));
+        }
+
         // The engine started on a settings folder remembers the antenna the user picked: after a
         // restart on the same folder it makes the device of the saved driver, on the saved port.
         [Fact]

@@ -361,8 +361,8 @@ namespace ALRINOR.Renvirio
 
         /// <summary>
         /// Tests only the 2D, height and 3D accuracy gates, in that order, and returns false as
-        /// soon as one is configured and the position's standard deviation is at or below its
-        /// threshold. It returns true when no gate meets that condition, when no accuracy gate
+        /// soon as one is configured and the position's standard deviation is not within its
+        /// threshold, as CheckLimits tests it. It returns true when no gate fails, when no accuracy gate
         /// exists, and after any exception, which is logged.
         /// </summary>
         public bool CheckAccuracyLimits(IGNSSPosition pos)
@@ -371,17 +371,17 @@ namespace ALRINOR.Renvirio
             {
                 object thresholdValue;
                 IGNSSPositionQuality PosQuality = pos as IGNSSPositionQuality;
-                if (m_dicQualityGates.TryGetValue(QualityGateTypes.PosAccuracy, out thresholdValue) && PosQuality.StdDevPos2D <= (double)thresholdValue)
+                if (m_dicQualityGates.TryGetValue(QualityGateTypes.PosAccuracy, out thresholdValue) && !(PosQuality.StdDevPos2D <= (double)thresholdValue))
                 {
                     return false;
                 }
 
-                if (m_dicQualityGates.TryGetValue(QualityGateTypes.HeightAccuracy, out thresholdValue) && PosQuality.StdDevHeight <= (double)thresholdValue)
+                if (m_dicQualityGates.TryGetValue(QualityGateTypes.HeightAccuracy, out thresholdValue) && !(PosQuality.StdDevHeight <= (double)thresholdValue))
                 {
                     return false;
                 }
 
-                if (m_dicQualityGates.TryGetValue(QualityGateTypes.PosAndHeightAccuracy, out thresholdValue) && PosQuality.StdDevPos3D <= (double)thresholdValue)
+                if (m_dicQualityGates.TryGetValue(QualityGateTypes.PosAndHeightAccuracy, out thresholdValue) && !(PosQuality.StdDevPos3D <= (double)thresholdValue))
                 {
                     return false;
                 }
