@@ -596,10 +596,11 @@ namespace ALRINOR.Renvirio.Utilities
         {
             // Waits up to 1 s for the lock and leaves the data in place if it can't get it. No
             // error is raised either way.
+            bool bIsReady = false;
             try
             {
                 //Thread safeness...
-                bool bIsReady = m_ThreadSyncEvent.WaitOne(1000, false);
+                bIsReady = m_ThreadSyncEvent.WaitOne(1000, false);
 
                 //Flush buffer:
                 if (bIsReady)
@@ -615,7 +616,8 @@ namespace ALRINOR.Renvirio.Utilities
             }
             finally
             {
-                m_ThreadSyncEvent.Set();
+                if (bIsReady)
+                    m_ThreadSyncEvent.Set();
             }
         }
 
@@ -632,6 +634,7 @@ namespace ALRINOR.Renvirio.Utilities
             long lTimeBegin = SysUtil.GetTickCount();
             bool bFoundStringEnd = false;
             bool bTimeout = false;
+            bool bLocked = false;
             string strRet = "";
 
             //Create buffer
@@ -653,7 +656,7 @@ namespace ALRINOR.Renvirio.Utilities
             try
             {
                 //Thread safeness...
-                if (!m_ThreadSyncEvent.WaitOne(m_nTimeOut, false))
+                if (!(bLocked = m_ThreadSyncEvent.WaitOne(m_nTimeOut, false)))
                 {
                     bTimeout = true;
                 }
@@ -710,11 +713,11 @@ namespace ALRINOR.Renvirio.Utilities
                             Thread.Sleep(0);
 
                             // With no data, the lock is released so the receive thread can append.
-                            // The method then waits up to the remaining time to get it back, and
-                            // the next pass re-evaluates the deadline.
+                            // The method then waits up to the remaining time to get it back; if it
+                            // can't, that is a timeout, else the next pass re-evaluates the deadline.
                             if (m_nTimeOut > lTimeDelta)
                             {
-                                m_ThreadSyncEvent.WaitOne((int)(m_nTimeOut - lTimeDelta), false);
+                                bTimeout = !(bLocked = m_ThreadSyncEvent.WaitOne((int)(m_nTimeOut - lTimeDelta), false));
                             }
                         }
                     }
@@ -727,7 +730,8 @@ namespace ALRINOR.Renvirio.Utilities
             }
             finally
             {
-                m_ThreadSyncEvent.Set();
+                if (bLocked)
+                    m_ThreadSyncEvent.Set();
             }
 
 
@@ -777,6 +781,7 @@ namespace ALRINOR.Renvirio.Utilities
             // arrived before Timeout, such as 3 of 10 requested after about 1000 ms, and logs the
             // shortfall. A count of 0 returns 0 as soon as the lock is taken.
             bool bTimeout = false;
+            bool bLocked = false;
 
             int nReceived = 0;
             long lTimeBegin;
@@ -786,7 +791,7 @@ namespace ALRINOR.Renvirio.Utilities
             try
             {
                 //Thread safeness...
-                if (!m_ThreadSyncEvent.WaitOne(m_nTimeOut, false))
+                if (!(bLocked = m_ThreadSyncEvent.WaitOne(m_nTimeOut, false)))
                 {
                     bTimeout = true;
                 }
@@ -848,10 +853,11 @@ namespace ALRINOR.Renvirio.Utilities
                                 Thread.Sleep(0);
 
                                 // Between attempts the lock is dropped and then awaited again for
-                                // the remaining time, which lets the receive thread add bytes.
+                                // the remaining time, which lets the receive thread add bytes. Not
+                                // getting it back in that time is a timeout.
                                 if (m_nTimeOut > lTimeDelta)
                                 {
-                                    m_ThreadSyncEvent.WaitOne((int)(m_nTimeOut - lTimeDelta), false);
+                                    bTimeout = !(bLocked = m_ThreadSyncEvent.WaitOne((int)(m_nTimeOut - lTimeDelta), false));
                                 }
                             }
                         }
@@ -870,7 +876,8 @@ namespace ALRINOR.Renvirio.Utilities
             }
             finally
             {
-                m_ThreadSyncEvent.Set();
+                if (bLocked)
+                    m_ThreadSyncEvent.Set();
             }
 
 
