@@ -83,6 +83,7 @@ namespace Android.Content
             if (receiver != null) lock (ContextWrapper.Receivers) ContextWrapper.Receivers[receiver] = filter ?? new IntentFilter();
             return null;
         }
+        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, ReceiverFlags flags) => RegisterReceiver(receiver, filter);
         public virtual void UnregisterReceiver(BroadcastReceiver receiver)
         {
             lock (ContextWrapper.Receivers)
@@ -244,6 +245,9 @@ namespace Android.Content
 
     [Flags]
     public enum Bind { None = 0, AutoCreate = 1, DebugUnbind = 2, NotForeground = 4, AboveClient = 8, AllowOomManagement = 16, WaivePriority = 32, Important = 64, AdjustWithActivity = 128 }
+
+    [Flags]
+    public enum ReceiverFlags { NotExported = 4 }
 
     public enum FileCreationMode { Private = 0, WorldReadable = 1, WorldWriteable = 2, Append = 32768, MultiProcess = 4 }
 

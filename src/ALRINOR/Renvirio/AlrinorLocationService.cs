@@ -1271,7 +1271,11 @@ namespace ALRINOR.Renvirio
                 m_notificationEventHandler = new NotificationEventHandler(this);
                 filter.AddAction(ActionConnectDisconnectRTK);
                 filter.AddAction(ActionShowGNSSAntennaSettings);
-                Application.Context.RegisterReceiver(m_notificationEventHandler, filter);
+                // Only the app's own notification buttons send these actions; the overload with flags exists from API 26.
+                if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.O)
+                    Application.Context.RegisterReceiver(m_notificationEventHandler, filter, ReceiverFlags.NotExported);
+                else
+                    Application.Context.RegisterReceiver(m_notificationEventHandler, filter);
 
                 filter = new IntentFilter();
                 filter.AddAction(LocationManager.ProvidersChangedAction);
