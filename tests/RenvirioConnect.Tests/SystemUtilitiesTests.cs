@@ -31,6 +31,28 @@ namespace RenvirioConnect.Tests
             }
         }
 
+        [Serializable]
+        public class ArchiveHeader { public string Name; public int Count; }
+
+        [Fact]
+        public void ReadHeaderReturnsTheHeaderCompressFilesWrote()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "header-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.WriteAllText(Path.Combine(dir, "a.txt"), "alpha");
+                new CompressionEngine().CompressFiles(new[] { Path.Combine(dir, "a.txt") }, Path.Combine(dir, "out.zip"), new ArchiveHeader { Name = "job", Count = 3 });
+                var header = CompressionEngine.ReadHeader<ArchiveHeader>(Path.Combine(dir, "out.zip"));
+                Assert.Equal("job", header.Name);
+                Assert.Equal(3, header.Count);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void BluetoothAddressConvertsBothWaysAndRejectsMalformed()
         {

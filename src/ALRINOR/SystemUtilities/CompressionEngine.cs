@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace ALRINOR.SystemUtilities
@@ -373,6 +374,7 @@ namespace ALRINOR.SystemUtilities
                     {
                         // header
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new HeaderBinder(typeof(T));
 
                         MemoryStream ms = new MemoryStream();
 
@@ -632,6 +634,29 @@ namespace ALRINOR.SystemUtilities
             {
                 ZipDirectory = zipDirectory;
                 Files = Directory.GetFileSystemEntries(directory);
+            }
+        }
+
+        /// <summary>
+        /// lets the header read only as the type the caller asks for, so an archive cannot make objects of other types.
+        /// </summary>
+        private class HeaderBinder : SerializationBinder
+        {
+            private readonly Type m_type;
+
+            public HeaderBinder(Type type)
+            {
+                m_type = type;
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == m_type.FullName && new AssemblyName(assemblyName).Name == m_type.Assembly.GetName().Name)
+                {
+                    return m_type;
+                }
+
+                throw new SerializationException("unexpected type in archive header: " + typeName);
             }
         }
 
