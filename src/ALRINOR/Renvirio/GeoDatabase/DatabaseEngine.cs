@@ -389,10 +389,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         /// <summary>
         /// Removes the link of one vertex and, when bVertexDeleted is set, closes the gap in vertex
-        /// numbering. It resets the vertex point's id and standard deviations, then deletes the old
-        /// survey point once no link refers to it.
+        /// numbering. It resets the vertex point's id and standard deviations, then, unless
+        /// bKeepSurveyPoint is set, deletes the old survey point once no link refers to it.
         /// </summary>
-        public void RemoveSurveyPointLink(IObject obj, int nVertexIndex, bool bVertexDeleted)
+        public void RemoveSurveyPointLink(IObject obj, int nVertexIndex, bool bVertexDeleted, bool bKeepSurveyPoint = false)
         {
             this.RunInTransaction(() =>
             {
@@ -440,7 +440,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
                 }
 
                 // remove survey point if not referenced anymore
-                if (lst != null && 0 < lst.Count)
+                if (!bKeepSurveyPoint && lst != null && 0 < lst.Count)
                 {
                     // Only the first old row is considered. After the earlier DELETE, any link
                     // still pointing at that SPID keeps the survey point alive.
@@ -548,8 +548,8 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// Carries vertex links over after a reshape. As the loop reads it, the result of
         /// SearchCommonPoints maps each new vertex index i to the matching old index, or to -1
         /// where no old vertex matches. An old link found at position i is kept when i equals its
-        /// FVID and otherwise removed and re-added at i; an unmatched old link is removed. For
-        /// example, {0,-1,1,2} keeps link 0 and moves links 1 and 2 to 2 and 3.
+        /// FVID and otherwise removed, keeping its survey point, and re-added at i; an unmatched old
+        /// link is removed. For example, {0,-1,1,2} keeps link 0 and moves links 1 and 2 to 2 and 3.
         /// </summary>
         public void UpdateSurveyPointLinks(IObject ftObj, IGeometry oldShape, IGeometry newShape)
         {
@@ -588,10 +588,11 @@ namespace ALRINOR.Renvirio.GeoDatabase
                                 lstVertInd.Add(old.FVID);
                             }
                         }
-                        // remove unused links
+                        // remove unused links; a survey point that a link inserted below refers
+                        // to stays
                         foreach (var i in lstVertInd)
                         {
-                            RemoveSurveyPointLink(ftObj, i, false);
+                            RemoveSurveyPointLink(ftObj, i, false, lstInsert.Exists(l => l.SPID == lstOld.Find(o => o.FVID == i).SPID));
                         }
                         // insert new links
                         foreach (var l in lstInsert)
