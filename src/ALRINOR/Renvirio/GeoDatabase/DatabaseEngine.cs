@@ -46,7 +46,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         private static log4net.ILog log = log4net.LogManager.GetLogger(global::System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         /// <summary>
         /// Function pointers passed to the native registration calls. IntPtr.Zero means not yet
-        /// built, so RegisterFeatureClass creates each one once per engine and
+        /// fetched, so RegisterFeatureClass fetches each one from its delegate and
         /// UnregisterFeatureClass sets them back to zero.
         /// </summary>
         private IntPtr m_fpGetAttachments = IntPtr.Zero;
@@ -58,6 +58,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// <summary>
         /// Delegates kept in fields so the garbage collector does not reclaim them while native
         /// code still holds the pointers that Marshal.GetFunctionPointerForDelegate made from them.
+        /// Each is created once per engine and never replaced, so a pointer fetched again is the same.
         /// </summary>
         private dlgGetAttachments m_dlgGetAttachments = null;
         private dlgSaveObjectAttachment m_dlgSaveAttachment = null;
@@ -1029,39 +1030,39 @@ namespace ALRINOR.Renvirio.GeoDatabase
             // attachments
             if (m_fpGetAttachments == IntPtr.Zero)
             {
-                this.m_dlgGetAttachments = new dlgGetAttachments(this.GetAttachments);
+                this.m_dlgGetAttachments ??= new dlgGetAttachments(this.GetAttachments);
                 this.m_fpGetAttachments = Marshal.GetFunctionPointerForDelegate(this.m_dlgGetAttachments);
             }
 
             if (m_fpSaveAttachment == IntPtr.Zero)
             {
-                this.m_dlgSaveAttachment = new dlgSaveObjectAttachment(this.SaveAttachment);
+                this.m_dlgSaveAttachment ??= new dlgSaveObjectAttachment(this.SaveAttachment);
                 this.m_fpSaveAttachment = Marshal.GetFunctionPointerForDelegate(this.m_dlgSaveAttachment);
             }
 
             if (m_fpDeleteAttachment == IntPtr.Zero)
             {
-                this.m_dlgDeleteAttachment = new dlgDeleteObjectAttachment(this.DeleteAttachment);
+                this.m_dlgDeleteAttachment ??= new dlgDeleteObjectAttachment(this.DeleteAttachment);
                 this.m_fpDeleteAttachment = Marshal.GetFunctionPointerForDelegate(m_dlgDeleteAttachment);
             }
 
             // gnss metadata
             if (m_fpGetGnssMetadata == IntPtr.Zero)
             {
-                this.m_dlgGetGnssMetadata = new dlgGetGnssMetadata(this.GetGnssMetadata);
+                this.m_dlgGetGnssMetadata ??= new dlgGetGnssMetadata(this.GetGnssMetadata);
                 this.m_fpGetGnssMetadata = Marshal.GetFunctionPointerForDelegate(this.m_dlgGetGnssMetadata);
             }
 
             // sync
             if (m_fpIsSynchronizable == IntPtr.Zero)
             {
-                this.m_dlgIsSynchronizable = new dlgIsSynchronizable(this.IsSynchronizable);
+                this.m_dlgIsSynchronizable ??= new dlgIsSynchronizable(this.IsSynchronizable);
                 this.m_fpIsSynchronizable = Marshal.GetFunctionPointerForDelegate(this.m_dlgIsSynchronizable);
             }
 
             if (m_fpSetObjectSynchronizationData == IntPtr.Zero)
             {
-                this.m_dlgSetObjectSynchronizationData = new dlgSetObjectSynchronizationData(this.SetObjectSynchronizationData);
+                this.m_dlgSetObjectSynchronizationData ??= new dlgSetObjectSynchronizationData(this.SetObjectSynchronizationData);
                 this.m_fpSetObjectSynchronizationData = Marshal.GetFunctionPointerForDelegate(this.m_dlgSetObjectSynchronizationData);
             }
 
@@ -1076,8 +1077,8 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         /// <summary>
         /// Detaches the six callbacks from one class and zeroes the stored pointers for the whole
-        /// engine, so the next RegisterFeatureClass builds fresh delegates. The delegate fields are
-        /// replaced only at that point.
+        /// engine, so the next RegisterFeatureClass fetches them again from the same delegates,
+        /// which the classes still registered keep calling.
         /// </summary>
         public void UnregisterFeatureClass(IFeatureClass ftClass)
         {
