@@ -46,7 +46,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         private static log4net.ILog log = log4net.LogManager.GetLogger(global::System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         /// <summary>
         /// Function pointers passed to the native registration calls. IntPtr.Zero means not yet
-        /// built, so RegisterFeatureClass creates each one once per engine and
+        /// fetched, so RegisterFeatureClass fetches each one from its delegate and
         /// UnregisterFeatureClass sets them back to zero.
         /// </summary>
         private IntPtr m_fpGetAttachments = IntPtr.Zero;
@@ -58,6 +58,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// <summary>
         /// Delegates kept in fields so the garbage collector does not reclaim them while native
         /// code still holds the pointers that Marshal.GetFunctionPointerForDelegate made from them.
+        /// Each is created once per engine and never replaced, so a pointer fetched again is the same.
         /// </summary>
         private dlgGetAttachments m_dlgGetAttachments = null;
         private dlgSaveObjectAttachment m_dlgSaveAttachment = null;
@@ -389,10 +390,10 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         /// <summary>
         /// Removes the link of one vertex and, when bVertexDeleted is set, closes the gap in vertex
-        /// numbering. It resets the vertex point's id and standard deviations, then deletes the old
-        /// survey point once no link refers to it.
+        /// numbering. It resets the vertex point's id and standard deviations, then, unless
+        /// bKeepSurveyPoint is set, deletes the old survey point once no link refers to it.
         /// </summary>
-        public void RemoveSurveyPointLink(IObject obj, int nVertexIndex, bool bVertexDeleted)
+        public void RemoveSurveyPointLink(IObject obj, int nVertexIndex, bool bVertexDeleted, bool bKeepSurveyPoint = false)
         {
             this.RunInTransaction(() =>
             {
@@ -440,7 +441,7 @@ namespace ALRINOR.Renvirio.GeoDatabase
                 }
 
                 // remove survey point if not referenced anymore
-                if (lst != null && 0 < lst.Count)
+                if (!bKeepSurveyPoint && lst != null && 0 < lst.Count)
                 {
                     // Only the first old row is considered. After the earlier DELETE, any link
                     // still pointing at that SPID keeps the survey point alive.
@@ -548,8 +549,8 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// Carries vertex links over after a reshape. As the loop reads it, the result of
         /// SearchCommonPoints maps each new vertex index i to the matching old index, or to -1
         /// where no old vertex matches. An old link found at position i is kept when i equals its
-        /// FVID and otherwise removed and re-added at i; an unmatched old link is removed. For
-        /// example, {0,-1,1,2} keeps link 0 and moves links 1 and 2 to 2 and 3.
+        /// FVID and otherwise removed, keeping its survey point, and re-added at i; an unmatched old
+        /// link is removed. For example, {0,-1,1,2} keeps link 0 and moves links 1 and 2 to 2 and 3.
         /// </summary>
         public void UpdateSurveyPointLinks(IObject ftObj, IGeometry oldShape, IGeometry newShape)
         {
@@ -588,10 +589,11 @@ namespace ALRINOR.Renvirio.GeoDatabase
                                 lstVertInd.Add(old.FVID);
                             }
                         }
-                        // remove unused links
+                        // remove unused links; a survey point that a link inserted below refers
+                        // to stays
                         foreach (var i in lstVertInd)
                         {
-                            RemoveSurveyPointLink(ftObj, i, false);
+                            RemoveSurveyPointLink(ftObj, i, false, lstInsert.Exists(l => l.SPID == lstOld.Find(o => o.FVID == i).SPID));
                         }
                         // insert new links
                         foreach (var l in lstInsert)
@@ -1028,39 +1030,39 @@ namespace ALRINOR.Renvirio.GeoDatabase
             // attachments
             if (m_fpGetAttachments == IntPtr.Zero)
             {
-                this.m_dlgGetAttachments = new dlgGetAttachments(this.GetAttachments);
+                this.m_dlgGetAttachments ??= new dlgGetAttachments(this.GetAttachments);
                 this.m_fpGetAttachments = Marshal.GetFunctionPointerForDelegate(this.m_dlgGetAttachments);
             }
 
             if (m_fpSaveAttachment == IntPtr.Zero)
             {
-                this.m_dlgSaveAttachment = new dlgSaveObjectAttachment(this.SaveAttachment);
+                this.m_dlgSaveAttachment ??= new dlgSaveObjectAttachment(this.SaveAttachment);
                 this.m_fpSaveAttachment = Marshal.GetFunctionPointerForDelegate(this.m_dlgSaveAttachment);
             }
 
             if (m_fpDeleteAttachment == IntPtr.Zero)
             {
-                this.m_dlgDeleteAttachment = new dlgDeleteObjectAttachment(this.DeleteAttachment);
+                this.m_dlgDeleteAttachment ??= new dlgDeleteObjectAttachment(this.DeleteAttachment);
                 this.m_fpDeleteAttachment = Marshal.GetFunctionPointerForDelegate(m_dlgDeleteAttachment);
             }
 
             // gnss metadata
             if (m_fpGetGnssMetadata == IntPtr.Zero)
             {
-                this.m_dlgGetGnssMetadata = new dlgGetGnssMetadata(this.GetGnssMetadata);
+                this.m_dlgGetGnssMetadata ??= new dlgGetGnssMetadata(this.GetGnssMetadata);
                 this.m_fpGetGnssMetadata = Marshal.GetFunctionPointerForDelegate(this.m_dlgGetGnssMetadata);
             }
 
             // sync
             if (m_fpIsSynchronizable == IntPtr.Zero)
             {
-                this.m_dlgIsSynchronizable = new dlgIsSynchronizable(this.IsSynchronizable);
+                this.m_dlgIsSynchronizable ??= new dlgIsSynchronizable(this.IsSynchronizable);
                 this.m_fpIsSynchronizable = Marshal.GetFunctionPointerForDelegate(this.m_dlgIsSynchronizable);
             }
 
             if (m_fpSetObjectSynchronizationData == IntPtr.Zero)
             {
-                this.m_dlgSetObjectSynchronizationData = new dlgSetObjectSynchronizationData(this.SetObjectSynchronizationData);
+                this.m_dlgSetObjectSynchronizationData ??= new dlgSetObjectSynchronizationData(this.SetObjectSynchronizationData);
                 this.m_fpSetObjectSynchronizationData = Marshal.GetFunctionPointerForDelegate(this.m_dlgSetObjectSynchronizationData);
             }
 
@@ -1075,8 +1077,8 @@ namespace ALRINOR.Renvirio.GeoDatabase
 
         /// <summary>
         /// Detaches the six callbacks from one class and zeroes the stored pointers for the whole
-        /// engine, so the next RegisterFeatureClass builds fresh delegates. The delegate fields are
-        /// replaced only at that point.
+        /// engine, so the next RegisterFeatureClass fetches them again from the same delegates,
+        /// which the classes still registered keep calling.
         /// </summary>
         public void UnregisterFeatureClass(IFeatureClass ftClass)
         {
