@@ -412,6 +412,32 @@ namespace RenvirioConnect.Tests
             }
         }
 
+        // The antenna row of a settings screen that is gone can be collected, although the engine and its antenna live on.
+        [Fact]
+        public void AntennaRow_OfAClosedSettingsScreen_IsCollected()
+        {
+            var engine = UseEngine();
+            var previous = engine.Device;
+            engine.Device = (ALRINOR.Renvirio.ISurveyDevice)engine.DeviceDriverFactory.GetDriverByID(ALRINOR.Renvirio.AlrinorSurveyDeviceDriverIDs.GNSS.GG04).CreateDevice();
+            try
+            {
+                WeakReference row = NewAntennaRow();
+                for (int i = 0; i < 3 && row.IsAlive; i++)
+                {
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
+                }
+                Assert.False(row.IsAlive);
+            }
+            finally
+            {
+                engine.Device = previous;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static WeakReference NewAntennaRow() => new WeakReference(new AntennaSettingsItemViewModel());
+
         private class Connection : ITaskTracker, ITaskTrackerEvents
         {
             public bool Stopped;

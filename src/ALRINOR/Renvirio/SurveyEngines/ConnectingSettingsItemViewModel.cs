@@ -16,13 +16,20 @@ namespace ALRINOR.Renvirio.SurveyEngines {
 
         public ConnectingSettingsItemViewModel() {
             try {
+                // The engine and its device outlive this item; their handlers reach it only weakly, so that the
+                // item can be collected and its finalizer detaches them.
+                var weakItem = new WeakReference<ConnectingSettingsItemViewModel>(this);
+                m_onConnect = () => { if (weakItem.TryGetTarget(out var item)) item.OnDeviceConnecting(); };
+                m_onConnected = () => { if (weakItem.TryGetTarget(out var item)) item.OnDeviceConnected(); };
+                m_onDisconnected = () => { if (weakItem.TryGetTarget(out var item)) item.OnDeviceDisconnected(); };
+                m_onSurveyDeviceChanged = dev => { if (weakItem.TryGetTarget(out var item)) item.OnSurveyDeviceChanged(dev); };
                 m_surveyDeviceEvents = (ISurveyDeviceEvents)m_zcApp.SurveyEngine.Device;
                 if (m_surveyDeviceEvents != null) {
                     UpdateConnectionStatus();
                     AttachSurveyDeviceEvents(m_surveyDeviceEvents);
                 }
 
-                ((ISurveyEngineEvents)m_zcApp.SurveyEngine).OnSurveyDeviceChanged += OnSurveyDeviceChanged;
+                ((ISurveyEngineEvents)m_zcApp.SurveyEngine).OnSurveyDeviceChanged += m_onSurveyDeviceChanged;
             } catch (Exception ex) {
                 log.Error(ex);
             }
@@ -31,7 +38,7 @@ namespace ALRINOR.Renvirio.SurveyEngines {
         ~ConnectingSettingsItemViewModel() {
             try {
                 DetachSurveyDeviceEvents();
-                ((ISurveyEngineEvents)m_zcApp.SurveyEngine).OnSurveyDeviceChanged -= OnSurveyDeviceChanged;
+                ((ISurveyEngineEvents)m_zcApp.SurveyEngine).OnSurveyDeviceChanged -= m_onSurveyDeviceChanged;
             } catch {
             }
         }
@@ -79,21 +86,25 @@ namespace ALRINOR.Renvirio.SurveyEngines {
         }
 
         ISurveyDeviceEvents m_surveyDeviceEvents;
+        SurveyDeviceEvents.OnConnectEventHandler m_onConnect;
+        SurveyDeviceEvents.OnConnectedEventHandler m_onConnected;
+        SurveyDeviceEvents.OnDisconnectedEventHandler m_onDisconnected;
+        SurveyEngineEvents.OnSurveyDeviceChangedEventHandler m_onSurveyDeviceChanged;
         private void AttachSurveyDeviceEvents(ISurveyDeviceEvents surveyDeviceEvents) {
             DetachSurveyDeviceEvents();
             if (surveyDeviceEvents != null) {
-                surveyDeviceEvents.OnConnect += OnDeviceConnecting;
-                surveyDeviceEvents.OnConnected += OnDeviceConnected;
-                surveyDeviceEvents.OnDisconnected += OnDeviceDisconnected;
+                surveyDeviceEvents.OnConnect += m_onConnect;
+                surveyDeviceEvents.OnConnected += m_onConnected;
+                surveyDeviceEvents.OnDisconnected += m_onDisconnected;
                 m_surveyDeviceEvents = surveyDeviceEvents;
             }
         }
 
         private void DetachSurveyDeviceEvents() {
             if (m_surveyDeviceEvents != null) {
-                m_surveyDeviceEvents.OnConnect -= OnDeviceConnecting;
-                m_surveyDeviceEvents.OnConnected -= OnDeviceConnected;
-                m_surveyDeviceEvents.OnDisconnected -= OnDeviceDisconnected;
+                m_surveyDeviceEvents.OnConnect -= m_onConnect;
+                m_surveyDeviceEvents.OnConnected -= m_onConnected;
+                m_surveyDeviceEvents.OnDisconnected -= m_onDisconnected;
             }
             m_surveyDeviceEvents = null;
         }
