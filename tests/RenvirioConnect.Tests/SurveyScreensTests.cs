@@ -346,6 +346,24 @@ namespace RenvirioConnect.Tests
             }
         }
 
+        // With no antenna on the engine (the stored driver gives none) the antenna settings still list the rows that need none.
+        [Fact]
+        public void AntennaSettings_WithoutAnAntenna_ListTheirRows()
+        {
+            var engine = UseEngine();
+            var previous = engine.Device;
+            GNSSMeasurementEngine.SetDevice(null);
+            try
+            {
+                var vm = new AntennaSettingsViewModel();
+                Assert.Equal(new[] { Strings.CutOffAngle, Strings.ResetAntenna, Strings.Info }, vm.Items.Select(i => i.Name));
+            }
+            finally
+            {
+                engine.Device = previous;
+            }
+        }
+
         // The upgrade row of the antenna settings opens the auth code page through the app's navigation; its
         // key row takes the receiver's controller (registered as MainActivity does), which refuses a malformed code.
         [Fact]

@@ -135,7 +135,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 }
 
                 SelectableListViewItem[] items = null;
-                if (m_gnssDevice.SensorType == GNSSSensorType.GaiaValStar)
+                if (m_gnssDevice?.SensorType == GNSSSensorType.GaiaValStar)
                 {
                     SetAntennaName();
                     if (m_setAntennaHt == null)
@@ -166,7 +166,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     SetAntennaUsage();
                     var lstItems = new List<SelectableListViewItem>();
-                    if (!(m_gnssDevice.SensorType == GNSSSensorType.Renvirio50))
+                    if (!(m_gnssDevice?.SensorType == GNSSSensorType.Renvirio50))
                     {
                         lstItems.Add(m_setCutOffAngle);
                     }
@@ -175,7 +175,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                         lstItems.Add(m_setAntennaHt);
                     }
 
-                    if (m_gnssDevice.SensorType == GNSSSensorType.Renvirio50)
+                    if (m_gnssDevice?.SensorType == GNSSSensorType.Renvirio50)
                     {
                         lstItems.Add(m_setAntennaUsageType);
                     }
@@ -205,7 +205,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         }
         private void SetAntennaUsage()
         {
-            if (m_gnssDevice.SensorType == GNSSSensorType.Renvirio50)
+            if (m_gnssDevice?.SensorType == GNSSSensorType.Renvirio50)
             {
                 switch (m_gnssDevice.RoverAntenna.Usage)
                 {
