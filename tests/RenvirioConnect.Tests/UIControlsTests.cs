@@ -13,7 +13,7 @@ using Xunit;
 namespace RenvirioConnect.Tests
 {
     // UIControls: ItemsControl lays out one view per item and follows the source collection; the draggable
-    // list's moves; the decimal entry's filter.
+    // list's moves; the decimal entry's filter; the radio button's group.
     public class UIControlsTests
     {
         private static string[] Texts(ItemsControl control) =>
@@ -68,6 +68,24 @@ namespace RenvirioConnect.Tests
             entry.SetFilters(new IInputFilter[] { filter });
             entry.Text = "1962" + sep + "2703412";
             Assert.Equal("1962" + sep + "2703412", entry.Text);
+        }
+
+        [Fact]
+        public void RadioButton_UnchecksOnlyTheOthersInItsLayout()
+        {
+            StackLayout first = new StackLayout(), second = new StackLayout();
+            var renderers = new[] { first, first, second }.Select(layout =>
+            {
+                var button = new ALRINOR.Renvirio.XForms.RadioButton();
+                layout.Children.Add(button);
+                var renderer = new RadioButtonRenderer(null);
+                renderer.SetElement(button);
+                return renderer;
+            }).ToArray();
+            renderers[0].Control.PerformClick();
+            renderers[2].Control.PerformClick();   // the other layout's button leaves the first layout's alone
+            renderers[1].Control.PerformClick();
+            Assert.Equal(new[] { false, true, true }, renderers.Select(r => r.Element.Checked));
         }
 
         [Fact]

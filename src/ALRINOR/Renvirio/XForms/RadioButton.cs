@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace ALRINOR.Renvirio.XForms
 {
-    /// <summary>A radio button with a text; the renderer keeps one checked at a time.</summary>
+    /// <summary>A radio button with a text; the renderer keeps one checked at a time in its layout.</summary>
     public class RadioButton : View
     {
         public static readonly BindableProperty CheckedProperty = BindableProperty.Create(nameof(Checked), typeof(bool), typeof(RadioButton), false, BindingMode.TwoWay);

@@ -14,8 +14,6 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
     [SuppressMessage("Microsoft.Maintainability","CA1502:AvoidExcessiveComplexity")]
     public class RadioButtonRenderer : ViewRenderer<RadioButton, AndroidRadioButton>
     {
-        static AndroidRadioButton s_LastChecked;
-
         public RadioButtonRenderer(Context context) : base(context)
         {
         }
@@ -51,20 +49,19 @@ namespace ALRINOR.Renvirio.UIControls.XForms.Renderers
         {
             Element.Checked = e.IsChecked;
 
-            if (e.IsChecked && s_LastChecked != null)
+            // the group is the element's layout: checking one button unchecks the others in it
+            if (e.IsChecked && Element.Parent is Layout<View> group)
             {
                 try
                 {
-                    s_LastChecked.Checked = false;
+                    foreach (var other in group.Children)
+                        if (other != Element && other is RadioButton radio)
+                            radio.Checked = false;
                 }
                 catch(Exception ex)
                 {
                     Trace.WriteLine(ex);
                 }
-            }
-            if (e.IsChecked)
-            {
-                s_LastChecked = Control;
             }
         }
 
