@@ -176,6 +176,15 @@ namespace RenvirioConnect.Tests
             token.Dispose();
         }
         [Fact]
+        public void ProgressDialogCanceledWithoutAHandlerStopsTheTrackedWork()
+        {
+            var dialog = new ProgressIndicatorDialogViewModel();
+            dialog.Cancel();
+            Assert.True(dialog.Canceled);
+            Assert.False(dialog.CanProgress());
+        }
+
+        [Fact]
         public void CompositeDialogShowsTheViewOfItsContent()
         {
             var content = new SelectionListDialogViewModel { Items = new List<SelectableListViewItem> { new SelectableListViewItem { Name = "A" } } };

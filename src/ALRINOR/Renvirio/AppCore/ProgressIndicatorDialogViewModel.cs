@@ -306,9 +306,9 @@ namespace ALRINOR.Renvirio.AppCore
             try
             {
                 this.Canceled = true;
+                m_bCanProgress = false;
                 if (OnCancelButtonClick != null)
                 {
-                    m_bCanProgress = false;
                     OnCancelButtonClick(this, EventArgs.Empty);
                 }
             }
