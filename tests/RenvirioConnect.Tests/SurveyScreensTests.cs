@@ -346,6 +346,24 @@ namespace RenvirioConnect.Tests
             }
         }
 
+        // With no antenna on the engine (the stored driver gives none) the antenna settings still list the rows that need none.
+        [Fact]
+        public void AntennaSettings_WithoutAnAntenna_ListTheirRows()
+        {
+            var engine = UseEngine();
+            var previous = engine.Device;
+            GNSSMeasurementEngine.SetDevice(null);
+            try
+            {
+                var vm = new AntennaSettingsViewModel();
+                Assert.Equal(new[] { Strings.CutOffAngle, Strings.ResetAntenna, Strings.Info }, vm.Items.Select(i => i.Name));
+            }
+            finally
+            {
+                engine.Device = previous;
+            }
+        }
+
         // The upgrade row of the antenna settings opens the auth code page through the app's navigation; its
         // key row takes the receiver's controller (registered as MainActivity does), which refuses a malformed code.
         [Fact]
@@ -411,6 +429,32 @@ namespace RenvirioConnect.Tests
                 app.SystemSettings.Save();
             }
         }
+
+        // The antenna row of a settings screen that is gone can be collected, although the engine and its antenna live on.
+        [Fact]
+        public void AntennaRow_OfAClosedSettingsScreen_IsCollected()
+        {
+            var engine = UseEngine();
+            var previous = engine.Device;
+            engine.Device = (ALRINOR.Renvirio.ISurveyDevice)engine.DeviceDriverFactory.GetDriverByID(ALRINOR.Renvirio.AlrinorSurveyDeviceDriverIDs.GNSS.GG04).CreateDevice();
+            try
+            {
+                WeakReference row = NewAntennaRow();
+                for (int i = 0; i < 3 && row.IsAlive; i++)
+                {
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
+                }
+                Assert.False(row.IsAlive);
+            }
+            finally
+            {
+                engine.Device = previous;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static WeakReference NewAntennaRow() => new WeakReference(new AntennaSettingsItemViewModel());
 
         private class Connection : ITaskTracker, ITaskTrackerEvents
         {
