@@ -277,6 +277,35 @@ namespace RenvirioConnect.Tests
             Assert.Null(stored.CoordinateSystem.SpatialReference.Datum.Geoid?.GeoidModel);   // read back as off
         }
 
+        // The coordinate system list marks the survey's stored system active, so a long press cannot select it for deletion.
+        [Fact]
+        public void CoordinateSystemList_MarksTheSurveysSystemActive()
+        {
+            var engine = UseEngine();
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.ICoordinateUtilities>(new ALRINOR.Renvirio.Utilities.CoordUtil());   // as MainActivity
+            var f = new ALRINOR.Renvirio.SpatialReferences.SpatialReferenceFactoryClass();
+            var site = f.CreateProjectedCoordinateSystem("Site " + Guid.NewGuid().ToString("N"),
+                new ALRINOR.Renvirio.SpatialReferences.UTMProjectionClass { ZoneNumber = 32, Hemisphere = ALRINOR.Renvirio.SpatialReferences.alrinorHemisphere.alrinorNorthernHemisphere },
+                (ALRINOR.Renvirio.SpatialReferences.IGeographicCoordinateSystem)f.CreateGeographicCoordinateSystem("WGS 1984", f.GetDatumByType(6326)));
+            f.GetSpatialReferenceSet(String.Empty).SaveSpatialReference(site);
+            var previous = engine.SpatialReference;
+            var previousTrf = engine.DatumTransformation;
+            engine.ChangeSpatialReference(site, null);
+            try
+            {
+                var vm = new CoordinateSystemsViewModel();
+                var item = vm.DataItems.Single(i => i.Name == site.Name);
+                Assert.True(item.IsActive);
+                vm.SelectItems.Execute(item);
+                Assert.False(vm.SelectionStarted);
+            }
+            finally
+            {
+                engine.ChangeSpatialReference(previous, previousTrf);
+                f.GetSpatialReferenceSet(String.Empty).DeleteSpatialReference(site.Name);
+            }
+        }
+
         // The antenna height dialog takes the height in the unit of length the user chose and stores it in metres
         // in the system settings file, which the app reads again at its next start.
         [Fact]

@@ -67,7 +67,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
         private Command m_cmdAddCoordinateSystem;
         private Command m_cmdSelectCoordinateSystem;
         /// <summary>
-        /// Spatial reference object
+        /// The survey's spatial reference when the screen opens; the reload marks its item active
         /// </summary>
         private ISpatialReference m_spatialRef;
         /// <summary>
@@ -267,6 +267,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
             // Fetched before the reload because the reload compares every stored system with it.
             wgs84 = CoordUtil.GetGeographicCoordinateSystemForWGS84(true);
+            m_spatialRef = RenvirioApp.SurveyEngine.SpatialReference;
 
             ReloadCoordinateSystems();
 
