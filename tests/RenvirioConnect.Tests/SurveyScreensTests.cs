@@ -306,6 +306,28 @@ namespace RenvirioConnect.Tests
             }
         }
 
+        // The CSCS list marks only the file the transformation uses active, not another whose name is part of it.
+        [Fact]
+        public void CscsList_MarksOnlyTheSelectedFileActive()
+        {
+            UseEngine();
+            DependencyService.RegisterSingleton<ICscsFileManager>(new ALRINOR.Renvirio.XForms.Services.ModelFileManager());   // as MainActivity
+            string folder = ALRINOR.Renvirio.Sys.GetApplicationPath(ALRINOR.Renvirio.Sys.ApplicationPathType.CSCSModels);
+            string name = "Grid" + Guid.NewGuid().ToString("N");
+            File.WriteAllText(Path.Combine(folder, name + ".csc"), "");
+            File.WriteAllText(Path.Combine(folder, name + "2007.csc"), "");
+            try
+            {
+                var vm = new CscsViewModel(null, name + "2007.csc");
+                Assert.Equal(new[] { name + "2007" }, vm.DataItems.Where(i => i.IsActive).Select(i => i.Name).ToArray());
+            }
+            finally
+            {
+                File.Delete(Path.Combine(folder, name + ".csc"));
+                File.Delete(Path.Combine(folder, name + "2007.csc"));
+            }
+        }
+
         // The antenna height dialog takes the height in the unit of length the user chose and stores it in metres
         // in the system settings file, which the app reads again at its next start.
         [Fact]

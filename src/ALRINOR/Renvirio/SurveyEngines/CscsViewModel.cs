@@ -123,17 +123,15 @@ namespace ALRINOR.Renvirio.SurveyEngines {
         }
 
         /// <summary>
-        /// Rebuilds the whole list. None is active only on an exact match. A file is active when
-        /// strSelectedItem contains its name without extension, so a selected path ending in
-        /// "north.cs" makes the file "north.cs" active. A null strSelectedItem throws as soon as
-        /// there is a file, which leaves only None in the list and IsLoading still true.
+        /// Rebuilds the whole list. strSelectedItem is Strings.None or the selected file's name with
+        /// its extension (e.g. "north.csc"), and only the entry that equals it exactly is active.
         /// </summary>
         public void ReloadCscsItems(String strSelectedItem) {
             try {            
                 this.DataItems.Clear();
                 this.DataItems.Add(new DataExplorerBaseViewModel.DataItem() { IsContainer = false, Description = Strings.None, Name = Strings.None, IsLocked = true, IsActive = strSelectedItem == Strings.None, IsButtonVisible = false, Value = Strings.None });
                 foreach (String item in m_cscsFileManager.ListLocalCscsFiles())
-                    this.DataItems.Add(new DataExplorerBaseViewModel.DataItem() {IsContainer = false, Description = Path.GetFileName(item), Name = Path.GetFileNameWithoutExtension(item), IsActive = strSelectedItem.Contains(Path.GetFileNameWithoutExtension(item)), IsButtonVisible = false, Value = item });
+                    this.DataItems.Add(new DataExplorerBaseViewModel.DataItem() {IsContainer = false, Description = Path.GetFileName(item), Name = Path.GetFileNameWithoutExtension(item), IsActive = strSelectedItem == Path.GetFileName(item), IsButtonVisible = false, Value = item });
                 // Reached only when the rebuild succeeds, so a failure keeps the loading state.
                 this.IsLoading = false;
             } catch (Exception ex) {
