@@ -328,6 +328,19 @@ namespace RenvirioConnect.Tests
             }
         }
 
+        // A transformation that fails to be built in Validate keeps the dialog open instead of accepting it.
+        [Fact]
+        public void TransformationThatFailsToBeBuilt_IsNotAccepted()
+        {
+            UseEngine();
+            var f = new ALRINOR.Renvirio.SpatialReferences.SpatialReferenceFactoryClass();
+            var vm = new DatumTransformationEditViewModel(NotificationManager.GetInstance());
+            vm.SpatialReference = f.CreateGeographicCoordinateSystem("OSGB 1936", f.GetDatumByType((int)ALRINOR.Renvirio.SpatialReferences.alrinorDatumType.alrinorDatumOSGB1936));
+
+            Assert.False(vm.Validate());   // creating, with no transformation type chosen
+            Assert.Null(vm.DatumTransformation);
+        }
+
         // The antenna height dialog takes the height in the unit of length the user chose and stores it in metres
         // in the system settings file, which the app reads again at its next start.
         [Fact]

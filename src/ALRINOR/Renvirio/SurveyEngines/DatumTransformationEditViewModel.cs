@@ -778,6 +778,7 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 log.Error(null, ex);
                 if (m_bIsCreatingTrans)
                     m_NotificationManager.ShowLong(Strings.MsgFailedTransformationCreation);
+                return false;
             }
             return true;
         }
