@@ -475,7 +475,8 @@ namespace ALRINOR.Renvirio.SurveyEngines
         {
             try
             {
-                if (m_dlgEditTransformation == null)
+                bool bNewDialog = null == m_dlgEditTransformation;
+                if (bNewDialog)
                 {
                     m_dlgEditTransformation = Mvx.IocConstruct<DatumTransformationEditViewModel>();   
                     m_dlgEditTransformation.OnClosed += new DialogEvents.OnClosedEventHandler((result) =>
@@ -508,21 +509,23 @@ namespace ALRINOR.Renvirio.SurveyEngines
 
                 if (RenvirioApp.Product == ProductType.Office)
                 {
-                    m_dlgEditTransformation.OnClosed += new DialogEvents.OnClosedEventHandler((obj) =>
-                        {
+                    // Subscribed only with a new dialog: the dialog is cached, so each open would add one more handler.
+                    if (bNewDialog)
+                        m_dlgEditTransformation.OnClosed += new DialogEvents.OnClosedEventHandler((obj) =>
                             {
-                                if (obj == DialogViewResult.OK)
                                 {
-                                    m_dlgEditTransformation.Validate();
-                                    DatumTransformation = m_dlgEditTransformation.DatumTransformation;
-                                    IDatumTransformationSet datumTrans = new SpatialReferenceFactoryClass().GetDatumTransformationSet(SpatialReference.Datum);
-                                    datumTrans.SaveDatumTransformation(DatumTransformation);
-                                    datumTrans.SetDefaultDatumTransformation(DatumTransformation);
-                                    RenvirioApp.SurveyEngine.ChangeSpatialReference(SpatialReference, DatumTransformation);
-                                    RenvirioApp.SurveyEngine.Settings.Save();
+                                    if (obj == DialogViewResult.OK)
+                                    {
+                                        m_dlgEditTransformation.Validate();
+                                        DatumTransformation = m_dlgEditTransformation.DatumTransformation;
+                                        IDatumTransformationSet datumTrans = new SpatialReferenceFactoryClass().GetDatumTransformationSet(SpatialReference.Datum);
+                                        datumTrans.SaveDatumTransformation(DatumTransformation);
+                                        datumTrans.SetDefaultDatumTransformation(DatumTransformation);
+                                        RenvirioApp.SurveyEngine.ChangeSpatialReference(SpatialReference, DatumTransformation);
+                                        RenvirioApp.SurveyEngine.Settings.Save();
+                                    }
                                 }
-                            }
-                        });
+                            });
 
                     PerformActionAnimated(() => { ShowView<DatumTransformationEditViewModel>(m_dlgEditTransformation); },
                                           () => { return m_itemDatumTrf.IsSettingsButtonHighlighted; },
