@@ -493,7 +493,7 @@ namespace ALRINOR.Renvirio.Utilities
 					}
 					else if (crdSys is WktVerticalCoordinateSystem && spatialRef != null)
 					{
-						// get the vertical shift in Z unit
+						// get the vertical shift, written in the Z unit, and store it in meters
 						WktVerticalCoordinateSystem vertCrdSys = (WktVerticalCoordinateSystem)crdSys;
 						double dbVertShift = 0.0;
 						foreach (var param in vertCrdSys.Parameters)
@@ -509,7 +509,7 @@ namespace ALRINOR.Renvirio.Utilities
 										((IVerticalDatum)datum).Geoid = new GeoidClass();
 									}
 
-									datum.Geoid.AverageGeoidSeparation = dbVertShift;
+									datum.Geoid.AverageGeoidSeparation = dbVertShift * vertCrdSys.Unit.ConversionFactor;
 								}
 								break;
 							}
