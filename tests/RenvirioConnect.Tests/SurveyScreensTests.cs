@@ -277,6 +277,70 @@ namespace RenvirioConnect.Tests
             Assert.Null(stored.CoordinateSystem.SpatialReference.Datum.Geoid?.GeoidModel);   // read back as off
         }
 
+        // The coordinate system list marks the survey's stored system active, so a long press cannot select it for deletion.
+        [Fact]
+        public void CoordinateSystemList_MarksTheSurveysSystemActive()
+        {
+            var engine = UseEngine();
+            DependencyService.RegisterSingleton<ALRINOR.Renvirio.ICoordinateUtilities>(new ALRINOR.Renvirio.Utilities.CoordUtil());   // as MainActivity
+            var f = new ALRINOR.Renvirio.SpatialReferences.SpatialReferenceFactoryClass();
+            var site = f.CreateProjectedCoordinateSystem("Site " + Guid.NewGuid().ToString("N"),
+                new ALRINOR.Renvirio.SpatialReferences.UTMProjectionClass { ZoneNumber = 32, Hemisphere = ALRINOR.Renvirio.SpatialReferences.alrinorHemisphere.alrinorNorthernHemisphere },
+                (ALRINOR.Renvirio.SpatialReferences.IGeographicCoordinateSystem)f.CreateGeographicCoordinateSystem("WGS 1984", f.GetDatumByType(6326)));
+            f.GetSpatialReferenceSet(String.Empty).SaveSpatialReference(site);
+            var previous = engine.SpatialReference;
+            var previousTrf = engine.DatumTransformation;
+            engine.ChangeSpatialReference(site, null);
+            try
+            {
+                var vm = new CoordinateSystemsViewModel();
+                var item = vm.DataItems.Single(i => i.Name == site.Name);
+                Assert.True(item.IsActive);
+                vm.SelectItems.Execute(item);
+                Assert.False(vm.SelectionStarted);
+            }
+            finally
+            {
+                engine.ChangeSpatialReference(previous, previousTrf);
+                f.GetSpatialReferenceSet(String.Empty).DeleteSpatialReference(site.Name);
+            }
+        }
+
+        // The CSCS list marks only the file the transformation uses active, not another whose name is part of it.
+        [Fact]
+        public void CscsList_MarksOnlyTheSelectedFileActive()
+        {
+            UseEngine();
+            DependencyService.RegisterSingleton<ICscsFileManager>(new ALRINOR.Renvirio.XForms.Services.ModelFileManager());   // as MainActivity
+            string folder = ALRINOR.Renvirio.Sys.GetApplicationPath(ALRINOR.Renvirio.Sys.ApplicationPathType.CSCSModels);
+            string name = "Grid" + Guid.NewGuid().ToString("N");
+            File.WriteAllText(Path.Combine(folder, name + ".csc"), "");
+            File.WriteAllText(Path.Combine(folder, name + "2007.csc"), "");
+            try
+            {
+                var vm = new CscsViewModel(null, name + "2007.csc");
+                Assert.Equal(new[] { name + "2007" }, vm.DataItems.Where(i => i.IsActive).Select(i => i.Name).ToArray());
+            }
+            finally
+            {
+                File.Delete(Path.Combine(folder, name + ".csc"));
+                File.Delete(Path.Combine(folder, name + "2007.csc"));
+            }
+        }
+
+        // A transformation that fails to be built in Validate keeps the dialog open instead of accepting it.
+        [Fact]
+        public void TransformationThatFailsToBeBuilt_IsNotAccepted()
+        {
+            UseEngine();
+            var f = new ALRINOR.Renvirio.SpatialReferences.SpatialReferenceFactoryClass();
+            var vm = new DatumTransformationEditViewModel(NotificationManager.GetInstance());
+            vm.SpatialReference = f.CreateGeographicCoordinateSystem("OSGB 1936", f.GetDatumByType((int)ALRINOR.Renvirio.SpatialReferences.alrinorDatumType.alrinorDatumOSGB1936));
+
+            Assert.False(vm.Validate());   // creating, with no transformation type chosen
+            Assert.Null(vm.DatumTransformation);
+        }
+
         // The antenna height dialog takes the height in the unit of length the user chose and stores it in metres
         // in the system settings file, which the app reads again at its next start.
         [Fact]
