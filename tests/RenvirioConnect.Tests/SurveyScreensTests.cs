@@ -341,6 +341,35 @@ namespace RenvirioConnect.Tests
             Assert.Null(vm.DatumTransformation);
         }
 
+        // A transformation refused for its missing CSCS file converts its translations from feet to metres once
+        // when it is then accepted.
+        [Fact]
+        public void TransformationInFeet_RefusedForAMissingCscsFile_IsConvertedOnce()
+        {
+            UseEngine();
+            var units = (IUnitSettings)DependencyService.Get<IApplication>().SystemSettings.Get(UnitSettings.Name);
+            var previous = units.UnitOfLength;
+            units.UnitOfLength = new ALRINOR.Renvirio.SpatialReferences.ScalarReferenceFactoryClass().GetScalarReferenceByType(103);   // ft
+            try
+            {
+                var f = new ALRINOR.Renvirio.SpatialReferences.SpatialReferenceFactoryClass();
+                var vm = new DatumTransformationEditViewModel(NotificationManager.GetInstance());
+                vm.SpatialReference = f.CreateGeographicCoordinateSystem("OSGB 1936", f.GetDatumByType((int)ALRINOR.Renvirio.SpatialReferences.alrinorDatumType.alrinorDatumOSGB1936));
+                vm.SelectedTransformationType = new ALRINOR.Renvirio.GNSS.ListItem(ALRINOR.Renvirio.AlrinorTransformationTypes.BursaWolf, "Bursa-Wolf");
+                vm.TransformationName = "Feet";
+                vm.XTranslation = 10;
+                vm.UseCSCS = true;
+                Assert.False(vm.Validate());
+                vm.UseCSCS = false;
+                Assert.True(vm.Validate());
+                Assert.Equal(3.048, vm.XTranslation, 9);
+            }
+            finally
+            {
+                units.UnitOfLength = previous;
+            }
+        }
+
         // The antenna height dialog takes the height in the unit of length the user chose and stores it in metres
         // in the system settings file, which the app reads again at its next start.
         [Fact]

@@ -716,18 +716,18 @@ namespace ALRINOR.Renvirio.SurveyEngines
                     }
                 }
 
+                if (m_bUseCscs && string.IsNullOrEmpty(m_strCscsFile))
+                {
+                    ShowErrorMessage(Strings.MsgEnterCscsFile);
+                    return false;
+                }
+
                 m_dictParam2Value[c_strXTrans] = m_scalarRefCurrentUnit.Convert(m_dictParam2Value[c_strXTrans], m_scalarRefMeter);
                 m_dictParam2Value[c_strYTrans] = m_scalarRefCurrentUnit.Convert(m_dictParam2Value[c_strYTrans], m_scalarRefMeter);
                 m_dictParam2Value[c_strZTrans] = m_scalarRefCurrentUnit.Convert(m_dictParam2Value[c_strZTrans], m_scalarRefMeter);
                 m_dictParam2Value[c_strX0] = m_scalarRefCurrentUnit.Convert(m_dictParam2Value[c_strX0], m_scalarRefMeter);
                 m_dictParam2Value[c_strY0] = m_scalarRefCurrentUnit.Convert(m_dictParam2Value[c_strY0], m_scalarRefMeter);
                 m_dictParam2Value[c_strZ0] = m_scalarRefCurrentUnit.Convert(m_dictParam2Value[c_strZ0], m_scalarRefMeter);
-
-                if (m_bUseCscs && string.IsNullOrEmpty(m_strCscsFile))
-                {
-                    ShowErrorMessage(Strings.MsgEnterCscsFile);
-                    return false;
-                }
 
                 if (m_bIsCreatingTrans)
                 {
