@@ -511,21 +511,21 @@ namespace ALRINOR.Renvirio.SurveyEngines
                 {
                     // Subscribed only with a new dialog: the dialog is cached, so each open would add one more handler.
                     if (bNewDialog)
-                        m_dlgEditTransformation.OnClosed += new DialogEvents.OnClosedEventHandler((obj) =>
+                    m_dlgEditTransformation.OnClosed += new DialogEvents.OnClosedEventHandler((obj) =>
+                        {
                             {
+                                if (obj == DialogViewResult.OK)
                                 {
-                                    if (obj == DialogViewResult.OK)
-                                    {
-                                        m_dlgEditTransformation.Validate();
-                                        DatumTransformation = m_dlgEditTransformation.DatumTransformation;
-                                        IDatumTransformationSet datumTrans = new SpatialReferenceFactoryClass().GetDatumTransformationSet(SpatialReference.Datum);
-                                        datumTrans.SaveDatumTransformation(DatumTransformation);
-                                        datumTrans.SetDefaultDatumTransformation(DatumTransformation);
-                                        RenvirioApp.SurveyEngine.ChangeSpatialReference(SpatialReference, DatumTransformation);
-                                        RenvirioApp.SurveyEngine.Settings.Save();
-                                    }
+                                    m_dlgEditTransformation.Validate();
+                                    DatumTransformation = m_dlgEditTransformation.DatumTransformation;
+                                    IDatumTransformationSet datumTrans = new SpatialReferenceFactoryClass().GetDatumTransformationSet(SpatialReference.Datum);
+                                    datumTrans.SaveDatumTransformation(DatumTransformation);
+                                    datumTrans.SetDefaultDatumTransformation(DatumTransformation);
+                                    RenvirioApp.SurveyEngine.ChangeSpatialReference(SpatialReference, DatumTransformation);
+                                    RenvirioApp.SurveyEngine.Settings.Save();
                                 }
-                            });
+                            }
+                        });
 
                     PerformActionAnimated(() => { ShowView<DatumTransformationEditViewModel>(m_dlgEditTransformation); },
                                           () => { return m_itemDatumTrf.IsSettingsButtonHighlighted; },
