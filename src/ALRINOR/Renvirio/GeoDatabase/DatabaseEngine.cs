@@ -534,13 +534,11 @@ namespace ALRINOR.Renvirio.GeoDatabase
                 command = CreateCommand($"SELECT * FROM {strCheckTable} WHERE SPID={nOldSPID}");
                 var lst = command.ExecuteQuery<GDB_FVToSP>();
                 // If the old and new SPID are equal, the row just updated still refers to the
-                // point and it stays. Otherwise the point row is deleted by direct SQL rather than
-                // through DeleteSurveyPoints, so no event is raised on this path.
+                // point and it stays. Otherwise the point is deleted with its dependent rows
+                // through DeleteSurveyPoints, as RemoveSurveyPointLink does.
                 if (lst == null || 0 == lst.Count)
                 {
-                    string strSurveyPointTable = typeof(SDB_SurveyPoint).Name;
-                    command = CreateCommand($"DELETE FROM {strSurveyPointTable} WHERE Id={nOldSPID}");
-                    command.ExecuteNonQuery();
+                    this.DeleteSurveyPoints(nOldSPID.ToString());
                 }
             });
         }
