@@ -315,14 +315,13 @@ namespace ALRINOR.Renvirio.GeoDatabase
         }
 
         /// <summary>
-        /// Finds the class by name alone, unlike SearchFeatureClass, which also compares the
-        /// dataset; the first matching row is used.
+        /// Finds the class row through SearchFeatureClass, by name and dataset, so a class of the
+        /// same name in another CAD file keeps its row and the rows keyed by it.
         /// </summary>
         public void RemoveFeatureClass(IObjectClass objectClass)
         {
             GDB_FeatureClass featureClass = null;
-            string strFeatureClassName = ((IDataset)objectClass).Name;
-            featureClass = this.Table<GDB_FeatureClass>().Where(x => x.Name == strFeatureClassName).FirstOrDefault();
+            featureClass = this.SearchFeatureClass(objectClass);
             if (featureClass == null)
             {
                 return;
