@@ -757,17 +757,16 @@ namespace ALRINOR.Renvirio.GeoDatabase
         }
 
         /// <summary>
-        /// Looks the class up by name only, unlike SearchFeatureClass. SyncState.None is returned
-        /// for an unknown class, a class without SyncTarget, a feature without a sync row, and on
-        /// errors.
+        /// Looks the class up by name and dataset through SearchFeatureClass. SyncState.None is
+        /// returned for an unknown class, a class without SyncTarget, a feature without a sync
+        /// row, and on errors.
         /// </summary>
         public SyncState GetSynchronizationState(IFeatureObject ftObject)
         {
             try
             {
                 GDB_FeatureClass featureClass = null;
-                string strFeatureClassName = ((IDataset)ftObject.ObjectClass).Name;
-                featureClass = this.Table<GDB_FeatureClass>().Where(x => x.Name == strFeatureClassName).FirstOrDefault();
+                featureClass = this.SearchFeatureClass(ftObject.ObjectClass);
                 if (featureClass == null || string.IsNullOrEmpty(featureClass.SyncTarget))
                 {
                     return SyncState.None;
