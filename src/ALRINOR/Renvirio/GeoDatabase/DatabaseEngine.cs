@@ -1120,12 +1120,12 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// <summary>
         /// Picks a subfolder of the workspace path from the MIME type prefix: "image/jpeg" gives
         /// &lt;workspace&gt;/Images and "application/pdf" gives &lt;workspace&gt;/Documents. Any
-        /// other type, or a failure while reading the object, is logged and yields an empty string.
-        /// The callers' Path.Combine then returns the bare file name.
+        /// other type, or a failure while reading the object, is logged and yields null: there is
+        /// no folder, and the callers then touch no file.
         /// </summary>
         private string GetAttachmentPath(IObjectAttachment objA)
         {
-            string strAttPath = "";
+            string strAttPath = null;
             try
             {
                 string strSubFolder = "";
@@ -1191,7 +1191,9 @@ namespace ALRINOR.Renvirio.GeoDatabase
                     ftA = Table<GDB_FeatureAttachment>().Where(x => x.Id == objA.Id).FirstOrDefault();
                     ftA.State = ftA.State == SyncState.SyncStateNew ? SyncState.SyncStateNew : SyncState.SyncStateUpdated;
                     // The old file path is captured before the row fields are overwritten below.
-                    strOldAttPath = global::System.IO.Path.Combine(GetAttachmentPath(objA), ftA.File);
+                    // Without a folder it stays empty, so no file is deleted below.
+                    string strAttFolder = GetAttachmentPath(objA);
+                    strOldAttPath = strAttFolder == null ? "" : global::System.IO.Path.Combine(strAttFolder, ftA.File);
                 }
 
                 ftA.Name = string.IsNullOrEmpty(objA.Name) ? global::System.IO.Path.GetFileNameWithoutExtension(objA.Filename) : objA.Name;
@@ -1235,8 +1237,9 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// <summary>
         /// Without a sync target the row is deleted at once. With one, a row still in SyncStateNew
         /// is deleted too, while others are marked SyncStateDeleted and hidden from GetAttachments.
-        /// The file is then removed, except when the untracked delete returns early. The result is
-        /// false when the row change did not affect exactly one row, or when anything throws.
+        /// The file is then removed, except when the untracked delete returns early or the content
+        /// type has no folder. The result is false when the row change did not affect exactly one
+        /// row, or when anything throws.
         /// </summary>
         private bool DeleteAttachment(IntPtr ipObj)
         {
@@ -1278,10 +1281,14 @@ namespace ALRINOR.Renvirio.GeoDatabase
                         ok = (1 == this.Update(ftA));
                     }
                 }
-                var strAttPath = global::System.IO.Path.Combine(GetAttachmentPath(objA), objA.Filename);
-                // File.Delete does not throw when the file is already missing, so a missing file
-                // still reports success.
-                global::System.IO.File.Delete(strAttPath);
+                var strAttFolder = GetAttachmentPath(objA);
+                if (strAttFolder != null)
+                {
+                    var strAttPath = global::System.IO.Path.Combine(strAttFolder, objA.Filename);
+                    // File.Delete does not throw when the file is already missing, so a missing file
+                    // still reports success.
+                    global::System.IO.File.Delete(strAttPath);
+                }
             }
             catch (Exception e)
             {
