@@ -315,14 +315,13 @@ namespace ALRINOR.Renvirio.GeoDatabase
         }
 
         /// <summary>
-        /// Finds the class by name alone, unlike SearchFeatureClass, which also compares the
-        /// dataset; the first matching row is used.
+        /// Finds the class row through SearchFeatureClass, by name and dataset, so a class of the
+        /// same name in another CAD file keeps its row and the rows keyed by it.
         /// </summary>
         public void RemoveFeatureClass(IObjectClass objectClass)
         {
             GDB_FeatureClass featureClass = null;
-            string strFeatureClassName = ((IDataset)objectClass).Name;
-            featureClass = this.Table<GDB_FeatureClass>().Where(x => x.Name == strFeatureClassName).FirstOrDefault();
+            featureClass = this.SearchFeatureClass(objectClass);
             if (featureClass == null)
             {
                 return;
@@ -534,13 +533,11 @@ namespace ALRINOR.Renvirio.GeoDatabase
                 command = CreateCommand($"SELECT * FROM {strCheckTable} WHERE SPID={nOldSPID}");
                 var lst = command.ExecuteQuery<GDB_FVToSP>();
                 // If the old and new SPID are equal, the row just updated still refers to the
-                // point and it stays. Otherwise the point row is deleted by direct SQL rather than
-                // through DeleteSurveyPoints, so no event is raised on this path.
+                // point and it stays. Otherwise the point is deleted with its dependent rows
+                // through DeleteSurveyPoints, as RemoveSurveyPointLink does.
                 if (lst == null || 0 == lst.Count)
                 {
-                    string strSurveyPointTable = typeof(SDB_SurveyPoint).Name;
-                    command = CreateCommand($"DELETE FROM {strSurveyPointTable} WHERE Id={nOldSPID}");
-                    command.ExecuteNonQuery();
+                    this.DeleteSurveyPoints(nOldSPID.ToString());
                 }
             });
         }
@@ -760,17 +757,16 @@ namespace ALRINOR.Renvirio.GeoDatabase
         }
 
         /// <summary>
-        /// Looks the class up by name only, unlike SearchFeatureClass. SyncState.None is returned
-        /// for an unknown class, a class without SyncTarget, a feature without a sync row, and on
-        /// errors.
+        /// Looks the class up by name and dataset through SearchFeatureClass. SyncState.None is
+        /// returned for an unknown class, a class without SyncTarget, a feature without a sync
+        /// row, and on errors.
         /// </summary>
         public SyncState GetSynchronizationState(IFeatureObject ftObject)
         {
             try
             {
                 GDB_FeatureClass featureClass = null;
-                string strFeatureClassName = ((IDataset)ftObject.ObjectClass).Name;
-                featureClass = this.Table<GDB_FeatureClass>().Where(x => x.Name == strFeatureClassName).FirstOrDefault();
+                featureClass = this.SearchFeatureClass(ftObject.ObjectClass);
                 if (featureClass == null || string.IsNullOrEmpty(featureClass.SyncTarget))
                 {
                     return SyncState.None;
@@ -1124,12 +1120,12 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// <summary>
         /// Picks a subfolder of the workspace path from the MIME type prefix: "image/jpeg" gives
         /// &lt;workspace&gt;/Images and "application/pdf" gives &lt;workspace&gt;/Documents. Any
-        /// other type, or a failure while reading the object, is logged and yields an empty string.
-        /// The callers' Path.Combine then returns the bare file name.
+        /// other type, or a failure while reading the object, is logged and yields null: there is
+        /// no folder, and the callers then touch no file.
         /// </summary>
         private string GetAttachmentPath(IObjectAttachment objA)
         {
-            string strAttPath = "";
+            string strAttPath = null;
             try
             {
                 string strSubFolder = "";
@@ -1195,7 +1191,9 @@ namespace ALRINOR.Renvirio.GeoDatabase
                     ftA = Table<GDB_FeatureAttachment>().Where(x => x.Id == objA.Id).FirstOrDefault();
                     ftA.State = ftA.State == SyncState.SyncStateNew ? SyncState.SyncStateNew : SyncState.SyncStateUpdated;
                     // The old file path is captured before the row fields are overwritten below.
-                    strOldAttPath = global::System.IO.Path.Combine(GetAttachmentPath(objA), ftA.File);
+                    // Without a folder it stays empty, so no file is deleted below.
+                    string strAttFolder = GetAttachmentPath(objA);
+                    strOldAttPath = strAttFolder == null ? "" : global::System.IO.Path.Combine(strAttFolder, ftA.File);
                 }
 
                 ftA.Name = string.IsNullOrEmpty(objA.Name) ? global::System.IO.Path.GetFileNameWithoutExtension(objA.Filename) : objA.Name;
@@ -1239,8 +1237,9 @@ namespace ALRINOR.Renvirio.GeoDatabase
         /// <summary>
         /// Without a sync target the row is deleted at once. With one, a row still in SyncStateNew
         /// is deleted too, while others are marked SyncStateDeleted and hidden from GetAttachments.
-        /// The file is then removed, except when the untracked delete returns early. The result is
-        /// false when the row change did not affect exactly one row, or when anything throws.
+        /// The file is then removed, except when the untracked delete returns early or the content
+        /// type has no folder. The result is false when the row change did not affect exactly one
+        /// row, or when anything throws.
         /// </summary>
         private bool DeleteAttachment(IntPtr ipObj)
         {
@@ -1282,10 +1281,14 @@ namespace ALRINOR.Renvirio.GeoDatabase
                         ok = (1 == this.Update(ftA));
                     }
                 }
-                var strAttPath = global::System.IO.Path.Combine(GetAttachmentPath(objA), objA.Filename);
-                // File.Delete does not throw when the file is already missing, so a missing file
-                // still reports success.
-                global::System.IO.File.Delete(strAttPath);
+                var strAttFolder = GetAttachmentPath(objA);
+                if (strAttFolder != null)
+                {
+                    var strAttPath = global::System.IO.Path.Combine(strAttFolder, objA.Filename);
+                    // File.Delete does not throw when the file is already missing, so a missing file
+                    // still reports success.
+                    global::System.IO.File.Delete(strAttPath);
+                }
             }
             catch (Exception e)
             {
