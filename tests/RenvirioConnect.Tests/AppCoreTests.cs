@@ -303,5 +303,26 @@ namespace RenvirioConnect.Tests
             Assert.Equal(new[] { typeof(SettingsItemViewModel), typeof(ActivatableSettingsItemViewModel) }, vm.Categories[0].Items.Select(i => i.GetType()));
             Assert.IsType<ActivatableSettingsItemViewModel>(Assert.Single(vm.Categories[1].Items));
         }
+
+        public class ListedTool : RenvirioTool
+        {
+            public ListedTool() : base(Guid.NewGuid(), "Listed", "Tools", "", "", 0) { }
+            public override ToolState State => ToolState.Enabled;
+            public override void Init(IApplication app) { }
+            public override void Execute() { }
+        }
+
+        [Fact]
+        public void ToolCategoryLoadsEachToolUnderItsNode()
+        {
+            string tool = "<tool><assembly>RenvirioConnect.Tests</assembly><namespace>RenvirioConnect.Tests</namespace><classname>AppCoreTests+ListedTool</classname></tool>";
+            var doc = new System.Xml.XPath.XPathDocument(new System.IO.StringReader("<category name=\"Edit\" description=\"Editing\">" + tool + tool + "</category>"));
+
+            var category = new ToolCategory(doc.CreateNavigator());
+
+            Assert.Equal("Edit", category.Name);
+            Assert.Equal(2, category.NumberOfTools);
+            Assert.All(category.Tools, t => Assert.IsType<ListedTool>(t));
+        }
     }
 }

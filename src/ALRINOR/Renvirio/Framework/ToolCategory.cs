@@ -29,7 +29,9 @@ namespace ALRINOR.Renvirio.Framework
 					XPathNavigator newNav = nodeItr.Current.Clone();
 					m_strName = newNav.GetAttribute( "name", string.Empty );
 					m_strDescription = newNav.GetAttribute( "description", string.Empty );
-					m_lstTools.Add( ToolFactory.ParseXML( newNav ) );
+					XPathNodeIterator toolItr = newNav.Select( "tool" );
+					while ( toolItr.MoveNext() )
+						m_lstTools.Add( ToolFactory.ParseXML( toolItr.Current.Clone() ) );
 				}
 			}
 			catch ( System.Exception ex )

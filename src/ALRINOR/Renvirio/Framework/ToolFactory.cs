@@ -8,17 +8,17 @@ namespace ALRINOR.Renvirio.Framework
 	{
 		public static ITool ParseXML( XPathNavigator nav )
 		{
-			XPathExpression xpathExprAttr = XPathExpression.Compile( "/tool/assembly" );
+			XPathExpression xpathExprAttr = XPathExpression.Compile( "assembly" );
 			XPathNodeIterator nodeItr = nav.Select( xpathExprAttr );
 			nodeItr.MoveNext();
 			String strAssemblyFile = nodeItr.Current.Value;
 
-			xpathExprAttr = XPathExpression.Compile( "/tool/namespace" );
+			xpathExprAttr = XPathExpression.Compile( "namespace" );
 			nodeItr = nav.Select( xpathExprAttr );
 			nodeItr.MoveNext();
 			String strAssemblyNamespace = nodeItr.Current.Value;
 
-			xpathExprAttr = XPathExpression.Compile( "/tool/classname" );
+			xpathExprAttr = XPathExpression.Compile( "classname" );
 			nodeItr = nav.Select( xpathExprAttr );
 			nodeItr.MoveNext();
 			String strClassName = nodeItr.Current.Value;
