@@ -106,5 +106,27 @@ namespace RenvirioConnect.Tests
             Assert.Equal(new List<int> { 3, 7 }, s.Channels);
             Assert.Equal(new[] { null, "RTCM3" }, s.Mounts);
         }
+
+        [Theory]
+        [InlineData(true)]    // an id no registered system has
+        [InlineData(false)]   // no id in the bundle
+        public void ReadingScreenWithoutItsReadingShowsNothingAndAcceptReportsNothing(bool withUnknownSystem)
+        {
+            var messenger = new MvvmCross.Plugins.Messenger.MvxMessengerHub();
+            bool reported = false;
+            var token = messenger.Subscribe<ALRINOR.Renvirio.AppCore.ChangeNotification<Dictionary<string, string>>>(m => reported = true);
+            var data = new Dictionary<string, string> { { "Name", "Distance" }, { "SystemName", "DIST" } };
+            if (withUnknownSystem)
+                data["MeasuringSystem"] = Guid.NewGuid().ToString();
+            var vm = new MeasurementValueDefinitionViewModel(messenger);
+            vm.Init(new MvvmCross.Core.ViewModels.MvxBundle(data));
+
+            Assert.False(vm.UsedAsAttribute || vm.UsedAsMeasurement || vm.UsedAsMeasurementAvailable || vm.ConfigurationAvailable || vm.ShowUnitSelection);
+            vm.UsedAsAttribute = true;
+            vm.SelectedType = vm.UnitTypes[1];
+            vm.AcceptCancelMenubarViewModel.Apply.Execute(null);
+            Assert.False(reported);
+            GC.KeepAlive(token);
+        }
     }
 }

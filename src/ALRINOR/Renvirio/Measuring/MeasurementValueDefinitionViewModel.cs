@@ -22,8 +22,8 @@ namespace ALRINOR.Renvirio.Measuring
 {
     /// <summary>
     /// Wraps one IReadingDefinition of one IMeasuringSystem. Most bound properties read and write
-    /// that definition directly, so they need m_readingDef and m_CurrentSystem to have been
-    /// resolved by InitFromBundle.
+    /// that definition directly; until InitFromBundle has resolved m_readingDef and
+    /// m_CurrentSystem they read false and ignore writes, and Accept only closes.
     /// </summary>
     public class MeasurementValueDefinitionViewModel : MvxViewModel, IAcceptCancelButtonViewModel
     {
@@ -116,10 +116,11 @@ namespace ALRINOR.Renvirio.Measuring
         {
             get
             {
-                return m_readingDef.UsedAsAttribute;
+                return m_readingDef != null && m_readingDef.UsedAsAttribute;
             }
             set
             {
+                if (m_readingDef == null) return;
                 m_readingDef.UsedAsAttribute = value;
                 m_CurrentSystem.Save();
             }
@@ -129,10 +130,11 @@ namespace ALRINOR.Renvirio.Measuring
         {
             get
             {
-                return m_readingDef.UsedAsMeasurement;
+                return m_readingDef != null && m_readingDef.UsedAsMeasurement;
             }
             set
             {
+                if (m_readingDef == null) return;
                 m_readingDef.UsedAsMeasurement = value;
                 m_CurrentSystem.Save();
             }
@@ -163,6 +165,7 @@ namespace ALRINOR.Renvirio.Measuring
             }
             set
             {
+                if (m_readingDef == null) return;
                 m_itemUnitType = value;
                 m_readingDef.MeasurementUnit = (MeasurementUnit)m_itemUnitType.Value;
                 m_CurrentSystem.Save();
@@ -177,7 +180,7 @@ namespace ALRINOR.Renvirio.Measuring
         public bool UsedAsMeasurementAvailable {
             get
             {
-                return MeasurementType.MetaValue != m_readingDef.MeasurementType;
+                return m_readingDef != null && MeasurementType.MetaValue != m_readingDef.MeasurementType;
             }
         }
 
@@ -185,7 +188,7 @@ namespace ALRINOR.Renvirio.Measuring
         {
             get
             {
-                return MeasurementType.MetaValue != m_readingDef.MeasurementType;
+                return m_readingDef != null && MeasurementType.MetaValue != m_readingDef.MeasurementType;
             }
         }
 
@@ -197,7 +200,7 @@ namespace ALRINOR.Renvirio.Measuring
         {
             get
             {
-                return MeasurementUnit.NotApplicable != m_readingDef.MeasurementUnit;
+                return m_readingDef != null && MeasurementUnit.NotApplicable != m_readingDef.MeasurementUnit;
             }
         }
 
@@ -211,6 +214,13 @@ namespace ALRINOR.Renvirio.Measuring
         /// </summary>
         private void ReportAndClose()
         {
+            // Nothing was loaded, so there is nothing to report: close as Cancel does.
+            if (m_readingDef == null)
+            {
+                this.Close(this);
+                return;
+            }
+
             // send message to other view models 
             var message = new Dictionary<string, string>();
 
