@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using ALRINOR.Renvirio.Ports;
+using ALRINOR.Renvirio.Utilities;
 using Xunit;
 
 namespace RenvirioConnect.Tests
@@ -56,6 +58,56 @@ namespace RenvirioConnect.Tests
             finally
             {
                 listener.Stop();
+            }
+        }
+
+        /// <summary>Hands the buffer's receive thread one queued chunk a read.</summary>
+        private class ChunkTransfer : ISerialDataTransfer
+        {
+            public readonly ConcurrentQueue<byte[]> Chunks = new ConcurrentQueue<byte[]>();
+            public string PortName { get; set; }
+            public void Init() { }
+            public void Open() { }
+            public void Close() { }
+            public bool IsOpen() { return true; }
+            public int Write(byte[] byBuffer, int nOffset, int nCount) { return nCount; }
+            public int Read(byte[] byBuffer, int nOffset, int nCount)
+            {
+                if (!Chunks.TryDequeue(out byte[] by)) return 0;
+                Array.Copy(by, 0, byBuffer, nOffset, by.Length);
+                return by.Length;
+            }
+        }
+
+        private static int Feed(SerialDataBuffer buffer, ChunkTransfer transfer, int nCount, char c)
+        {
+            int nBefore = buffer.BytesToRead;
+            transfer.Chunks.Enqueue(Encoding.ASCII.GetBytes(new string(c, nCount)));
+            for (int i = 0; i < 100 && (transfer.Chunks.Count > 0 || buffer.BytesToRead == nBefore); i++)
+                System.Threading.Thread.Sleep(20);
+            return buffer.BytesToRead;
+        }
+
+        [Fact]
+        public void SerialDataBufferRestartsWithTheNewChunkInsteadOfOverwritingUnreadBytes()
+        {
+            var transfer = new ChunkTransfer();
+            var buffer = new SerialDataBuffer(transfer) { Size = 1 };   // a 1024-byte ring
+            buffer.Start();
+            try
+            {
+                byte[] by = new byte[1024];
+                Feed(buffer, transfer, 1000, 'a');
+                Assert.Equal(900, buffer.Read(by, 0, 900));
+                Assert.Equal(200, Feed(buffer, transfer, 100, 'b'));   // wrapped: unread bytes at 900..1023 and 0..75
+                // runs past the array end over the unread bytes
+                Assert.Equal(1000, Feed(buffer, transfer, 1000, 'c'));
+                Assert.Equal(1000, buffer.Read(by, 0, 1000));
+                Assert.Equal(new string('c', 1000), Encoding.ASCII.GetString(by, 0, 1000));
+            }
+            finally
+            {
+                buffer.Stop();
             }
         }
     }

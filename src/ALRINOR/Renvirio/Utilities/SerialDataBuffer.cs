@@ -343,10 +343,12 @@ namespace ALRINOR.Renvirio.Utilities
                             else
                             {
                                 // Example: with end 8100 and 300 bytes, 92 go to 8100..8191 and
-                                // 208 to 0..207, so the new end is 208. A start below 208 triggers
-                                // the restart.
+                                // 208 to 0..207, so the new end is 208. A start below 208, or
+                                // unread data ahead of end (an already wrapped ring, whose bytes
+                                // up to the array end the first part overwrites), triggers the
+                                // restart.
                                 nNewEndDataIndex = nNumBytes - nNumBytesBeforeWarpAround;
-                                if (m_nStartDataIndex < nNewEndDataIndex)
+                                if (m_nStartDataIndex < nNewEndDataIndex || m_nStartDataIndex > m_nEndDataIndex)
                                 {
                                     bMarkStartIndexToBeMoved = true;
                                 }
