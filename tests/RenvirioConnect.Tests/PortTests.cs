@@ -89,7 +89,7 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
-        public void SerialDataBufferRestartsWithTheNewChunkInsteadOfOverwritingUnreadBytes()
+        public void SerialDataBufferRestartsWithTheNewChunkInsteadOfOverwritingOrLosingUnreadBytes()
         {
             var transfer = new ChunkTransfer();
             var buffer = new SerialDataBuffer(transfer) { Size = 1 };   // a 1024-byte ring
@@ -104,6 +104,14 @@ namespace RenvirioConnect.Tests
                 Assert.Equal(1000, Feed(buffer, transfer, 1000, 'c'));
                 Assert.Equal(1000, buffer.Read(by, 0, 1000));
                 Assert.Equal(new string('c', 1000), Encoding.ASCII.GetString(by, 0, 1000));
+
+                Feed(buffer, transfer, 1000, 'a');
+                Assert.Equal(900, buffer.Read(by, 0, 900));
+                Assert.Equal(200, Feed(buffer, transfer, 100, 'b'));
+                // ends exactly at the unread start, which would read as empty
+                Assert.Equal(824, Feed(buffer, transfer, 824, 'd'));
+                Assert.Equal(824, buffer.Read(by, 0, 824));
+                Assert.Equal(new string('d', 824), Encoding.ASCII.GetString(by, 0, 824));
             }
             finally
             {

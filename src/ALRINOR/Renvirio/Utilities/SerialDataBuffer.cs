@@ -317,11 +317,12 @@ namespace ALRINOR.Renvirio.Utilities
                             // Three placements. With end at the array length, the chunk wraps to
                             // index 0. A chunk that fits before the array end is appended.
                             // Otherwise it is split across the end. In each case, reaching past
-                            // the unread start flags an overwrite.
+                            // the unread start, or up to it (a full ring would read as empty),
+                            // flags an overwrite.
                             if (m_nEndDataIndex >= nBufferSize)
                             {
                                 nNewEndDataIndex = nNumBytes;
-                                if (m_nStartDataIndex < nNewEndDataIndex)
+                                if (m_nStartDataIndex <= nNewEndDataIndex)
                                 {
                                     bMarkStartIndexToBeMoved = true;
                                 }
@@ -332,7 +333,7 @@ namespace ALRINOR.Renvirio.Utilities
                                 // 8192, the array length. The next pass and ReadData treat that as
                                 // a wrap to 0.
                                 nNewEndDataIndex = m_nEndDataIndex + nNumBytes;
-                                if (m_nStartDataIndex < nNewEndDataIndex)
+                                if (m_nStartDataIndex <= nNewEndDataIndex)
                                 {
                                     // This only counts as overwriting when the unread data lies
                                     // ahead of end, that is, when the ring is already wrapped.
@@ -343,12 +344,12 @@ namespace ALRINOR.Renvirio.Utilities
                             else
                             {
                                 // Example: with end 8100 and 300 bytes, 92 go to 8100..8191 and
-                                // 208 to 0..207, so the new end is 208. A start below 208, or
+                                // 208 to 0..207, so the new end is 208. A start at or below 208, or
                                 // unread data ahead of end (an already wrapped ring, whose bytes
                                 // up to the array end the first part overwrites), triggers the
                                 // restart.
                                 nNewEndDataIndex = nNumBytes - nNumBytesBeforeWarpAround;
-                                if (m_nStartDataIndex < nNewEndDataIndex || m_nStartDataIndex > m_nEndDataIndex)
+                                if (m_nStartDataIndex <= nNewEndDataIndex || m_nStartDataIndex > m_nEndDataIndex)
                                 {
                                     bMarkStartIndexToBeMoved = true;
                                 }
