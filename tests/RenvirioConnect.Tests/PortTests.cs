@@ -118,5 +118,21 @@ namespace RenvirioConnect.Tests
                 buffer.Stop();
             }
         }
+
+        [Fact]
+        public void SerialDataBufferBuffersAfterStopBeforeStartAndAfterAStopTwice()
+        {
+            var transfer = new ChunkTransfer();
+            var buffer = new SerialDataBuffer(transfer);
+            buffer.Stop();
+            buffer.Start();
+            Assert.Equal(5, Feed(buffer, transfer, 5, 'a'));
+
+            buffer.Stop();
+            buffer.Stop();
+            buffer.Start();
+            Assert.Equal(5, Feed(buffer, transfer, 5, 'b'));
+            buffer.Stop();
+        }
     }
 }

@@ -265,14 +265,15 @@ namespace ALRINOR.Renvirio.Utilities
         /// </summary>
         private void ReceiveDataThread()
         {
-            // Runs until the terminate event is seen, polling it without waiting at the top of
-            // each pass. Stop therefore takes effect only after the current read returns.
+            // Runs until the terminate event is seen or it is no longer the buffer's thread,
+            // checking both without waiting at the top of each pass. Stop therefore takes effect
+            // only after the current read returns.
             try
             {
                 int nBufferSize = m_byBuffer.Length;
                 byte[] byTempBuffer = new byte[c_nBufferBlockSize];
 
-                while (!m_evTerminateDataReceiveThread.WaitOne(0, false))
+                while (m_ReceiveDataThread == Thread.CurrentThread && !m_evTerminateDataReceiveThread.WaitOne(0, false))
                 {
                     int nNumBytes = 0;
 
@@ -568,8 +569,11 @@ namespace ALRINOR.Renvirio.Utilities
                 return;
             }
 
-            // Empties leftovers before the new thread begins appending.
+            // Empties leftovers before the new thread begins appending, and drops a terminate
+            // signal left by a Stop that no thread took; a thread of an earlier Start still
+            // running ends on seeing it is no longer the buffer's thread.
             Clear();
+            m_evTerminateDataReceiveThread.Reset();
 
             m_ReceiveDataThread = new Thread(ReceiveDataThread);
             // A background thread does not keep the process alive.
@@ -587,7 +591,8 @@ namespace ALRINOR.Renvirio.Utilities
         public void Stop()
         {
             // Does not wait for the thread. It exits when it next checks the auto-reset terminate
-            // event, and that check also resets the event.
+            // event, and that check also resets the event, or when it sees it is no longer the
+            // buffer's thread.
             m_ReceiveDataThread = null;
             m_evTerminateDataReceiveThread.Set();
         }
