@@ -265,14 +265,15 @@ namespace ALRINOR.Renvirio.Utilities
         /// </summary>
         private void ReceiveDataThread()
         {
-            // Runs until the terminate event is seen, polling it without waiting at the top of
-            // each pass. Stop therefore takes effect only after the current read returns.
+            // Runs until the terminate event is seen or it is no longer the buffer's thread,
+            // checking both without waiting at the top of each pass. Stop therefore takes effect
+            // only after the current read returns.
             try
             {
                 int nBufferSize = m_byBuffer.Length;
                 byte[] byTempBuffer = new byte[c_nBufferBlockSize];
 
-                while (!m_evTerminateDataReceiveThread.WaitOne(0, false))
+                while (m_ReceiveDataThread == Thread.CurrentThread && !m_evTerminateDataReceiveThread.WaitOne(0, false))
                 {
                     int nNumBytes = 0;
 
@@ -317,11 +318,12 @@ namespace ALRINOR.Renvirio.Utilities
                             // Three placements. With end at the array length, the chunk wraps to
                             // index 0. A chunk that fits before the array end is appended.
                             // Otherwise it is split across the end. In each case, reaching past
-                            // the unread start flags an overwrite.
+                            // the unread start, or up to it (a full ring would read as empty),
+                            // flags an overwrite.
                             if (m_nEndDataIndex >= nBufferSize)
                             {
                                 nNewEndDataIndex = nNumBytes;
-                                if (m_nStartDataIndex < nNewEndDataIndex)
+                                if (m_nStartDataIndex <= nNewEndDataIndex)
                                 {
                                     bMarkStartIndexToBeMoved = true;
                                 }
@@ -332,7 +334,7 @@ namespace ALRINOR.Renvirio.Utilities
                                 // 8192, the array length. The next pass and ReadData treat that as
                                 // a wrap to 0.
                                 nNewEndDataIndex = m_nEndDataIndex + nNumBytes;
-                                if (m_nStartDataIndex < nNewEndDataIndex)
+                                if (m_nStartDataIndex <= nNewEndDataIndex)
                                 {
                                     // This only counts as overwriting when the unread data lies
                                     // ahead of end, that is, when the ring is already wrapped.
@@ -343,10 +345,12 @@ namespace ALRINOR.Renvirio.Utilities
                             else
                             {
                                 // Example: with end 8100 and 300 bytes, 92 go to 8100..8191 and
-                                // 208 to 0..207, so the new end is 208. A start below 208 triggers
-                                // the restart.
+                                // 208 to 0..207, so the new end is 208. A start at or below 208, or
+                                // unread data ahead of end (an already wrapped ring, whose bytes
+                                // up to the array end the first part overwrites), triggers the
+                                // restart.
                                 nNewEndDataIndex = nNumBytes - nNumBytesBeforeWarpAround;
-                                if (m_nStartDataIndex < nNewEndDataIndex)
+                                if (m_nStartDataIndex <= nNewEndDataIndex || m_nStartDataIndex > m_nEndDataIndex)
                                 {
                                     bMarkStartIndexToBeMoved = true;
                                 }
@@ -565,8 +569,11 @@ namespace ALRINOR.Renvirio.Utilities
                 return;
             }
 
-            // Empties leftovers before the new thread begins appending.
+            // Empties leftovers before the new thread begins appending, and drops a terminate
+            // signal left by a Stop that no thread took; a thread of an earlier Start still
+            // running ends on seeing it is no longer the buffer's thread.
             Clear();
+            m_evTerminateDataReceiveThread.Reset();
 
             m_ReceiveDataThread = new Thread(ReceiveDataThread);
             // A background thread does not keep the process alive.
@@ -584,7 +591,8 @@ namespace ALRINOR.Renvirio.Utilities
         public void Stop()
         {
             // Does not wait for the thread. It exits when it next checks the auto-reset terminate
-            // event, and that check also resets the event.
+            // event, and that check also resets the event, or when it sees it is no longer the
+            // buffer's thread.
             m_ReceiveDataThread = null;
             m_evTerminateDataReceiveThread.Set();
         }
