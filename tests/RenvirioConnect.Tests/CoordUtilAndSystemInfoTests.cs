@@ -37,6 +37,25 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
+        public void SphereWithInverseFlatteningZeroIsReadAndWrittenAsASphere()
+        {
+            var sr = CoordUtil.ConvertWktToAlrinorSpatialReferenceFromText(
+                "GEOGCS[\"GCS_Sphere\",DATUM[\"D_Sphere\",SPHEROID[\"Sphere\",6371000.0,0.0]],PRIMEM[\"Greenwich\",0.0],UNIT[\"Degree\",0.0174532925199433]]");
+            Assert.Equal(0.0, sr.Datum.Ellipsoid.Flattening);
+
+            var path = System.IO.Path.GetTempFileName();
+            try
+            {
+                Assert.True(CoordUtil.ConvertAlrinorSpatialReferenceToWkt(sr, path));
+                Assert.Contains(",6371000.0,0.0]]", System.IO.File.ReadAllText(path));
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void LocalTransverseMercatorIsCentredOnThePointOrRefused()
         {
             var factory = new SpatialReferenceFactoryClass();

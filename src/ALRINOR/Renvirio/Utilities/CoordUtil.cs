@@ -1296,7 +1296,8 @@ namespace ALRINOR.Renvirio.Utilities
 
 			string strEllipsoidName = FormatEllipsoidName(wktDatum.Spheroid.Name);
 			IEllipsoid ellipsoid = SpatialReferenceFactory.CreateEllipsoid(strEllipsoidName);
-			ellipsoid.Define(strEllipsoidName, wktDatum.Spheroid.SemiMajorAxis, 1.0 / wktDatum.Spheroid.InverseFlattening);
+			// an inverse flattening of 0 stands for a sphere (flattening 0)
+			ellipsoid.Define(strEllipsoidName, wktDatum.Spheroid.SemiMajorAxis, wktDatum.Spheroid.InverseFlattening == 0.0 ? 0.0 : 1.0 / wktDatum.Spheroid.InverseFlattening);
 
 			// update the Epsg code if it's predefind
 			if (m_dictEllipsoids.ContainsKey(strEllipsoidName))
@@ -1426,7 +1427,8 @@ namespace ALRINOR.Renvirio.Utilities
 			IEllipsoid ellipsoid = alrinorDatum.Ellipsoid;
 			wktSpheroid.Name = FormatWktEllipsoidName(ellipsoid.Name);
 			wktSpheroid.SemiMajorAxis = ellipsoid.SemiMajorAxis;
-			wktSpheroid.InverseFlattening = 1.0 / ellipsoid.Flattening;
+			// a sphere (flattening 0) is written with an inverse flattening of 0
+			wktSpheroid.InverseFlattening = ellipsoid.Flattening == 0.0 ? 0.0 : 1.0 / ellipsoid.Flattening;
 			wktDatum.Spheroid = wktSpheroid;
 			return wktDatum;
 		}
