@@ -250,6 +250,12 @@ namespace RenvirioConnect.Tests
             }
         }
         [Fact]
+        public void XmlCompatibleNamesDropOtherCharacters()
+        {
+            Assert.Equal("_2ndLevelm", AppUtilities.MakeXmlCompatible("2nd Level (m)"));
+            Assert.Equal("", AppUtilities.MakeXmlCompatible("深さ (°)"));
+        }
+        [Fact]
         public void LimitsAcceptTwoDecimalsAndRejectMore()
         {
             var culture = System.Globalization.CultureInfo.CurrentCulture;

@@ -1426,9 +1426,8 @@ namespace ALRINOR.Renvirio.AppCore
         {
             var reg = new Regex("[^a-zA-Z0-9._-]");
             str = reg.Replace(str, "");
-            // A name made entirely of removed characters leaves an empty string, and str[0] then
-            // throws IndexOutOfRangeException.
-            if (char.IsDigit(str[0]) || str[0] == '.' || str[0] == '-')
+            // A name made entirely of removed characters is returned empty.
+            if (str.Length > 0 && (char.IsDigit(str[0]) || str[0] == '.' || str[0] == '-'))
             {
                 str = "_" + str;
             }
@@ -1458,6 +1457,11 @@ namespace ALRINOR.Renvirio.AppCore
                     // alias names, and FromGml makes the same choice from whether a default CRS is
                     // passed.
                     var strFieldName = hasReferenceTransformations ? fld.Name : MakeXmlCompatible(fld.AliasName);
+                    // An alias with no XML-safe character falls back to the field name, as WFS output names fields.
+                    if (strFieldName.Length == 0)
+                    {
+                        strFieldName = fld.Name;
+                    }
                     var value = feature.GetValue(i);
                     if ((fld.Domain.QueryInterfaceOrNull<IDateTimeDomain>() != null ? alrinorFieldType.DateTime : fld.Type) ==
                         alrinorFieldType.DateTime)
