@@ -54,6 +54,31 @@ namespace RenvirioConnect.Tests
         }
 
         [Fact]
+        public void MoveFileAndDirectoryCountOnlyTheItemMovedBesideMuchOtherData()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "move-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "src", "job"));
+            try
+            {
+                // 8 TiB of other data in the folder (a sparse file), more than the disk has free
+                using (var big = File.Create(Path.Combine(dir, "src", "other.bin"))) big.SetLength(1L << 43);
+                File.WriteAllText(Path.Combine(dir, "src", "a.txt"), "alpha");
+                File.WriteAllText(Path.Combine(dir, "src", "job", "b.txt"), "beta");
+
+                FileOperation.MoveFile(Path.Combine(dir, "src", "a.txt"), Path.Combine(dir, "dest", "a.txt"));
+                FileOperation.MoveDirectory(Path.Combine(dir, "src", "job"), Path.Combine(dir, "dest", "job"));
+                Assert.Equal("alpha", File.ReadAllText(Path.Combine(dir, "dest", "a.txt")));
+                Assert.Equal("beta", File.ReadAllText(Path.Combine(dir, "dest", "job", "b.txt")));
+                Assert.False(File.Exists(Path.Combine(dir, "src", "a.txt")));
+                Assert.False(Directory.Exists(Path.Combine(dir, "src", "job")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void BluetoothAddressConvertsBothWaysAndRejectsMalformed()
         {
             Assert.Equal(258, SysUtil.ConvertBluetoothAddressToLong("00:00:00:00:01:02"));

@@ -145,7 +145,7 @@ namespace ALRINOR.SystemUtilities
             try
             {
                 var free = MemoryManager.Instance.AvailableMemory(Path.GetDirectoryName(destination));
-                var used = MemoryManager.Instance.UsedMemory(Path.GetDirectoryName(source));
+                var used = Directory.Exists(source) ? MemoryManager.Instance.UsedMemory(source) : new FileInfo(source).Length;
 
                 return free > used; 
             }
