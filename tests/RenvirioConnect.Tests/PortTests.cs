@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using ALRINOR.Renvirio.Ports;
 using Xunit;
 
@@ -57,6 +58,32 @@ namespace RenvirioConnect.Tests
             {
                 listener.Stop();
             }
+        }
+
+        [Fact]
+        public void BluetoothAdapterHearsDisconnectsOnlyWhileNotClosed()
+        {
+            const string strAddress = "00:11:22:33:44:77";
+            var adapter = new BluetoothDataAdapter(strAddress);
+            int nLost = 0;
+            adapter.OnConnectionLost += (name, address) => nLost++;
+
+            adapter.Close();
+            BroadcastDisconnect(strAddress);
+            Assert.Equal(0, nLost);   // a closed adapter no longer listens
+
+            Assert.ThrowsAny<Exception>(() => adapter.Open());   // not paired: the socket does not connect
+            BroadcastDisconnect(strAddress);
+            Assert.Equal(1, nLost);   // opened again, it listens again
+        }
+
+        static void BroadcastDisconnect(string strAddress)
+        {
+            var device = Android.Bluetooth.BluetoothAdapter.DefaultAdapter.GetRemoteDevice(strAddress);
+            Android.App.Application.Context.SendBroadcast(new Android.Content.Intent(Android.Bluetooth.BluetoothDevice.ActionAclDisconnected).PutExtra(Android.Bluetooth.BluetoothDevice.ExtraDevice, device));
+            var delivered = new ManualResetEventSlim();
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() => delivered.Set());
+            Assert.True(delivered.Wait(5000));
         }
     }
 }

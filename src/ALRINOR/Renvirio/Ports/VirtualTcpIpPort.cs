@@ -163,6 +163,8 @@ namespace ALRINOR.Renvirio.Ports
 
         private static log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         RemoteConnectionListener m_btRemoteConnectionListener;
+        //the disconnect events the listener is registered for
+        Android.Content.IntentFilter m_btConnectionFilter;
 		#endregion
 
 		#region Constructor
@@ -180,13 +182,13 @@ namespace ALRINOR.Renvirio.Ports
                 m_eConnectionType = eConnectionType;
 				m_strBtAddress = strBluetoothAddress;
 
-				Android.Content.IntentFilter filter = new Android.Content.IntentFilter();
-				filter.AddAction(Android.Bluetooth.BluetoothDevice.ActionAclDisconnected);
-				filter.AddAction(Android.Bluetooth.BluetoothDevice.ActionAclDisconnectRequested);
+				m_btConnectionFilter = new Android.Content.IntentFilter();
+				m_btConnectionFilter.AddAction(Android.Bluetooth.BluetoothDevice.ActionAclDisconnected);
+				m_btConnectionFilter.AddAction(Android.Bluetooth.BluetoothDevice.ActionAclDisconnectRequested);
 
 				m_btRemoteConnectionListener = new RemoteConnectionListener(this);
 
-				Android.App.Application.Context.RegisterReceiver(m_btRemoteConnectionListener, filter);
+				Android.App.Application.Context.RegisterReceiver(m_btRemoteConnectionListener, m_btConnectionFilter);
             }
 			catch (Exception exc)
 			{
@@ -356,6 +358,13 @@ namespace ALRINOR.Renvirio.Ports
 
 			if (btAdapter.IsDiscovering) { throw new Exception("Failed to open bt connection beacause the module is in discovery mode"); }
 
+			//listen for disconnect events again when the port is opened after a close
+			if (m_btRemoteConnectionListener == null)
+			{
+				m_btRemoteConnectionListener = new RemoteConnectionListener(this);
+				Android.App.Application.Context.RegisterReceiver(m_btRemoteConnectionListener, m_btConnectionFilter);
+			}
+
 			//start a server connection waiting on the specified
             if (m_eConnectionType == BluetoothConnectionType.SECURE) //listen for conenction
 			{
@@ -428,6 +437,13 @@ namespace ALRINOR.Renvirio.Ports
 				
 				//notify implemented here, because this component doesnt support bt events, but its used in the DeviceManager
 				InvokeOnDisconnected(m_btDevice != null ? m_btDevice.Name : null, m_btDevice != null ? m_btDevice.Address : m_strBtAddress);
+
+				//stop listening for disconnect events, so a closed adapter is no longer kept and notified
+				if (m_btRemoteConnectionListener != null)
+				{
+					Android.App.Application.Context.UnregisterReceiver(m_btRemoteConnectionListener);
+					m_btRemoteConnectionListener = null;
+				}
 			}
 			catch (Exception exc)
 			{
