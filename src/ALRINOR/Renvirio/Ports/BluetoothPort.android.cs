@@ -243,11 +243,13 @@ namespace ALRINOR.Renvirio.Ports
             // Deregister from BluetoothAdapter class.
             if (m_btDataAdapter != null)
             {
-                // Unhooks the old adapter before replacing it, so a discarded adapter, such as the
-                // one made by IsBonded, no longer raises this port's events.
+                // Unhooks and closes the old adapter before replacing it, so a discarded adapter, such
+                // as the one made by IsBonded, no longer raises this port's events nor listens for
+                // disconnect broadcasts.
                 m_btDataAdapter.OnConnected -= new BluetoothPortEvents.OnConnectedEventHandler(InvokeOnConnected);
                 m_btDataAdapter.OnDisconnected -= new BluetoothPortEvents.OnDisconnectedEventHandler(InvokeOnDisconnected);
                 m_btDataAdapter.OnConnectionLost -= new BluetoothPortEvents.OnConnectionLostEventHandler(InvokeOnConnectionLost);
+                m_btDataAdapter.Close();
             }
 
             m_btDataAdapter = btAdapter;

@@ -345,6 +345,7 @@ namespace ALRINOR.Renvirio.GNSS.Realtime
                     {
                         log.Error(ex);
                         m_bConnected = false;
+                        m_btDataAdapter.Close();
                     }
                     if (m_bConnected == true)
                         m_bStayConnected = true;
